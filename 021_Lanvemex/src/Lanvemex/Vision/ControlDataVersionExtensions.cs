@@ -8,7 +8,7 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 namespace Lanvemex.Vision
 {
 	/// <summary>
-	/// Reads the version of a control data node back (written for the readable control data's Load).
+	/// Reads the version of a control data node back (used by the control data's Load).
 	/// Without a name it is the template attribute that <c>ControlDataBase.SaveTemplateAttributes</c> writes.
 	/// </summary>
 	internal static class ControlDataVersionExtensions

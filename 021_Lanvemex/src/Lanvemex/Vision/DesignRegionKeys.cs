@@ -2,7 +2,7 @@ namespace Lanvemex.Vision
 {
     /// <summary>
     /// The ranges of the design region keys that old (version 2.0.1) cycle rows carry, as the cycle
-    /// item splits them (values of this tree): plain keys count region and subsystem
+    /// item splits them: plain keys count region and subsystem
     /// (SubsystemCount a region, the example its split gives), keys from SubsystemCommonKeyStart
     /// the same for a subsystem common to all regions, keys from CommonKeyStart a region common to
     /// all subsystems.

@@ -403,7 +403,7 @@ namespace Lanvemex.Vision
         }
 
         /// <summary>
-        /// The owning table under the name the table items of the other build read it by (cap).
+        /// The owning table under the name the table items read it by (cap).
         /// </summary>
         protected global::A.TableRefCollectionBase cap
         {
@@ -411,7 +411,7 @@ namespace Lanvemex.Vision
         }
 
         /// <summary>
-        /// The other build's name of RecordTaskIfTransactionIsOpen, which its table items call (ZA).
+        /// Another name of RecordTaskIfTransactionIsOpen, which its table items call (ZA).
         /// </summary>
         protected void ZA<T>(T oldValue, T newValue, Enum property)
         {
@@ -439,7 +439,7 @@ namespace Lanvemex.Vision
 
         /// <summary>
         /// The attribute names of an item's stored form; the version is the attribute that the
-        /// tree's readable data write their version in (TransactionClient.TemplateAttribute).
+        /// other data write their version in (TransactionClient.TemplateAttribute).
         /// </summary>
         private static class XInnerName
         {

@@ -402,7 +402,7 @@ namespace Lanvemex.Vision
 		/// <summary>What the element stands for (kept as set; an element of its own by default).</summary>
 		public KnittingElementKind Kind { get; set; }
 
-		/// <summary>The technology model the element is built on: the standard one, the one model this tree builds.</summary>
+		/// <summary>The technology model the element is built on: the standard one, the only model.</summary>
 		public KnittingTechnologyModel TechnologyModel => KnittingTechnologyModel.Standard;
 
 		/// <summary>Only a pattern's or a motif's element carries visual row numbers, as its state numbers them.</summary>

@@ -7,7 +7,7 @@ namespace Lanvemex.Vision
     /// <summary>
     /// The load report of the spike line loader (ShapeLine.DataProvider): hands each error and
     /// warning, with its element and attribute names, on to the file report (FileReport), which
-    /// the other loaders of the tree report to.
+    /// the other loaders report to.
     /// </summary>
     internal static class Loger
     {

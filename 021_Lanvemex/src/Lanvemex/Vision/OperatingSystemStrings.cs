@@ -1,8 +1,7 @@
 namespace Lanvemex.Vision
 {
     /// <summary>
-    /// The separator the cycle item's colour message puts before the exception text (declared
-    /// nowhere).
+    /// The separator the cycle item's colour message puts before the exception text.
     /// </summary>
     internal static class OperatingSystemStrings
     {

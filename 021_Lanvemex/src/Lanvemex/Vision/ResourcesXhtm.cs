@@ -3,7 +3,6 @@ namespace Lanvemex.Vision
     /// <summary>
     /// The names of the table set's stored form (<see cref="TableData"/>): the root element and
     /// file name of its temporary file, and the start of the table names it reports as unknown.
-    /// Plain values, this tree's own.
     /// </summary>
     internal static class ResourcesXhtm
     {

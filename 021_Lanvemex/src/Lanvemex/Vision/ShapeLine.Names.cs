@@ -3,8 +3,8 @@ namespace Lanvemex.Vision
     partial class ShapeLine
     {
         /// <summary>
-        /// The element and attribute names of a spike line's XML form, which its loader reads (this
-        /// tree's own: each is its name here without the "Plain" of the plain format).
+        /// The element and attribute names of a spike line's XML form, which its loader reads (each
+        /// is its name here without the "Plain" of the plain format).
         /// </summary>
         private static class Names
         {

@@ -2,7 +2,7 @@ namespace Lanvemex.Vision
 {
 	/// <summary>
 	/// The state versions that the state data's Save and Load compare with the schema's State
-	/// version: the row stream is written and read at version 1, the version the tree's storage
+	/// version: the row stream is written and read at version 1, the version the storage
 	/// schema (Schema.3.1.xml) gives State.
 	/// </summary>
 	internal static class StateStorageSchema

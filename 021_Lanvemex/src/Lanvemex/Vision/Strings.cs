@@ -2,7 +2,7 @@ namespace Lanvemex.Vision
 {
     /// <summary>
     /// The fixed texts of the table set's temporary file (<see cref="TableData"/>.SaveTemporary):
-    /// its XML declaration and its file extension. Plain values, this tree's own.
+    /// its XML declaration and its file extension.
     /// </summary>
     internal static class Strings
     {

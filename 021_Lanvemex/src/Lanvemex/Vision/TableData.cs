@@ -272,7 +272,7 @@ namespace Lanvemex.Vision
                 case TableKind.GradingDefinition_Stichlaenge_GRA: tref = new TableDataPresenter.GradingDefinition_Stichlaenge_GRA(this.Presenter); break;
                 // grading tables - end
 
-                // The tree's own ref tables, which the shape, grading and knitting element data ask
+                // The ref tables, which the shape, grading and knitting element data ask
                 // for through TableOfRef; nothing else creates them.
                 case TableKind.GradingPoint:              tref = new global::FormulaBrowser.DataClasses.RefGradingPointTable(this.Presenter); break;
                 case TableKind.CarriageSpeed:             tref = new global::FormulaBrowser.DataClasses.RefCarriageSpeedTable(this.Presenter); break;
@@ -949,7 +949,7 @@ namespace Lanvemex.Vision
                 case TableKind.StichFrequenzGeschwindigkeit:
                 case TableKind.GradingDefinition_Stichlaenge_FIL:
                 case TableKind.GradingDefinition_Stichlaenge_GRA:
-                // the tree's own ref tables
+                // the ref tables
                 case TableKind.GradingPoint:
                 case TableKind.CarriageSpeed:
                 case TableKind.BackgroundImages:

@@ -8,9 +8,9 @@ namespace Lanvemex.Vision
 
     /// <summary>
     /// The grading tables that the table set (<see cref="TableData"/>) creates for its presenter,
-    /// and the old measurement table it still reads. Each grading table is a table of the tree's
+    /// and the old measurement table it still reads. Each grading table is a table of the
     /// grading table base (<see cref="TableRefCollection{TItem}"/>) whose entries are the base's
-    /// plain items (key and used flag), the measurement table one of the tree's plain table base
+    /// plain items (key and used flag), the measurement table one of the plain table base
     /// (<see cref="TypedTable{TItem, TItemRw}"/>).
     /// </summary>
     internal static class TableDataPresenter

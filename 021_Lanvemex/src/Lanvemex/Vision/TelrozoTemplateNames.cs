@@ -19,9 +19,8 @@ namespace Lanvemex.Actions.OpenPattern
 {
     /// <summary>
     /// The open-pattern command's names: the text that marks a template's place in its group's
-    /// sequence in a template file name, which the template data strips. The tree declares
-    /// neither the command nor the text; written in the form of the other template name
-    /// prefixes.
+    /// sequence in a template file name, which the template data strips. The text has the form
+    /// of the other template name prefixes.
     /// </summary>
     internal static class OpenPatternCommand
     {

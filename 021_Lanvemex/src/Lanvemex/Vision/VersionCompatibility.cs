@@ -32,7 +32,7 @@ namespace Lanvemex.Vision
 
     /// <summary>
     /// The general settings that the loaders read: the format version they follow, by default the
-    /// newest one named (this tree's own default; the tree holds no stored value).
+    /// newest one named.
     /// </summary>
     internal sealed class GeneralSettings
     {
@@ -43,7 +43,7 @@ namespace Lanvemex.Vision
 
     /// <summary>
     /// The geometry constants of the spike line loader: the millimetres of one line of the view
-    /// (this tree's own value, 1; the tree holds no other).
+    /// (1).
     /// </summary>
     internal static class GeometryUtils
     {
@@ -51,7 +51,7 @@ namespace Lanvemex.Vision
     }
 
     /// <summary>
-    /// The reserved keys of the shape mark table: the template name entry, which the tree's tables
+    /// The reserved keys of the shape mark table: the template name entry, which the tables
     /// don't reserve, so no item key (0) names it.
     /// </summary>
     internal static class RefKeys

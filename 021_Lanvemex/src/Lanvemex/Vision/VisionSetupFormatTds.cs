@@ -10,8 +10,8 @@ namespace Lanvemex.Vision
 {
     /// <summary>
     /// The readers of the setup file formats that VisionSetupFile creates: the text setup (.tds, also
-    /// the one inside a .vse/.zip archive) and the binary Vs6 setup. The tree holds neither format,
-    /// so they read no setup: every stream is refused as InvalidFormat, through VisionSetupFile's own
+    /// the one inside a .vse/.zip archive) and the binary Vs6 setup. They read no setup: every
+    /// stream is refused as InvalidFormat, through VisionSetupFile's own
     /// failure result, with no table kinds to import.
     /// </summary>
     internal class VisionSetupFormatTds : IImportSetupTargetData

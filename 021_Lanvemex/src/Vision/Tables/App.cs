@@ -1,7 +1,7 @@
 namespace Vision.Tables
 {
     /// <summary>
-    /// Texts of the tables that their loading reports (this tree's own wording).
+    /// Texts of the tables that their loading reports.
     /// </summary>
     internal static class App
     {

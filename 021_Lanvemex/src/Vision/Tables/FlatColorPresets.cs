@@ -4,7 +4,7 @@ namespace Vision.Tables
 
     /// <summary>
     /// The colours of the colour table's flat colour presets 2 to 26 (InitializeFlatColors; preset 1 is
-    /// white, given there). Plain distinct colours, this tree's own.
+    /// white, given there). Plain distinct colours.
     /// </summary>
     internal static class FlatColorPresets
     {

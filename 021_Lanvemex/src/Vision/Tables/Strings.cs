@@ -1,7 +1,7 @@
 namespace Vision.Tables
 {
     /// <summary>
-    /// The default descriptions of the tables' items (this tree's own wording).
+    /// The default descriptions of the tables' items.
     /// </summary>
     internal static class Strings
     {

@@ -12,8 +12,8 @@ namespace Vision.Tables
 {
     /// <summary>
     /// An item of the colour assignment table: its name, whether the first colour is kept where two
-    /// apply, and the colour mappings (source colour key to mapped colour key). The tree declares it
-    /// nowhere; written in the plainest form of the table items beside it (on ItemDataBase, the base
+    /// apply, and the colour mappings (source colour key to mapped colour key). It has the form of
+    /// the table items beside it (on ItemDataBase, the base
     /// fields nested as ColorTableItem nests them, one element per mapping).
     /// </summary>
     internal sealed class TableItemColorAssignment : ItemDataBase, ITableItemColorAssignment, ITableItemColorAssignmentRw

@@ -5,7 +5,7 @@ namespace Vision.Tables
 {
     /// <summary>
     /// An item of the label table: labels have no item interface of their own and hold the base
-    /// fields (ItemDataBase) and a name. Written in the plainest form of the table items beside it.
+    /// fields (ItemDataBase) and a name, in the form of the table items beside it.
     /// </summary>
     internal sealed class TableItemLabel : ItemDataBase
     {

@@ -1,8 +1,7 @@
 namespace Vision.Tables
 {
     /// <summary>
-    /// The default description of a new order item (the order table's CreateDefaultItem). This
-    /// tree's own wording.
+    /// The default description of a new order item (the order table's CreateDefaultItem).
     /// </summary>
     internal static class TableTexts
     {

@@ -51,7 +51,7 @@ namespace Vision.Tables
 		}
 
 		/// <summary>
-		/// The table's id counter, which a clone takes over. No code of the tree hands out table ids.
+		/// The table's id counter, which a clone takes over. No code hands out table ids.
 		/// </summary>
 		internal int NextTableId { get; set; }
 

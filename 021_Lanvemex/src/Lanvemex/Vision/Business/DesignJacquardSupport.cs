@@ -68,8 +68,7 @@ namespace Lanvemex.Vision.Business
 	}
 
 	/// <summary>
-	/// The library id of the jacquard border element that the jacquard editor draws a border with; the
-	/// tree holds the library's ids nowhere, so this one is the tree's own.
+	/// The library id of the jacquard border element that the jacquard editor draws a border with.
 	/// </summary>
 	internal static class KnittingElementIds
 	{

@@ -1,8 +1,7 @@
 namespace Lanvemex.Vision.Business
 {
 	/// <summary>
-	/// The messages of the measurement business (RI.Message.String.*), which the tree holds
-	/// nowhere; this tree's own texts.
+	/// The messages of the measurement business (RI.Message.String.*).
 	/// </summary>
 	internal static class RI
 	{

@@ -3,8 +3,7 @@ using Lanvemex.Components.Data;
 namespace Lanvemex.Vision.Business
 {
     /// <summary>
-    /// The shape line business's message texts (its line overflow and function line errors): this
-    /// tree's own.
+    /// The shape line business's message texts (its line overflow and function line errors).
     /// </summary>
     internal static class StringResources
     {

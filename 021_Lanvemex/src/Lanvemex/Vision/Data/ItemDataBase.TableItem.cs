@@ -9,8 +9,8 @@ namespace Lanvemex.Vision.Data
 {
     /// <summary>
     /// The item base as the item that the tables' base (<see cref="TableBaseKto"/>) stores and
-    /// casts every item it is given to (<see cref="ITableItem"/>), which no class of the tree
-    /// implemented. Each member hands on to the item base's member of the same meaning, as the
+    /// casts every item it is given to (<see cref="ITableItem"/>). Each member hands on to the
+    /// item base's member of the same meaning, as the
     /// table base's undo replay pairs them with the base properties (key, colour, description,
     /// used flag); the flags the item base holds nowhere keep what is set.
     /// </summary>
@@ -22,7 +22,7 @@ namespace Lanvemex.Vision.Data
         private bool _isCustom;
 
         /// <summary>
-        /// Gets where the item comes from: every item of the tree belongs to a pattern's table.
+        /// Gets where the item comes from: every item belongs to a pattern's table.
         /// </summary>
         public TableItemOrigin Origin
         {

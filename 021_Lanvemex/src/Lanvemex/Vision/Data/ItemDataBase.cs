@@ -679,14 +679,14 @@ namespace Lanvemex.Vision.Data
         protected const int GroupIterator = 1;
 
         /// <summary>
-        /// The most changes one item's change set holds (the tree sets no limit).
+        /// The most changes one item's change set holds (no limit).
         /// </summary>
         protected const int MaxChangeSetCount = int.MaxValue;
 
         /// <summary>
         /// The change set of this item against the copy given (the base properties that changed),
         /// null where nothing changed; items with properties of their own override it (A's
-        /// RegionData). Nothing of the tree asks for it yet.
+        /// RegionData). Nothing asks for it.
         /// </summary>
         internal virtual ChangeSetTableItem HP(ItemDataBase otherItem)
         {

@@ -35,7 +35,7 @@ namespace Lanvemex.Vision.DataTypes
 
     /// <summary>
     /// A message text by its number (GpGradingLineCalculatorInfo names the field of an unsupported
-    /// version with text 252). The tree holds no table of texts by number, so the text is the number.
+    /// version with text 252). There is no table of texts by number, so the text is the number.
     /// </summary>
     internal sealed class Text
     {

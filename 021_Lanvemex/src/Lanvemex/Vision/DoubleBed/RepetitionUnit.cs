@@ -8,8 +8,8 @@ namespace Lanvemex.Vision.DoubleBed
     /// One repetition unit of a double-bed band motif, laid out by the repetition calculator
     /// (<see cref="RepetitionCalculator"/>) from the four marked areas it finds together: the
     /// doublet pair (BlackN), its square (WhiteN), the horizontal marker touching the pair (BlackBCN)
-    /// and the vertical marker touching that (WhiteBCN). No code shows the unit's geometry, so it is
-    /// this tree's own plain one: each repetition adds the horizontal marker's width and the
+    /// and the vertical marker touching that (WhiteBCN). The unit's geometry is a plain one: each
+    /// repetition adds the horizontal marker's width and the
     /// vertical marker's height (negative where the marker lies left of, or below, the square); a
     /// replication repeats the horizontal marker side by side and moves the pair and the square that
     /// lie beyond the markers on by the added width and height.

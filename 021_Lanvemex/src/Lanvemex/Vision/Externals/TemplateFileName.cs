@@ -27,8 +27,8 @@ namespace Lanvemex.Vision.Externals
         public Dictionary<ushort, string[]> GaugesByRowsPerCam { get; private set; }
 
         /// <summary>
-        /// Takes a file name with the given extension as a template file. Its name carries no part
-        /// this tree knows the layout of, so it is the generic template; other names give null.
+        /// Takes a file name with the given extension as a template file, the generic template;
+        /// other names give null.
         /// </summary>
         public static TemplateFileName Parse(string fileName, string fileExtension)
         {

@@ -130,7 +130,7 @@ namespace Lanvemex.Vision.PrintItem
         public bool HasText { get; set; } = true;
 
         /// <summary>
-        /// Keeps the value set; nothing of this tree fixes an item, and it is not saved.
+        /// Keeps the value set; nothing fixes an item, and it is not saved.
         /// </summary>
         public bool IsFixed { get; set; }
 

@@ -13,8 +13,8 @@ namespace Lanvemex.Vision.Vectors
 
     /// <summary>
     /// The shape flag readings the knit vector cache (<see cref="KnitVectorCache"/>) draws its form
-    /// module marks from, handed on to the tree's shape flag encoder: the narrowing and widening
-    /// stepping directions, their overlap widths as pull counts. The tree's shape flags hold no
+    /// module marks from, handed on to the shape flag encoder: the narrowing and widening
+    /// stepping directions, their overlap widths as pull counts. The shape flags hold no
     /// knitting order and no bind-off, cast-on, narrowing, widening or holding marks, so the order
     /// is normal and no such mark is found.
     /// </summary>
@@ -66,8 +66,7 @@ namespace Lanvemex.Vision.Vectors
 
     /// <summary>
     /// The symbol bitmap sizes the knit vector cache renders: one for each shift up to
-    /// <see cref="WordSizeShift"/>, doubling from 1 pixel (1, 2, 4, ... 64); the largest shift is this
-    /// tree's own.
+    /// <see cref="WordSizeShift"/>, doubling from 1 pixel (1, 2, 4, ... 64).
     /// </summary>
     internal static class Parallel
     {

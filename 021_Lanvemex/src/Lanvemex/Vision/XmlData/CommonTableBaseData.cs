@@ -6,7 +6,7 @@ using Lanvemex.Vision.Data;
 namespace Lanvemex.Vision.XmlData
 {
     /// <summary>
-    /// The table item base of the Vision track data items (TYcTrack, TYdi), written on the tree's
+    /// The table item base of the Vision track data items (TYcTrack, TYdi), built on the
     /// table item base <see cref="ItemDataBase"/>, which holds the key, colour, description and
     /// flags they save in their base data child: it adds the change mask of their columns, the
     /// deep copy their GetWriteable hands back, and the base data load of that child.

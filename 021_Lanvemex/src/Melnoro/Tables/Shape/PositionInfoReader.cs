@@ -10,8 +10,8 @@ namespace Melnoro.Tables.Shape
 {
     /// <summary>
     /// Reads the position info of an older shape mark (its "pim" element, versions 0 to 3), which
-    /// the shape mark item takes over on load. Its format is shown nowhere, so it is read in its
-    /// plainest form: one attribute a value, named as the value (invariant culture); the placements
+    /// the shape mark item takes over on load. It is read in a plain form: one attribute a value,
+    /// named as the value (invariant culture); the placements
     /// it holds come from no attribute and stay empty.
     /// </summary>
     internal sealed class PositionInfoReader

@@ -8,7 +8,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace Melnoro.Tables.Shape
 {
     /// <summary>
-    /// The shape mark item's members that its other piece calls and the tree holds nowhere: the
+    /// The shape mark item's members that its other piece calls: the
     /// default number of knitting elements (0, the value Save leaves out), the setters that undo,
     /// redo and copy go through (each stores the value and tells the listeners, recording no undo
     /// step), and the values an older file's position info and flags carry, kept as set.

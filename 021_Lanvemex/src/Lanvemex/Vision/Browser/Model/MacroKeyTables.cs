@@ -4,8 +4,8 @@ namespace Lanvemex.Vision.Browser.Model
 {
     // The key tables of the macro, Sintral and outstation tables, through which ItemDataBase
     // unpacks an item's key into its main index (the action, line, cycle, ... it belongs to) and
-    // its sub index. Their layout is shown nowhere in the tree; this is its plainest working form,
-    // the one ItemDataBase.IsDirectValue reads: keys up to 1023 are direct values (main index 0),
+    // its sub index. Their layout is the one ItemDataBase.IsDirectValue reads: keys up to 1023 are
+    // direct values (main index 0),
     // and a key packs the main index above its low ten bits, which hold the sub index.
     internal static class MacroKey
     {

@@ -7,8 +7,8 @@ namespace Lanvemex.Vision.Data.Internal
 {
     /// <summary>
     /// The storage schema entries that the placement info and the line position info read their
-    /// version from (schema.GetVersion). The tree declares them nowhere; like the other entries
-    /// they are looked up by name in the schema file (Schema.3.1.xml).
+    /// version from (schema.GetVersion). Like the other entries they are looked up by name in the
+    /// schema file (Schema.3.1.xml).
     /// </summary>
     internal enum VisionSerializer
     {

@@ -6,7 +6,7 @@ namespace Lanvemex.Vision.Data.PatternData
 {
     /// <summary>
     /// The header store under the names the knitting element metadata calls it by (its base
-    /// <c>GenericMetaData</c> of another build is this class): each hands on to the member of the
+    /// <c>GenericMetaData</c> is this class): each hands on to the member of the
     /// same meaning.
     /// </summary>
     partial class MetaData

@@ -40,7 +40,7 @@ namespace Lanvemex.Vision.Data.PatternData
         }
 
         /// <summary>
-        /// Whether a change raises the Changed event. No code of the tree turns the events off.
+        /// Whether a change raises the Changed event. No code turns the events off.
         /// </summary>
         protected bool CanRaiseEvents { get; set; } = true;
 
@@ -307,7 +307,7 @@ namespace Lanvemex.Vision.Data.PatternData
         #endregion
 
         /// <summary>
-        /// Whether a value is stored under the key: the name by which A's metadata of another build
+        /// Whether a value is stored under the key: the name by which A's metadata
         /// (PatternMetaData, TechnicStateDataMetaData) call HasMetaData.
         /// </summary>
         protected bool ZA(Enum key) => HasMetaData(key);

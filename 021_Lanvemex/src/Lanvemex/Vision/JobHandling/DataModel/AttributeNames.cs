@@ -1,8 +1,8 @@
 namespace Lanvemex.Vision.JobHandling.DataModel
 {
     /// <summary>
-    /// The names the carriage speed item stores its values under (names of this tree, as the
-    /// other parameter rows write theirs: the old form's flags in lower case).
+    /// The names the carriage speed item stores its values under (as the other parameter rows
+    /// write theirs: the old form's flags in lower case).
     /// </summary>
     internal static class AttributeNames
     {

@@ -364,8 +364,7 @@ namespace Lanvemex.Vision.Model.PrintData
 
 
         /// <summary>
-        /// Whether any item of the header, footer or body was customised (written for the save,
-        /// which the tree shows nowhere else).
+        /// Whether any item of the header, footer or body was customised (the save reads it).
         /// </summary>
         private bool IsLayoutCustomized()
         {

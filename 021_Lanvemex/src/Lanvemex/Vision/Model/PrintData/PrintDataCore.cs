@@ -9,7 +9,7 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 namespace Lanvemex.Components.Core
 {
     // The storage helpers the customer layout and its image item call, in the namespace they
-    // import; the tree declares none of them. Each reads or writes what the call's name and
+    // import. Each reads or writes what the call's name and
     // the comment beside it say, and reports through the file report.
 
     /// <summary>
@@ -100,8 +100,8 @@ namespace Lanvemex.Components.Core
         }
 
         /// <summary>
-        /// Whether this build reads a file whose lowest supported software version is the given
-        /// one: a version up to this build's own.
+        /// Whether this program reads a file whose lowest supported software version is the given
+        /// one: a version up to its own.
         /// </summary>
         public static bool IsSupportedVersion(this string minimumSupportedVersion)
         {

@@ -13,7 +13,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 
 	/// <summary>
 	/// The row number control data of a row or column (its 1-based number and its selection flag),
-	/// which the state data creates for each row and column, on the tree's control data base as
+	/// which the state data creates for each row and column, on the control data base as
 	/// ControlDataRowUid is, with the attribute name "v" for the number.
 	/// </summary>
 	[DebuggerDisplay("ControlDataRowNumber (Number = {Number})")]

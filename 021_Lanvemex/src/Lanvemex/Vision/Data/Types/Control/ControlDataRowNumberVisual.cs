@@ -14,7 +14,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 	/// <summary>
 	/// The visual row number control data of a row (the number shown and whether the row is a
 	/// design row), which the state data creates for the rows it numbers, on the
-	/// tree's control data base as ControlDataRowUid is, with the attribute names "v" (the number) and
+	/// control data base as ControlDataRowUid is, with the attribute names "v" (the number) and
 	/// "is" (written only when set).
 	/// </summary>
 	[DebuggerDisplay("ControlDataRowNumberVisual (Number = {Number})")]

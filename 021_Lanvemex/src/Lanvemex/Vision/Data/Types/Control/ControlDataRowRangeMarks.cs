@@ -13,7 +13,7 @@ namespace Lanvemex.Vision.Data.Types.Control
 
 	/// <summary>
 	/// The row range marks of a row: a sorted, duplicate-free set of row range mark keys, held as
-	/// the id of a set in a table shared by every instance, on the tree's
+	/// the id of a set in a table shared by every instance, on the
 	/// control data base as its sibling key set, ControlDataSintralPrint, is, with the attribute names ("v" and an even
 	/// counter; "key" or "v" read).
 	/// </summary>

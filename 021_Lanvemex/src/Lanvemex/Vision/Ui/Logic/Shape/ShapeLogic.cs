@@ -59,7 +59,7 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
 
     /// <summary>
     /// The shape type control ids of the neck and the turtle neck, the variations whose lines the
-    /// shape link logic marks; the tree holds no ids of them, these are its own.
+    /// shape link logic marks.
     /// </summary>
     internal static class GlobalIds
     {

@@ -3,8 +3,7 @@ namespace Vision.Models.Configuration.Machine.Cams
     sealed partial class ClampItem
     {
         /// <summary>
-        /// The clamp positions a side has without a motor-driven clamp: a fixed clamp has one. The
-        /// tree shows the values nowhere; this is their plainest form.
+        /// The clamp positions a side has without a motor-driven clamp: a fixed clamp has one.
         /// </summary>
         private const int MinClampPosLeft = 1;
 
