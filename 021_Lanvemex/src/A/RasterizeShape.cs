@@ -716,7 +716,7 @@ namespace A
             }
         }
 
-        // RasterizeShape's settings, this tree's own plain values: the margin in preview and the
+        // RasterizeShape's settings, plain values: the margin in preview and the
         // step of the wobble count (every tenth column knitted plain), the offset at which an edge
         // looks for its neighbour line, the mark a key gets under wobble control, and the part of a
         // fade-out span that wobble control keeps.

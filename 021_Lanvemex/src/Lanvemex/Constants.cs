@@ -45,7 +45,7 @@ namespace Lanvemex
         public const string ArgumentCannotBeEmpty = "The argument cannot be empty.";
 
         /// <summary>
-        /// The install of this tree, as the online help address names it (its first two
+        /// The install of this program, as the online help address names it (its first two
         /// underscore-separated parts).
         /// </summary>
         public const string Install = "Lanvemex_2.3.16.0";
@@ -57,8 +57,7 @@ namespace Lanvemex
         public const string BackSlash = "\\";
 
         /// <summary>
-        /// Start of the online help address: this tree's own placeholder setting (the reserved
-        /// .invalid domain), no server of the tree gives one.
+        /// Start of the online help address: a placeholder (the reserved .invalid domain).
         /// </summary>
         public const string HelpUrlStart = "https://help.lanvemex.invalid/";
 

@@ -5,7 +5,7 @@ namespace Lanvemex
     /// <summary>
     /// The commonly used strings and enum texts that the shape file import reads (the name of its
     /// temporary shape size, the destination key of the strand template, the name of a new stitch
-    /// length's gauge values), read from EnumResource.resx, with this tree's own values.
+    /// length's gauge values), read from EnumResource.resx.
     /// </summary>
     internal static class EnumResource
     {

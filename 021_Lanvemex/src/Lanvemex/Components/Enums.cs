@@ -5,8 +5,8 @@ namespace Lanvemex.Components
 {
     /// <summary>
     /// The default colour that a measurement or formula row (TableItemRefMeasurementOrFormulaBase)
-    /// takes when its colour is unset; the tree gives the table kinds no colours of their own, so
-    /// every kind gets this tree's plain light grey, the shape line's default.
+    /// takes when its colour is unset; the table kinds have no colours of their own, so
+    /// every kind gets a plain light grey, the shape line's default.
     /// </summary>
     internal static class Enums
     {

@@ -330,8 +330,8 @@ namespace Lanvemex.Components
         #endregion
         #region Row fields of the later builds
         /// <summary>
-        /// The row fields that the interface gained in later builds (the grading templates, the
-        /// measurement import and the views set and read them); kept as set.
+        /// The row fields that the grading templates, the measurement import and the views set and
+        /// read; kept as set.
         /// </summary>
         public bool IsOrzSensitive { get; set; }
         public string UnitName { get; set; }

@@ -1,9 +1,9 @@
 namespace Lanvemex.Properties
 {
     /// <summary>
-    /// The entries of the program's text resource that the technic service reads (the resource
-    /// itself is in no part of the tree): the SPA sequence format version that builds a sequence
-    /// with a template entry, and the extension of its sequence files. This tree's own plain values.
+    /// The entries of the program's text resource that the technic service reads: the SPA
+    /// sequence format version that builds a sequence with a template entry, and the extension of
+    /// its sequence files.
     /// </summary>
     internal static class Text
     {

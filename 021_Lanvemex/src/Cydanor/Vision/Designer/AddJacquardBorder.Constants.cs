@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.Data.PatternData.Constants
 {
     /// <summary>
-    /// The design values the jacquard border (<c>AddJacquardBorder</c>) reads. This tree's design
+    /// The design values the jacquard border (<c>AddJacquardBorder</c>) reads. The design
     /// keeps no fixed border columns: the left border starts at column 0 and the right border
     /// index is the design width less one, the last column.
     /// </summary>

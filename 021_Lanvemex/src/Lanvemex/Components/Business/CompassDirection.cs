@@ -2,8 +2,8 @@ namespace Lanvemex.Components.Business
 {
     /// <summary>
     /// Direction of one step along a traced region border in a background image, counter-clockwise
-    /// in this order (the border trace turns by adding or taking one, modulo four). The pieces of
-    /// the other build name the same steps by side: Right is East, Top North (y grows upward),
+    /// in this order (the border trace turns by adding or taking one, modulo four). Other pieces
+    /// name the same steps by side: Right is East, Top North (y grows upward),
     /// Left West, Bottom South.
     /// </summary>
     internal enum CompassDirection : byte

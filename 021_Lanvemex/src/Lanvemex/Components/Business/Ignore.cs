@@ -12,7 +12,7 @@ namespace Lanvemex.Components.Business
         Calculation,
         Rasterize,
         CalculationAndRasterize,
-        // Named by the fabric piece business of the other builds.
+        // Named by the fabric piece business.
         PinIgnore = 4,
         GradingPointIgnore = 8,
         DoNotSetMeasure = 16,

@@ -9,7 +9,7 @@ namespace Lanvemex.Components.Business
 {
     /// <summary>
     /// The image import's algorithms behind IImageImport (A.ImageImport hands every call on to it):
-    /// dithering, segmentation, allocation and the colour bar are the tree's own classes; the two
+    /// dithering, segmentation, allocation and the colour bar are classes of their own; the two
     /// colour reductions map each colour of the tally to one of at most colorCount colours.
     /// </summary>
     public static class ImageHelper

@@ -984,12 +984,12 @@ namespace Lanvemex.Components.Business
 		DeleteNeedle = 72,
 
 		// Kinds the table base view models name for attributes that hold a list of table items;
-		// no table of this tree has them.
+		// no table has them.
 		ConnectionMachine1hCounterTubeGuide = 73,
 		PeriodTable = 74,
 		PeriodTableItem = 75,
-		// The kinds the drawing attribute helper names as rear attributes; no drawing attribute of this
-		// tree is set under them.
+		// The kinds the drawing attribute helper names as rear attributes; no drawing attribute is
+		// set under them.
 		SelectedColorSide = 76,
 		NeedlesActionFront = 77,
 		NeedlesActionBack = 78,
@@ -997,7 +997,7 @@ namespace Lanvemex.Components.Business
 		BackLoopBack = 80,
 		PoleFront = 81,
 		PoleBack = 82,
-		// The kinds the global status and its attribute dictionary name (another data model's attributes); no drawing attribute of this tree is set under them.
+		// The kinds the global status and its attribute dictionary name; no drawing attribute is set under them.
 		ActionCode = 83,
 		AdditionalForceCondition = 84,
 		AdditionalForceMode = 85,

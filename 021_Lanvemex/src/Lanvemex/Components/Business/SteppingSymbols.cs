@@ -1,8 +1,8 @@
 namespace Lanvemex.Components.Business
 {
     /// <summary>
-    /// The symbols of the stepping info's texts (SteppingInfoBusiness). The tree gives them no
-    /// text: the inverse mark, put before the steppings of lines read in reverse order, is a minus.
+    /// The symbols of the stepping info's texts (SteppingInfoBusiness): the inverse mark, put
+    /// before the steppings of lines read in reverse order, is a minus.
     /// </summary>
     internal static class SteppingSymbols
     {

@@ -1,8 +1,7 @@
 namespace Lanvemex.Components.Business
 {
-    // Pieces of the types that the well-known table of DependencyInjectionFactory names and whose own
-    // files don't build yet: plain declarations with the interfaces' GUIDs, so that the table builds.
-    // The tree's own pieces (members and base types) join them once their files build.
+    // Pieces of the types that the well-known table of DependencyInjectionFactory names: the
+    // interfaces' GUIDs. Their own files hold their members and base types.
     using System.Runtime.InteropServices;
 
     [Guid("759BADD0-42D3-40DE-991C-9187CEC4D900")]

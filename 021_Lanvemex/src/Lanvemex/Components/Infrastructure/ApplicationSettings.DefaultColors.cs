@@ -9,8 +9,7 @@ namespace Lanvemex.Components.Infrastructure
     {
         /// <summary>
         /// Display colours of the control data: one background colour for each group and one
-        /// indicator colour for each value of a table. The tree gives no values for them; these
-        /// are plain distinct colours of this build.
+        /// indicator colour for each value of a table: plain distinct colours.
         /// </summary>
         public static class DefaultColors
         {

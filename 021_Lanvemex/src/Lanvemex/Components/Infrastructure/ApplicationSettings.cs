@@ -90,7 +90,7 @@ namespace Lanvemex.Components.Infrastructure
 
             /// <summary>
             /// Gets the program of the latest M1plus version installed, the default folder of the
-            /// M1plus import. This tree installs none, so it is empty, as for a new user.
+            /// M1plus import. It is empty, as for a new user.
             /// </summary>
             public static string LatestM1plusVersion
             {

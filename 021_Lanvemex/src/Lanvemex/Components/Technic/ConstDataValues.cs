@@ -186,7 +186,7 @@ namespace Lanvemex.Components.Technic
 
 			List<ControlDataKind> controlDataKindList = new List<ControlDataKind>();
 			// Bit i of the mask stands for the kind JacquardNumber + i, covering every kind up to
-			// RegionInfo, the last of this tree's own kinds, inclusive; for example, mask 0x5
+			// RegionInfo, the last kind a state has a column for, inclusive; for example, mask 0x5
 			// yields JacquardNumber and JacquardNumber + 2.
 			for (int i = 0; i < (int)ControlDataKind.RegionInfo - (int)ControlDataKind.JacquardNumber + 1; i += 1)
 			{

@@ -4,7 +4,7 @@ namespace Lanvemex.Components.Technic
 {
     /// <summary>
     /// Key values that <see cref="SrcAndDestDataRow"/> writes for positions a span leaves or that no
-    /// range gives a colour. The tree gives them no values; these are this tree's own: the hidden
+    /// range gives a colour: the hidden
     /// main colour and an unused palette pair are the empty key (0), an unknown palette pair colour the
     /// last key (0xFFFF), which no colour table row takes. The callers name the first on an interface
     /// name, which can't hold a constant on .NET Framework, so it is a static class.

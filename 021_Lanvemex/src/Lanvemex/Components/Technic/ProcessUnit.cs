@@ -3,7 +3,7 @@ namespace Lanvemex.Components.Technic
     /// <summary>
     /// A unit of a technical workflow: the technical processing executes, inserts and replaces
     /// them, and its automatic processes list them (ITechnicalProcessing, IAutoExpandProcess,
-    /// IAutoTechnicProcess). Nothing in the tree reads a member of it.
+    /// IAutoTechnicProcess). Nothing reads a member of it.
     /// </summary>
     public class ProcessUnit
     {

@@ -3,7 +3,7 @@ namespace Lanvemex.Components.UI
     /// <summary>
     /// The table editor's main form as the table commands (<c>LanvemexCommands.Table.cs</c>) read it: the open form,
     /// whether the first version of the stitch calculator is shown, the form's editor state and the names of its
-    /// table commands, each valued with its own name. Nothing in this tree opens the form, so <see cref="Instance"/>
+    /// table commands, each valued with its own name. Nothing opens the form, so <see cref="Instance"/>
     /// stays null until one is set.
     /// </summary>
     public class FormMain

@@ -3,7 +3,7 @@ namespace Lanvemex.Components.Infrastructure
     public static partial class Property
     {
         // The stored settings of the notation instructions (LanvemexCommands.NotationCommands.cs): which insert instructions
-        // are shown (the instruction's title key) and the needle actions they insert. The tree holds no store of them: each has
+        // are shown (the instruction's title key) and the needle actions they insert. They are not stored: each has
         // the empty value a new user has (no title, no needle action).
         public static readonly StoredProperty INSERT_NOT = new StoredProperty();
         public static readonly StoredProperty INSERT_NOT_DELIVER_AUTO_ADDTION_CROSS = new StoredProperty();

@@ -5,8 +5,8 @@ using Lanvemex.Translation;
 namespace Lanvemex.Components.UI
 {
     /// <summary>
-    /// The project the workflow, import and layout commands of <c>LanvemexCommands.WorkflowImportAndLayoutCommands.cs</c> look at. The tree holds no project
-    /// with workflows: it starts as a new user's, with no workflow available and nothing selected.
+    /// The project the workflow, import and layout commands of <c>LanvemexCommands.WorkflowImportAndLayoutCommands.cs</c> look at. It starts as a new
+    /// user's, with no workflow available and nothing selected.
     /// </summary>
     public static class SelectedProject
     {

@@ -1,9 +1,9 @@
 namespace Lanvemex.Components.Utility
 {
     /// <summary>
-    /// The program's configuration database (the machine data). The tree holds no name for its file:
-    /// <c>LanvemexConfig.sdf</c>, looked for in the current folder, is this tree's own, and the
-    /// database has no password here.
+    /// The program's configuration database (the machine data): its file is
+    /// <c>LanvemexConfig.sdf</c>, looked for in the current folder, and the database has no
+    /// password.
     /// </summary>
     public sealed class LanvemexDataBase
     {

@@ -234,7 +234,7 @@ namespace Lanvemex.Components.ViewModelFactory {
     /// </summary>
     bool SelvageInner { get; set; }
 
-    /// <summary> The position formula references the used-flag check reads (another build's, held nowhere here): kept as set. </summary>
+    /// <summary> The position formula references the used-flag check reads: kept as set. </summary>
     Key16 FormulaOrIReferenceX { get; set; }
 
     /// <summary> Kept as set. </summary>

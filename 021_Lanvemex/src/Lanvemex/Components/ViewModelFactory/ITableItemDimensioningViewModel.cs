@@ -84,7 +84,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefDimensioningProperties>> ItemChanged;
 
-		/// <summary> The countable or virtual stitches formula the used-flag check reads (another build's reference, held nowhere here): kept as set. </summary>
+		/// <summary> The countable or virtual stitches formula the used-flag check reads: kept as set. </summary>
 		Data.Key16? CountableOrVirtualStitchesFormulaOrIReference { get; set; }
 	}
 }

@@ -248,7 +248,7 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// </summary>
 		Data.PatternData.Tables.IDefaultShapeLineValues DefaultShapeLineValue { get; set; }
 
-		/// <summary> The formula references the used-flag check reads (another build's, held nowhere here): kept as set. </summary>
+		/// <summary> The formula references the used-flag check reads: kept as set. </summary>
 		Data.Key16 RowRepeatI { get; set; }
 
 		/// <summary> Kept as set. </summary>

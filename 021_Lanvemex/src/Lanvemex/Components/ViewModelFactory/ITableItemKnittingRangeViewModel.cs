@@ -148,7 +148,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefKnittingRangeProperties>> ItemChanged;
 
-		/// <summary> The used-flag check's references of another build, which this build's knitting range holds nowhere: kept as set. </summary>
+		/// <summary> The used-flag check's references, which the knitting range holds nowhere else: kept as set. </summary>
 		Data.Key16 StartRowFormulaOrI { get; set; }
 
 		/// <summary> Kept as set. </summary>

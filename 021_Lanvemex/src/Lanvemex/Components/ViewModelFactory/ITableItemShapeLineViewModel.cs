@@ -294,7 +294,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary> The type of the line (the DXF export's; kept as set). </summary>
         ShapeLineType ShapeLineType { get; set; }
 
-        /// <summary> The formula references the used-flag check reads (another build's, held nowhere here): kept as set. </summary>
+        /// <summary> The formula references the used-flag check reads: kept as set. </summary>
         Key16 CircumferenceI { get; set; }
 
         /// <summary> Kept as set. </summary>

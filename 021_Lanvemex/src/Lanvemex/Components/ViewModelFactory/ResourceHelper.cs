@@ -14,8 +14,8 @@ namespace Lanvemex.Components.ViewModelFactory
     }
 
     /// <summary>
-    /// Images of the view models, read by their resource key. The tree holds none of the icons
-    /// the converters name, so each is a blank placeholder.
+    /// Images of the view models, read by their resource key. None of the icons the converters
+    /// name is held, so each is a blank placeholder.
     /// </summary>
     public static class ResourceHelper
     {

@@ -3,8 +3,8 @@ using Lanvemex.Components.Data;
 namespace Lanvemex.Components.ViewModelFactory
 {
     /// <summary>
-    /// The needle margins of a single shape that the vision service's line usage counts (declared
-    /// nowhere; each value kept as set): the right margin, the left margin's line, and on each side the
+    /// The needle margins of a single shape that the vision service's line usage counts (each
+    /// value kept as set): the right margin, the left margin's line, and on each side the
     /// shape line of the first course and its key.
     /// </summary>
     public sealed class ShapeMargins

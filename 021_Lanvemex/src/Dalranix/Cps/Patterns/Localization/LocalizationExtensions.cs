@@ -10,7 +10,7 @@ using System.Linq;
 namespace Dalranix.Cps.Patterns.Localization
 {
 	/// <summary>
-	/// The table members the localizer calls in the form of another build, over the tree's tables:
+	/// The table members the localizer calls in this form, over the tables:
 	/// a presenter's tables are those of its table data; a table of a localized element that "refers
 	/// to" the merged table is one the element no longer holds itself, so its table lookup
 	/// (FindTableData) reaches the presenter's.
@@ -47,8 +47,8 @@ namespace Dalranix.Cps.Patterns.Localization
 			return presenter.Tables.TableOfRef<T>(kind);
 		}
 
-		//-- The knitting element references of a shape's single shapes, in the form of another build
-		//-- (a key where the reference holds one, else none), over the tree's references (UnionKeyOrId)
+		//-- The knitting element references of a shape's single shapes, in this form
+		//-- (a key where the reference holds one, else none), over the references (UnionKeyOrId)
 
 		private static FKey16? AsKey(UnionKeyOrId reference)
 		{
@@ -276,7 +276,7 @@ namespace Dalranix.Cps.Patterns.Localization
 			return element.FillOptionsRef;
 		}
 
-		//-- The six knitting element references of an element's default line values, in the tree's
+		//-- The six knitting element references of an element's default line values, in their
 		//-- order: bind-off, fade-out, narrowing, widening, multi-step narrowing and widening fillings
 
 		public static FKey16? GetDefaultInfeedValues_Key(this IDefaultShapeLineValues values)
@@ -365,7 +365,7 @@ namespace Dalranix.Cps.Patterns.Localization
 		/// <summary>
 		/// The rows that hold the knitting element (a key in their knitting element keys that the
 		/// element's presenter resolves to its host, with any region bits) set their keys again, so the state takes the change of
-		/// those rows: the tree keeps an element's regions in the rows' keys themselves.
+		/// those rows: an element's regions are kept in the rows' keys themselves.
 		/// </summary>
 		public static void UpdateRowRegion(this IPatternElementData patternElement, FKey16 knittingElementKey)
 		{

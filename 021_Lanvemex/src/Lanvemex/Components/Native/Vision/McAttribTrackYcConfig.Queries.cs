@@ -3,7 +3,7 @@ namespace Lanvemex.Components.Native.Vision
   /// <summary>
   /// The machine database's track yarn carrier configuration as the configuration reads it: its
   /// queries (the filters and values are appended by the reader), the columns it reads, and the
-  /// schema versions it is stored in. The tables are this tree's own plain layout: a configuration
+  /// schema versions it is stored in. The tables' layout: a configuration
   /// (MachTrackYcConfig, by Id) names a list (MachTrackYcConfigList) of configurations, each with
   /// its yarn carrier systems per track (MachTrackYcConfigSystem), whose supported types are
   /// systems available on tracks (MachTrackYcSystemAvailability).

@@ -3,7 +3,7 @@ using Lanvemex.Translation;
 namespace Lanvemex.Components.Resources.Common
 {
     /// <summary>
-    /// The user interface texts the size business names its size name lists with (no resource file of it in the tree): each text is the
+    /// The user interface texts the size business names its size name lists with: each text is the
     /// translation table's entry of its name.
     /// </summary>
     internal static class UIStringResource

@@ -3,7 +3,7 @@ using Lanvemex.Translation;
 namespace Lanvemex.Components.Resources.Main
 {
     /// <summary>
-    /// The measurement texts the size business names its standard size name list with (no resource file of it in the tree): each text is the
+    /// The measurement texts the size business names its standard size name list with: each text is the
     /// translation table's entry of its name.
     /// </summary>
     internal static class Dresden

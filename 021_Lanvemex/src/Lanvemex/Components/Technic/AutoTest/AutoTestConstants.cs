@@ -1,10 +1,9 @@
 namespace Lanvemex.Components.Technic.AutoTest
 {
     /// <summary>
-    /// Values of the external debug window that the automatic tests write to. The tree holds none of
-    /// that program's values: these are this tree's own, in their plainest form (a window program
+    /// Values of the external debug window that the automatic tests write to: a window program
     /// beside this one, named by its file; command ids 1 and 2; a message as long as a global atom
-    /// may be).
+    /// may be.
     /// </summary>
     public static class AutoTestConstants
     {

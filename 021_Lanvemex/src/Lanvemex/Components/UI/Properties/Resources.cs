@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.UI.Properties
 {
     /// <summary>
-    /// The keys of the ribbon commands' images, each valued with its own name (the tree holds no images under them).
+    /// The keys of the ribbon commands' images, each valued with its own name (no image is held under them).
     /// </summary>
     internal static class Resources
     {

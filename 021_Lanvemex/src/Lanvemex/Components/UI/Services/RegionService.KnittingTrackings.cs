@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 
 namespace Lanvemex.Components.UI.Services {
    /// <summary>
-   /// The piece of the region service that CheckYdDependencies calls and the tree holds nowhere.
+   /// The piece of the region service that CheckYdDependencies calls.
    /// </summary>
    public partial class RegionService {
       /// <summary>

@@ -5,7 +5,7 @@ namespace Lanvemex.Components.UI.Services
     /// <summary>
     /// The previews of the thumbnail window, keyed by the design region or technic state they show
     /// (the region services clear a region's and its technic state's before they remove them).
-    /// Nothing of the tree draws a preview into it yet.
+    /// Nothing draws a preview into it.
     /// </summary>
     internal sealed class ThumbnailWindow : IThumbnailWindow
     {

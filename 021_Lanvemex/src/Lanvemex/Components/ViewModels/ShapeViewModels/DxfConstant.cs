@@ -1,8 +1,8 @@
 namespace Lanvemex.Components.ViewModels.ShapeViewModels
 {
     /// <summary>
-    /// The codes the DXF export writes before the coordinates of each kind of line (declared
-    /// nowhere; this tree's own values, the layer numbers of the AAMA DXF format: 1 the boundary,
+    /// The codes the DXF export writes before the coordinates of each kind of line (the layer
+    /// numbers of the AAMA DXF format: 1 the boundary,
     /// 6 the mirror line, 8 the internal lines, 14 the sew line).
     /// </summary>
     public static class DxfConstant

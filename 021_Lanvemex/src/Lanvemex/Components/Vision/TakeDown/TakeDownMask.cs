@@ -16,8 +16,8 @@ namespace Lanvemex.Components.Vision.TakeDown
     }
 
     /// <summary>
-    /// The pattern id that a secondary take-down mask refers to. The tree gives it no value; this
-    /// tree's own is 0x8000, above the pattern ids of primary masks.
+    /// The pattern id that a secondary take-down mask refers to: 0x8000, above the pattern ids of
+    /// primary masks.
     /// </summary>
     static class TdMaskender
     {

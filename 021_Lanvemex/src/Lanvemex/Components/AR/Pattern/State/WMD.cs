@@ -17,7 +17,7 @@ using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Vision.Tables;
-// The obfuscated names of the states and items a design region holds, joined to the tree's classes.
+// The obfuscated names of the states and items a design region holds, joined to the classes they name.
 using CMD = Lanvemex.Components.Data.PatternData.State.FloatingFormItem;
 using ExpandedStateData = A.ExpandedStateData;
 using HCJ = Lanvemex.Components.Data.PatternData.State.TechnicStateData;

@@ -4,8 +4,8 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
 {
   /// <summary>
   ///     The keys that the M1 .spf deserializers compare the table items with (the deserializers name
-  ///     them on the item interfaces, which can't hold constants on .NET Framework). The tree gives them
-  ///     no values: a shift that was not read is the empty key, an invalid one the last key, and the
+  ///     them on the item interfaces, which can't hold constants on .NET Framework): a shift
+  ///     that was not read is the empty key, an invalid one the last key, and the
   ///     waste and plain yarn carriers the two keys before it, which no carrier row of the tables takes.
   /// </summary>
   internal static class SpfTableKeys

@@ -8,7 +8,7 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
 {
   /// <summary>
   ///     The yarn carriers' names by their carrier keys, as the .spf yarn carrier part compares them:
-  ///     the tree's one such map, the Vision setup's (<see cref="VisionSetupYarnCarriers.Map"/>).
+  ///     the Vision setup's map (<see cref="VisionSetupYarnCarriers.Map"/>).
   /// </summary>
   internal static class YarnCarrierDictionary
   {

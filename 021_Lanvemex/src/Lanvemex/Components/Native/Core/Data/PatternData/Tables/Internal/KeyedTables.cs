@@ -2,9 +2,8 @@ using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
 {
-    // The tables whose key the table base takes from their selection (TableBaseKto.GenerateKey). The
-    // tree declares them nowhere and holds none of them: they are written as the bases the table base
-    // asks for, with no members.
+    // The tables whose key the table base takes from their selection (TableBaseKto.GenerateKey):
+    // the bases the table base asks for, with no members.
 
     /// <summary>
     /// A stricker mapping table.
