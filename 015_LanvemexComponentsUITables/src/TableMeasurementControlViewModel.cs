@@ -20,7 +20,7 @@ namespace Lanvemex.Components.UI.Tables
     /// The measurement table of a shape: the measurement grid (measurements with the dimensionings
     /// that depend on them) above the formula grid (formulas with theirs), with copy, paste, delete
     /// and the saving and restoring of the splitter position; the controller hands it the view's
-    /// two grids. The rows are the tree's wrappers over the grading data's measurement, formula and
+    /// two grids. The rows are wrappers over the grading data's measurement, formula and
     /// dimensioning tables, and new and deleted rows go through the measurement business.
     /// </summary>
     public class TableMeasurementControlViewModel : ViewModelBase

@@ -102,8 +102,8 @@ namespace Lanvemex.Components.ViewModelFactory
     public bool IsInverted { get; set; }
 
     /// <summary>
-    /// The curve lengths of the element's lines, in mm; the tree holds no processed length beside
-    /// the drawn one, so both are the same.
+    /// The curve lengths of the element's lines, in mm; no processed length is kept beside the
+    /// drawn one, so both are the same.
     /// </summary>
     public ShapeElementLength Length
     {

@@ -368,7 +368,7 @@ namespace Lanvemex.Components.ViewModelFactory
         public bool IsPointOfInterior { get; set; }
 
         /// <summary>
-        /// The eyelet knitting ranges placed at the point: the tree places none.
+        /// The eyelet knitting ranges placed at the point: none.
         /// </summary>
         public System.Collections.Generic.IEnumerable<IKnittingRangePlacementDataViewModel> EyeletKnittingRangePlacementData { get; } = new IKnittingRangePlacementDataViewModel[0];
 
@@ -378,12 +378,12 @@ namespace Lanvemex.Components.ViewModelFactory
         public bool ToolEyeletKnittingRangePlacementData { get; set; }
 
         /// <summary>
-        /// The shape mark knitting ranges placed at the point: the tree places none.
+        /// The shape mark knitting ranges placed at the point: none.
         /// </summary>
         public System.Collections.Generic.IEnumerable<IKnittingRangePlacementDataViewModel> ShapeMarkKnittingRangePlacementData { get; } = new IKnittingRangePlacementDataViewModel[0];
 
         /// <summary>
-        /// The right cable knitting ranges placed at the point: the tree places none.
+        /// The right cable knitting ranges placed at the point: none.
         /// </summary>
         public System.Collections.Generic.IEnumerable<IKnittingRangePlacementDataViewModel> RightCableKnittingRangePlacementData { get; } = new IKnittingRangePlacementDataViewModel[0];
 

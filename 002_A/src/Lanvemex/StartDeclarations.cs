@@ -1,4 +1,4 @@
-// Classes of the larger program that the main start calls and this tree doesn't hold: the
+// Stand-ins for classes of the larger program that the main start calls: the
 // PxdnUas set-up (a boss PC commanding helper PCs), the helper plug-in, the weight units and the
 // machine-style file dialog with its messaging. They are plain declarations with the members the
 // start calls: they do nothing but read the user's choice to hide the file view, and this PC

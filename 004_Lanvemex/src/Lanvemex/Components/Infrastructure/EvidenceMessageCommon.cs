@@ -2,7 +2,7 @@ namespace Lanvemex.Components.Infrastructure
 {
     /// <summary>
     /// What every evidence message shares: the technical support information and whether a warning
-    /// text exists. Nothing in the tree sets them; the program that knows them does.
+    /// text exists. They stay unset unless the program that knows them sets them.
     /// </summary>
     public abstract class EvidenceMessageCommon
     {

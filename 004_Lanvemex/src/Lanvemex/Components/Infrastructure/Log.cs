@@ -118,7 +118,7 @@ namespace Lanvemex.Components.Infrastructure
         private const string LogFileName = "Lanvemex.log";
 
         /// <summary>
-        /// The port of this machine the UDP log target sends to (this tree's own).
+        /// The port of this machine the UDP log target sends to.
         /// </summary>
         private const int UdpPort = 7071;
 

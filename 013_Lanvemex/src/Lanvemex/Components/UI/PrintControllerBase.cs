@@ -18,7 +18,7 @@ namespace Lanvemex.Components.UI
         protected double printRatio = 1d;
 
         /// <summary>
-        /// Gives the restore command each time it is read: the tree's command that restores the
+        /// Gives the restore command each time it is read: the command that restores the
         /// default layout.
         /// </summary>
         protected Func<ActionRibbonCommand> _restoreLayoutActionRibbonCommand = () => PrintingCommands.RestoreDefaultLayout;

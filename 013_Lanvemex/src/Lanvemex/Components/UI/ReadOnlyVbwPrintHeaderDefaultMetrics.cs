@@ -2,7 +2,7 @@ namespace Lanvemex.Components.UI
 {
     /// <summary>
     /// The metrics of a print layout's header area (PrintController): its least height, 0 as the
-    /// tree's layout pages have it ("never below zero").
+    /// layout pages have it ("never below zero").
     /// </summary>
     internal static class ReadOnlyVbwPrintHeaderDefaultMetrics
     {

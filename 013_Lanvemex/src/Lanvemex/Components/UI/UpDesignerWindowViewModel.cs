@@ -4,9 +4,8 @@ namespace Lanvemex.Components.UI
 {
     /// <summary>
     /// The open up designer window of a print layout, whose print items PrintController copies to the
-    /// default layout (it checks the designer window before the up designer window). Declared
-    /// nowhere and no such window is part of this tree, so none is open: Current stays null until
-    /// a window sets it.
+    /// default layout (it checks the designer window before the up designer window). None is
+    /// open: Current stays null until a window sets it.
     /// </summary>
     internal sealed class UpDesignerWindowViewModel
     {

@@ -5,7 +5,7 @@ namespace LorveLin.ViewModel.PrintTool
 {
     /// <summary>
     /// The translations by text id that the print tool's line element reads for its menu
-    /// (<c>LanvemexTranslation.Singleton["PrintPreview.ArrowEditControl..."]</c>): the tree's one
+    /// (<c>LanvemexTranslation.Singleton["PrintPreview.ArrowEditControl..."]</c>): the one
     /// translation dictionary, TranslationManager.Translation, which fills a missing id from the
     /// common texts.
     /// </summary>

@@ -3,7 +3,7 @@ namespace Melnoro.Localization.Application
     using global::System.Resources;
 
     /// <summary>
-    /// The printing texts (TranslationsPrinting.resx, this tree's own): the rich text box commands'
+    /// The printing texts (TranslationsPrinting.resx): the rich text box commands'
     /// labels, read by key, the knitting range page's titles and column headers, the print job's
     /// copy rows, and the printed cards' headers and units.
     /// </summary>

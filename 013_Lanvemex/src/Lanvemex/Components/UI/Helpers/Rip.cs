@@ -3,7 +3,7 @@ namespace Lanvemex.Components.UI.Helpers
     /// <summary>
     /// The raster image processor that the print labels ask about (LabelControl: "Logo and Graphic
     /// labels lose scale handles when Helpers.Rip.IsC2v1() is true"). No processor of that kind
-    /// is part of this tree, so the answer is no.
+    /// is present, so the answer is no.
     /// </summary>
     internal static class Rip
     {

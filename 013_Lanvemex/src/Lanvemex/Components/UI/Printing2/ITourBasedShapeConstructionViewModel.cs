@@ -7,8 +7,7 @@ namespace Lanvemex.Components.UI.Printing2
     /// <summary>
     /// A tour based shape as its printed facet card shows it (FacetsForTourBasedShapesCardViewModel):
     /// its name and input unit, its facets (the printable measurements), the widths of the card's
-    /// five columns and whether the dimension corrections print., and nothing in the tree implements
-    /// it.
+    /// five columns and whether the dimension corrections print. Nothing implements it.
     /// </summary>
     internal interface ITourBasedShapeConstructionViewModel
     {

@@ -6,7 +6,7 @@ namespace Lanvemex.Components.UI.Printing2
     /// <summary>
     /// The folders of the print layout files (.phxdl) that the print settings read and write: the
     /// default layouts shipped beside the program and the customer's own, in the user's storage.
-    /// Print settings' calls add a file name to each (the folder names are this tree's own).
+    /// Print settings' calls add a file name to each.
     /// </summary>
     internal static class PrintLayoutPaths
     {

@@ -6,7 +6,7 @@ namespace Lanvemex.Components.UI.Printing2
     /// <summary>
     /// The base of the printed shape cards (knitting ranges, stitch densities, facets of a tour based
     /// shape): the column headers the cards' tables share, in the unit of the card's shape. Cards'
-    /// Create methods read these headers. The texts are this tree's own (TranslationsPrinting.resx).
+    /// Create methods read these headers. The texts are in TranslationsPrinting.resx.
     /// </summary>
     internal abstract class PrintableShapeCardViewModel : BindingBase
     {
