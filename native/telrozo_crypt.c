@@ -7,7 +7,7 @@
  * the start of the first magic, the head length (2 bytes) at 10, the meta block length (4 bytes) at 12;
  * the zip length (4 bytes) at 16, then zeros.
  * DeCryptTelrozoFile moves the zip of such a file to the start of the buffer and zeros the rest, so
- * that a .telrozo file this build saves loads back. Files of the maker's own crypt are not readable.
+ * that a .telrozo file this program saves loads back. Files of the maker's own crypt are not readable.
  */
 #include <stdint.h>
 #include <string.h>
