@@ -11,7 +11,7 @@ namespace Lanvemex.Components.ViewModelFactory
     public static class SymbolDictionary
     {
         /// <summary>
-        /// The BRASAREL runs this constructor once, on first access to the type, and keeps other threads
+        /// The CLR runs this constructor once, on first access to the type, and keeps other threads
         /// waiting until it finishes. Readers therefore always see the table fully filled. If any
         /// Add here throws, for example on a repeated key, the type fails to initialize. Every
         /// later use of SymbolDictionary then throws TypeInitializationException for the life of

@@ -12,7 +12,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
     public class StrokeZoomCompensationBehavior :Behavior<Shape>
     {
         /// <summary>
-        /// The registered name "ZoomValue" matches the BRASAREL wrapper ZoomValue, so bindings use
+        /// The registered name "ZoomValue" matches the CLR wrapper ZoomValue, so bindings use
         /// "ZoomValue"; the default 0.0 is never divided by, because the callback only runs on a change.
         /// </summary>
         public static readonly DependencyProperty ZoomValueProperty = DependencyProperty.Register(

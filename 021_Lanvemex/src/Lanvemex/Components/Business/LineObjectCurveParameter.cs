@@ -12,7 +12,7 @@ namespace Lanvemex.Components.Business
     {
 
         /// <summary>
-        /// Constructor defaults. Properties not set here keep the BRASAREL defaults: 0 for numbers,
+        /// Constructor defaults. Properties not set here keep the CLR defaults: 0 for numbers,
         /// false for flags, null for PredefinedStepsBasePoints.
         /// </summary>
         public LineObjectCurveParameter ()

@@ -110,7 +110,7 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-                _webClient.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET BRASAREL 1.0.3705 ;)");
+                _webClient.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705 ;)");
                 _webClient.DownloadProgressChanged += _wc_DownloadProgressChanged;
                 _webClient.DownloadFileCompleted += _wc_DownloadFileCompleted;
 
