@@ -42,8 +42,8 @@ namespace Lanvemex.Vision
     }
 
     /// <summary>
-    /// The geometry constants of the spike line loader: the millimetres of one line of the view
-    /// (1).
+    /// The geometry constants of the spike line loader: the millimetres of one line of the view,
+    /// 1.
     /// </summary>
     internal static class GeometryUtils
     {
