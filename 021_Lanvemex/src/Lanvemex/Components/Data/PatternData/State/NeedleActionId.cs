@@ -151,7 +151,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     KickBack = 0x4C,
     Welt = 0x4D,
     DropStitch = 0x4E,
-    // the front and rear actions of the needle action insert ribbon commands (piece 16)
+    // the front and rear actions of the needle action insert ribbon commands (LanvemexCommands.ShapeToolAndCastOffCommands.cs)
     CastOffFront = 0x5E,
     CastOffBack = 0x5F,
     CastOffCastOffFront = 0x60,
