@@ -33,7 +33,7 @@ namespace A
 	    }
 	    
 	    /// <summary>
-	    /// Chooses the verifier. On BRASAREL 4 or later, when not running on Mono, the COM hosting path
+	    /// Chooses the verifier. On CLR 4 or later, when not running on Mono, the COM hosting path
 	    /// is used. Mono and older runtimes fall back to the flat mscoree export.
 	    /// </summary>
 	    internal static void VerifyAssembly()
@@ -46,7 +46,7 @@ namespace A
 	    		{
 	    			if (IsRunningOnMono() == false)
 	    			{
-	    				WC.BrasarelHostVerifier.Verify(key);
+	    				WC.ClrHostVerifier.Verify(key);
 	    				return;
 	    			}
 	    		}
@@ -165,24 +165,24 @@ namespace A
 	    }
 
 	    /// <summary>
-	    /// Verification through the BRASAREL v4 hosting interfaces: meta host, then runtime info, then
+	    /// Verification through the CLR v4 hosting interfaces: meta host, then runtime info, then
 	    /// the strong-name interface.
 	    /// </summary>
-	    private sealed class BrasarelHostVerifier
+	    private sealed class ClrHostVerifier
 	    {    	
-			private static Guid BrasarelStrongNameClsid = new Guid("{B79B0ACD-F5CD-409B-B5A5-A16244610B92}");
+			private static Guid ClrStrongNameClsid = new Guid("{B79B0ACD-F5CD-409B-B5A5-A16244610B92}");
 	
-			private static Guid BrasarelStrongNameIid = new Guid("{9FD93CCF-3280-4391-B3A9-96E1CDE77C8D}"); 	
+			private static Guid ClrStrongNameIid = new Guid("{9FD93CCF-3280-4391-B3A9-96E1CDE77C8D}"); 	
 			
-			private static Guid BrasarelMetaHostClsid = new Guid("{9280188D-0E8E-4867-B30C-7FA83884E8DE}"); 
+			private static Guid ClrMetaHostClsid = new Guid("{9280188D-0E8E-4867-B30C-7FA83884E8DE}"); 
 			
-			private static Guid BrasarelMetaHostIid = new Guid("{D332DB9E-B9B3-4125-8207-A14884F53216}"); 			
+			private static Guid ClrMetaHostIid = new Guid("{D332DB9E-B9B3-4125-8207-A14884F53216}"); 			
 			
-			private static Guid BrasarelRuntimeInfoIid = new Guid("{BD39D1D2-BA2F-486a-89B0-B4B0CB466891}");
+			private static Guid ClrRuntimeInfoIid = new Guid("{BD39D1D2-BA2F-486a-89B0-B4B0CB466891}");
 			
-			// BRASARELCreateInstance(...), link via MSDN: http://msdn.microsoft.com/en-us/library/dd981106(v=VS.120).aspx
+			// CLRCreateInstance(...), link via MSDN: http://msdn.microsoft.com/en-us/library/dd981106(v=VS.120).aspx
 			[DllImport("mscoree.dll")]
-			private static extern int BRASARELCreateInstance(ref Guid brasarelGuid, ref Guid iGuid, ref IntPtr instanceUnk);
+			private static extern int CLRCreateInstance(ref Guid clrGuid, ref Guid iGuid, ref IntPtr instanceUnk);
 		
 			/// <summary>
 			/// Same rules as VerifyWithStrongNameApi. A missing DLL is not special-cased here, so a
@@ -222,7 +222,7 @@ namespace A
 								}
 							}
 				        }				
-			            // In BRASAREL v4.0 and above we need to use the 'StrongNameSignatureVerificationEx' service differently.
+			            // In CLR v4.0 and above we need to use the 'StrongNameSignatureVerificationEx' service differently.
 			            location = Assembly.GetExecutingAssembly().Location;
 			            if (location == null || location.Length == 0)
 			            {
@@ -233,7 +233,7 @@ namespace A
 			            {
 			                // A false result covers both an invalid signature and any COM step
 			                // that could not be obtained.
-			                sncVerified = BrasarelHostVerifier.VerifySignature(location);
+			                sncVerified = ClrHostVerifier.VerifySignature(location);
 			                if (sncVerified == false) 
 			                {
 			                    throw new Exception("Verification via API failed.");
@@ -265,15 +265,15 @@ namespace A
 			}
 			
 			/// <summary>
-			/// Invoke the STrongNameSignatureVerificationEx from the mscoree.dll for BRASAREL v4.0 and up.
+			/// Invoke the STrongNameSignatureVerificationEx from the mscoree.dll for CLR v4.0 and up.
 			/// </summary>
 		    private static bool VerifySignature(string location)
 		    {
 		        // Walks the COM chain one step at a time. Any nonzero HRESULT or null pointer
 		        // falls through to return false.
-		        IBrasarelMetaHost metaHost = default;
-		        IBrasarelRuntimeInfo runtimeInfo = default;
-		        IBrasarelStrongName strongName = default;
+		        IClrMetaHost metaHost = default;
+		        IClrRuntimeInfo runtimeInfo = default;
+		        IClrStrongName strongName = default;
 				IntPtr result = default;
 				int index = default;
 				string version = default;
@@ -287,12 +287,12 @@ namespace A
 			        try
 			        {
 			            result = System.IntPtr.Zero;
-			            index = BRASARELCreateInstance(ref BrasarelMetaHostClsid, ref BrasarelMetaHostIid, ref result);
+			            index = CLRCreateInstance(ref ClrMetaHostClsid, ref ClrMetaHostIid, ref result);
 			            if (index == 0)
 			            {
 			                if (result != System.IntPtr.Zero)
 			                {
-			                    metaHost = Marshal.GetObjectForIUnknown(result) as IBrasarelMetaHost;
+			                    metaHost = Marshal.GetObjectForIUnknown(result) as IClrMetaHost;
 			                    // The runtime callable wrapper holds its own reference, so the raw
 			                    // pointer is released straight away. The same pattern repeats
 			                    // below.
@@ -302,20 +302,20 @@ namespace A
 			                    // "4.0.30319.42000" becomes "v4".
 			                    version = "v" + version.Substring(0, version.IndexOf('.'));
 			                    result = System.IntPtr.Zero;
-			                    index = metaHost.GetRuntime(version, ref BrasarelRuntimeInfoIid, out result);
+			                    index = metaHost.GetRuntime(version, ref ClrRuntimeInfoIid, out result);
 			                    if (index == 0)
 			                    {
 			                        if (result != System.IntPtr.Zero)
 			                        {
-			                            runtimeInfo = Marshal.GetObjectForIUnknown(result) as IBrasarelRuntimeInfo;
+			                            runtimeInfo = Marshal.GetObjectForIUnknown(result) as IClrRuntimeInfo;
 			                            Marshal.Release(result);
 			                            result = System.IntPtr.Zero;
-			                            index = runtimeInfo.GetInterface(ref BrasarelStrongNameClsid, ref BrasarelStrongNameIid, ref result);
+			                            index = runtimeInfo.GetInterface(ref ClrStrongNameClsid, ref ClrStrongNameIid, ref result);
 			                            if (index == 0)
 			                            {
 			                                if (result != System.IntPtr.Zero)
 			                                {
-			                                    strongName = Marshal.GetObjectForIUnknown(result) as IBrasarelStrongName;
+			                                    strongName = Marshal.GetObjectForIUnknown(result) as IClrStrongName;
 			                                    Marshal.Release(result);
 			                                    activeFlag = 0;
 			                                    // The out flag is nonzero only when verification was
@@ -352,7 +352,7 @@ namespace A
 
 	    	// ICLRRuntimeInfo
 			[Guid("BD39D1D2-BA2F-486a-89B0-B4B0CB466891"), ComImport(), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-			private interface IBrasarelRuntimeInfo
+			private interface IClrRuntimeInfo
 			{
 				/// <summary>
 				/// These declarations map vtable slots by position. The parameterless placeholders
@@ -375,7 +375,7 @@ namespace A
 			
 	    	// ICLRStrongName
 			[Guid("9FD93CCF-3280-4391-B3A9-96E1CDE77C8D"), ComImport(), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-			private interface IBrasarelStrongName
+			private interface IClrStrongName
 			{
 				/// <summary>
 				/// Slot order must follow the native interface. Only
@@ -410,7 +410,7 @@ namespace A
 			
 			// ICLRMetaHost
 			[Guid("D332DB9E-B9B3-4125-8207-A14884F53216"), ComImport(), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-			private interface IBrasarelMetaHost
+			private interface IClrMetaHost
 			{
 				/// <summary>
 				/// Only GetRuntime is called. The other entries hold vtable positions.

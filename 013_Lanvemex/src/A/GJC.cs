@@ -39,13 +39,13 @@ namespace A
         }
 
         /// <summary>
-        /// Checks the running assembly against an expected key, then asks the BRASAREL strong-name
+        /// Checks the running assembly against an expected key, then asks the CLR strong-name
         /// service to verify its signature. It throws when either check fails.
         /// </summary>
         private sealed class StrongNameVerifier
         {
-            [DllImport("mscoree.dll", EntryPoint = "BRASARELCreateInstance")]
-            private static extern int CreateBrasarelInstance(ref Guid classId, ref Guid interfaceId, ref IntPtr instance);
+            [DllImport("mscoree.dll", EntryPoint = "CLRCreateInstance")]
+            private static extern int CreateClrInstance(ref Guid classId, ref Guid interfaceId, ref IntPtr instance);
 
             /// <summary>
             /// These are mutable static fields because the COM calls take them by ref, which a
@@ -92,7 +92,7 @@ namespace A
                         }
                     }
                     string assemblyPath = KLA.J(YLA.J());
-                    // With no file path, the BRASAREL call is skipped and the result comes from a
+                    // With no file path, the CLR call is skipped and the result comes from a
                     // stored flag.
                     if (assemblyPath == null || XVP.J(assemblyPath) == 0)
                     {
@@ -100,7 +100,7 @@ namespace A
                     }
                     else
                     {
-                        verified = VerifyViaBrasarelApi(assemblyPath);
+                        verified = VerifyViaClrApi(assemblyPath);
                         if (!verified)
                         {
                             throw JSA.J("Verification via API failed.");
@@ -128,7 +128,7 @@ namespace A
             /// Walks from the metahost to the runtime info and then to the strong-name interface.
             /// Any non-zero result or null pointer falls through to the stored default at the end.
             /// </summary>
-            private static bool VerifyViaBrasarelApi(string assemblyPath)
+            private static bool VerifyViaClrApi(string assemblyPath)
             {
                 ICLRMetaHost metaHost = null;
                 ICLRRuntimeInfo runtimeInfo = null;
@@ -136,7 +136,7 @@ namespace A
                 try
                 {
                     IntPtr instance = IntPtr.Zero;
-                    int result = CreateBrasarelInstance(ref MetaHostClassId, ref MetaHostInterfaceId, ref instance);
+                    int result = CreateClrInstance(ref MetaHostClassId, ref MetaHostInterfaceId, ref instance);
                     if (result == 0)
                     {
                         if (NFA.J(instance, IntPtr.Zero))

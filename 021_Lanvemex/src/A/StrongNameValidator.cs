@@ -7,10 +7,10 @@ namespace A
     internal sealed partial class StrongNameValidator
     {
         /// <summary>
-        /// Wraps the BRASAREL hosting COM interfaces to verify the running assembly's strong-name
+        /// Wraps the CLR hosting COM interfaces to verify the running assembly's strong-name
         /// signature through the runtime it was loaded into.
         /// </summary>
-        private sealed class BrasarelStrongNameVerifier
+        private sealed class ClrStrongNameVerifier
         {
             /// <summary>
             /// Members are bound by vtable slot, so declaration order must match the native
@@ -20,7 +20,7 @@ namespace A
             [ComImport]
             [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
             [Guid("D332DB9E-B9B3-4125-8207-A14884F53216")]
-            private interface IBrasarelMetaHost
+            private interface IClrMetaHost
             {
                 /// <summary>
                 /// PreserveSig returns the raw HRESULT instead of throwing, so callers must check
@@ -49,7 +49,7 @@ namespace A
             [ComImport]
             [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
             [Guid("BD39D1D2-BA2F-486a-89B0-B4B0CB466891")]
-            private interface IBrasarelRuntimeInfo
+            private interface IClrRuntimeInfo
             {
                 [MethodImpl(MethodImplOptions.PreserveSig)]
                 int GetVersionString();
@@ -84,7 +84,7 @@ namespace A
             [ComImport]
             [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
             [Guid("9FD93CCF-3280-4391-B3A9-96E1CDE77C8D")]
-            private interface IBrasarelStrongName
+            private interface IClrStrongName
             {
                 [MethodImpl(MethodImplOptions.PreserveSig)]
                 int GetHashFromAssemblyFile();
@@ -146,7 +146,7 @@ namespace A
             /// created interface pointer to the last argument.
             /// </summary>
             [DllImport("mscoree.dll")]
-            private static extern int BRASARELCreateInstance(ref Guid classId, ref Guid interfaceId, ref IntPtr instance);
+            private static extern int CLRCreateInstance(ref Guid classId, ref Guid interfaceId, ref IntPtr instance);
 
             private static Guid strongNameClassId;
 
@@ -154,7 +154,7 @@ namespace A
             /// All five GUIDs are built from the constant table once, before any Verify call, so
             /// the table must hold these entries at the fixed offsets read here.
             /// </summary>
-            static BrasarelStrongNameVerifier()
+            static ClrStrongNameVerifier()
             {
                 strongNameClassId = new Guid((uint)ConstantTable.ReadInt32(452040), (ushort)ConstantTable.ReadInt32(452044), (ushort)ConstantTable.ReadInt32(452048), (byte)ConstantTable.ReadInt32(452052), (byte)ConstantTable.ReadInt32(452056), (byte)ConstantTable.ReadInt32(452060), (byte)ConstantTable.ReadInt32(452064), (byte)ConstantTable.ReadInt32(452068), (byte)ConstantTable.ReadInt32(452072), (byte)ConstantTable.ReadInt32(452076), (byte)ConstantTable.ReadInt32(452080));
                 strongNameInterfaceId = new Guid((uint)ConstantTable.ReadInt32(452084), (ushort)ConstantTable.ReadInt32(452088), (ushort)ConstantTable.ReadInt32(452092), (byte)ConstantTable.ReadInt32(452096), (byte)ConstantTable.ReadInt32(452100), (byte)ConstantTable.ReadInt32(452104), (byte)ConstantTable.ReadInt32(452108), (byte)ConstantTable.ReadInt32(452112), (byte)ConstantTable.ReadInt32(452116), (byte)ConstantTable.ReadInt32(452120), (byte)ConstantTable.ReadInt32(452124));
@@ -219,7 +219,7 @@ namespace A
                     }
                     else
                     {
-                        flag = VerifyWithBrasarelHost(assemblyPath);
+                        flag = VerifyWithClrHost(assemblyPath);
                         if (!flag)
                         {
                             throw OCY.J("Verification via API failed.");
@@ -253,20 +253,20 @@ namespace A
             /// Walks meta host, then runtime info, then the strong-name interface. Any nonzero
             /// HRESULT or null pointer along the way ends at the fallback return after cleanup.
             /// </summary>
-            private static bool VerifyWithBrasarelHost(string assemblyPath)
+            private static bool VerifyWithClrHost(string assemblyPath)
             {
-                IBrasarelMetaHost metaHost = null;
-                IBrasarelRuntimeInfo runtimeInfo = null;
-                IBrasarelStrongName strongName = null;
+                IClrMetaHost metaHost = null;
+                IClrRuntimeInfo runtimeInfo = null;
+                IClrStrongName strongName = null;
                 try
                 {
                     IntPtr pObject = IntPtr.Zero;
-                    int hResult = BRASARELCreateInstance(ref metaHostClassId, ref metaHostInterfaceId, ref pObject);
+                    int hResult = CLRCreateInstance(ref metaHostClassId, ref metaHostInterfaceId, ref pObject);
                     if (hResult == 0)
                     {
                         if (DIY.J(pObject, IntPtr.Zero))
                         {
-                            metaHost = FLHH.J(pObject) as IBrasarelMetaHost;
+                            metaHost = FLHH.J(pObject) as IClrMetaHost;
                             // Interface pointers obtained from native calls carry a reference that
                             // is released here, because the managed wrapper holds its own.
                             int metaHostRefCount = (ELHH.J(pObject));
@@ -281,7 +281,7 @@ namespace A
                             {
                                 if (DIY.J(pObject, IntPtr.Zero))
                                 {
-                                    runtimeInfo = FLHH.J(pObject) as IBrasarelRuntimeInfo;
+                                    runtimeInfo = FLHH.J(pObject) as IClrRuntimeInfo;
                                     int runtimeInfoRefCount = (ELHH.J(pObject));
                                     pObject = IntPtr.Zero;
                                     hResult = runtimeInfo.GetInterface(ref strongNameClassId, ref strongNameInterfaceId, ref pObject);
@@ -289,7 +289,7 @@ namespace A
                                     {
                                         if (DIY.J(pObject, IntPtr.Zero))
                                         {
-                                            strongName = FLHH.J(pObject) as IBrasarelStrongName;
+                                            strongName = FLHH.J(pObject) as IClrStrongName;
                                             int strongNameRefCount = (ELHH.J(pObject));
                                             byte verified = (byte)ConstantTable.ReadInt32(452016);
                                             hResult = strongName.StrongNameSignatureVerificationEx(assemblyPath, (byte)ConstantTable.ReadInt32(452020), ref verified);
@@ -345,7 +345,7 @@ namespace A
             {
                 if (!IsMonoRuntime())
                 {
-                    BrasarelStrongNameVerifier.Verify(publicKeyToken);
+                    ClrStrongNameVerifier.Verify(publicKeyToken);
                     return;
                 }
             }

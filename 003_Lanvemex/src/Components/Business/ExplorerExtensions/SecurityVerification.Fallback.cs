@@ -6,7 +6,7 @@ using System.Reflection;
 namespace Lanvemex.Components.Business.ExplorerExtensions
 {
 	/// <summary>
-	/// The check where the hosting API is not there (before BRASAREL 4, or on Mono): the public
+	/// The check where the hosting API is not there (before CLR 4, or on Mono): the public
 	/// key token of this assembly must be the expected one; the signature itself can't be
 	/// verified there.
 	/// </summary>

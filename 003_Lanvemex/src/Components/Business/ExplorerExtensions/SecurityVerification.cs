@@ -14,7 +14,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 		#region P/Invoke
 
 		/// <summary>
-		/// Direct mscoree export. The check below goes through the BRASAREL hosting interfaces instead.
+		/// Direct mscoree export. The check below goes through the CLR hosting interfaces instead.
 		/// </summary>
 		[DllImport("mscoree.dll", CharSet = CharSet.Unicode)]
 		internal static extern bool StrongNameSignatureVerificationEx(string wszFilePath,
@@ -39,7 +39,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 		{
 			const string publicKey = "fJ/3UWgu57s=";
 
-			// On BRASAREL 4 or later, and not on Mono, the hosting API performs the check. Otherwise
+			// On CLR 4 or later, and not on Mono, the hosting API performs the check. Otherwise
 			// the fallback method is used.
 			if (Environment.Version.Major >= 4 && !IsMono())
 			{
@@ -55,22 +55,22 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 		#region COM Interop Definitions
 
 		/// <summary>
-		/// This class calls the BRASAREL hosting APIs to retrieve the strong name signature
+		/// This class calls the CLR hosting APIs to retrieve the strong name signature
 		/// verification status of the calling assembly.
 		/// </summary>
 		private sealed class HostSecurityManagerEx
 		{
 			/// <summary>
-			/// Class and interface IDs for the BRASAREL hosting objects. The interface IDs must match
+			/// Class and interface IDs for the CLR hosting objects. The interface IDs must match
 			/// the Guid attributes on the interface declarations below.
 			/// </summary>
-			private static Guid CLSID_BRASARELStrongName = new Guid(0xB79B0ACD, 0xF5CD, 0x409b, 0xB5, 0xA5,
+			private static Guid CLSID_CLRStrongName = new Guid(0xB79B0ACD, 0xF5CD, 0x409b, 0xB5, 0xA5,
 															   0xA1, 0x62, 0x44, 0x61, 0x0B, 0x92);
 
 			private static Guid IID_ICLRStrongName = new Guid(0x9FD93CCF, 0x3280, 0x4391, 0xB3, 0xA9,
 																 0x96, 0xE1, 0xCD, 0xE7, 0x7C, 0x8D);
 
-			private static Guid CLSID_BRASARELMetaHost = new Guid(0x9280188d, 0xe8e, 0x4867, 0xb3, 0xc,
+			private static Guid CLSID_CLRMetaHost = new Guid(0x9280188d, 0xe8e, 0x4867, 0xb3, 0xc,
 															 0x7f, 0xa8, 0x38, 0x84, 0xe8, 0xde);
 
 			private static Guid IID_ICLRMetaHost = new Guid(0xD332DB9E, 0xB9B3, 0x4125, 0x82, 0x07,
@@ -80,7 +80,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 															   0xB4, 0xB0, 0xCB, 0x46, 0x68, 0x91);
 
 			[DllImport("mscoree.dll")]
-			static extern int BRASARELCreateInstance(ref Guid clsid, ref Guid riid, ref IntPtr ptr);
+			static extern int CLRCreateInstance(ref Guid clsid, ref Guid riid, ref IntPtr ptr);
 
 			/// <summary>
 			/// Throws if the public key token of this assembly differs from the expected token, if
@@ -172,7 +172,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 				try
 				{
 					IntPtr pUnk = IntPtr.Zero;
-					int nRetVal = BRASARELCreateInstance(ref CLSID_BRASARELMetaHost, ref IID_ICLRMetaHost, ref pUnk);
+					int nRetVal = CLRCreateInstance(ref CLSID_CLRMetaHost, ref IID_ICLRMetaHost, ref pUnk);
 
 					if (nRetVal == 0)
 					{
@@ -199,7 +199,7 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 									Marshal.Release(pUnk);
 
 									pUnk = IntPtr.Zero;
-									nRetVal = iri.GetInterface(ref CLSID_BRASARELStrongName, ref IID_ICLRStrongName, ref pUnk);
+									nRetVal = iri.GetInterface(ref CLSID_CLRStrongName, ref IID_ICLRStrongName, ref pUnk);
 									if (nRetVal == 0)
 									{
 										if (IntPtr.Zero != pUnk)        //  Not sure anyting is needed..
