@@ -78,8 +78,8 @@ namespace Lanvemex.Components.ViewModelFactory
       get
       {
         // Falls back to transparent when ColorIndex matches no entry in the colour table.
-        var brasarelItem = this.JacquardItemViewModel.JacquardViewModel.ColorViewModel.Items.FirstOrDefault(itm => itm.Key.Equals(this.ColorIndex));
-        return brasarelItem != null ? brasarelItem.ItemColor : new DataColor(System.Windows.Media.Colors.Transparent);
+        var clrItem = this.JacquardItemViewModel.JacquardViewModel.ColorViewModel.Items.FirstOrDefault(itm => itm.Key.Equals(this.ColorIndex));
+        return clrItem != null ? clrItem.ItemColor : new DataColor(System.Windows.Media.Colors.Transparent);
       }
     }
 
@@ -112,8 +112,8 @@ namespace Lanvemex.Components.ViewModelFactory
     {
       get
       {
-        var brasarelItem = this.JacquardItemViewModel.JacquardViewModel.ColorViewModel.Items.FirstOrDefault(itm => itm.Key.Equals(this.ColorIndex));
-        return brasarelItem == null ? string.Empty : brasarelItem.IndicatorText;
+        var clrItem = this.JacquardItemViewModel.JacquardViewModel.ColorViewModel.Items.FirstOrDefault(itm => itm.Key.Equals(this.ColorIndex));
+        return clrItem == null ? string.Empty : clrItem.IndicatorText;
       }
     }
 

@@ -376,9 +376,9 @@ namespace A
             public Key16 ColorKey;
             public CarriageDirection? LastDirection;
 
-            public YcData(Key16 cBrasarelKey, CarriageDirection? cLstD)
+            public YcData(Key16 cClrKey, CarriageDirection? cLstD)
             {
-                ColorKey = cBrasarelKey;
+                ColorKey = cClrKey;
                 LastDirection = cLstD;
             }
         }
