@@ -1,4 +1,4 @@
-using FPD = Lanvemex.Vision.Data.ProtectionRowsRef;
+using ProtectionRowsRef = Lanvemex.Vision.Data.ProtectionRowsRef;
 
 namespace A
 {
@@ -9,7 +9,7 @@ namespace A
 	/// </summary>
 	internal static class BPG
 	{
-		public static void J(FPD source, FPD target)
+		public static void J(ProtectionRowsRef source, ProtectionRowsRef target)
 		{
 			source.CopyTo(target);
 		}

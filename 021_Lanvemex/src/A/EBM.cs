@@ -1,5 +1,5 @@
 using Lanvemex.Components.Data.PatternData;
-using FPD = Lanvemex.Vision.Data.ProtectionRowsRef;
+using ProtectionRowsRef = Lanvemex.Vision.Data.ProtectionRowsRef;
 
 namespace A
 {
@@ -12,7 +12,7 @@ namespace A
 	/// </summary>
 	internal static class EBM
 	{
-		public static void WH(FPD protectionRows, UnionKeyOrId id)
+		public static void WH(ProtectionRowsRef protectionRows, UnionKeyOrId id)
 		{
 			protectionRows.WithCombKnittingElementOrNeedleAction = id;
 		}

@@ -1,5 +1,5 @@
 using System.Xml.Linq;
-using FPD = Lanvemex.Vision.Data.ProtectionRowsRef;
+using ProtectionRowsRef = Lanvemex.Vision.Data.ProtectionRowsRef;
 
 namespace A
 {
@@ -10,7 +10,7 @@ namespace A
 	/// </summary>
 	internal static class EHK
 	{
-		public static bool J(FPD protectionRows, XElement element)
+		public static bool J(ProtectionRowsRef protectionRows, XElement element)
 		{
 			return protectionRows.Load(element);
 		}

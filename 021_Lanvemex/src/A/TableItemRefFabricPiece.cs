@@ -10,7 +10,7 @@ using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Vision;
-using FPD = Lanvemex.Vision.Data.ProtectionRowsRef;
+using ProtectionRowsRef = Lanvemex.Vision.Data.ProtectionRowsRef;
 
 namespace A
 {
@@ -81,7 +81,7 @@ namespace A
 
 		private readonly Lanvemex.Cms.Cofa.StartData startDataRef;
 
-		private readonly FPD protectionRowsRef;
+		private readonly ProtectionRowsRef protectionRowsRef;
 
 		private DataColor itemColor = EFK.J();
 
@@ -126,7 +126,7 @@ namespace A
 		public TableItemRefFabricPiece(TableRefCollectionBase owner) : base(owner)
 		{
 			startDataRef = new Lanvemex.Cms.Cofa.StartData((IModifyEnqueue)this);
-			protectionRowsRef = new FPD(this);
+			protectionRowsRef = new ProtectionRowsRef(this);
 		}
 
 		/// <summary>

@@ -1,6 +1,6 @@
 using Lanvemex.Components.Data.PatternData;
 using System.Xml.Linq;
-using FPD = Lanvemex.Vision.Data.ProtectionRowsRef;
+using ProtectionRowsRef = Lanvemex.Vision.Data.ProtectionRowsRef;
 
 namespace A
 {
@@ -11,7 +11,7 @@ namespace A
 	/// </summary>
 	internal static class XHK
 	{
-		public static XElement J(FPD protectionRows, IStorageSchema schema, XElement node)
+		public static XElement J(ProtectionRowsRef protectionRows, IStorageSchema schema, XElement node)
 		{
 			return protectionRows.Save(schema, node);
 		}

@@ -1,5 +1,5 @@
 using Lanvemex.Components.Data.PatternData;
-using FPD = Lanvemex.Vision.Data.ProtectionRowsRef;
+using ProtectionRowsRef = Lanvemex.Vision.Data.ProtectionRowsRef;
 
 namespace A
 {
@@ -11,7 +11,7 @@ namespace A
 	/// </summary>
 	internal static class ZBM
 	{
-		public static void WH(FPD protectionRows, UnionKeyOrId id)
+		public static void WH(ProtectionRowsRef protectionRows, UnionKeyOrId id)
 		{
 			protectionRows.WithoutCombKnittingElementOrNeedleAction = id;
 		}
