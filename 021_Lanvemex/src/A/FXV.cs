@@ -7,15 +7,14 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Presentation;
-using FNV = Lanvemex.Components.Business.PatternBusiness;
 
 namespace A
 {
     internal sealed partial class FXV : IKnittingRangePlacementBusiness
     {
-        private readonly FNV context;
+        private readonly PatternBusiness context;
 
-        public FXV(FNV context)
+        public FXV(PatternBusiness context)
         {
             this.context = context;
         }

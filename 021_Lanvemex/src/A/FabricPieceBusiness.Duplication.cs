@@ -9,16 +9,15 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using A;
-using FNV = Lanvemex.Components.Business.PatternBusiness;
 
 namespace Lanvemex.Components.Business;
 
-internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabricPieceBusiness
+internal sealed partial class FabricPieceBusiness(PatternBusiness patternBusiness) : IFabricPieceBusiness
 {
   // The owner under the names arx, _application and businessManager that the pieces call.
-  private FNV arx => patternBusiness;
-  private FNV _application => patternBusiness;
-  private FNV businessManager => patternBusiness;
+  private PatternBusiness arx => patternBusiness;
+  private PatternBusiness _application => patternBusiness;
+  private PatternBusiness businessManager => patternBusiness;
   private readonly IShapeLines shapeLines = DependencyInjectionFactory.GetInstance<IShapeLines>();
 
   public ITableItemFabricPieceViewModel Duplicate(ITableItemFabricPieceViewModel sourceFabricPieceViewModel)

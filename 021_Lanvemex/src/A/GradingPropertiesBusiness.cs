@@ -2,15 +2,14 @@ namespace A {
     using Lanvemex.Components.Business;
     using Lanvemex.Components.ViewModelFactory;
     using Lanvemex.Components.Data.PatternData.Tables;
-    using FNV = Lanvemex.Components.Business.PatternBusiness;
     /// <summary>
     /// Applies pattern-wide grading settings to every single shape of every size, in the order size
     /// item, single shape, shape element.
     /// </summary>
     sealed class GradingPropertiesBusiness : IGradingPropertiesBusiness {
-        readonly FNV factory;
+        readonly PatternBusiness factory;
 
-        public GradingPropertiesBusiness(FNV factory) {
+        public GradingPropertiesBusiness(PatternBusiness factory) {
             this.factory = factory;
         }
         public void UpdateUserInputUnit(IGradingPropertiesDataViewModel gradingPropertiesDataViewModel) {
