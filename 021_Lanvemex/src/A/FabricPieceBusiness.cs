@@ -10,13 +10,12 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using Point = System.Windows.Point;
 using A;
-using CJV = Lanvemex.Components.Business.CompassDirection;
 
 namespace Lanvemex.Components.Business
 {
     internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
     {
-        private List<Point> BuildPolylineFromDirections(List<CJV> directions, Point start)
+        private List<Point> BuildPolylineFromDirections(List<CompassDirection> directions, Point start)
         {
             var points = new List<Point>();
             points.Add(start);
@@ -40,16 +39,16 @@ namespace Lanvemex.Components.Business
                 switch (direction)
                 {
                     // Bottom decreases y and Top increases it, so y grows upward here.
-                    case CJV.Bottom:
+                    case CompassDirection.Bottom:
                         y -= 1;
                         break;
-                    case CJV.Left:
+                    case CompassDirection.Left:
                         x -= 1;
                         break;
-                    case CJV.Right:
+                    case CompassDirection.Right:
                         x += 1;
                         break;
-                    case CJV.Top:
+                    case CompassDirection.Top:
                         y += 1;
                         break;
                 }
