@@ -9,7 +9,6 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Vision;
-using NJD = Lanvemex.Components.Data.PatternData.Tables.GradingPointDependencyRef;
 
 namespace A
 {
@@ -56,7 +55,7 @@ namespace A
         /// <summary>
         /// Зависимости точки в управляющем прикрое
         /// </summary>
-        private readonly List<NJD> dependencies = new List<NJD>();
+        private readonly List<GradingPointDependencyRef> dependencies = new List<GradingPointDependencyRef>();
 
         /// <summary>
         /// Событие изменения свойств
@@ -138,35 +137,35 @@ namespace A
                 switch (changeType)
                 {
                     case GradingPointDependenciesChangeType.Added:
-                        if (((IDataTaskRef<NJD>) dataTaskRef).NewValue == null)
+                        if (((IDataTaskRef<GradingPointDependencyRef>) dataTaskRef).NewValue == null)
                         {
                             break;
                         }
 
                         if (processType == ProcessType.Redo)
                         {
-                            AddDependency(((IDataTaskRef<NJD>) dataTaskRef).NewValue);
+                            AddDependency(((IDataTaskRef<GradingPointDependencyRef>) dataTaskRef).NewValue);
                         }
                         else
                         {
-                            RemoveDependency(((IDataTaskRef<NJD>) dataTaskRef).NewValue);
+                            RemoveDependency(((IDataTaskRef<GradingPointDependencyRef>) dataTaskRef).NewValue);
                         }
 
                         break;
 
                     case GradingPointDependenciesChangeType.Removed:
-                        if (((IDataTaskRef<NJD>) dataTaskRef).OldValue == null)
+                        if (((IDataTaskRef<GradingPointDependencyRef>) dataTaskRef).OldValue == null)
                         {
                             break;
                         }
 
                         if (processType == ProcessType.Redo)
                         {
-                            RemoveDependency(((IDataTaskRef<NJD>) dataTaskRef).OldValue);
+                            RemoveDependency(((IDataTaskRef<GradingPointDependencyRef>) dataTaskRef).OldValue);
                         }
                         else
                         {
-                            AddDependency(((IDataTaskRef<NJD>) dataTaskRef).OldValue);
+                            AddDependency(((IDataTaskRef<GradingPointDependencyRef>) dataTaskRef).OldValue);
                         }
 
                         break;
@@ -216,7 +215,7 @@ namespace A
 
                     // The dependencies are written in list order, which loading appends them in,
                     // so the shaping applies them in the same order after a save and an open.
-                    foreach (NJD dependency in dependencies)
+                    foreach (GradingPointDependencyRef dependency in dependencies)
                     {
                         targetNode.Add(dependency.Save(schema, new XElement(NodeName.n0.ToString())));
                     }
@@ -364,7 +363,7 @@ namespace A
                                     // Base kind. Load is expected to overwrite the kind from the
                                     // element. A failed dependency load aborts the whole item load
                                     // and leaves the list partly filled.
-                                    NJD dependency = new NJD(base.cap, GradingPointDependendyKind.Base);
+                                    GradingPointDependencyRef dependency = new GradingPointDependencyRef(base.cap, GradingPointDependendyKind.Base);
                                     if (!dependency.Load(element))
                                     {
                                         return false;
@@ -495,7 +494,7 @@ namespace A
                             {
                                 case NodeName.n0:
                                 {
-                                    NJD dependency = new NJD(base.cap, GradingPointDependendyKind.Base);
+                                    GradingPointDependencyRef dependency = new GradingPointDependencyRef(base.cap, GradingPointDependendyKind.Base);
                                     if (!dependency.Load(element))
                                     {
                                         return false;
@@ -805,7 +804,7 @@ namespace A
         public IGradingPointDependencyRef CreateDependency(GradingPointDependendyKind kind)
         {
             // The new dependency has no table until it is passed to AddDependency.
-            return new NJD(null, kind);
+            return new GradingPointDependencyRef(null, kind);
         }
 
         /// <summary>
@@ -814,8 +813,8 @@ namespace A
         /// <param name="dependency">Зависимость точек</param>
         public void AddDependency(IGradingPointDependencyRef dependency)
         {
-            // Anything other than an NJD is silently ignored.
-            if (!(dependency is NJD item))
+            // Anything other than a GradingPointDependencyRef is silently ignored.
+            if (!(dependency is GradingPointDependencyRef item))
             {
                 return;
             }
@@ -824,7 +823,7 @@ namespace A
             // it shares that table from then on. RemoveDependency detaches it again by passing
             // null.
             item.Enqueue(base.cap);
-            this.ZA<NJD>(null, item, GradingPointDependenciesChangeType.Added);
+            this.ZA<GradingPointDependencyRef>(null, item, GradingPointDependenciesChangeType.Added);
             this.dependencies.Add(item);
             TableRefCollectionBase cap = base.cap;
             if (cap != null)
@@ -841,13 +840,13 @@ namespace A
         public void RemoveDependency(IGradingPointDependencyRef dependency)
         {
             // Only a dependency already in the list is removed, and removing an unknown one or a
-            // null does nothing. The cast is safe because the list holds only NJD.
+            // null does nothing. The cast is safe because the list holds only GradingPointDependencyRef.
             if (Enumerable.Contains<IGradingPointDependencyRef>(dependencies, dependency))
             {
-                NJD item = (NJD)dependency;
+                GradingPointDependencyRef item = (GradingPointDependencyRef)dependency;
                 this.dependencies.Remove(item);
                 // Unlike AddDependency, the item leaves the list before the removal is recorded.
-                this.ZA<NJD>(item, null, GradingPointDependenciesChangeType.Removed);
+                this.ZA<GradingPointDependencyRef>(item, null, GradingPointDependenciesChangeType.Removed);
                 item.Enqueue(null);
                 TableRefCollectionBase cap = base.cap;
                 if (cap != null)
@@ -891,7 +890,7 @@ namespace A
             // The target's existing dependencies are removed first through a snapshot, so the copy
             // ends up with exactly this item's dependencies and not a union.
             item.Dependencies.ToList().ForEach(item.RemoveDependency);
-            foreach (NJD dependency in this.dependencies)
+            foreach (GradingPointDependencyRef dependency in this.dependencies)
             {
                 // Each dependency is rebuilt as a new object of the same kind and filled from the
                 // source, so the two items never share dependency instances. Adding it binds the
