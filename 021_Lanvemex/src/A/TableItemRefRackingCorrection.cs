@@ -10,7 +10,7 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using KAD = Lanvemex.Knit.Data.PatternData.Tables.TableItemRefNodeRackingCorrection;
+using TableItemRefNodeRackingCorrection = Lanvemex.Knit.Data.PatternData.Tables.TableItemRefNodeRackingCorrection;
 
 namespace A
 {
@@ -20,9 +20,9 @@ namespace A
 
 		private readonly WeakEvent nodesCollectionChanged;
 
-		private readonly KAD mainNode;
+		private readonly TableItemRefNodeRackingCorrection mainNode;
 
-		private readonly Dictionary<Lanvemex.Components.Data.Key16, KAD> regionNodes;
+		private readonly Dictionary<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection> regionNodes;
 
 		private TableItemRackingCorrectionType itemType;
 
@@ -37,8 +37,8 @@ namespace A
 		{
 			tableItemChanged = new WeakEvent();
 			nodesCollectionChanged = new WeakEvent();
-			regionNodes = new Dictionary<Lanvemex.Components.Data.Key16, KAD>();
-			KAD node = new KAD(this, RPT.J());
+			regionNodes = new Dictionary<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection>();
+			TableItemRefNodeRackingCorrection node = new TableItemRefNodeRackingCorrection(this, RPT.J());
 			EYK.J(node, (sbyte)68);
 			ZYK.J(node, (sbyte)100);
 			NYK.J(node, (sbyte)100);
@@ -111,12 +111,12 @@ namespace A
 		internal override void MC(TableRefCollectionBase newParent)
 		{
 			base.MC(newParent);
-			Dictionary<Lanvemex.Components.Data.Key16, KAD>.Enumerator enumerator = IYK.J(regionNodes);
+			Dictionary<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection>.Enumerator enumerator = IYK.J(regionNodes);
 			try
 			{
 				while (FYK.J(ref enumerator))
 				{
-					KeyValuePair<Lanvemex.Components.Data.Key16, KAD> current = LYK.J(ref enumerator);
+					KeyValuePair<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection> current = LYK.J(ref enumerator);
 					SYK.J(ref current).SetParent((newParent != null) ? this : null);
 				}
 			}
@@ -197,7 +197,7 @@ namespace A
 			get
 			{
 				yield return mainNode;
-				foreach (KAD regionNode in regionNodes.Values)
+				foreach (TableItemRefNodeRackingCorrection regionNode in regionNodes.Values)
 				{
 					yield return regionNode;
 				}
@@ -212,16 +212,16 @@ namespace A
 
 		public ITableItemRefNodeRackingCorrection CreateNode(Lanvemex.Components.Data.Key16 designRegionKey)
 		{
-			return new KAD(null, designRegionKey);
+			return new TableItemRefNodeRackingCorrection(null, designRegionKey);
 		}
 
 		public ITableItemRefNodeRackingCorrection CreateNode(IDesignRegionData designRegionData)
 		{
-			return new KAD(null, GZL.J(designRegionData));
+			return new TableItemRefNodeRackingCorrection(null, GZL.J(designRegionData));
 		}
 
 		/// <summary>
-		/// A duplicate region key throws before the type check, and a node that is not a KAD is
+		/// A duplicate region key throws before the type check, and a node that is not a TableItemRefNodeRackingCorrection is
 		/// silently ignored.
 		/// </summary>
 		public void AddNode(ITableItemRefNodeRackingCorrection node)
@@ -230,7 +230,7 @@ namespace A
 			{
 				throw UPY.J("TableItemRacking::AddNode", "Table item already availbale!");
 			}
-			KAD regionNode = node as KAD;
+			TableItemRefNodeRackingCorrection regionNode = node as TableItemRefNodeRackingCorrection;
 			if (regionNode == null)
 			{
 				return;
@@ -238,12 +238,12 @@ namespace A
 			// The node is attached to this item before it enters the dictionary, so observers of
 			// the undo record and of the change event see it already parented.
 			regionNode.SetParent(this);
-			Dictionary<Lanvemex.Components.Data.Key16, KAD> syncRoot = regionNodes;
+			Dictionary<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection> syncRoot = regionNodes;
 			bool lockTaken = false;
 			try
 			{
 				SPY.J(syncRoot, ref lockTaken);
-				this.ZA<KAD>(null, regionNode, TableItemRefNodesChangeType.Added);
+				this.ZA<TableItemRefNodeRackingCorrection>(null, regionNode, TableItemRefNodesChangeType.Added);
 				GYK.J(regionNodes, UYK.J(regionNode), regionNode);
 				TableRefCollectionBase cap = this.cap;
 				if (cap != null)
@@ -269,10 +269,10 @@ namespace A
 		/// </summary>
 		public void RemoveNode(ITableItemRefNodeRackingCorrection node)
 		{
-			KAD regionNode = node as KAD;
+			TableItemRefNodeRackingCorrection regionNode = node as TableItemRefNodeRackingCorrection;
 			if (regionNode != null)
 			{
-				Dictionary<Lanvemex.Components.Data.Key16, KAD> syncRoot = regionNodes;
+				Dictionary<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection> syncRoot = regionNodes;
 				bool lockTaken = false;
 				bool removed;
 				try
@@ -309,7 +309,7 @@ namespace A
 		{
 			if (HRK.J(regionNodes, GZL.J(region), out var value))
 			{
-				Dictionary<Lanvemex.Components.Data.Key16, KAD> syncRoot = regionNodes;
+				Dictionary<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection> syncRoot = regionNodes;
 				bool lockTaken = false;
 				bool removed;
 				try
@@ -342,7 +342,7 @@ namespace A
 		{
 			if (HRK.J(regionNodes, designRegionKey, out var value))
 			{
-				Dictionary<Lanvemex.Components.Data.Key16, KAD> syncRoot = regionNodes;
+				Dictionary<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection> syncRoot = regionNodes;
 				bool lockTaken = false;
 				bool removed;
 				try
@@ -817,16 +817,16 @@ namespace A
 			MZL.J(YTK.WH(this), YTK.J(sizing2DRackingData));
 			// A copy of the entries is made before iterating, because removing from the dictionary
 			// while enumerating it would throw.
-			JTK.J(System.Linq.Enumerable.ToList<KeyValuePair<Lanvemex.Components.Data.Key16, KAD>>(sizing2DRackingData.regionNodes), delegate(KeyValuePair<Lanvemex.Components.Data.Key16, KAD> entry)
+			JTK.J(System.Linq.Enumerable.ToList<KeyValuePair<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection>>(sizing2DRackingData.regionNodes), delegate(KeyValuePair<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection> entry)
 			{
 				WRK.J(sizing2DRackingData.regionNodes, DTK.J(ref entry));
 			});
-			Dictionary<Lanvemex.Components.Data.Key16, KAD>.Enumerator enumerator = IYK.J(regionNodes);
+			Dictionary<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection>.Enumerator enumerator = IYK.J(regionNodes);
 			try
 			{
 				while (FYK.J(ref enumerator))
 				{
-					KeyValuePair<Lanvemex.Components.Data.Key16, KAD> current = LYK.J(ref enumerator);
+					KeyValuePair<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection> current = LYK.J(ref enumerator);
 					ITableItemRefNodeRackingCorrection node = VTK.J(sizing2DRackingData, DTK.J(ref current));
 					ATK.J(SYK.J(ref current), node);
 					PTK.J(sizing2DRackingData, node);
@@ -886,7 +886,7 @@ namespace A
 			NNR.J(tableItemChanged, new object[] { this, DXK.J(changedPropertyType) });
 		}
 
-		private void OnNodesCollectionChanged(TableItemRefNodesChangeType changeType, KAD node)
+		private void OnNodesCollectionChanged(TableItemRefNodesChangeType changeType, TableItemRefNodeRackingCorrection node)
 		{
 			NNR.J(nodesCollectionChanged, new object[] { this, JXK.J(changeType, node) });
 		}
@@ -944,28 +944,28 @@ namespace A
 			switch (XXK.J(ref tableItemRefNodesChangeType))
 			{
 			case TableItemRefNodesChangeType.Added:
-				if (TXK.J((IDataTaskRef<KAD>)dataTaskRef) != null)
+				if (TXK.J((IDataTaskRef<TableItemRefNodeRackingCorrection>)dataTaskRef) != null)
 				{
 					if (processType != 0)
 					{
-						PTK.WH(this, TXK.J((IDataTaskRef<KAD>)dataTaskRef));
+						PTK.WH(this, TXK.J((IDataTaskRef<TableItemRefNodeRackingCorrection>)dataTaskRef));
 					}
 					else
 					{
-						YXK.J(this, TXK.J((IDataTaskRef<KAD>)dataTaskRef));
+						YXK.J(this, TXK.J((IDataTaskRef<TableItemRefNodeRackingCorrection>)dataTaskRef));
 					}
 				}
 				break;
 			case TableItemRefNodesChangeType.Removed:
-				if (RXK.J((IDataTaskRef<KAD>)dataTaskRef) != null)
+				if (RXK.J((IDataTaskRef<TableItemRefNodeRackingCorrection>)dataTaskRef) != null)
 				{
 					if (processType != 0)
 					{
-						YXK.J(this, RXK.J((IDataTaskRef<KAD>)dataTaskRef));
+						YXK.J(this, RXK.J((IDataTaskRef<TableItemRefNodeRackingCorrection>)dataTaskRef));
 					}
 					else
 					{
-						PTK.WH(this, RXK.J((IDataTaskRef<KAD>)dataTaskRef));
+						PTK.WH(this, RXK.J((IDataTaskRef<TableItemRefNodeRackingCorrection>)dataTaskRef));
 					}
 				}
 				break;
@@ -1004,12 +1004,12 @@ namespace A
 			// data as pb; LoadCurrent reads them back by name, so the order is not what decides
 			// their meaning.
 			KQR.J(targetNode, GXK.J(mainNode, schema, OQR.J(JCY.J(StorageName.n0.ToString()))));
-			Dictionary<Lanvemex.Components.Data.Key16, KAD>.ValueCollection.Enumerator enumerator = OXK.J(BXK.J(regionNodes));
+			Dictionary<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection>.ValueCollection.Enumerator enumerator = OXK.J(BXK.J(regionNodes));
 			try
 			{
 				while (KXK.J(ref enumerator))
 				{
-					KAD regionNode = UXK.J(ref enumerator);
+					TableItemRefNodeRackingCorrection regionNode = UXK.J(ref enumerator);
 					KQR.J(targetNode, GXK.J(regionNode, schema, OQR.J(JCY.J(StorageName.n1.ToString()))));
 				}
 			}
@@ -1480,7 +1480,7 @@ namespace A
 					{
 						return false;
 					}
-					KAD regionNode = (KAD)VTK.WH(this, key);
+					TableItemRefNodeRackingCorrection regionNode = (TableItemRefNodeRackingCorrection)VTK.WH(this, key);
 					if (!CNK.J(regionNode, element))
 					{
 						return false;
