@@ -9,35 +9,30 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using HYD = A.CurveParameterRef;
-using XYD = Lanvemex.Vision.Models.DataTasks.PatternData.Tables.GoreDataRef;
-using RYD = Lanvemex.Vision.Models.DataTasks.PatternData.Tables.FadeOutRef;
-using FYD = A.NarrowingRef;
-using WRD = Lanvemex.Components.Data.PatternData.Tables.WideningRef;
-using LYD = A.SteppingPresetRef;
-using ZYD = Lanvemex.Vision.DataModel.MultiStepNarrowingRef;
-using DYD = A.MultiStepWideningRef;
-using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
+using GoreDataRef = Lanvemex.Vision.Models.DataTasks.PatternData.Tables.GoreDataRef;
+using FadeOutRef = Lanvemex.Vision.Models.DataTasks.PatternData.Tables.FadeOutRef;
+using MultiStepNarrowingRef = Lanvemex.Vision.DataModel.MultiStepNarrowingRef;
+using RasterizeInformation = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
 
 [ZAD] internal sealed partial class UYD : Lanvemex.Vision.Data.Internal.StitchTableItemRefPositionInfo, ITableItemRefShapeLine, ILanvemexCloneable<ITableItemRefBase>
 {
-    private HYD cei;
+    private CurveParameterRef cei;
 
-    private XYD cej;
+    private GoreDataRef cej;
 
-    private RYD cek;
+    private FadeOutRef cek;
 
-    private FYD cel;
+    private NarrowingRef cel;
 
-    private WRD cem;
+    private WideningRef cem;
 
-    private LYD cen;
+    private SteppingPresetRef cen;
 
-    private ZYD ceo;
+    private MultiStepNarrowingRef ceo;
 
-    private DYD cep;
+    private MultiStepWideningRef cep;
 
-    private CYD ceq;
+    private RasterizeInformation ceq;
 
     private UnionKeyOrId? ces;
 
@@ -685,7 +680,7 @@ using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
         {
             if (cei == null)
             {
-                cei = new HYD(cap);
+                cei = new CurveParameterRef(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365544));
             }
 
@@ -699,7 +694,7 @@ using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
         {
             if (cek == null)
             {
-                cek = new RYD(cap);
+                cek = new FadeOutRef(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365548));
             }
 
@@ -755,7 +750,7 @@ using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
             // table reference and raises a change event.
             if (cel == null)
             {
-                cel = new FYD(cap);
+                cel = new NarrowingRef(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365560));
             }
 
@@ -769,7 +764,7 @@ using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
         {
             if (ceo == null)
             {
-                ceo = new ZYD(cap);
+                ceo = new MultiStepNarrowingRef(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365564));
             }
 
@@ -783,7 +778,7 @@ using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
         {
             if (cem == null)
             {
-                cem = new WRD(cap);
+                cem = new WideningRef(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365568));
             }
 
@@ -797,7 +792,7 @@ using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
         {
             if (cep == null)
             {
-                cep = new DYD(cap);
+                cep = new MultiStepWideningRef(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365572));
             }
 
@@ -811,7 +806,7 @@ using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
         {
             if (cen == null)
             {
-                cen = new LYD(cap);
+                cen = new SteppingPresetRef(cap);
                 KC((TableItemRefShapeLineProperties)CUJ.J(365576));
             }
 
@@ -1039,7 +1034,7 @@ using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
             bool ok = part switch
             {
                 GYD.NYD => ((IDataContract)CurveParameterForMainLine).Load(child),
-                GYD.FYD => (cej ??= new XYD(cap)).Load(child),
+                GYD.FYD => (cej ??= new GoreDataRef(cap)).Load(child),
                 GYD.LYD => ((IDataContract)FadeOut).Load(child),
                 GYD.IYD => ((IDataContract)Narrowing).Load(child),
                 GYD.GYD => ((IDataContract)Widening).Load(child),

@@ -8,16 +8,10 @@ namespace A
     using Lanvemex.Components.Data.PatternData;
     using Lanvemex.Components.Data.PatternData.Shape;
     using Lanvemex.Components.Infrastructure;
-    using HYD = A.CurveParameterRef;
-    using XYD = Lanvemex.Vision.Models.DataTasks.PatternData.Tables.GoreDataRef;
-    using RYD = Lanvemex.Vision.Models.DataTasks.PatternData.Tables.FadeOutRef;
-    using FYD = A.NarrowingRef;
-    using WRD = Lanvemex.Components.Data.PatternData.Tables.WideningRef;
-    using LYD = A.SteppingPresetRef;
-    using ZYD = Lanvemex.Vision.DataModel.MultiStepNarrowingRef;
-    using DYD = A.MultiStepWideningRef;
-    using CYD = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
-    using XZD = Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine;
+    using GoreDataRef = Lanvemex.Vision.Models.DataTasks.PatternData.Tables.GoreDataRef;
+    using FadeOutRef = Lanvemex.Vision.Models.DataTasks.PatternData.Tables.FadeOutRef;
+    using MultiStepNarrowingRef = Lanvemex.Vision.DataModel.MultiStepNarrowingRef;
+    using RasterizeInformation = Lanvemex.Vision.Data.PatternData.Tables.RasterizeInformation;
 
     /// <summary>
     /// Shape line item of a pattern table.
@@ -158,7 +152,7 @@ namespace A
                 // does not implement IModifyEnqueue.
                 if (this.cej == null)
                 {
-                    this.cej = new XYD((IModifyEnqueue)this.cap);
+                    this.cej = new GoreDataRef((IModifyEnqueue)this.cap);
                     this.KC(TableItemRefShapeLineProperties.GoreDataForMainLine);
                 }
 
@@ -724,8 +718,8 @@ namespace A
         {
             get
             {
-                // Without an XZD table the result is a fixed constant.
-                var table = this.cap as XZD;
+                // Without an ITableRefShapeLine table the result is a fixed constant.
+                var table = this.cap as ITableRefShapeLine;
                 if (table != null)
                 {
                     // Inside a table, HBG.J decides from this item's key only when CBG.J is false.
@@ -744,8 +738,8 @@ namespace A
 
         public void SetDefaultValues()
         {
-            // Does nothing when the item is not in an XZD table.
-            var table = this.cap as XZD;
+            // Does nothing when the item is not in an ITableRefShapeLine table.
+            var table = this.cap as ITableRefShapeLine;
             if (table != null)
             {
                 var defaults = (UYD)PBG.J(table);
@@ -753,13 +747,13 @@ namespace A
                 // replaced by a new instance bound to this item's table before copying, so the
                 // copy starts from freshly constructed sub-objects rather than whatever the
                 // defaults item held before.
-                defaults.cek = new RYD(this.cap);
-                defaults.cei = new HYD(this.cap);
-                defaults.cej = new XYD((IModifyEnqueue)this.cap);
-                defaults.cel = new FYD(this.cap);
-                defaults.cem = new WRD(this.cap);
-                defaults.ceo = new ZYD(this.cap);
-                defaults.cep = new DYD(this.cap);
+                defaults.cek = new FadeOutRef(this.cap);
+                defaults.cei = new CurveParameterRef(this.cap);
+                defaults.cej = new GoreDataRef((IModifyEnqueue)this.cap);
+                defaults.cel = new NarrowingRef(this.cap);
+                defaults.cem = new WideningRef(this.cap);
+                defaults.ceo = new MultiStepNarrowingRef(this.cap);
+                defaults.cep = new MultiStepWideningRef(this.cap);
                 // Copies from the defaults item into this one, with the withKey flag taken from a
                 // looked-up constant.
                 defaults.UC(this, CUJ.J(365836) != 0);
@@ -770,7 +764,7 @@ namespace A
         {
             // Created lazily and never recorded, notified or copied by UC. Each item builds its
             // own instance.
-            get { return this.ceq ?? (this.ceq = new CYD()); }
+            get { return this.ceq ?? (this.ceq = new RasterizeInformation()); }
         }
 
         public bool IsInUcs { get; set; }
