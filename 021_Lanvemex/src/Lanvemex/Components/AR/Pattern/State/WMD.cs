@@ -17,16 +17,12 @@ using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Vision.Tables;
-// The obfuscated names of the states and items a design region holds, joined to the classes they name.
-using CMD = Lanvemex.Components.Data.PatternData.State.FloatingFormItem;
 using ExpandedStateData = A.ExpandedStateData;
-using HCJ = Lanvemex.Components.Data.PatternData.State.TechnicStateData;
-using UHD = Lanvemex.Vision.Infrastructure.Data.ConfigurationDataAdapter;
-using GMD = A.StateDataBase;
-using OZD = Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal.TableBaseKto;
-using XTD = Lanvemex.Vision.TableData;
-using TMD = Lanvemex.Components.Data.PatternData.State.RegionsMainData;
-using VQD = Lanvemex.Vision.Data.PatternData.PatternElement;
+using ConfigurationDataAdapter = Lanvemex.Vision.Infrastructure.Data.ConfigurationDataAdapter;
+using StateDataBase = A.StateDataBase;
+using TableBaseKto = Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal.TableBaseKto;
+using TableData = Lanvemex.Vision.TableData;
+using PatternElement = Lanvemex.Vision.Data.PatternData.PatternElement;
 
 namespace Lanvemex.Components.AR.Pattern.State
 {
@@ -103,13 +99,13 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// Referenz des Darstellungselementes für das Umfärben. Null wenn kein
         /// Umfärben vorhanden ist.
         /// </summary>
-        private VQD recolorPatternElement;
+        private PatternElement recolorPatternElement;
 
         /// <summary>
         /// Referenz auf den technischen Zustand. Null wenn noch nicht 
         /// vorhanden.
         /// </summary>
-        private HCJ technicState;
+        private TechnicStateData technicState;
 
         /// <summary>
         /// Referenz auf den Expandierten Zustand. Null wenn noch nicht
@@ -128,8 +124,8 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// Stellt eine Sammlung der <see cref="IFloatingFormItem" />-Objekte
         /// bereit.
         /// </summary>
-        private readonly List<CMD> floatingShapeItems =
-                new List<CMD>();
+        private readonly List<FloatingFormItem> floatingShapeItems =
+                new List<FloatingFormItem>();
 
         /// <summary>
         /// Stellt eine Sammlung der Werte für den StateOfDate des Sintrals im
@@ -152,7 +148,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// Die Konfigurationsdaten des Bereiches.
         /// </summary>
-        private readonly UHD configuration;
+        private readonly ConfigurationDataAdapter configuration;
 
         /// <summary>
         /// Die Start-Daten des Bereiches.
@@ -173,7 +169,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// The design state the region belongs to (the state it was created with).
         /// </summary>
-        internal TMD DesignState => (TMD)linkedState;
+        internal RegionsMainData DesignState => (RegionsMainData)linkedState;
 
         public IDesignStateData LinkedDesignState => DesignState;
 
@@ -182,7 +178,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// </summary>
         /// <param name="pattern">Referenz auf den Designstatus.</param>
         public WMD(
-            TMD pattern)
+            RegionsMainData pattern)
             : base(pattern)
         {
             key = CreateKey();
@@ -193,7 +189,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 // The configuration is cloned so that changes in this region do not reach the
                 // pattern's shared configuration. Without pattern data the field stays null, yet
                 // Load calls configuration.Load without a check.
-                configuration = (UHD)((UHD)pattern.Presenter.Configuration).Clone();
+                configuration = (ConfigurationDataAdapter)((ConfigurationDataAdapter)pattern.Presenter.Configuration).Clone();
                 // Registering this region as presenter lets the cloned configuration reach the
                 // region it belongs to.
                 configuration.Presenter = this;
@@ -352,7 +348,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                         }
                         else
                         {
-                            AddFloatingShapeItem((CMD)newValue);
+                            AddFloatingShapeItem((FloatingFormItem)newValue);
                         }
 
                         return;
@@ -368,7 +364,7 @@ namespace Lanvemex.Components.AR.Pattern.State
 
                         if (processType == ProcessType.Undo)
                         {
-                            AddFloatingShapeItem((CMD)oldValue);
+                            AddFloatingShapeItem((FloatingFormItem)oldValue);
                         }
                         else
                         {
@@ -667,7 +663,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                         }
                         else if (localName == MagicValues.Magic187062)
                         {
-                            var recolor = new VQD();
+                            var recolor = new PatternElement();
                             // In the old layout the recolor data sits in the element's first
                             // child; First() throws if the element has no child. A recolor that
                             // fails to load is dropped silently.
@@ -678,7 +674,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                         }
                         else if (localName == MagicValues.Magic187067)
                         {
-                            var floatingFormItem = new CMD(this);
+                            var floatingFormItem = new FloatingFormItem(this);
                             if (!floatingFormItem.Load(element))
                             {
                                 return false;
@@ -738,7 +734,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                                     Id,
                                     MagicValues.Magic177612)))
                     {
-                        technicState = new HCJ
+                        technicState = new TechnicStateData
                         {
                             ParentRegion = this,
                             UP = DesignState.Presenter
@@ -878,7 +874,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                         }
                         else if (localName == MagicValues.Magic187062)
                         {
-                            var recolor = new VQD();
+                            var recolor = new PatternElement();
                             if (recolor.Load(element))
                             {
                                 recolorPatternElement = recolor;
@@ -886,7 +882,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                         }
                         else if (localName == MagicValues.Magic187067)
                         {
-                            var floatingFormItem = new CMD(this);
+                            var floatingFormItem = new FloatingFormItem(this);
                             if (!floatingFormItem.Load(element))
                             {
                                 return false;
@@ -965,7 +961,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                                     Id,
                                     MagicValues.Magic177612)))
                     {
-                        technicState = new HCJ
+                        technicState = new TechnicStateData
                         {
                             ParentRegion = this,
                             UP = DesignState.Presenter
@@ -1268,7 +1264,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// Liefert den Umfärbeinhalt.
         /// </summary>
-        internal VQD GetRecolorPatternElement()
+        internal PatternElement GetRecolorPatternElement()
         {
             return recolorPatternElement;
         }
@@ -1287,7 +1283,7 @@ namespace Lanvemex.Components.AR.Pattern.State
 
             // The recolor is built from the expanded state; with no expanded state (never made or
             // already collected) nothing changes and false is returned.
-            recolorPatternElement = new VQD();
+            recolorPatternElement = new PatternElement();
             recolorPatternElement.CreatePatternElement(
                     sourceState.NrOfNeedles,
                     sourceState.NrOfRows);
@@ -1296,10 +1292,10 @@ namespace Lanvemex.Components.AR.Pattern.State
             sourceState.CopyContent(
                     recolorPatternElement.StateData,
                     true);
-            ((GMD)recolorPatternElement.StateData).UP = recolorPatternElement;
+            ((StateDataBase)recolorPatternElement.StateData).UP = recolorPatternElement;
 
             var sourceTables = sourceState.FindTableData();
-            var targetTables = (XTD)recolorPatternElement.Tables;
+            var targetTables = (TableData)recolorPatternElement.Tables;
             // Every table kind in the source is cloned and given the recolor element as owner;
             // table kinds the source lacks are left out.
             foreach (TableKind tableKind in Enum.GetValues(typeof(TableKind)))
@@ -1308,7 +1304,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 {
                     targetTables[tableKind] =
                             sourceTables.TableOf<ITable>(tableKind).LanvemexClone();
-                    ((OZD)targetTables[tableKind]).Presenter =
+                    ((TableBaseKto)targetTables[tableKind]).Presenter =
                             recolorPatternElement;
                 }
             }
@@ -1350,7 +1346,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// Liefert die extrahierten Daten.
         /// </summary>
-        internal HCJ GetTechnicState()
+        internal TechnicStateData GetTechnicState()
         {
             return technicState;
         }
@@ -1363,7 +1359,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         public ITechnicStateData CreateTechnicState(
             int columnCount = int.MaxValue)
         {
-            technicState = new HCJ
+            technicState = new TechnicStateData
             {
                 ParentRegion = this,
                 UP = DesignState.Presenter
@@ -1400,7 +1396,7 @@ namespace Lanvemex.Components.AR.Pattern.State
 
             // The copy gets only Region, not UP, unlike a technic state made with
             // CreateTechnicState. The copy is not stored in this region.
-            var copy = new HCJ
+            var copy = new TechnicStateData
             {
                 ParentRegion = this
             };
@@ -1563,10 +1559,10 @@ namespace Lanvemex.Components.AR.Pattern.State
             IPatternElementData shapePatternElement)
         {
             var floatingFormItem =
-                    new CMD(
+                    new FloatingFormItem(
                             this,
                             singleShapeKey,
-                            (VQD)shapePatternElement);
+                            (PatternElement)shapePatternElement);
             // The shape size is the first one holding a single shape with this key. When none
             // matches, ShapeSizeId stays as it was.
             var shapeSize =
@@ -1637,10 +1633,10 @@ namespace Lanvemex.Components.AR.Pattern.State
             int row)
         {
             var floatingFormItem =
-                    new CMD(
+                    new FloatingFormItem(
                             this,
                             singleShapeKey,
-                            (VQD)shapePatternElement,
+                            (PatternElement)shapePatternElement,
                             needle,
                             row);
             var shapeSize =
@@ -1695,8 +1691,8 @@ namespace Lanvemex.Components.AR.Pattern.State
             IFloatingFormItem floatingFormItem)
         {
             // Only shapes in the list are removed; any other shape is ignored, with no undo step
-            // and no events. The cast throws for items that are not CMD.
-            if (floatingShapeItems.Contains((CMD)floatingFormItem))
+            // and no events. The cast throws for items that are not FloatingFormItem.
+            if (floatingShapeItems.Contains((FloatingFormItem)floatingFormItem))
             {
                 // The undo step is recorded before the list changes. ShapeSizeId is then cleared
                 // without regard to the shapes that are left, and that clearing is recorded as a
@@ -1705,7 +1701,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                         floatingFormItem,
                         null,
                         FloatingShapeItemsChangeType.Removed);
-                floatingShapeItems.Remove((CMD)floatingFormItem);
+                floatingShapeItems.Remove((FloatingFormItem)floatingFormItem);
                 ShapeSizeId = Guid.Empty;
                 RaiseFloatingShapeItemsChanged(
                         FloatingShapeItemsChangeType.Removed,
@@ -1747,7 +1743,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// Stellt die floatende Form ein.
         /// </summary>
         /// <param name="floatingFormItem">Referenz auf die Form.</param>
-        private void AddFloatingShapeItem(CMD floatingFormItem)
+        private void AddFloatingShapeItem(FloatingFormItem floatingFormItem)
         {
             var shapeSize =
                     DesignState.Presenter.Shapes.ShapeSizes
@@ -2257,7 +2253,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             // The new region gets a new key from CreateKey and a fresh configuration clone from
             // the pattern. Floating shapes, recolor, yarn consumption, the Sintral flags and the
             // machine states are not copied.
-            var klon = new WMD((TMD)DesignState);
+            var klon = new WMD((RegionsMainData)DesignState);
             klon.startRowId = startRowId;
             klon.endRowId = endRowId;
             klon.id = id;
