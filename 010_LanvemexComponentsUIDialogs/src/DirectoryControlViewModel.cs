@@ -8,7 +8,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Microsoft.Win32;
 using Lanvemex.Translation;
-using SA = System.Action;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
@@ -36,14 +35,14 @@ namespace Lanvemex.Components.UI.Dialogs
       // Both database fields start at the placeholder, so they open gray until the user picks or
       // types a server.
       this.customerKnittingElementDatabase = this.Default;
-      this.browseForKnittingElementDatabase = new ActionCommand(new SA(this.OnBrowseForKnittingElementDatabase), null, true);
+      this.browseForKnittingElementDatabase = new ActionCommand(new Action(this.OnBrowseForKnittingElementDatabase), null, true);
 
       this.customerMachineDatabase = this.Default;
-      this.browseForMachineDatabase = new ActionCommand(new SA(this.OnBrowseForMachineDatabase), null, true);
+      this.browseForMachineDatabase = new ActionCommand(new Action(this.OnBrowseForMachineDatabase), null, true);
 
       // This field has no placeholder and starts empty.
       this.m1Directory                = String.Empty;
-      this.browseForM1Directory       = new ActionCommand(new SA(this.OnBrowseForM1Directory), null, true);
+      this.browseForM1Directory       = new ActionCommand(new Action(this.OnBrowseForM1Directory), null, true);
     }
 
     //
