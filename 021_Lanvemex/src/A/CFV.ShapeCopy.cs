@@ -9,7 +9,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members of the single shape business's copy and line pieces (SingleShapeBusiness.cs)
+    /// Members of the single shape business's copy and line pieces (SingleShapeBusiness.PointAndShapeCopies.cs)
     /// that they call.
     /// </summary>
     internal sealed partial class CFV

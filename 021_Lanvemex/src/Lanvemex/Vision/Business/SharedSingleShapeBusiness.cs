@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Business
 {
     /// <summary>
     /// Helpers the single shape business's pieces share (the copy of a grading point,
-    /// A/SingleShapeBusiness.cs).
+    /// A/SingleShapeBusiness.PointAndShapeCopies.cs).
     /// </summary>
     internal static class SharedSingleShapeBusiness
     {
