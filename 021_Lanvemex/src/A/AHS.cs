@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AHS.J(ranges) is ranges.GetEnumerator(): the raster fill of
-	/// CFV.KnittingRangePass.cs walks the segments over a raster's span (PHS).
+	/// SingleShapeBusiness.KnittingRangePass.cs walks the segments over a raster's span (PHS).
 	/// </summary>
 	internal static class AHS
 	{

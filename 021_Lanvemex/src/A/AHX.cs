@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AHX.J(source) is source.TableItemShapeLineCollection. Its 19 calls
-	/// (CFV.DependentGradingPoints.cs, CFV.DirectionAndLineErrors.cs, CFV.KnittingRangeConversion.cs, ...) pass an IShapeElementViewModel and take a
+	/// (SingleShapeBusiness.DependentGradingPoints.cs, SingleShapeBusiness.DirectionAndLineErrors.cs, SingleShapeBusiness.KnittingRangeConversion.cs, ...) pass an IShapeElementViewModel and take a
 	/// ReadOnlyObservableCollection<ITableItemShapeLineViewModel>; no other member of that type fits
 	/// every call's argument and result types.
 	/// </summary>

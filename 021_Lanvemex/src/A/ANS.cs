@@ -5,8 +5,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ANS.J(item, rotationAngle, fix, moved) is
-	/// item.SetOnVerticalAxis(rotationAngle, fix, moved): CFV.DependentGradingPoints.cs puts a centre-edge line (an element
-	/// mirrored on its vertical axis, ZBT) on it, and CFV.ShapeUpdate.cs calls it for a dependency's second
+	/// item.SetOnVerticalAxis(rotationAngle, fix, moved): SingleShapeBusiness.DependentGradingPoints.cs puts a centre-edge line (an element
+	/// mirrored on its vertical axis, ZBT) on it, and SingleShapeBusiness.ShapeUpdate.cs calls it for a dependency's second
 	/// direction where VNS serves the first (the dependency orientations run horizontal axis, vertical
 	/// axis, both).
 	/// </summary>

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ATS.J(map, id, row) is map.Add(id, row): the knitting range pass
-	/// of CFV.KnittingRangePass.cs records a placement's first row, after DTS found none.
+	/// of SingleShapeBusiness.KnittingRangePass.cs records a placement's first row, after DTS found none.
 	/// </summary>
 	internal static class ATS
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AWS.J(position, angle) is
-	/// PositionInfoBaseExtension.RotateShapePointAroundOrigin(position, angle): CFV.cs turns each
+	/// PositionInfoBaseExtension.RotateShapePointAroundOrigin(position, angle): SingleShapeBusiness.cs turns each
 	/// line's target back by the rotation (-rotation) before the mirror step and forward by it
 	/// afterwards ("Positions are turned back by the rotation before the mirror step and forward by it
 	/// afterwards").

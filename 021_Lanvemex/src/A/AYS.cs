@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AYS.J(startData, value) sets startData.UseInverseDoubling:
-	/// CFV.DirectionAndLineErrors.cs sets it where either half of the start narrows beyond its limit (the inverse doubling),
+	/// SingleShapeBusiness.DirectionAndLineErrors.cs sets it where either half of the start narrows beyond its limit (the inverse doubling),
 	/// the twin of WKF.
 	/// </summary>
 	internal static class AYS

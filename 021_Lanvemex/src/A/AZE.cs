@@ -5,8 +5,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: AZE.J(dimensionings) is dimensionings.GetEnumerator(): CFV.cs and
-	/// CFV.ShapeUpdate.cs walk a dimensioning's concrete dimensionings (VZE) with it.
+	/// Call proxy of the obfuscator: AZE.J(dimensionings) is dimensionings.GetEnumerator(): SingleShapeBusiness.cs and
+	/// SingleShapeBusiness.ShapeUpdate.cs walk a dimensioning's concrete dimensionings (VZE) with it.
 	/// </summary>
 	internal static class AZE
 	{

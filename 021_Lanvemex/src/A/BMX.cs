@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BMX.J(element) is element.FillOptionsRef: CFV.cs sets the new
+	/// Call proxy of the obfuscator: BMX.J(element) is element.FillOptionsRef: SingleShapeBusiness.cs sets the new
 	/// element's border behaviour (LWS) and key (QWS) on it, the fill options holding both.
 	/// </summary>
 	internal static class BMX

@@ -4,9 +4,9 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BWX.J(line) is line.SubTableItemShapeLineCollection: CFV.cs asks
+	/// Call proxy of the obfuscator: BWX.J(line) is line.SubTableItemShapeLineCollection: SingleShapeBusiness.cs asks
 	/// whether a line has child lines (Any) before it scales the children instead of the line, and
-	/// walks them (LME); CFV.ShapeUpdate.cs walks a line's sub lines to derive their stitch counts.
+	/// walks them (LME); SingleShapeBusiness.ShapeUpdate.cs walks a line's sub lines to derive their stitch counts.
 	/// </summary>
 	internal static class BWX
 	{

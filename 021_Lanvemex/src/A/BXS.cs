@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: BXS.J(shapeToForm, singleShape, mode) is
-	/// shapeToForm.CreateForm(singleShape, mode): CFV.ShapeUpdate.cs rebuilds the form and reads its errors (OXS)
+	/// shapeToForm.CreateForm(singleShape, mode): SingleShapeBusiness.ShapeUpdate.cs rebuilds the form and reads its errors (OXS)
 	/// right after the call, which the synchronous CreateForm has ready and BeginCreateForm not yet.
 	/// </summary>
 	internal static class BXS

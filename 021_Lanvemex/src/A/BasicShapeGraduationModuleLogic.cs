@@ -18,7 +18,7 @@ namespace A
     /// <summary>
     /// Implements the 'Basic' variant of shape graduation module business logic.
     /// </summary>
-    internal sealed partial class CFV
+    internal sealed partial class SingleShapeBusiness
     {
         #region ISingleShapeBusiness Members
 

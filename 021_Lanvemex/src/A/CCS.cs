@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: CCS.J(shapeToForm, value) sets shapeToForm.IsRasteringWithSubKeys:
-	/// the second setter CFV.ShapeUpdate.cs calls before CreateForm, after WNS, as the anchor points dialog does.
+	/// the second setter SingleShapeBusiness.ShapeUpdate.cs calls before CreateForm, after WNS, as the anchor points dialog does.
 	/// </summary>
 	internal static class CCS
 	{

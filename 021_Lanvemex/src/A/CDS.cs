@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: CDS.J(ranges) is ranges.GetEnumerator(): the merge of
-	/// CFV.KnittingRangePass.cs walks its segments with the list's own enumerator (PVS, HDS).
+	/// SingleShapeBusiness.KnittingRangePass.cs walks its segments with the list's own enumerator (PVS, HDS).
 	/// </summary>
 	internal static class CDS
 	{

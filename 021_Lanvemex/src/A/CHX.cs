@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CHX.J(source) is source.GetEnumerator(). Its 6 calls (CFV.ShapeUpdate.cs,
-	/// CFV.cs, CFV.KnittingRangePass.cs) pass an IEnumerable<ITableItemShapeLineViewModel> and take an
+	/// Call proxy of the obfuscator: CHX.J(source) is source.GetEnumerator(). Its 6 calls (SingleShapeBusiness.ShapeUpdate.cs,
+	/// SingleShapeBusiness.cs, SingleShapeBusiness.KnittingRangePass.cs) pass an IEnumerable<ITableItemShapeLineViewModel> and take an
 	/// IEnumerator<ITableItemShapeLineViewModel>; no other member of that type fits every call's
 	/// argument and result types.
 	/// </summary>

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: CNS.J(grouping, value) sets
-	/// grouping.IsAbsolutePositionYFixedForMove: the Y partner of PNS in CFV.ShapeUpdate.cs, set where a member's
+	/// grouping.IsAbsolutePositionYFixedForMove: the Y partner of PNS in SingleShapeBusiness.ShapeUpdate.cs, set where a member's
 	/// position is fixed on Y (VIE).
 	/// </summary>
 	internal static class CNS

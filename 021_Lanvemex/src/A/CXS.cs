@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CXS.J(range, row) is range.FirstRow = row: CFV.KnittingRangeConversion.cs gives each
+	/// Call proxy of the obfuscator: CXS.J(range, row) is range.FirstRow = row: SingleShapeBusiness.KnittingRangeConversion.cs gives each
 	/// segment it cuts the running row as its first, and PTS that row and its stitches less one as its
 	/// last.
 	/// </summary>

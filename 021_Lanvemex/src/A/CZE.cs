@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: CZE.J(dimensioning) is dimensioning.StartGradingPointKey:
-	/// CFV.DependentGradingPoints.cs takes the end point (EEE) as the partner where it matches the current point's key
+	/// SingleShapeBusiness.DependentGradingPoints.cs takes the end point (EEE) as the partner where it matches the current point's key
 	/// ("whichever end matches the current point by Key, the other end becomes the candidate partner").
 	/// </summary>
 	internal static class CZE

@@ -15,7 +15,7 @@ using Lanvemex;
 
 namespace A
 {
-    internal sealed partial class CFV
+    internal sealed partial class SingleShapeBusiness
     {
         /// <summary>
         /// 目付れTableOfRefから選択色のレンジを取得.

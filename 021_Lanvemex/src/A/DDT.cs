@@ -4,8 +4,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DDT.J(gradingData) is gradingData.GradingPropertiesDataViewModel:
-	/// CFV.cs hands it to FME (the grading properties' DefaultShapeLineValues) and CFV.KnittingRangeConversion.cs and
-	/// CFV.GradingPointMoves.cs to VDT.
+	/// SingleShapeBusiness.cs hands it to FME (the grading properties' DefaultShapeLineValues) and SingleShapeBusiness.KnittingRangeConversion.cs and
+	/// SingleShapeBusiness.GradingPointMoves.cs to VDT.
 	/// </summary>
 	internal static class DDT
 	{

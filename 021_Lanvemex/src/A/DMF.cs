@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DMF.J(placement) is placement.Height, the knitting height that the
-	/// start row query of CFV.KnittingRangePass.cs adds to the raster's start for the row at the
+	/// start row query of SingleShapeBusiness.KnittingRangePass.cs adds to the raster's start for the row at the
 	/// placement's top.
 	/// </summary>
 	internal static class DMF

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DNS.J(item) is item.PostResetForUpdateCalculation(): CFV.ShapeUpdate.cs,
+	/// Call proxy of the obfuscator: DNS.J(item) is item.PostResetForUpdateCalculation(): SingleShapeBusiness.ShapeUpdate.cs,
 	/// when neither resetting nor refreshing (the closing pass after the update), clears each line's
 	/// and mark's moved flags.
 	/// </summary>

@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DRS.J(range) is range.FirstRow: CFV.KnittingRangePass.cs counts a
+	/// Call proxy of the obfuscator: DRS.J(range) is range.FirstRow: SingleShapeBusiness.KnittingRangePass.cs counts a
 	/// row inside a segment from its first row and the rows of the offset at its density.
 	/// </summary>
 	internal static class DRS

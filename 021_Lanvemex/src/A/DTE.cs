@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DTE.J(owner, mode) sets owner.IgnoreMode: the temporary mode
-	/// CFV.cs sets for a removal and the saved one (TEE) it puts back.
+	/// SingleShapeBusiness.cs sets for a removal and the saved one (TEE) it puts back.
 	/// </summary>
 	internal static class DTE
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DTS.J(map, id) is map.ContainsKey(id): the knitting range pass of
-	/// CFV.KnittingRangePass.cs keeps only the first row it sees for a placement, and its start row
+	/// SingleShapeBusiness.KnittingRangePass.cs keeps only the first row it sees for a placement, and its start row
 	/// query prefers a recorded one (WXS).
 	/// </summary>
 	internal static class DTS

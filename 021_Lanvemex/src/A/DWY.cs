@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DWY.J(singleShape) is singleShape.TableShapeMarkViewModel:
-	/// CFV.ShapeUpdate.cs returns its data table (PUE) as the single shape's "TableRefShapeMark", and CFV.KnittingRangeConversion.cs
+	/// SingleShapeBusiness.ShapeUpdate.cs returns its data table (PUE) as the single shape's "TableRefShapeMark", and SingleShapeBusiness.KnittingRangeConversion.cs
 	/// filters its marks (VWY).
 	/// </summary>
 	internal static class DWY

@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DYS.J(shape) is shape.StartDataRefViewModel: CFV.DirectionAndLineErrors.cs takes the
+	/// Call proxy of the obfuscator: DYS.J(shape) is shape.StartDataRefViewModel: SingleShapeBusiness.DirectionAndLineErrors.cs takes the
 	/// start data of the single shape from it (VYS) to write the direction values.
 	/// </summary>
 	internal static class DYS

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DZE.J(dimensioning) is dimensioning.FormulaViewModel: the other
-	/// source that CFV.ShapeUpdate.cs and FabricPieceBusiness.ImageCopy.cs take where YZE (IsDependentOnMeasurement) does not hold.
+	/// source that SingleShapeBusiness.ShapeUpdate.cs and FabricPieceBusiness.ImageCopy.cs take where YZE (IsDependentOnMeasurement) does not hold.
 	/// </summary>
 	internal static class DZE
 	{

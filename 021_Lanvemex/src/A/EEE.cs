@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: EEE.J(dimensioning) is dimensioning.EndGradingPointViewModel:
-	/// CFV.cs reads it as the "measurementEnd" beside SEE's "measurementStart" of the same concrete
+	/// SingleShapeBusiness.cs reads it as the "measurementEnd" beside SEE's "measurementStart" of the same concrete
 	/// dimensioning.
 	/// </summary>
 	internal static class EEE

@@ -7,7 +7,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: EHF.J(business, shape, points, dx, dy, ignore, ignoreUpdate,
 	/// moveInsideGroup) is business.MoveGradingPoints(shape, points, dx, dy, ignore, ignoreUpdate,
-	/// moveInsideGroup): CFV.cs moves an element's points by an offset, the single shape business's one
+	/// moveInsideGroup): SingleShapeBusiness.cs moves an element's points by an offset, the single shape business's one
 	/// member that moves points by an offset in cm with these two flags.
 	/// </summary>
 	internal static class EHF

@@ -3,7 +3,7 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: EPS.J(pair) is pair.Item2: CFV.DependentGradingPoints.cs takes the item's shape line
+	/// Call proxy of the obfuscator: EPS.J(pair) is pair.Item2: SingleShapeBusiness.DependentGradingPoints.cs takes the item's shape line
 	/// from it beside the reference line from FPS (Item1).
 	/// </summary>
 	internal static class EPS

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ETS.J() is new List<CFV.BNV>(): the knitting range pass of
-	/// CFV.KnittingRangePass.cs starts its list of active areas empty.
+	/// Call proxy of the obfuscator: ETS.J() is new List<SingleShapeBusiness.BNV>(): the knitting range pass of
+	/// SingleShapeBusiness.KnittingRangePass.cs starts its list of active areas empty.
 	/// </summary>
 	internal static class ETS
 	{
-		public static List<CFV.BNV> J()
+		public static List<SingleShapeBusiness.BNV> J()
 		{
-			return new List<CFV.BNV>();
+			return new List<SingleShapeBusiness.BNV>();
 		}
 	}
 }

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: EWS.J(singleShape, copy) is singleShape.PasteForDuplicate(copy):
-	/// CFV.cs pastes a copied element with its line references (a Tuple<IShapeElement,
+	/// SingleShapeBusiness.cs pastes a copied element with its line references (a Tuple<IShapeElement,
 	/// ITableItemRefShapeLine[]>) into the target shape.
 	/// </summary>
 	internal static class EWS

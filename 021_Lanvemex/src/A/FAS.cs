@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FAS.J(ranges) is ranges.Count: the knitting range pass of
-	/// CFV.KnittingRangePass.cs merges its segments only where there are at least two.
+	/// SingleShapeBusiness.KnittingRangePass.cs merges its segments only where there are at least two.
 	/// </summary>
 	internal static class FAS
 	{

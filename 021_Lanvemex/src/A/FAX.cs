@@ -3,7 +3,7 @@ using System.Collections;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FAX.J(source) is source.GetEnumerator(). Its call (CFV.ShapeUpdate.cs)
+	/// Call proxy of the obfuscator: FAX.J(source) is source.GetEnumerator(). Its call (SingleShapeBusiness.ShapeUpdate.cs)
 	/// passes an Array and take an IEnumerator; no other member of that type fits every call's argument
 	/// and result types.
 	/// </summary>

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FBJ.J(measurement) is
-	/// measurement.SizeSpecificMeasurementOrFormulaCollection: CFV.ShapeUpdate.cs takes the first of its size-
+	/// measurement.SizeSpecificMeasurementOrFormulaCollection: SingleShapeBusiness.ShapeUpdate.cs takes the first of its size-
 	/// specific values (ISizeSpecificMeasurementOrFormulaViewModel) that matches the size and reads its
 	/// length (ZXF).
 	/// </summary>

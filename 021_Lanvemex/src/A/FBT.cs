@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FBT.J(source) is source.GetEnumerator(). Its 3 calls (CFV.ShapeUpdate.cs,
-	/// CFV.KnittingRangePass.cs, ShapeToForm.cs) pass a ReadOnlyObservableCollection<IShapeElementViewModel>
+	/// Call proxy of the obfuscator: FBT.J(source) is source.GetEnumerator(). Its 3 calls (SingleShapeBusiness.ShapeUpdate.cs,
+	/// SingleShapeBusiness.KnittingRangePass.cs, ShapeToForm.cs) pass a ReadOnlyObservableCollection<IShapeElementViewModel>
 	/// and take an IEnumerator<IShapeElementViewModel>; no other member of that type fits every call's
 	/// argument and result types.
 	/// </summary>

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FCR.J(value) is Math.Abs(value): a length compared with a minimum
-	/// and the ratio of two positions (CFV).
+	/// and the ratio of two positions (SingleShapeBusiness).
 	/// </summary>
 	internal static class FCR
 	{

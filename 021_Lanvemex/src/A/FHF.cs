@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FHF.J(position, value) sets
-	/// position.IsAbsolutePositionYFixedAllSizes: CFV.GradingPointMoves.cs, where an upper or lower end or the group's
+	/// position.IsAbsolutePositionYFixedAllSizes: SingleShapeBusiness.GradingPointMoves.cs, where an upper or lower end or the group's
 	/// point is Y-fixed (VIE), flags every member of the group, and the two ends also as moved (NXS).
 	/// </summary>
 	internal static class FHF

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FLE.J(list, point) is list.Add(point): CFV.cs and CFV.GradingPointMoves.cs collect
+	/// Call proxy of the obfuscator: FLE.J(list, point) is list.Add(point): SingleShapeBusiness.cs and SingleShapeBusiness.GradingPointMoves.cs collect
 	/// grading points (candidates, the shape points by edge) with it.
 	/// </summary>
 	internal static class FLE

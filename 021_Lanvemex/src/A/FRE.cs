@@ -7,8 +7,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FRE.J(shapeLines, table, element, line, flag) is
-	/// shapeLines.FindMirroredShapeLine(table, element, line, flag). CFV.DependentGradingPoints.cs takes it for a line that
-	/// is no step line where the readable twin of the same method (CFV.StepSublinesAndCopies.cs, GetMirroredShapeLine) calls
+	/// shapeLines.FindMirroredShapeLine(table, element, line, flag). SingleShapeBusiness.DependentGradingPoints.cs takes it for a line that
+	/// is no step line where the readable twin of the same method (SingleShapeBusiness.StepSublinesAndCopies.cs, GetMirroredShapeLine) calls
 	/// FindMirroredShapeLine.
 	/// </summary>
 	internal static class FRE

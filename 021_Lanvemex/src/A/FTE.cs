@@ -5,8 +5,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FTE.J(business, point) is business.GetMirroredGradingPoint(point):
-	/// CFV's pieces and FabricPieceBusiness.ImageCopy.cs take the mirrored partner of a point with a mirroring dependency
-	/// (NHX), as FabricPieceBusiness.Duplication.cs, MeasurementBusiness and CFV.StepSublinesAndCopies.cs call GetMirroredGradingPoint.
+	/// SingleShapeBusiness's pieces and FabricPieceBusiness.ImageCopy.cs take the mirrored partner of a point with a mirroring dependency
+	/// (NHX), as FabricPieceBusiness.Duplication.cs, MeasurementBusiness and SingleShapeBusiness.StepSublinesAndCopies.cs call GetMirroredGradingPoint.
 	/// </summary>
 	internal static class FTE
 	{

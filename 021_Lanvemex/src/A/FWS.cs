@@ -5,7 +5,7 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FWS.J(source) is source.CopyForDuplicate(). Its call (CFV.cs)
+	/// Call proxy of the obfuscator: FWS.J(source) is source.CopyForDuplicate(). Its call (SingleShapeBusiness.cs)
 	/// passes an IShapeElement and take a Tuple<IShapeElement, ITableItemRefShapeLine[]>; no other
 	/// member of that type fits every call's argument and result types.
 	/// </summary>

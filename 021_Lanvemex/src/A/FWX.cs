@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FWX.J(singleShape) is
-	/// singleShape.FreeTableItemShapeMarkCollection: CFV.ShapeUpdate.cs enumerates it as
+	/// singleShape.FreeTableItemShapeMarkCollection: SingleShapeBusiness.ShapeUpdate.cs enumerates it as
 	/// ITableItemShapeMarkViewModel (EWX) after the lines of the shape elements.
 	/// </summary>
 	internal static class FWX

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FXS.J(list, point) is list.Contains(point): its 31 calls
-	/// (CFV.DependentGradingPoints.cs, CFV.DependencyChanges.cs) ask whether a grading point list already holds a point before they add it
+	/// (SingleShapeBusiness.DependentGradingPoints.cs, SingleShapeBusiness.DependencyChanges.cs) ask whether a grading point list already holds a point before they add it
 	/// ("Points in d are never added, so d acts as an exclusion list"), in conditions.
 	/// </summary>
 	internal static class FXS

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GEE.J(map, id) is map[id]: the end recorded for a placement on the
-	/// row grid, which the raster fill of CFV.KnittingRangePass.cs reads after OTS found it.
+	/// row grid, which the raster fill of SingleShapeBusiness.KnittingRangePass.cs reads after OTS found it.
 	/// </summary>
 	internal static class GEE
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GJZ.J(element) is element.ShapeLineKeys: its calls take the keys
-	/// of the element's lines (a sequence of Key16 that CFV.cs takes the first of and ShapeLines.Closures.cs and
+	/// of the element's lines (a sequence of Key16 that SingleShapeBusiness.cs takes the first of and ShapeLines.Closures.cs and
 	/// ShapeLines.LineRecords.cs copy to a list).
 	/// </summary>
 	internal static class GJZ

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GMX.J(element) is element.ShapeLinesRef: CFV.cs enumerates it
+	/// Call proxy of the obfuscator: GMX.J(element) is element.ShapeLinesRef: SingleShapeBusiness.cs enumerates it
 	/// (KMX) and takes its first line's key as the element's line items
 	/// (IEnumerable<ITableItemRefShapeLine>), the element's one member of that type.
 	/// </summary>

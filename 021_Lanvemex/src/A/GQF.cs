@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GQF.J(raster, value) is raster.IsInitializing = value, the raster
-	/// data's one bool (WDS reads it), which the passes of CFV.KnittingRangePass.cs set when they reset
+	/// data's one bool (WDS reads it), which the passes of SingleShapeBusiness.KnittingRangePass.cs set when they reset
 	/// a raster.
 	/// </summary>
 	internal static class GQF

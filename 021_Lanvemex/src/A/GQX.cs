@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GQX.J(element) is element.DefaultShapeLineValues: EVV.WideningAndFillOptions.cs takes
-	/// it as IDefaultShapeLineValues, and CFV.cs copies the grading's default line values into it (QME)
+	/// it as IDefaultShapeLineValues, and SingleShapeBusiness.cs copies the grading's default line values into it (QME)
 	/// for a new element.
 	/// </summary>
 	internal static class GQX

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// The constants the catch fixer's margin (CFV's SetMargeAutoStitch and SetCatchFixerPosition)
+	/// The constants the catch fixer's margin (SingleShapeBusiness's SetMargeAutoStitch and SetCatchFixerPosition)
 	/// reads by name; each holds the number its name gives (number2Or1 the 2 its comment names).
 	/// </summary>
 	internal static class GTE

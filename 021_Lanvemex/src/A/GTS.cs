@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GTS.J(raster) is raster.YPositionInStitches, the raster's start
-	/// row, before which CFV.KnittingRangePass.cs skips the segments.
+	/// row, before which SingleShapeBusiness.KnittingRangePass.cs skips the segments.
 	/// </summary>
 	internal static class GTS
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GWX.J(shapeElement) is shapeElement.IsIncreasing. CFV.ShapeUpdate.cs hands
+	/// Call proxy of the obfuscator: GWX.J(shapeElement) is shapeElement.IsIncreasing. SingleShapeBusiness.ShapeUpdate.cs hands
 	/// it to AXV.J as the flag that turns a line's offset the other way, the element's one bool
 	/// over its direction.
 	/// </summary>

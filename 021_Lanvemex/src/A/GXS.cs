@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GXS.J(messages) is messages.Current: CFV.ShapeUpdate.cs hands the current
+	/// Call proxy of the obfuscator: GXS.J(messages) is messages.Current: SingleShapeBusiness.ShapeUpdate.cs hands the current
 	/// form creation message to YQT (the output window message) while MUJ moves the enumerator on.
 	/// </summary>
 	internal static class GXS

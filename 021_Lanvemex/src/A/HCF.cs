@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HCF.J(groupings, grouping) is groupings.Contains(grouping):
-	/// CFV.ShapeUpdate.cs adds the grouping (WCF) only where it does not hold ("the contains check keeps the
+	/// SingleShapeBusiness.ShapeUpdate.cs adds the grouping (WCF) only where it does not hold ("the contains check keeps the
 	/// reset to the first time a grouping is seen").
 	/// </summary>
 	internal static class HCF

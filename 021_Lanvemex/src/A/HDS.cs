@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HDS.J(ref enumerator) is enumerator.Current, the segment of CDS's
-	/// enumerator (CFV.KnittingRangePass.cs).
+	/// enumerator (SingleShapeBusiness.KnittingRangePass.cs).
 	/// </summary>
 	internal static class HDS
 	{

@@ -5,10 +5,10 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HEE.J(business, point) is business.IsLocationLeftHalf(point):
-	/// CFV.KnittingRangeConversion.cs goes to the left neighbour of an unmirrored point where it holds (goLeft), CFV.GradingPointMoves.cs
-	/// orders two line points of equal height by it, CFV.ShapeUpdate.cs keeps a grouping's candidate on the other
+	/// SingleShapeBusiness.KnittingRangeConversion.cs goes to the left neighbour of an unmirrored point where it holds (goLeft), SingleShapeBusiness.GradingPointMoves.cs
+	/// orders two line points of equal height by it, SingleShapeBusiness.ShapeUpdate.cs keeps a grouping's candidate on the other
 	/// half, FabricPieceBusiness.ImageCopy.cs mirrors a piece's left-half points; of the business's bool members over a point,
-	/// the one that fits line points (IsShapeMark would never hold for the line points of CFV.GradingPointMoves.cs).
+	/// the one that fits line points (IsShapeMark would never hold for the line points of SingleShapeBusiness.GradingPointMoves.cs).
 	/// </summary>
 	internal static class HEE
 	{

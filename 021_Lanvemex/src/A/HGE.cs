@@ -3,7 +3,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HGE.J(owner) is owner.ElementDefaults: CFV.cs takes a new base
+	/// Call proxy of the obfuscator: HGE.J(owner) is owner.ElementDefaults: SingleShapeBusiness.cs takes a new base
 	/// element's rotation from it (QQF), the hub's defaults of new shape elements.
 	/// </summary>
 	internal static class HGE

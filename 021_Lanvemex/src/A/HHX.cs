@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HHX.J(source) is source.Current. Its 8 calls (CFV.ShapeUpdate.cs, CFV.cs,
-	/// CFV.KnittingRangePass.cs) pass an IEnumerator<ITableItemShapeLineViewModel> and take an
+	/// Call proxy of the obfuscator: HHX.J(source) is source.Current. Its 8 calls (SingleShapeBusiness.ShapeUpdate.cs, SingleShapeBusiness.cs,
+	/// SingleShapeBusiness.KnittingRangePass.cs) pass an IEnumerator<ITableItemShapeLineViewModel> and take an
 	/// ITableItemShapeLineViewModel; no other member of that type fits every call's argument and result
 	/// types.
 	/// </summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HIE.J(source) is source.GetEnumerator(). Its call (CFV.ShapeUpdate.cs)
+	/// Call proxy of the obfuscator: HIE.J(source) is source.GetEnumerator(). Its call (SingleShapeBusiness.ShapeUpdate.cs)
 	/// passes a ReadOnlyObservableCollection<IGradingPointDependencyViewModel> and take an
 	/// IEnumerator<IGradingPointDependencyViewModel>; no other member of that type fits every call's
 	/// argument and result types.

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HPS.J(position) is position.IsAbsolutePositionXMovedInternal: the
-	/// X twin of WPS in CFV.GradingPointMoves.cs's split of a distance correction, after the X-fixed ends (DIE) are
+	/// X twin of WPS in SingleShapeBusiness.GradingPointMoves.cs's split of a distance correction, after the X-fixed ends (DIE) are
 	/// handled; the flag that YXS sets.
 	/// </summary>
 	internal static class HPS

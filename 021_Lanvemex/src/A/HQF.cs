@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HQF.J(raster) is raster.YPositionInCm, the raster's start, from
-	/// which CFV.KnittingRangePass.cs measures its segments and the rows to the start.
+	/// which SingleShapeBusiness.KnittingRangePass.cs measures its segments and the rows to the start.
 	/// </summary>
 	internal static class HQF
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HTS.J(raster, lengths) is raster.YSteppingsInCm = lengths: the
-	/// lengths of the raster's steps, which the raster fill of CFV.KnittingRangePass.cs writes with
+	/// lengths of the raster's steps, which the raster fill of SingleShapeBusiness.KnittingRangePass.cs writes with
 	/// their rows (WTS) and densities (QTS).
 	/// </summary>
 	internal static class HTS

@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HWS.J(source, value) is source.Offset = value. Its call (CFV.cs)
+	/// Call proxy of the obfuscator: HWS.J(source, value) is source.Offset = value. Its call (SingleShapeBusiness.cs)
 	/// passes an ITableItemControlDimensioningViewModel; no other member of that type fits every call's
 	/// argument and result types.
 	/// </summary>

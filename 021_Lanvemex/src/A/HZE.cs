@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HZE.J(dimensioning) is dimensioning.EndGradingPointKey: CFV.DependentGradingPoints.cs
+	/// Call proxy of the obfuscator: HZE.J(dimensioning) is dimensioning.EndGradingPointKey: SingleShapeBusiness.DependentGradingPoints.cs
 	/// takes the start point (SEE) as the partner where it matches the current point's key.
 	/// </summary>
 	internal static class HZE

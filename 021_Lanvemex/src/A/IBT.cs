@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: IBT.J(source) is source.BaseShapeElementViewModel. Its 2 calls
-	/// (CFV.DirectionAndLineErrors.cs, CFV.KnittingRangePass.cs) pass an ISingleShapeViewModel and take an
+	/// (SingleShapeBusiness.DirectionAndLineErrors.cs, SingleShapeBusiness.KnittingRangePass.cs) pass an ISingleShapeViewModel and take an
 	/// IShapeElementViewModel; no other member of that type fits every call's argument and result
 	/// types.
 	/// </summary>

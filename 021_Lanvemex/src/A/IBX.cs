@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: IBX.J(keyMap, key) is keyMap.ContainsKey(key): CFV.cs remaps a
+	/// Call proxy of the obfuscator: IBX.J(keyMap, key) is keyMap.ContainsKey(key): SingleShapeBusiness.cs remaps a
 	/// line reference through the key map only where the map holds its key ("References with no entry
 	/// in keyMap are left unchanged"), and reads it with LBX.
 	/// </summary>

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ICF.J(item, y, fix, moved) is item.SetAndMoveTargetY(y, fix,
-	/// moved): CFV.DependentGradingPoints.cs gives a reference line the Y of another line's target (tableePos.Y) beside
+	/// moved): SingleShapeBusiness.DependentGradingPoints.cs gives a reference line the Y of another line's target (tableePos.Y) beside
 	/// QCF's X.
 	/// </summary>
 	internal static class ICF

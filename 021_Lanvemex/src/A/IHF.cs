@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: IHF.J(dependency) is dependency.KindAxisGradingPoint1ViewModel:
-	/// CFV.DependentGradingPoints.cs takes the first of a two-point dependency's points from it and the second from LHF.
+	/// SingleShapeBusiness.DependentGradingPoints.cs takes the first of a two-point dependency's points from it and the second from LHF.
 	/// </summary>
 	internal static class IHF
 	{

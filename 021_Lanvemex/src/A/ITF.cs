@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: ITF.J(placement) is placement.TableItemPositionInfoBaseViewModel,
 	/// the position the placement lies at, whose height (TWX) the placement pass of
-	/// CFV.KnittingRangePass.cs resets an uncovered placement's raster to.
+	/// SingleShapeBusiness.KnittingRangePass.cs resets an uncovered placement's raster to.
 	/// </summary>
 	internal static class ITF
 	{

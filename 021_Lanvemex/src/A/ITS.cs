@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ITS.J(rows) is rows.ToArray(): the step row counts that the raster
-	/// fill of CFV.KnittingRangePass.cs writes to the raster (WTS).
+	/// fill of SingleShapeBusiness.KnittingRangePass.cs writes to the raster (WTS).
 	/// </summary>
 	internal static class ITS
 	{

@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: IVF.J(position, rotationAngle) is
 	/// PositionInfoBaseExtension.GetAngledDistanceToHorizontalAxis: the vertical partner of XCF
-	/// ("horizontal ? XCF.J(...) : IVF.J(...)", CFV.GradingPointMoves.cs), with the same target position and rotation
+	/// ("horizontal ? XCF.J(...) : IVF.J(...)", SingleShapeBusiness.GradingPointMoves.cs), with the same target position and rotation
 	/// angle.
 	/// </summary>
 	internal static class IVF

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: IWS.J(source, value) is source.ShapeElementType = value. Its call
-	/// (CFV.cs) passes an IShapeElement; no other member of that type fits every call's argument and
+	/// (SingleShapeBusiness.cs) passes an IShapeElement; no other member of that type fits every call's argument and
 	/// result types.
 	/// </summary>
 	internal static class IWS

@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: IYE.J(dimensioning) is dimensioning.IsHorizontal: CFV.cs compares
+	/// Call proxy of the obfuscator: IYE.J(dimensioning) is dimensioning.IsHorizontal: SingleShapeBusiness.cs compares
 	/// it with the flip direction before it negates a control dimensioning's offset (the control
 	/// dimensioning's one bool).
 	/// </summary>

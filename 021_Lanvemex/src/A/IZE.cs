@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: IZE.J(business, point, force) is business.Remove(point, force):
-	/// CFV.cs calls it on each grading point of a shape element it removes, over a copy of their list
+	/// SingleShapeBusiness.cs calls it on each grading point of a shape element it removes, over a copy of their list
 	/// ("removing a point cannot disturb the iteration"); of the business's members taking a point and
 	/// a bool and answering a bool (Mirror, Unmirror, Remove), the removal.
 	/// </summary>

@@ -6,8 +6,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JDF.J(business, point) is business.GetDimensionings(point):
-	/// CFV.ShapeUpdate.cs walks the dimensionings of the grading point it adjusts (TIE.J(JDF.J(CRE.J(aub),
-	/// gradingPoint))), the business's one member giving them, as NZE does for CFV.DependentGradingPoints.cs.
+	/// SingleShapeBusiness.ShapeUpdate.cs walks the dimensionings of the grading point it adjusts (TIE.J(JDF.J(CRE.J(aub),
+	/// gradingPoint))), the business's one member giving them, as NZE does for SingleShapeBusiness.DependentGradingPoints.cs.
 	/// </summary>
 	internal static class JDF
 	{

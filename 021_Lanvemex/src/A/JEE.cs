@@ -5,7 +5,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JEE.J(element) is element.ShapeLinesRef: CFV.cs filters the shape
+	/// Call proxy of the obfuscator: JEE.J(element) is element.ShapeLinesRef: SingleShapeBusiness.cs filters the shape
 	/// element's line items (the one member of the element view model giving ITableItemRefShapeLine)
 	/// for the mirror axis and the copy.
 	/// </summary>

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JFE.J(table) is table.Items: CFV.DependentGradingPoints.cs takes the maximum and
+	/// Call proxy of the obfuscator: JFE.J(table) is table.Items: SingleShapeBusiness.DependentGradingPoints.cs takes the maximum and
 	/// minimum of its line view models' AbsolutePositionYInCm.
 	/// </summary>
 	internal static class JFE

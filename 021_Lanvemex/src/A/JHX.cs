@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JHX.J(shapeElement) is shapeElement.ShapeElementAnchorViewModel.
-	/// CFV.ShapeUpdate.cs starts a mirrored element's running line offsets from it (NNS its X, XNS its Y),
+	/// SingleShapeBusiness.ShapeUpdate.cs starts a mirrored element's running line offsets from it (NNS its X, XNS its Y),
 	/// the element's one member that holds a position pair.
 	/// </summary>
 	internal static class JHX

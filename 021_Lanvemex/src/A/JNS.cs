@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JNS.J(item) is item.PreResetForUpdateCalculation(): CFV.ShapeUpdate.cs, when
+	/// Call proxy of the obfuscator: JNS.J(item) is item.PreResetForUpdateCalculation(): SingleShapeBusiness.ShapeUpdate.cs, when
 	/// the shape is refreshed before its update, records each line's and mark's target as the start of
 	/// the new calculation.
 	/// </summary>

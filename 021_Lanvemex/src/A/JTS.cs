@@ -4,11 +4,11 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JTS.J(list, areas) is list.AddRange(areas): the knitting range
-	/// pass of CFV.KnittingRangePass.cs adds the areas entered at a boundary to its active areas.
+	/// pass of SingleShapeBusiness.KnittingRangePass.cs adds the areas entered at a boundary to its active areas.
 	/// </summary>
 	internal static class JTS
 	{
-		public static void J(List<CFV.BNV> list, IEnumerable<CFV.BNV> areas)
+		public static void J(List<SingleShapeBusiness.BNV> list, IEnumerable<SingleShapeBusiness.BNV> areas)
 		{
 			list.AddRange(areas);
 		}

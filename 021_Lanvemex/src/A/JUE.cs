@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JUE.J(source, value) is source.PositionElement = value. Its 3
-	/// calls (CFV.cs) pass an IShapeElementAnchorRef; no other member of that type fits every call's
+	/// calls (SingleShapeBusiness.cs) pass an IShapeElementAnchorRef; no other member of that type fits every call's
 	/// argument and result types.
 	/// </summary>
 	internal static class JUE

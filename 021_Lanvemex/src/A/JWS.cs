@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JWS.J(line, value) is line.LineSizeYInStitches = value: CFV.cs
+	/// Call proxy of the obfuscator: JWS.J(line, value) is line.LineSizeYInStitches = value: SingleShapeBusiness.cs
 	/// writes back YWS.J(line) times the mirror factor where it mirrors the element's lines vertically
 	/// (VWS does the same with the width where it mirrors them horizontally).
 	/// </summary>

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JXS.J(item, distance, rotationAngle, fix, moved) is
-	/// item.SetHorizontalTargetPosAgainstVerticalAxis(distance, rotationAngle, fix, moved): CFV.GradingPointMoves.cs
+	/// item.SetHorizontalTargetPosAgainstVerticalAxis(distance, rotationAngle, fix, moved): SingleShapeBusiness.GradingPointMoves.cs
 	/// calls it where "horizontal" holds and SXS otherwise.
 	/// </summary>
 	internal static class JXS

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JYE.J(table) is table.Items: CFV.cs and CFV.DependentGradingPoints.cs filter and
+	/// Call proxy of the obfuscator: JYE.J(table) is table.Items: SingleShapeBusiness.cs and SingleShapeBusiness.DependentGradingPoints.cs filter and
 	/// enumerate it as the control dimensionings (ITableItemControlDimensioningViewModel) of the table
 	/// YYE gives.
 	/// </summary>

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JZE.J(dimensioning) is dimensioning.MeasurementViewModel: the
-	/// measurement that CFV.ShapeUpdate.cs and FabricPieceBusiness.ImageCopy.cs take where YZE (IsDependentOnMeasurement) holds.
+	/// measurement that SingleShapeBusiness.ShapeUpdate.cs and FabricPieceBusiness.ImageCopy.cs take where YZE (IsDependentOnMeasurement) holds.
 	/// </summary>
 	internal static class JZE
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KBJ.J(ref key) is key.ConvertToFKey16(): EVV.PatternWriting.cs stores its
-	/// result as an FKey16, and CFV.cs turns it into the anchor's line key (MBJ); the Key16 comes by
+	/// result as an FKey16, and SingleShapeBusiness.cs turns it into the anchor's line key (MBJ); the Key16 comes by
 	/// reference as the obfuscator passes a struct's receiver.
 	/// </summary>
 	internal static class KBJ

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KTS.J(lengths, length) is lengths.Add(length), a step length of
-	/// the raster fill of CFV.KnittingRangePass.cs.
+	/// the raster fill of SingleShapeBusiness.KnittingRangePass.cs.
 	/// </summary>
 	internal static class KTS
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KWS.J(element, value) is element.StartRowHeightFactor = value:
-	/// CFV.cs sets it on a new element just before the reference position of its start height (MWS,
+	/// SingleShapeBusiness.cs sets it on a new element just before the reference position of its start height (MWS,
 	/// StartHeightSteppingCalculation); the element's first ushort setting of that start height.
 	/// </summary>
 	internal static class KWS

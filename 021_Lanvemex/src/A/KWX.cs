@@ -4,9 +4,9 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: KWX.J(line) is line.LineLocationForMainLine. CFV.ShapeUpdate.cs hands it
+	/// Call proxy of the obfuscator: KWX.J(line) is line.LineLocationForMainLine. SingleShapeBusiness.ShapeUpdate.cs hands it
 	/// to AXV.J as the half a line's offset moves on, ShapeToForm.cs orders the lines of one half up and of
-	/// the other down by it. CFV.KnittingRangeConversion.cs reads it as a bool (calls of another build, not mended).
+	/// the other down by it. SingleShapeBusiness.KnittingRangeConversion.cs reads it as a bool (calls of another build, not mended).
 	/// </summary>
 	internal static class KWX
 	{

@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: KXS.J(source, copyKind, sourceShapeLine) is
 	/// source.CopyShapeLineDataToMirrorredSideOrToAllSizes(copyKind, sourceShapeLine). Its call
-	/// (CFV.ShapeUpdate.cs) passes a CFV; no other member of that type fits every call's argument and result
+	/// (SingleShapeBusiness.ShapeUpdate.cs) passes a SingleShapeBusiness; no other member of that type fits every call's argument and result
 	/// types.
 	/// </summary>
 	internal static class KXS

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: KZE.J(ref enumerator) is enumerator.MoveNext(): CFV.ShapeUpdate.cs loops
+	/// Call proxy of the obfuscator: KZE.J(ref enumerator) is enumerator.MoveNext(): SingleShapeBusiness.ShapeUpdate.cs loops
 	/// while it holds over a List<IGradingPointDependencyViewModel>.Enumerator, which comes by
 	/// reference as the obfuscator passes a struct's receiver.
 	/// </summary>

@@ -2,7 +2,7 @@ using Lanvemex.Components.Business;
 
 namespace A
 {
-    internal sealed partial class CFV
+    internal sealed partial class SingleShapeBusiness
     {
     }
 }

@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LANVEMEX.J(line) is line.ShapeCurveTypeForMainLine: CFV.cs's flip
+	/// Call proxy of the obfuscator: LANVEMEX.J(line) is line.ShapeCurveTypeForMainLine: SingleShapeBusiness.cs's flip
 	/// compares it with two curve types and sets the other one through PWS (the same property), so a
 	/// vertical flip swaps the curve's direction.
 	/// </summary>

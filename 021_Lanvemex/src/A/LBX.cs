@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LBX.J(keyMap, key) is keyMap[key]: CFV.cs reads the new key of a
+	/// Call proxy of the obfuscator: LBX.J(keyMap, key) is keyMap[key]: SingleShapeBusiness.cs reads the new key of a
 	/// line reference where IBX (ContainsKey) found it ("remaps its line references through keyMap").
 	/// </summary>
 	internal static class LBX

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LHF.J(dependency) is dependency.KindAxisGradingPoint2ViewModel:
-	/// the second point of the two-point dependency whose first IHF gives (CFV.DependentGradingPoints.cs).
+	/// the second point of the two-point dependency whose first IHF gives (SingleShapeBusiness.DependentGradingPoints.cs).
 	/// </summary>
 	internal static class LHF
 	{

@@ -5,7 +5,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LME.J(lines) is lines.GetEnumerator(): CFV.cs and CFV.ShapeUpdate.cs walk a
+	/// Call proxy of the obfuscator: LME.J(lines) is lines.GetEnumerator(): SingleShapeBusiness.cs and SingleShapeBusiness.ShapeUpdate.cs walk a
 	/// line's sub lines (BWX) with it.
 	/// </summary>
 	internal static class LME

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LMR.J(value) is Math.Round(value): the knitting range pass of
-	/// CFV.KnittingRangePass.cs turns the gap up to the next boundary into whole rows, the remainder
+	/// SingleShapeBusiness.KnittingRangePass.cs turns the gap up to the next boundary into whole rows, the remainder
 	/// carried into the next gap.
 	/// </summary>
 	internal static class LMR

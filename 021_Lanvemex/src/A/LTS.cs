@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LTS.J() is new Dictionary<Guid, int>(): the knitting range pass of
-	/// CFV.KnittingRangePass.cs starts its map of each placement's first row (by placement id) empty.
+	/// SingleShapeBusiness.KnittingRangePass.cs starts its map of each placement's first row (by placement id) empty.
 	/// </summary>
 	internal static class LTS
 	{

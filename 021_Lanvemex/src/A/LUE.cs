@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LUE.J(element, rotation) is element.AnchorRotationAngle = rotation:
-	/// CFV.cs sets it, beside the element's own rotation (SUE), only on the additional and copied
+	/// SingleShapeBusiness.cs sets it, beside the element's own rotation (SUE), only on the additional and copied
 	/// elements, which it then anchors on a line of the shape; the base element has no anchor.
 	/// </summary>
 	internal static class LUE

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LVF.J(points, point) is points.Add(point): CFV.GradingPointMoves.cs puts the point
+	/// Call proxy of the obfuscator: LVF.J(points, point) is points.Add(point): SingleShapeBusiness.GradingPointMoves.cs puts the point
 	/// (and its partner) in the list it then hands to the dependency collection, which removes them
 	/// again (SVF) before it forwards the offset.
 	/// </summary>

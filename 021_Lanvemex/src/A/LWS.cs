@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LWS.J(fillOptions, behaviour) sets fillOptions.BorderBehaviour:
-	/// CFV.cs gives a new shape element's fill options (BMX) a border behaviour unless its raster type
+	/// SingleShapeBusiness.cs gives a new shape element's fill options (BMX) a border behaviour unless its raster type
 	/// is the compared one.
 	/// </summary>
 	internal static class LWS

@@ -7,7 +7,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: LXS.J(item, origin, distance, rotationAngle, fix, moved) is
 	/// item.SetHorizTargetPosFromPointAndAddingAngledDistance(origin, distance, rotationAngle, fix,
-	/// moved): CFV.GradingPointMoves.cs calls it where "horizontal" holds and XXS otherwise.
+	/// moved): SingleShapeBusiness.GradingPointMoves.cs calls it where "horizontal" holds and XXS otherwise.
 	/// </summary>
 	internal static class LXS
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MFT.J(ref unionKey) is unionKey.IsKey: CFV.cs adds the element's
+	/// Call proxy of the obfuscator: MFT.J(ref unionKey) is unionKey.IsKey: SingleShapeBusiness.cs adds the element's
 	/// key to the set only "when it is a key rather than an id", then reads its FKey16 (LFT).
 	/// </summary>
 	internal static class MFT

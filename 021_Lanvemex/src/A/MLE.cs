@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MLE.J(item, position, fix, moved) is
-	/// item.SetAndMoveTargetPoint(position, fix, moved): CFV.cs and FabricPieceBusiness.ImageCopy.cs set a line's mirrored or
+	/// item.SetAndMoveTargetPoint(position, fix, moved): SingleShapeBusiness.cs and FabricPieceBusiness.ImageCopy.cs set a line's mirrored or
 	/// moved target point with the fixed and moved flags, the one position extension that takes a point
 	/// and the two flags.
 	/// </summary>

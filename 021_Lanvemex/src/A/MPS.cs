@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MPS.J(properties) is properties.SteppingLogic. CFV.ShapeUpdate.cs, after
+	/// Call proxy of the obfuscator: MPS.J(properties) is properties.SteppingLogic. SingleShapeBusiness.ShapeUpdate.cs, after
 	/// a reset of a hand knitted shape, repeats the update where it is 0, Horizontal: the heights
 	/// are worked out from the widths the first pass set.
 	/// </summary>

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MTS.J(lengths) is lengths.ToArray(): the step lengths that the
-	/// raster fill of CFV.KnittingRangePass.cs writes to the raster (HTS).
+	/// raster fill of SingleShapeBusiness.KnittingRangePass.cs writes to the raster (HTS).
 	/// </summary>
 	internal static class MTS
 	{

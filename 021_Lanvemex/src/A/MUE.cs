@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MUE.J(singleShape, type) is
-	/// singleShape.CreateAdditionalShapeElement(type): CFV.cs creates an element of the given kind with
+	/// singleShape.CreateAdditionalShapeElement(type): SingleShapeBusiness.cs creates an element of the given kind with
 	/// it where AZZ (CreateBaseShapeElement) serves the base kind.
 	/// </summary>
 	internal static class MUE

@@ -3,8 +3,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MXS.J(point) is point.HasPositionDependency: CFV.DependentGradingPoints.cs and
-	/// CFV.ShapeUpdate.cs then walk the point's position dependencies, whose position point (PEE) they follow.
+	/// Call proxy of the obfuscator: MXS.J(point) is point.HasPositionDependency: SingleShapeBusiness.DependentGradingPoints.cs and
+	/// SingleShapeBusiness.ShapeUpdate.cs then walk the point's position dependencies, whose position point (PEE) they follow.
 	/// </summary>
 	internal static class MXS
 	{

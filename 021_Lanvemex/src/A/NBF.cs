@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NBF.J(source, value) is source.ErrorState = value. Its 3 calls
-	/// (CFV.DirectionAndLineErrors.cs) pass an ITableItemShapeLineViewModel; no other member of that type fits every call's
+	/// (SingleShapeBusiness.DirectionAndLineErrors.cs) pass an ITableItemShapeLineViewModel; no other member of that type fits every call's
 	/// argument and result types.
 	/// </summary>
 	internal static class NBF

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NEI.Average(lengths) is Enumerable.Average: the catch fixer's
-	/// margin (CFV's SetMargeAutoStitch) averages its shape lines' lengths with it, a 0 added so that
+	/// margin (SingleShapeBusiness's SetMargeAutoStitch) averages its shape lines' lengths with it, a 0 added so that
 	/// the sequence is never empty.
 	/// </summary>
 	internal static class NEI

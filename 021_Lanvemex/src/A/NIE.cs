@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NIE.J(source) is source.Current. Its 2 calls (CFV.ShapeUpdate.cs,
-	/// CFV.KnittingRangePass.cs) pass an IEnumerator<IKnittingRangePlacementDataViewModel> and take an
+	/// Call proxy of the obfuscator: NIE.J(source) is source.Current. Its 2 calls (SingleShapeBusiness.ShapeUpdate.cs,
+	/// SingleShapeBusiness.KnittingRangePass.cs) pass an IEnumerator<IKnittingRangePlacementDataViewModel> and take an
 	/// IKnittingRangePlacementDataViewModel; no other member of that type fits every call's argument
 	/// and result types.
 	/// </summary>

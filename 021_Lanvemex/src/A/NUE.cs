@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NUE.J(item) is item.InitBasePosition(): CFV.ShapeUpdate.cs, resetting
+	/// Call proxy of the obfuscator: NUE.J(item) is item.InitBasePosition(): SingleShapeBusiness.ShapeUpdate.cs, resetting
 	/// positions, clears each line's and mark's flags and targets before it sets the mark's new X and Y
 	/// (OGE, UGE).
 	/// </summary>

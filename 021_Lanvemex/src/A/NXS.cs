@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NXS.J(position, value) sets
-	/// position.IsAbsolutePositionYMovedInternal: the second flag CFV.GradingPointMoves.cs gives the upper and lower
+	/// position.IsAbsolutePositionYMovedInternal: the second flag SingleShapeBusiness.GradingPointMoves.cs gives the upper and lower
 	/// ends it adjusts beside the group's fixed flag (FHF).
 	/// </summary>
 	internal static class NXS

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NZE.J(business, point) is business.GetDimensionings(point):
-	/// CFV.DependentGradingPoints.cs and FabricPieceBusiness.ImageCopy.cs walk the dimensionings of a grading point (the business's one member
+	/// SingleShapeBusiness.DependentGradingPoints.cs and FabricPieceBusiness.ImageCopy.cs walk the dimensionings of a grading point (the business's one member
 	/// giving them).
 	/// </summary>
 	internal static class NZE

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: OBT.J(source) is source.FabricPieceViewModel. Its 24 calls
-	/// (CFV.DependentGradingPoints.cs, CFV.DirectionAndLineErrors.cs, CFV.KnittingRangeConversion.cs, ...) pass an ISingleShapeViewModel and take an
+	/// (SingleShapeBusiness.DependentGradingPoints.cs, SingleShapeBusiness.DirectionAndLineErrors.cs, SingleShapeBusiness.KnittingRangeConversion.cs, ...) pass an ISingleShapeViewModel and take an
 	/// ITableItemFabricPieceViewModel; no other member of that type fits every call's argument and
 	/// result types.
 	/// </summary>

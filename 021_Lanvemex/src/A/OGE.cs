@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OGE.J(item, x) is item.SetTargetWithoutMovedFlagX(x): CFV.ShapeUpdate.cs, on
+	/// Call proxy of the obfuscator: OGE.J(item, x) is item.SetTargetWithoutMovedFlagX(x): SingleShapeBusiness.ShapeUpdate.cs, on
 	/// a reset, gives a mark its X (CIR, the point's X) and a line its offset beside UGE's Y; the one
 	/// two-argument X setter of the position extensions.
 	/// </summary>

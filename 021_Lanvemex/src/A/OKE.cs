@@ -3,7 +3,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OKE.J(owner) is owner.MeasurementBusiness. CFV.DependentGradingPoints.cs asks it,
+	/// Call proxy of the obfuscator: OKE.J(owner) is owner.MeasurementBusiness. SingleShapeBusiness.DependentGradingPoints.cs asks it,
 	/// for two points and an axis, whether one point depends on the other there
 	/// (CheckNewDimensioningForCycleDependency, the measurement business's one such check) before it
 	/// drags the points of a symmetry pair along.

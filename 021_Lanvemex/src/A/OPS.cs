@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OPS.J(line, value) is line.LineSizeXInCm = value: CFV.ShapeUpdate.cs turns a
+	/// Call proxy of the obfuscator: OPS.J(line, value) is line.LineSizeXInCm = value: SingleShapeBusiness.ShapeUpdate.cs turns a
 	/// bind-off sub line's width in cm (UWX, the value its condition reads) into the main line's
 	/// bind-off stitches or share, then sets that width to the stored value, so the sub line is not
 	/// converted a second time.

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: OTS.J(map, id) is map.ContainsKey(id): the raster fill of
-	/// CFV.KnittingRangePass.cs prefers the end recorded for a placement on the row grid (GEE).
+	/// SingleShapeBusiness.KnittingRangePass.cs prefers the end recorded for a placement on the row grid (GEE).
 	/// </summary>
 	internal static class OTS
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: OVS.J(raster, position) is raster.YPositionInCm = position: the
-	/// passes of CFV.KnittingRangePass.cs reset a raster to its area's or placement's start (the raster
+	/// passes of SingleShapeBusiness.KnittingRangePass.cs reset a raster to its area's or placement's start (the raster
 	/// data's one settable double position).
 	/// </summary>
 	internal static class OVS

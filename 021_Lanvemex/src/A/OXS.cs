@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OXS.J(shapeToForm) is shapeToForm.Errors: CFV.ShapeUpdate.cs enumerates it
+	/// Call proxy of the obfuscator: OXS.J(shapeToForm) is shapeToForm.Errors: SingleShapeBusiness.ShapeUpdate.cs enumerates it
 	/// (UXS) as IEvidenceMessageBase after the form creation and publishes each to the output window
 	/// ("Each diagnostic from the form creation is published to the output window").
 	/// </summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OZE.J(ref enumerator) is enumerator.Current: CFV.ShapeUpdate.cs takes the
+	/// Call proxy of the obfuscator: OZE.J(ref enumerator) is enumerator.Current: SingleShapeBusiness.ShapeUpdate.cs takes the
 	/// current IGradingPointDependencyViewModel of a List<IGradingPointDependencyViewModel>.Enumerator
 	/// (by reference, as the obfuscator passes a struct's receiver) inside the loop its MoveNext
 	/// drives.

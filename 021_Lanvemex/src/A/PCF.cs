@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: PCF.J() is new List<ITableItemGradingPointGroupingViewModel>():
-	/// CFV.ShapeUpdate.cs starts the list of groupings it has seen with it (HCF asks it, WCF adds to it).
+	/// SingleShapeBusiness.ShapeUpdate.cs starts the list of groupings it has seen with it (HCF asks it, WCF adds to it).
 	/// </summary>
 	internal static class PCF
 	{

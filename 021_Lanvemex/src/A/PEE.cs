@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: PEE.J(dependency) is dependency.KindPositionGradingPointViewModel:
-	/// the point that FabricPieceBusiness.ImageCopy.cs and CFV.ShapeUpdate.cs link or put on an axis by the dependency's orientation
+	/// the point that FabricPieceBusiness.ImageCopy.cs and SingleShapeBusiness.ShapeUpdate.cs link or put on an axis by the dependency's orientation
 	/// (FXE), one point per dependency.
 	/// </summary>
 	internal static class PEE

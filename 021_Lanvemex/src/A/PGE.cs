@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: PGE.J(source) is source.GradingPointGroupingViewModel. Its 15
-	/// calls (CFV.DependentGradingPoints.cs, CFV.KnittingRangeConversion.cs, CFV.GradingPointMoves.cs, ...) pass an ITableItemGradingPointViewModel and take an
+	/// calls (SingleShapeBusiness.DependentGradingPoints.cs, SingleShapeBusiness.KnittingRangeConversion.cs, SingleShapeBusiness.GradingPointMoves.cs, ...) pass an ITableItemGradingPointViewModel and take an
 	/// ITableItemGradingPointGroupingViewModel; no other member of that type fits every call's argument
 	/// and result types.
 	/// </summary>

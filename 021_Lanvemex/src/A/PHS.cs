@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: PHS.J(enumerator) is enumerator.Current, the segment of AHS's
-	/// enumerator (CFV.KnittingRangePass.cs).
+	/// enumerator (SingleShapeBusiness.KnittingRangePass.cs).
 	/// </summary>
 	internal static class PHS
 	{

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PTE.J(source) is source.GetEnumerator(). Its 2 calls (CFV.GradingPointMoves.cs)
+	/// Call proxy of the obfuscator: PTE.J(source) is source.GetEnumerator(). Its 2 calls (SingleShapeBusiness.GradingPointMoves.cs)
 	/// pass an IList<ITableItemGradingPointViewModel> and take an
 	/// IEnumerator<ITableItemGradingPointViewModel>; no other member of that type fits every call's
 	/// argument and result types.

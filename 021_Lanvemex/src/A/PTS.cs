@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PTS.J(range, row) is range.LastRow = row: CFV.KnittingRangeConversion.cs sets it to a
+	/// Call proxy of the obfuscator: PTS.J(range, row) is range.LastRow = row: SingleShapeBusiness.KnittingRangeConversion.cs sets it to a
 	/// cut segment's first row and stitches less one, after CXS has set the first.
 	/// </summary>
 	internal static class PTS

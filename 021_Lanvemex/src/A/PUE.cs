@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PUE.J(table) is table.DataTable: CFV.ShapeUpdate.cs returns it as the single
+	/// Call proxy of the obfuscator: PUE.J(table) is table.DataTable: SingleShapeBusiness.ShapeUpdate.cs returns it as the single
 	/// shape's ITableRefShapeMark ("TableRefShapeMark"), as TFE gives the line table's.
 	/// </summary>
 	internal static class PUE

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PVE.J(ref enumerator) is enumerator.Current: CFV.ShapeUpdate.cs and ShapeToForm.cs
+	/// Call proxy of the obfuscator: PVE.J(ref enumerator) is enumerator.Current: SingleShapeBusiness.ShapeUpdate.cs and ShapeToForm.cs
 	/// take the current ITableItemShapeLineViewModel of a List<ITableItemShapeLineViewModel>.Enumerator
 	/// (by reference, as the obfuscator passes a struct's receiver) inside the loop its MoveNext
 	/// drives.

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: PVS.J(ref enumerator) is enumerator.MoveNext(), over the segments'
-	/// enumerator of CDS (CFV.KnittingRangePass.cs).
+	/// enumerator of CDS (SingleShapeBusiness.KnittingRangePass.cs).
 	/// </summary>
 	internal static class PVS
 	{

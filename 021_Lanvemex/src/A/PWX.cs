@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: PWX.J(source) is source.SelectedShapeSizeViewModel. Its 2 calls
-	/// (CFV.ShapeUpdate.cs, FabricPieceBusiness.ImageCopy.cs) pass an IGradingDataViewModel and take an IShapeSizeItemViewModel; no other
+	/// (SingleShapeBusiness.ShapeUpdate.cs, FabricPieceBusiness.ImageCopy.cs) pass an IGradingDataViewModel and take an IShapeSizeItemViewModel; no other
 	/// member of that type fits every call's argument and result types.
 	/// </summary>
 	internal static class PWX

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PZZ.J(anchor, key) sets anchor.LineKeyBase: CFV.cs gives the
+	/// Call proxy of the obfuscator: PZZ.J(anchor, key) sets anchor.LineKeyBase: SingleShapeBusiness.cs gives the
 	/// copied element's anchor the key of the source element's line it docks to, and the element's own
 	/// first line key through JZZ (LineKeyElement).
 	/// </summary>

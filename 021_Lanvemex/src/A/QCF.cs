@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QCF.J(item, x, fix, moved) is item.SetAndMoveTargetX(x, fix,
-	/// moved): CFV.DependentGradingPoints.cs gives a reference line the X of another line's target (tableePos.X) beside
+	/// moved): SingleShapeBusiness.DependentGradingPoints.cs gives a reference line the X of another line's target (tableePos.X) beside
 	/// ICF's Y.
 	/// </summary>
 	internal static class QCF

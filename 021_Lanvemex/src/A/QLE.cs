@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QLE.J() is new List<ITableItemGradingPointViewModel>(): CFV.DependentGradingPoints.cs
-	/// and CFV.GradingPointMoves.cs start their point lists with it ("a null d is replaced by a fresh empty list").
+	/// Call proxy of the obfuscator: QLE.J() is new List<ITableItemGradingPointViewModel>(): SingleShapeBusiness.DependentGradingPoints.cs
+	/// and SingleShapeBusiness.GradingPointMoves.cs start their point lists with it ("a null d is replaced by a fresh empty list").
 	/// </summary>
 	internal static class QLE
 	{

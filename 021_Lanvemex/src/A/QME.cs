@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QME.J(source, target) is source.CopyTo(target): CFV.cs copies the
+	/// Call proxy of the obfuscator: QME.J(source, target) is source.CopyTo(target): SingleShapeBusiness.cs copies the
 	/// grading properties' default line values (FME) into a new element's own (GQX).
 	/// </summary>
 	internal static class QME

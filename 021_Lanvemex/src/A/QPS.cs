@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QPS.J() is new List<TRV>(): the segment lists that
-	/// CFV.KnittingRangePass.cs fills and merges and that CFV.ShapeUpdate.cs hands to its knitting range pass.
+	/// SingleShapeBusiness.KnittingRangePass.cs fills and merges and that SingleShapeBusiness.ShapeUpdate.cs hands to its knitting range pass.
 	/// </summary>
 	internal static class QPS
 	{

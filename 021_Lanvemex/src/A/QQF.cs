@@ -3,7 +3,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QQF.J(defaults) is defaults.RotationAngle: the rotation CFV.cs gives
+	/// Call proxy of the obfuscator: QQF.J(defaults) is defaults.RotationAngle: the rotation SingleShapeBusiness.cs gives
 	/// a new base element (SUE), which takes no rotation argument of its own.
 	/// </summary>
 	internal static class QQF

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QTS.J(raster, keys) is raster.KnittingRangeTableItemKeys = keys:
-	/// the density keys of the raster's steps, which the raster fill of CFV.KnittingRangePass.cs writes
+	/// the density keys of the raster's steps, which the raster fill of SingleShapeBusiness.KnittingRangePass.cs writes
 	/// with their rows (WTS) and lengths (HTS).
 	/// </summary>
 	internal static class QTS

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QUE.WH(business, singleShape, type) is
-	/// business.GetShapeElementName(singleShape, type): CFV.cs calls it on itself for a new element's
+	/// business.GetShapeElementName(singleShape, type): SingleShapeBusiness.cs calls it on itself for a new element's
 	/// name (IUE gives it to the element), the single shape business's member with these arguments and
 	/// a string result.
 	/// </summary>

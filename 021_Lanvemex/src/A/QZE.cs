@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QZE.J(ref enumerator) is enumerator.Current: CFV.GradingPointMoves.cs and CFV.ShapeUpdate.cs
+	/// Call proxy of the obfuscator: QZE.J(ref enumerator) is enumerator.Current: SingleShapeBusiness.GradingPointMoves.cs and SingleShapeBusiness.ShapeUpdate.cs
 	/// take the current ITableItemGradingPointViewModel of a
 	/// List<ITableItemGradingPointViewModel>.Enumerator (by reference, as the obfuscator passes a
 	/// struct's receiver) inside the loop its MoveNext drives.

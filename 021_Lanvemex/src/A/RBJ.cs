@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RBJ.J(table) is table.Items. GradingPropertiesBusiness.cs rescales each
-	/// ITableItemStitchDensityViewModel of it, CFV.KnittingRangePass.cs takes the first that
+	/// ITableItemStitchDensityViewModel of it, SingleShapeBusiness.KnittingRangePass.cs takes the first that
 	/// matches.
 	/// </summary>
 	internal static class RBJ

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RHF.J(source, tableRefShapeLineItem) is
-	/// source.GetShapeLineItemViewModel(tableRefShapeLineItem). Its call (CFV.DependentGradingPoints.cs) passes an
+	/// source.GetShapeLineItemViewModel(tableRefShapeLineItem). Its call (SingleShapeBusiness.DependentGradingPoints.cs) passes an
 	/// ISingleShapeViewModel and take an ITableItemShapeLineViewModel; no other member of that type
 	/// fits every call's argument and result types.
 	/// </summary>

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RNS.J(curve, stitches) sets curve.BindOffWidthInStitches: the
-	/// stitch count CFV.ShapeUpdate.cs derives from the sub line where the width is fixed in stitches (TNS).
+	/// stitch count SingleShapeBusiness.ShapeUpdate.cs derives from the sub line where the width is fixed in stitches (TNS).
 	/// </summary>
 	internal static class RNS
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RPR.J(value) is Math.Abs(value): a stitch or row count taken as a
-	/// size (CFV, EVV).
+	/// size (SingleShapeBusiness, EVV).
 	/// </summary>
 	internal static class RPR
 	{

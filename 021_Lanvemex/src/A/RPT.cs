@@ -3,7 +3,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RPT.J() is Key16.Empty: CFV.cs keeps it as "emptyKey", CFV.ShapeUpdate.cs
+	/// Call proxy of the obfuscator: RPT.J() is Key16.Empty: SingleShapeBusiness.cs keeps it as "emptyKey", SingleShapeBusiness.ShapeUpdate.cs
 	/// and ShapeLines.Closures.cs compare a key's Key with its Key to find an unset key, and EVV.PatternWriting.cs clears a key
 	/// with it.
 	/// </summary>

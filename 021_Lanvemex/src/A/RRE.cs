@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RRE.J(controlDimensioning) is
-	/// controlDimensioning.StartGradingPointViewModel: CFV.cs reads it as the control dimensioning's
+	/// controlDimensioning.StartGradingPointViewModel: SingleShapeBusiness.cs reads it as the control dimensioning's
 	/// "measurementStart".
 	/// </summary>
 	internal static class RRE

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RWS.J(singleShape, element) is
-	/// singleShape.RemoveAdditionalShapeElement(element): CFV.cs calls it where "the element itself is
+	/// singleShape.RemoveAdditionalShapeElement(element): SingleShapeBusiness.cs calls it where "the element itself is
 	/// removed after its points have been handled".
 	/// </summary>
 	internal static class RWS

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SAX.J(type) is Enum.GetValues(type). MetaDataRefBase (M1J.cs)
-	/// calls it (EnumLookup<T>) on typeof(T) and casts the answer to T[]; CFV.ShapeUpdate.cs enumerates the
+	/// calls it (EnumLookup<T>) on typeof(T) and casts the answer to T[]; SingleShapeBusiness.ShapeUpdate.cs enumerates the
 	/// values of LineLocation through it.
 	/// </summary>
 	internal static class SAX

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SBT.J(singleShape) is singleShape.ShapeElementViewModelCollection:
-	/// CFV.ShapeUpdate.cs enumerates it as IShapeElementViewModel (FBT) and CFV.cs takes an element of it by
+	/// SingleShapeBusiness.ShapeUpdate.cs enumerates it as IShapeElementViewModel (FBT) and SingleShapeBusiness.cs takes an element of it by
 	/// index (XWS).
 	/// </summary>
 	internal static class SBT

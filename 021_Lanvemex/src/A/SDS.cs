@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SDS.J(line) is line.GetMainLine(): UpdateShapeLineGeometry
-	/// (CFV.ShapeUpdate.cs) goes on with the main line of a sub line (LDS).
+	/// (SingleShapeBusiness.ShapeUpdate.cs) goes on with the main line of a sub line (LDS).
 	/// </summary>
 	internal static class SDS
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SEE.J(dimensioning) is dimensioning.StartGradingPointViewModel:
-	/// CFV.cs reads it as the "measurementStart" beside EEE's "measurementEnd" of the same concrete
+	/// SingleShapeBusiness.cs reads it as the "measurementStart" beside EEE's "measurementEnd" of the same concrete
 	/// dimensioning.
 	/// </summary>
 	internal static class SEE

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SNZ.J(source) is source.ShapeElementType. Its 7 calls (CFV.cs,
+	/// Call proxy of the obfuscator: SNZ.J(source) is source.ShapeElementType. Its 7 calls (SingleShapeBusiness.cs,
 	/// EVV.Steppings.cs, EVV.cs, ...) pass an IShapeElement and take a ShapeElementType; no other member of
 	/// that type fits every call's argument and result types.
 	/// </summary>

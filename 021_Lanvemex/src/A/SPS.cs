@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SPS.J(source, masterShapeLine) is
-	/// source.GetMirroredOverOriginShapeLine(masterShapeLine). Its call (CFV.DependentGradingPoints.cs) passes a CFV and
+	/// source.GetMirroredOverOriginShapeLine(masterShapeLine). Its call (SingleShapeBusiness.DependentGradingPoints.cs) passes a SingleShapeBusiness and
 	/// take an ITableItemShapeLineViewModel; no other member of that type fits every call's argument
 	/// and result types.
 	/// </summary>

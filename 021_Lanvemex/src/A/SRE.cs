@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SRE.J(element) is element.ShapeElement: CFV.DependentGradingPoints.cs hands it to
+	/// Call proxy of the obfuscator: SRE.J(element) is element.ShapeElement: SingleShapeBusiness.DependentGradingPoints.cs hands it to
 	/// IShapeLines' GetNextLine and GetPreviousLine, which take the IShapeElement.
 	/// </summary>
 	internal static class SRE

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: STE.J(gradingData) is gradingData.TableGradingPointViewModel:
-	/// CFV.cs looks for a shape point among the grading points (ITableItemGradingPointViewModel) of its
+	/// SingleShapeBusiness.cs looks for a shape point among the grading points (ITableItemGradingPointViewModel) of its
 	/// items (ETE).
 	/// </summary>
 	internal static class STE

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: STS.J() is new Dictionary<Guid, double>(): the knitting range pass
-	/// of CFV.KnittingRangePass.cs starts its map of where each placement's area ended (by placement
+	/// of SingleShapeBusiness.KnittingRangePass.cs starts its map of where each placement's area ended (by placement
 	/// id) empty.
 	/// </summary>
 	internal static class STS

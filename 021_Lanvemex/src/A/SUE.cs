@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SUE.J(element, rotation) is element.RotationAngle = rotation:
-	/// CFV.cs gives every new or copied element the rotation it is created with (the base element the
+	/// SingleShapeBusiness.cs gives every new or copied element the rotation it is created with (the base element the
 	/// hub's default, QQF).
 	/// </summary>
 	internal static class SUE

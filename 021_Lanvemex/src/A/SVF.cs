@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SVF.J(points, point) is points.Remove(point): CFV.GradingPointMoves.cs calls it
+	/// Call proxy of the obfuscator: SVF.J(points, point) is points.Remove(point): SingleShapeBusiness.GradingPointMoves.cs calls it
 	/// where "the point itself and its partner are removed before the offset is forwarded".
 	/// </summary>
 	internal static class SVF

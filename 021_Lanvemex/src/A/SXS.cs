@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: SXS.J(item, distance, rotationAngle, fix, moved) is
 	/// item.SetVerticalTargetPosAgainstHorizontalAxis(distance, rotationAngle, fix, moved): the
-	/// vertical branch where CFV.GradingPointMoves.cs calls JXS for the horizontal one.
+	/// vertical branch where SingleShapeBusiness.GradingPointMoves.cs calls JXS for the horizontal one.
 	/// </summary>
 	internal static class SXS
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SYE.J(owner) is owner.GradingPointBusiness: CFV's pieces and
+	/// Call proxy of the obfuscator: SYE.J(owner) is owner.GradingPointBusiness: SingleShapeBusiness's pieces and
 	/// FabricPieceBusiness.ImageCopy.cs take the grading point business of their owner for a point's position in a shape
 	/// (GetRefPositionInfoBaseVm), its mirrored point (FTE), its dimensionings (NZE) and its removal
 	/// (IZE), as the readable FabricPieceBusiness.Duplication.cs calls patternBusiness.GradingPointBusiness.

@@ -8,7 +8,7 @@ using Lanvemex.Vision;
 
 namespace A
 {
-    internal sealed partial class CFV
+    internal sealed partial class SingleShapeBusiness
     {
         #region Internal Types
 

@@ -13,7 +13,7 @@ using Lanvemex.Vision;
 
 namespace A
 {
-   internal sealed partial class CFV
+   internal sealed partial class SingleShapeBusiness
    {
       /// <summary>
       /// Copies a grading point onto every shape of the owning fabric piece, shifting each copied

@@ -12,7 +12,7 @@ using Lanvemex.Vision.Business;
 
 namespace A
 {
-    internal sealed partial class CFV
+    internal sealed partial class SingleShapeBusiness
     {
         internal void MoveAllPoints(ISingleShapeViewModel shape, int updateDepthLevel)
         {

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// The standard lengths that the single shape business's mark and line placement (CFV.LinePlacement.cs)
+	/// The standard lengths that the single shape business's mark and line placement (SingleShapeBusiness.LinePlacement.cs)
 	/// measures with: in the unit of length, the cm: one unit, a quarter of it, and one
 	/// metre (its scale without a stitch density is one unit per metre).
 	/// </summary>

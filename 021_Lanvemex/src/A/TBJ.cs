@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TBJ.J(gradingData) is
-	/// gradingData.TableStitchDensityViewModel. GradingPropertiesBusiness.cs and CFV.KnittingRangePass.cs take the
+	/// gradingData.TableStitchDensityViewModel. GradingPropertiesBusiness.cs and SingleShapeBusiness.KnittingRangePass.cs take the
 	/// stitch density items (RBJ) from it.
 	/// </summary>
 	internal static class TBJ

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TE.average(lengths) is Enumerable.Average: the catch fixer's
-	/// margin (CFV's SetMargeAutoStitch) takes it over the same lengths as NEI.Average beside it.
+	/// margin (SingleShapeBusiness's SetMargeAutoStitch) takes it over the same lengths as NEI.Average beside it.
 	/// </summary>
 	internal static class TE
 	{

@@ -4,8 +4,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TFE.J(table) is table.DataTable: CFV.ShapeUpdate.cs returns it as the single
-	/// shape's ITableRefShapeLine ("TableRefShapeLine"), and CFV.cs and CFV.DependentGradingPoints.cs hand it to the shape
+	/// Call proxy of the obfuscator: TFE.J(table) is table.DataTable: SingleShapeBusiness.ShapeUpdate.cs returns it as the single
+	/// shape's ITableRefShapeLine ("TableRefShapeLine"), and SingleShapeBusiness.cs and SingleShapeBusiness.DependentGradingPoints.cs hand it to the shape
 	/// line lookups as the line table.
 	/// </summary>
 	internal static class TFE

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TIE.J(source) is source.GetEnumerator(). Its 2 calls (CFV.ShapeUpdate.cs,
-	/// CFV.cs) pass an object and take an IEnumerator<ITableItemDimensioningViewModel>; no other member
+	/// Call proxy of the obfuscator: TIE.J(source) is source.GetEnumerator(). Its 2 calls (SingleShapeBusiness.ShapeUpdate.cs,
+	/// SingleShapeBusiness.cs) pass an object and take an IEnumerator<ITableItemDimensioningViewModel>; no other member
 	/// of that type fits every call's argument and result types.
 	/// </summary>
 	internal static class TIE

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TJS.J(ranges, range) is ranges.Add(range): the passes of
-	/// CFV.KnittingRangePass.cs add a closed segment to their list.
+	/// SingleShapeBusiness.KnittingRangePass.cs add a closed segment to their list.
 	/// </summary>
 	internal static class TJS
 	{

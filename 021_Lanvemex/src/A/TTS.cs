@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TTS.J(map, id, position) is map[id] = position: the knitting range
-	/// pass of CFV.KnittingRangePass.cs records where a placement's area ended on the row grid.
+	/// pass of SingleShapeBusiness.KnittingRangePass.cs records where a placement's area ended on the row grid.
 	/// </summary>
 	internal static class TTS
 	{

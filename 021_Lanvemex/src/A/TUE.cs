@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TUE.J(shapeLines, element, table, location, flag) is
-	/// shapeLines.GetFirstLine(element, table, location, flag): CFV.cs looks up the line a new or
+	/// shapeLines.GetFirstLine(element, table, location, flag): SingleShapeBusiness.cs looks up the line a new or
 	/// copied element is anchored at, at one location and else at another, the shape lines' one member
 	/// of these arguments and a line result that names a location's first line.
 	/// </summary>

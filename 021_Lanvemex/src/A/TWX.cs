@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TWX.J(position) is position.AbsolutePositionYInCm: the height of a
-	/// placement's position (ITF), the start that the placement pass of CFV.KnittingRangePass.cs gives
+	/// placement's position (ITF), the start that the placement pass of SingleShapeBusiness.KnittingRangePass.cs gives
 	/// an uncovered placement's raster (OVS, in cm).
 	/// </summary>
 	internal static class TWX

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: UGE.J(item, y) is item.SetTargetWithoutMovedFlagY(y): the Y
-	/// partner of OGE in CFV.ShapeUpdate.cs (a mark's Y from WIR, the point's Y).
+	/// partner of OGE in SingleShapeBusiness.ShapeUpdate.cs (a mark's Y from WIR, the point's Y).
 	/// </summary>
 	internal static class UGE
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ULE.J(dependency) is dependency.Kind: FabricPieceBusiness.ImageCopy.cs and CFV.ShapeUpdate.cs
+	/// Call proxy of the obfuscator: ULE.J(dependency) is dependency.Kind: FabricPieceBusiness.ImageCopy.cs and SingleShapeBusiness.ShapeUpdate.cs
 	/// compare it, cast to int, with the kinds ("Kind 0 is the reference-based dependency": Mirror = 0,
 	/// whose mirrored and axis points GXE and MXE give).
 	/// </summary>

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: URE.J(gradingData) is gradingData.TableDimensioningViewModel:
-	/// CFV.cs and FabricPieceBusiness.ImageCopy.cs take the dimensionings (ITableItemDimensioningViewModel) of its items (QEE)
+	/// SingleShapeBusiness.cs and FabricPieceBusiness.ImageCopy.cs take the dimensionings (ITableItemDimensioningViewModel) of its items (QEE)
 	/// from the grading data (XBJ).
 	/// </summary>
 	internal static class URE

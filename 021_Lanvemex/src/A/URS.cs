@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: URS.J(mark) is mark.AbsolutePositionInCm: CFV.ShapeUpdate.cs, resetting
+	/// Call proxy of the obfuscator: URS.J(mark) is mark.AbsolutePositionInCm: SingleShapeBusiness.ShapeUpdate.cs, resetting
 	/// positions, sets a mark's new target X and Y (OGE, UGE) from this point after InitBasePosition
 	/// (NUE) has cleared the target, so the point read is the mark's absolute position, not its target.
 	/// </summary>

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: UTS.J() is new List<double>(): the raster fill of
-	/// CFV.KnittingRangePass.cs starts its list of step lengths empty.
+	/// SingleShapeBusiness.KnittingRangePass.cs starts its list of step lengths empty.
 	/// </summary>
 	internal static class UTS
 	{

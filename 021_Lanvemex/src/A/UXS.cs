@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UXS.J(messages) is messages.GetEnumerator(): CFV.ShapeUpdate.cs takes an
+	/// Call proxy of the obfuscator: UXS.J(messages) is messages.GetEnumerator(): SingleShapeBusiness.ShapeUpdate.cs takes an
 	/// IEnumerator<IEvidenceMessageBase> of the form creation's errors (OXS) and walks it with MUJ.
 	/// </summary>
 	internal static class UXS

@@ -3,7 +3,7 @@ namespace A
     using Lanvemex.Components.Data;
 
     /// <summary>
-    /// The shape line item's values of the single shape business's line placement (CFV.LinePlacement.cs); each
+    /// The shape line item's values of the single shape business's line placement (SingleShapeBusiness.LinePlacement.cs); each
     /// keeps what is set.
     /// </summary>
     internal sealed partial class UYD

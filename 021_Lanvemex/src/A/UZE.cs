@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UZE.J(list, point) is list.Contains(point): CFV.cs keeps a
+	/// Call proxy of the obfuscator: UZE.J(list, point) is list.Contains(point): SingleShapeBusiness.cs keeps a
 	/// dimensioning where the list holds both its start and its end point.
 	/// </summary>
 	internal static class UZE

@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: VDT.J(properties) is properties.StitchDensityTo: GradingPropertiesBusiness.cs's
 	/// SetStitchDensityTo scales a stitch density by it (XKE.J(density) * (VDT.J(properties) / num)),
-	/// and CFV.KnittingRangeConversion.cs and CFV.GradingPointMoves.cs divide it by a density's needles or rows.
+	/// and SingleShapeBusiness.KnittingRangeConversion.cs and SingleShapeBusiness.GradingPointMoves.cs divide it by a density's needles or rows.
 	/// </summary>
 	internal static class VDT
 	{

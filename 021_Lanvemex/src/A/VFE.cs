@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VFE.J(position) is position.KnittingRangePlacementCollection:
-	/// CFV.KnittingRangeConversion.cs, CFV.ShapeUpdate.cs and CFV.KnittingRangePass.cs enumerate a line's or mark's knitting range
+	/// SingleShapeBusiness.KnittingRangeConversion.cs, SingleShapeBusiness.ShapeUpdate.cs and SingleShapeBusiness.KnittingRangePass.cs enumerate a line's or mark's knitting range
 	/// placements (IKnittingRangePlacementDataViewModel, through ZIE).
 	/// </summary>
 	internal static class VFE

@@ -4,8 +4,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VHS.J(shape) is shape.StitchDensityTo, the reference length that
-	/// the single shape's stitch densities are given per: CFV.DirectionAndLineErrors.cs turns a knitting range segment's
-	/// width into needles as density * width / VHS.J(aud), as CFV.ShapeUpdate.cs divides a length by the grading
+	/// the single shape's stitch densities are given per: SingleShapeBusiness.DirectionAndLineErrors.cs turns a knitting range segment's
+	/// width into needles as density * width / VHS.J(aud), as SingleShapeBusiness.ShapeUpdate.cs divides a length by the grading
 	/// properties' StitchDensityTo (VDT) before multiplying by the density.
 	/// </summary>
 	internal static class VHS

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VIE.J(position) is position.IsAbsolutePositionYFixedAllSizes: the
-	/// vertical partner of DIE in CFV.DependentGradingPoints.cs ("fixed on this axis by DIE or VIE"), and CFV.ShapeUpdate.cs sets the
+	/// vertical partner of DIE in SingleShapeBusiness.DependentGradingPoints.cs ("fixed on this axis by DIE or VIE"), and SingleShapeBusiness.ShapeUpdate.cs sets the
 	/// grouping's Y fixed-for-move flag (CNS) where it holds.
 	/// </summary>
 	internal static class VIE

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VJE.J(startData, value) sets startData.DoublingExcessWidthRight:
-	/// the right half of the start geometry's net width in CFV.DirectionAndLineErrors.cs, the second of the two counts it
+	/// the right half of the start geometry's net width in SingleShapeBusiness.DirectionAndLineErrors.cs, the second of the two counts it
 	/// splits (the left one is DJE).
 	/// </summary>
 	internal static class VJE

@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: VNS.J(item, rotationAngle, fix, moved) is
 	/// item.SetOnHorizontalAxis(rotationAngle, fix, moved): the partner of ANS (SetOnVerticalAxis) in
-	/// CFV.ShapeUpdate.cs and CFV.DependentGradingPoints.cs, where a centre line with no partner goes on both axes.
+	/// SingleShapeBusiness.ShapeUpdate.cs and SingleShapeBusiness.DependentGradingPoints.cs, where a centre line with no partner goes on both axes.
 	/// </summary>
 	internal static class VNS
 	{

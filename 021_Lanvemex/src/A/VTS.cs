@@ -4,12 +4,12 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VTS.J(area) is area.Placement: the knitting range pass of
-	/// CFV.KnittingRangePass.cs keys an area by its placement's id (GIF) and fills the placement's
+	/// SingleShapeBusiness.KnittingRangePass.cs keys an area by its placement's id (GIF) and fills the placement's
 	/// raster data (WQF).
 	/// </summary>
 	internal static class VTS
 	{
-		public static IKnittingRangePlacementDataViewModel J(CFV.BNV area)
+		public static IKnittingRangePlacementDataViewModel J(SingleShapeBusiness.BNV area)
 		{
 			return area.Placement;
 		}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VYE.J(source) is source.Current. Its call (CFV.cs) passes an
+	/// Call proxy of the obfuscator: VYE.J(source) is source.Current. Its call (SingleShapeBusiness.cs) passes an
 	/// IEnumerator<ITableItemControlDimensioningViewModel> and take an
 	/// ITableItemControlDimensioningViewModel; no other member of that type fits every call's argument
 	/// and result types.

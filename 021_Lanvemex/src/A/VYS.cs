@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VYS.J(startViewModel) is startViewModel.StartDataRef: the start
-	/// data CFV.DirectionAndLineErrors.cs writes the direction values to.
+	/// data SingleShapeBusiness.DirectionAndLineErrors.cs writes the direction values to.
 	/// </summary>
 	internal static class VYS
 	{

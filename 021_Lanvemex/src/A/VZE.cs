@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VZE.J(dimensioning) is
-	/// dimensioning.ConcreteDimensioningCollection: CFV.DependentGradingPoints.cs and CFV.cs enumerate it as the
+	/// dimensioning.ConcreteDimensioningCollection: SingleShapeBusiness.DependentGradingPoints.cs and SingleShapeBusiness.cs enumerate it as the
 	/// dimensioning's IConcreteDimensioningViewModel items.
 	/// </summary>
 	internal static class VZE

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WBF.J(fadeOut, width) sets fadeOut.Width (the fade-out's one
-	/// ushort? value): CFV.cs gives each line of a new element a default fade-out width beside the
+	/// ushort? value): SingleShapeBusiness.cs gives each line of a new element a default fade-out width beside the
 	/// narrowing's (SWS).
 	/// </summary>
 	internal static class WBF

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: WCF.J(groupings, grouping) is groupings.Add(grouping): CFV.ShapeUpdate.cs
+	/// Call proxy of the obfuscator: WCF.J(groupings, grouping) is groupings.Add(grouping): SingleShapeBusiness.ShapeUpdate.cs
 	/// calls it where HCF (Contains) finds the grouping missing, so each grouping is reset once.
 	/// </summary>
 	internal static class WCF

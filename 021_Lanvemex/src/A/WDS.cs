@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WDS.J(raster) is raster.IsInitializing, the raster data's one bool
-	/// (GQF sets it): the raster fill of CFV.KnittingRangePass.cs resets a raster so flagged to its
+	/// (GQF sets it): the raster fill of SingleShapeBusiness.KnittingRangePass.cs resets a raster so flagged to its
 	/// area's start.
 	/// </summary>
 	internal static class WDS

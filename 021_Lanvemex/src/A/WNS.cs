@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WNS.J(shapeToForm, value) sets
-	/// shapeToForm.IsThumbnailUpdateDisabled: CFV.ShapeUpdate.cs sets it, then CCS, before CreateForm, as the
+	/// shapeToForm.IsThumbnailUpdateDisabled: SingleShapeBusiness.ShapeUpdate.cs sets it, then CCS, before CreateForm, as the
 	/// anchor points dialog sets IsThumbnailUpdateDisabled and then IsRasteringWithSubKeys.
 	/// </summary>
 	internal static class WNS

@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: WQF.J(placement) is
 	/// placement.KnittingRangePlacementRasterDataViewModel: the raster data that the knitting range
-	/// pass of CFV.KnittingRangePass.cs fills for each placement (its position, rows and steps).
+	/// pass of SingleShapeBusiness.KnittingRangePass.cs fills for each placement (its position, rows and steps).
 	/// </summary>
 	internal static class WQF
 	{

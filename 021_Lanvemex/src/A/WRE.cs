@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WRE.J(source) is source.ShapeElementViewModel. Its 6 calls
-	/// (CFV.DependentGradingPoints.cs, CFV.KnittingRangeConversion.cs, CFV.GradingPointMoves.cs) pass an ITableItemShapeLineViewModel and take an
+	/// (SingleShapeBusiness.DependentGradingPoints.cs, SingleShapeBusiness.KnittingRangeConversion.cs, SingleShapeBusiness.GradingPointMoves.cs) pass an ITableItemShapeLineViewModel and take an
 	/// IShapeElementViewModel; no other member of that type fits every call's argument and result
 	/// types.
 	/// </summary>

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WXS.J(map, id) is map[id]: the start row recorded for a placement,
-	/// which the start row query of CFV.KnittingRangePass.cs returns after DTS found it.
+	/// which the start row query of SingleShapeBusiness.KnittingRangePass.cs returns after DTS found it.
 	/// </summary>
 	internal static class WXS
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XAZ.J(values) is Enumerable.Max(values), the int form of TBT:
-	/// CFV.DirectionAndLineErrors.cs takes the start height from the turning or edge lines' values, with zero entries
+	/// SingleShapeBusiness.DirectionAndLineErrors.cs takes the start height from the turning or edge lines' values, with zero entries
 	/// appended so the aggregate never works on an empty sequence.
 	/// </summary>
 	internal static class XAZ

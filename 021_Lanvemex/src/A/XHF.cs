@@ -7,8 +7,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XHF.J(shapeLines, table, element, line, flag) is
-	/// shapeLines.FindMirroredBasePoint(table, element, line, flag). CFV.DependentGradingPoints.cs takes it for a step
-	/// line where the readable twin of the same method (CFV.StepSublinesAndCopies.cs, GetMirroredShapeLine) calls
+	/// shapeLines.FindMirroredBasePoint(table, element, line, flag). SingleShapeBusiness.DependentGradingPoints.cs takes it for a step
+	/// line where the readable twin of the same method (SingleShapeBusiness.StepSublinesAndCopies.cs, GetMirroredShapeLine) calls
 	/// FindMirroredBasePoint.
 	/// </summary>
 	internal static class XHF

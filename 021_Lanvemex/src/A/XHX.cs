@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XHX.J(lines) is lines.Count: CFV.cs gives up the flip where more
+	/// Call proxy of the obfuscator: XHX.J(lines) is lines.Count: SingleShapeBusiness.cs gives up the flip where more
 	/// lines than a limit pass its filter ("The flip is abandoned when too many lines pass the
 	/// filter").
 	/// </summary>

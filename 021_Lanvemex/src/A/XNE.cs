@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XNE.J(sizeDimensioning) is sizeDimensioning.CorrectionInCm: the
-	/// size-specific offset of the dimensioning that CFV.ShapeUpdate.cs adds to the measurement's length (ZXF),
+	/// size-specific offset of the dimensioning that SingleShapeBusiness.ShapeUpdate.cs adds to the measurement's length (ZXF),
 	/// in cm as that length is.
 	/// </summary>
 	internal static class XNE

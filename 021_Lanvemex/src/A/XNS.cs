@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XNS.J(anchor) is anchor.PositionElementY. CFV.ShapeUpdate.cs starts the
+	/// Call proxy of the obfuscator: XNS.J(anchor) is anchor.PositionElementY. SingleShapeBusiness.ShapeUpdate.cs starts the
 	/// running offset it later sets as a line's Y (UGE) from it; NNS is the X.
 	/// </summary>
 	internal static class XNS

@@ -3,7 +3,7 @@ using System.Diagnostics;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XRN.J(stopwatch) is stopwatch.Start(): CFV.ShapeUpdate.cs calls it on the
+	/// Call proxy of the obfuscator: XRN.J(stopwatch) is stopwatch.Start(): SingleShapeBusiness.ShapeUpdate.cs calls it on the
 	/// new stopwatch (ZRN) before the form rebuild that it wraps.
 	/// </summary>
 	internal static class XRN

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XTF.J(patternBusiness) is patternBusiness.KnittingRangeBusiness.
-	/// CFV.ShapeUpdate.cs works out each knitting range placement of the updated lines again through it
+	/// SingleShapeBusiness.ShapeUpdate.cs works out each knitting range placement of the updated lines again through it
 	/// (RecalculateBodyItem, the placement and a bool, as the knitting range business does it).
 	/// </summary>
 	internal static class XTF

@@ -7,7 +7,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: XXS.J(item, origin, distance, rotationAngle, fix, moved) is
 	/// item.SetVerticalTargetPosFromPointAndAddingAngledDistance(origin, distance, rotationAngle, fix,
-	/// moved): the vertical branch where CFV.GradingPointMoves.cs calls LXS for the horizontal one; CFV.GradingPointMoves.cs also sets
+	/// moved): the vertical branch where SingleShapeBusiness.GradingPointMoves.cs calls LXS for the horizontal one; SingleShapeBusiness.GradingPointMoves.cs also sets
 	/// the partner of a vertically moved pair with it.
 	/// </summary>
 	internal static class XXS

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XYE.J(source) is source.GetEnumerator(). Its call (CFV.cs) passes
+	/// Call proxy of the obfuscator: XYE.J(source) is source.GetEnumerator(). Its call (SingleShapeBusiness.cs) passes
 	/// an IEnumerable<ITableItemControlDimensioningViewModel> and take an
 	/// IEnumerator<ITableItemControlDimensioningViewModel>; no other member of that type fits every
 	/// call's argument and result types.

@@ -4,8 +4,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YKE.J(density) is density.Rows: the vertical partner of XKE
-	/// (Needles); CFV.DirectionAndLineErrors.cs takes it as a knitting range's density to count rows over a height, and
-	/// CFV.GradingPointMoves.cs divides a vertical tolerance by it.
+	/// (Needles); SingleShapeBusiness.DirectionAndLineErrors.cs takes it as a knitting range's density to count rows over a height, and
+	/// SingleShapeBusiness.GradingPointMoves.cs divides a vertical tolerance by it.
 	/// </summary>
 	internal static class YKE
 	{

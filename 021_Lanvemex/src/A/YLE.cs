@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YLE.J(source) is source.DataItem. Its 8 calls (CFV.ShapeUpdate.cs) pass an
+	/// Call proxy of the obfuscator: YLE.J(source) is source.DataItem. Its 8 calls (SingleShapeBusiness.ShapeUpdate.cs) pass an
 	/// object and take an ITableItemRefShapeMark; no other member of that type fits every call's
 	/// argument and result types.
 	/// </summary>

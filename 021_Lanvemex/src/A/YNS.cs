@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YNS.J(curve, percent) sets curve.PercentualBindOffWidth: CFV.ShapeUpdate.cs
+	/// Call proxy of the obfuscator: YNS.J(curve, percent) sets curve.PercentualBindOffWidth: SingleShapeBusiness.ShapeUpdate.cs
 	/// stores the sub line's share of the main line's length, scaled by a fixed factor, where the width
 	/// is not fixed in stitches (TNS).
 	/// </summary>

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YRE.J(controlDimensioning) is
-	/// controlDimensioning.EndGradingPointViewModel: CFV.DependentGradingPoints.cs takes the second point of a control
+	/// controlDimensioning.EndGradingPointViewModel: SingleShapeBusiness.DependentGradingPoints.cs takes the second point of a control
 	/// dimensioning from it where RRE gives the first (StartGradingPointViewModel).
 	/// </summary>
 	internal static class YRE

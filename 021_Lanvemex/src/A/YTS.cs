@@ -4,11 +4,11 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YTS.J(ref enumerator) is enumerator.MoveNext(), over the areas'
-	/// enumerator of NTS (CFV.KnittingRangePass.cs).
+	/// enumerator of NTS (SingleShapeBusiness.KnittingRangePass.cs).
 	/// </summary>
 	internal static class YTS
 	{
-		public static bool J(ref List<CFV.BNV>.Enumerator enumerator)
+		public static bool J(ref List<SingleShapeBusiness.BNV>.Enumerator enumerator)
 		{
 			return enumerator.MoveNext();
 		}

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YUE.J(anchor, docking) sets anchor.DockingTypeElement: the
-	/// element's docking beside the base's (RUE) in CFV.cs.
+	/// element's docking beside the base's (RUE) in SingleShapeBusiness.cs.
 	/// </summary>
 	internal static class YUE
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YWS.J(line) is line.LineSizeYInStitches: the second of the two
-	/// stitch counters that CFV.ShapeUpdate.cs checks for zero beside DWS (the width), and the value that CFV.cs
+	/// stitch counters that SingleShapeBusiness.ShapeUpdate.cs checks for zero beside DWS (the width), and the value that SingleShapeBusiness.cs
 	/// negates (through JWS) where it mirrors a line vertically.
 	/// </summary>
 	internal static class YWS

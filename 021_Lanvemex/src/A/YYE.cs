@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YYE.J(gradingData) is
-	/// gradingData.TableControlDimensioningViewModel: CFV.cs and CFV.DependentGradingPoints.cs enumerate the control
+	/// gradingData.TableControlDimensioningViewModel: SingleShapeBusiness.cs and SingleShapeBusiness.DependentGradingPoints.cs enumerate the control
 	/// dimensionings of its items (JYE) as ITableItemControlDimensioningViewModel.
 	/// </summary>
 	internal static class YYE

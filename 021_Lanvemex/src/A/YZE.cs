@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YZE.J(dimensioning) is dimensioning.IsDependentOnMeasurement:
-	/// CFV.ShapeUpdate.cs and FabricPieceBusiness.ImageCopy.cs take the dimensioning's measurement (JZE) when it is set, else its formula
+	/// SingleShapeBusiness.ShapeUpdate.cs and FabricPieceBusiness.ImageCopy.cs take the dimensioning's measurement (JZE) when it is set, else its formula
 	/// (DZE), as the grading view reads MeasurementViewModel under IsDependentOnMeasurement.
 	/// </summary>
 	internal static class YZE

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZHX.J(source) is source.TableItemGradingPointViewModel. Its 13
-	/// calls (CFV.DependentGradingPoints.cs, CFV.KnittingRangeConversion.cs, CFV.ShapeUpdate.cs, ...) pass an ITableItemShapeLineViewModel and take an
+	/// calls (SingleShapeBusiness.DependentGradingPoints.cs, SingleShapeBusiness.KnittingRangeConversion.cs, SingleShapeBusiness.ShapeUpdate.cs, ...) pass an ITableItemShapeLineViewModel and take an
 	/// ITableItemGradingPointViewModel; no other member of that type fits every call's argument and
 	/// result types.
 	/// </summary>

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZIE.J(placements) is placements.GetEnumerator(): CFV.ShapeUpdate.cs and
-	/// CFV.KnittingRangePass.cs take an IEnumerator<IKnittingRangePlacementDataViewModel> of a
+	/// Call proxy of the obfuscator: ZIE.J(placements) is placements.GetEnumerator(): SingleShapeBusiness.ShapeUpdate.cs and
+	/// SingleShapeBusiness.KnittingRangePass.cs take an IEnumerator<IKnittingRangePlacementDataViewModel> of a
 	/// position's placements (VFE).
 	/// </summary>
 	internal static class ZIE

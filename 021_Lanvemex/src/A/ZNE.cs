@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZNE.J(dimensioning) is
-	/// dimensioning.SizeSpecificDimensioningCollection: CFV.ShapeUpdate.cs takes the first of its
+	/// dimensioning.SizeSpecificDimensioningCollection: SingleShapeBusiness.ShapeUpdate.cs takes the first of its
 	/// ISizeSpecificDimensioningViewModel items that matches the size.
 	/// </summary>
 	internal static class ZNE

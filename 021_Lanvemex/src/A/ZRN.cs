@@ -3,7 +3,7 @@ using System.Diagnostics;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZRN.J() is new Stopwatch(): CFV.ShapeUpdate.cs takes a Stopwatch from it,
+	/// Call proxy of the obfuscator: ZRN.J() is new Stopwatch(): SingleShapeBusiness.ShapeUpdate.cs takes a Stopwatch from it,
 	/// starts it (XRN) before the form rebuild and stops it (PKN) after the messages ("The stopwatch
 	/// wraps only the form rebuild and message publishing").
 	/// </summary>

@@ -5,7 +5,7 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZWS.J(copy) is copy.Item1: CFV.cs keeps the copied shape element
+	/// Call proxy of the obfuscator: ZWS.J(copy) is copy.Item1: SingleShapeBusiness.cs keeps the copied shape element
 	/// of the element and line references that IShapeElement.CopyForDuplicate gave (FWS) as
 	/// "copiedShapeElement".
 	/// </summary>

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZXS.J(item, top, rotationAngle) is item.GetVerticalDistance(top,
-	/// rotationAngle): CFV.GradingPointMoves.cs, which works on an upper and a lower point, takes their current
+	/// rotationAngle): SingleShapeBusiness.GradingPointMoves.cs, which works on an upper and a lower point, takes their current
 	/// distance with it before it spreads the difference to a requested length.
 	/// </summary>
 	internal static class ZXS

@@ -15,7 +15,7 @@ using Lanvemex;
 
 namespace A
 {
-    internal sealed partial class CFV
+    internal sealed partial class SingleShapeBusiness
     {
         /// <summary>
         /// Builds a vision shape element with row, course and stepping settings. The forward and

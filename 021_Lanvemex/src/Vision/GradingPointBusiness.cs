@@ -13,11 +13,11 @@ using Vision;
 
 namespace A
 {
-    internal sealed partial class CFV
+    internal sealed partial class SingleShapeBusiness
     {    
         #region Constructors
 
-        public CFV(
+        public SingleShapeBusiness(
             PatternBusiness presenter)
             : base()
         {            

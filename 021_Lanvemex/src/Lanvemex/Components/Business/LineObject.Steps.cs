@@ -4,7 +4,7 @@ namespace Lanvemex.Components.Business
 {
     /// <summary>
     /// A step's angle and length as the single shape business gives them to a line's step sub
-    /// lines (CFV.StepSublinesAndCopies.cs, the predefined steppings), signed and absolute.
+    /// lines (SingleShapeBusiness.StepSublinesAndCopies.cs, the predefined steppings), signed and absolute.
     /// </summary>
     public partial interface ILineObject
     {

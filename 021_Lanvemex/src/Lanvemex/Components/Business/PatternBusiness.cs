@@ -46,10 +46,10 @@ namespace Lanvemex.Components.Business
         public IShapeMarkBusiness ShapeMarkBusiness { get; }
 
         /// <summary>
-        /// Gets the single shape business (A's CFV), made on first use: its fields are keyed by
+        /// Gets the single shape business (A's SingleShapeBusiness), made on first use: its fields are keyed by
         /// Key16, so making it with the hub would stop the hub where Key16 doesn't load.
         /// </summary>
-        public ISingleShapeBusiness SingleShapeBusiness => singleShapeBusiness ?? (singleShapeBusiness = new A.CFV(this));
+        public ISingleShapeBusiness SingleShapeBusiness => singleShapeBusiness ?? (singleShapeBusiness = new A.SingleShapeBusiness(this));
 
         private ISingleShapeBusiness singleShapeBusiness;
 

@@ -21,7 +21,7 @@ using Lanvemex.Vision.Business;
 
 namespace A
 {
-    internal sealed partial class CFV
+    internal sealed partial class SingleShapeBusiness
     {
         /// <summary>
         /// True when the shape line leaving this grading point in the current table data is a

@@ -2,7 +2,7 @@ namespace Lanvemex.Vision.Business
 {
     /// <summary>
     /// One area of a knitting range, as the single shape business's
-    /// knitting range group (CFV.KnittingRangeGroup), which pairs each area with its range and
+    /// knitting range group (SingleShapeBusiness.KnittingRangeGroup), which pairs each area with its range and
     /// reads its start, end, validity and index: each keeps the value set.
     /// </summary>
     internal sealed class KnittingRangeArea

@@ -7,7 +7,7 @@ namespace Lanvemex.Vision.Business
 {
     /// <summary>
     /// The step sub line and base point column conversion that the single shape business asks for
-    /// (CFV.StepSublinesAndCopies.cs). A base point column, another form of a line's steps, is held by no table
+    /// (SingleShapeBusiness.StepSublinesAndCopies.cs). A base point column, another form of a line's steps, is held by no table
     /// item: a step stays a sub line, and the
     /// conversion answers that it turned nothing.
     /// </summary>

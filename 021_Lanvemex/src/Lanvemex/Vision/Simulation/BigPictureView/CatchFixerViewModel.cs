@@ -14,7 +14,7 @@ namespace A
     /// <summary>
     /// The Class CatchFixerViewModel.
     /// </summary>
-    internal sealed partial class CFV // ViewModel
+    internal sealed partial class SingleShapeBusiness // ViewModel
     {
         #region methods ************************************************************* methods
 

@@ -90,7 +90,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ShapeCurveType ShapeCurveTypeForMainLine { get; set; }
 
         /// <summary>
-        /// The single shape business's line values (CFV.DensityCorrection.cs): the stitches the
+        /// The single shape business's line values (SingleShapeBusiness.DensityCorrection.cs): the stitches the
         /// line was designed with, across and along; whether it is locked; its start and end style;
         /// its curve's height, ratio and offset; the curve type, angle and weight (in tenths) that
         /// its sub lines save and restore. Each keeps what is set.

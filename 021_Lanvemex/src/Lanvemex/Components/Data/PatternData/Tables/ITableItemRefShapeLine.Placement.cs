@@ -2,7 +2,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
     /// The shape line's values that the single shape business's line placement
-    /// (CFV.LinePlacement.cs: a line inserted beside a main line, the start line's check) reads and writes: the
+    /// (SingleShapeBusiness.LinePlacement.cs: a line inserted beside a main line, the start line's check) reads and writes: the
     /// segment it belongs to, its least and most stitches, its start and end stitch, whether it must
     /// lie outside, the next mark, its flag, whether it is laid out, and its start and end positions;
     /// each kept as set.

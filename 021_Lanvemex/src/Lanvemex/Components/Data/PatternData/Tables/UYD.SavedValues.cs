@@ -5,7 +5,7 @@ namespace A
 
     /// <summary>
     /// The shape line item's values that the single shape business's density correction and sub
-    /// line swap (CFV.DensityCorrection.cs) set and copy and the item holds nowhere else: each keeps what is set.
+    /// line swap (SingleShapeBusiness.DensityCorrection.cs) set and copy and the item holds nowhere else: each keeps what is set.
     /// </summary>
     internal sealed partial class UYD
     {

@@ -5,7 +5,7 @@ namespace A
 
     /// <summary>
     /// The shape line item's step values that the single shape business sets from a line's
-    /// predefined steppings (CFV.StepSublinesAndCopies.cs) and the item holds nowhere else: each keeps what is set.
+    /// predefined steppings (SingleShapeBusiness.StepSublinesAndCopies.cs) and the item holds nowhere else: each keeps what is set.
     /// </summary>
     internal sealed partial class UYD
     {
