@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AEZ.J(line) is line.StitchLengthBorderWidthRear: the number of
-	/// columns EVV.cs's shadow sides give the rear border key (DEZ), the right pass.
+	/// columns RasterizeShapeElement.cs's shadow sides give the rear border key (DEZ), the right pass.
 	/// </summary>
 	internal static class AEZ
 	{

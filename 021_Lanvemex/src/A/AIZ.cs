@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: AIZ.J(ref value) is value.HasValue: EVV.WideningAndFillOptions tests the widening's nullable overlap width before CIZ reads its value.
+	/// Call proxy of the obfuscator: AIZ.J(ref value) is value.HasValue: RasterizeShapeElement.WideningAndFillOptions tests the widening's nullable overlap width before CIZ reads its value.
 	/// </summary>
 	internal static class AIZ
 	{

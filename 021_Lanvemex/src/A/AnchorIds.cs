@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// The ids of the automatic anchors of a shape element that stand for no line of their own
-	/// (EVV.CutEdgeAndFill's cut edge offset: the automatic end line of the left or of the right side, taken from
+	/// (RasterizeShapeElement.CutEdgeAndFill's cut edge offset: the automatic end line of the left or of the right side, taken from
 	/// the side's start item).
 	/// </summary>
 	internal static class AnchorIds

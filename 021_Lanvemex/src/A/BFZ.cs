@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BFZ.J(target, stepNumber) is target.Index = value on an IMultiStepWideningItemRef: EVV.Steppings HH numbers the widening items it makes, as SSZ does for a narrowing item.
+	/// Call proxy of the obfuscator: BFZ.J(target, stepNumber) is target.Index = value on an IMultiStepWideningItemRef: RasterizeShapeElement.Steppings HH numbers the widening items it makes, as SSZ does for a narrowing item.
 	/// </summary>
 	internal static class BFZ
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BST.J(keys, column) is keys.GetAt(column): EVV.ClosuresAndIterators compares a key with the left or the right shape line key a row holds at its end index.
+	/// Call proxy of the obfuscator: BST.J(keys, column) is keys.GetAt(column): RasterizeShapeElement.ClosuresAndIterators compares a key with the left or the right shape line key a row holds at its end index.
 	/// </summary>
 	internal static class BST
 	{

@@ -3,7 +3,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: CEZ.J(context) is context.CurrentRasterizeSingleShape, the rasterizer
 	/// of the single shape (WDV) that hands itself to the state as it is made (CWE.J(owner, this)): the
-	/// EVV pieces read its line table and elements through it, ShapeToForm its elements, lines and marks.
+	/// RasterizeShapeElement pieces read its line table and elements through it, ShapeToForm its elements, lines and marks.
 	/// </summary>
 	internal static class CEZ
 	{

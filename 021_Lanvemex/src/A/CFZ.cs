@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CFZ.J(info) is info.ShapeFlagsMultiStepping: EVV.Steppings HH writes it into the row's shape flag array (shapeFlagArray[column] = CFZ.J(info)).
+	/// Call proxy of the obfuscator: CFZ.J(info) is info.ShapeFlagsMultiStepping: RasterizeShapeElement.Steppings HH writes it into the row's shape flag array (shapeFlagArray[column] = CFZ.J(info)).
 	/// </summary>
 	internal static class CFZ
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CIZ.J(ref value) is value.Value: EVV.WideningAndFillOptions reads the widening's overlap width once AIZ (HasValue) has passed.
+	/// Call proxy of the obfuscator: CIZ.J(ref value) is value.Value: RasterizeShapeElement.WideningAndFillOptions reads the widening's overlap width once AIZ (HasValue) has passed.
 	/// </summary>
 	internal static class CIZ
 	{

@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CSZ.J(target, EPX.J(flags)) is target.ShapeOverlapWidthWidening = value: EVV.Steppings HH fills the widening item with the overlap width of the info's shape flags.
+	/// Call proxy of the obfuscator: CSZ.J(target, EPX.J(flags)) is target.ShapeOverlapWidthWidening = value: RasterizeShapeElement.Steppings HH fills the widening item with the overlap width of the info's shape flags.
 	/// </summary>
 	internal static class CSZ
 	{

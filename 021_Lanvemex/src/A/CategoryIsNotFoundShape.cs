@@ -5,7 +5,7 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A message of the shape rasterizer's action shape piece (EVV's Unfold): no section has the
+	/// A message of the shape rasterizer's action shape piece (RasterizeShapeElement's Unfold): no section has the
 	/// shape key.
 	/// </summary>
 	internal sealed class CategoryIsNotFoundShape : EvidenceMessage

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// A colour key definition as the colour key it is (EVV.CutEdgeAndFill's gore fill writes the centre line's
+	/// A colour key definition as the colour key it is (RasterizeShapeElement.CutEdgeAndFill's gore fill writes the centre line's
 	/// colours by it).
 	/// </summary>
 	internal static class ColorKeyDefinitionsExtensions

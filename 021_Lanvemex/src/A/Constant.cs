@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// The shape rasterizer's limits and corrections of an element's cut edge offset (EVV.CutEdgeAndFill). The
+	/// The shape rasterizer's limits and corrections of an element's cut edge offset (RasterizeShapeElement.CutEdgeAndFill). The
 	/// values are plain ones: the half centre line at the right half's usual origin,
 	/// corrections of one stitch, limits that a line's distance or width in stitches rarely reaches.
 	/// </summary>

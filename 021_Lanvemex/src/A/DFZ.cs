@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DFZ.J(items) is items.GetEnumerator(), the foreach over the widening items
-	/// that MultiStepWideningRef.CopyTo (and the shape rasterizer, EVV) write out (VFZ.J reads it).
+	/// that MultiStepWideningRef.CopyTo (and the shape rasterizer, RasterizeShapeElement) write out (VFZ.J reads it).
 	/// </summary>
 	internal static class DFZ
 	{

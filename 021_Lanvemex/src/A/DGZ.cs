@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DGZ.J(source) is source.GetEnumerator(). EVV.ClosuresAndIterators.cs and ShapeToForm.cs
+	/// Call proxy of the obfuscator: DGZ.J(source) is source.GetEnumerator(). RasterizeShapeElement.ClosuresAndIterators.cs and ShapeToForm.cs
 	/// keep its result as the enumerator they walk (MUJ MoveNext, VGZ Current).
 	/// </summary>
 	internal static class DGZ

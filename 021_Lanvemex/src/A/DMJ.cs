@@ -4,7 +4,7 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A row that no narrowing step of the shape reaches (EVV.Steppings's fallback reports each remaining row, its
+	/// A row that no narrowing step of the shape reaches (RasterizeShapeElement.Steppings's fallback reports each remaining row, its
 	/// number, XEZ).
 	/// </summary>
 	internal sealed class DMJ : EvidenceMessage

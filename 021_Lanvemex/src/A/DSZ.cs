@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DSZ.J(item) is item.ShapeOverlapWidthNarrowing: EVV.Steppings acte writes it back into the shape flags through PJX.
+	/// Call proxy of the obfuscator: DSZ.J(item) is item.ShapeOverlapWidthNarrowing: RasterizeShapeElement.Steppings acte writes it back into the shape flags through PJX.
 	/// </summary>
 	internal static class DSZ
 	{

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: EFZ.J(counter, key, value) sets counter[key]. EVV.Steppings.cs and
-	/// EVV.cs store a line's edge count increased with it, once the key is there (SFZ added it).
+	/// Call proxy of the obfuscator: EFZ.J(counter, key, value) sets counter[key]. RasterizeShapeElement.Steppings.cs and
+	/// RasterizeShapeElement.cs store a line's edge count increased with it, once the key is there (SFZ added it).
 	/// </summary>
 	internal static class EFZ
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.Infrastructure;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: EIZ.J(right) is AccessSecurity.IsRightGranted(right): EVV.WideningAndFillOptions actb writes its trace line only when the right is granted, as RowData and the table base ask AccessSecurity.
+	/// Call proxy of the obfuscator: EIZ.J(right) is AccessSecurity.IsRightGranted(right): RasterizeShapeElement.WideningAndFillOptions actb writes its trace line only when the right is granted, as RowData and the table base ask AccessSecurity.
 	/// </summary>
 	internal static class EIZ
 	{

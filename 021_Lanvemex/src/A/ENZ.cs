@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ENZ.J(element) is the shape element's IsIncreasing, by which
-	/// EVV.WideningAndFillOptions's actb chooses the outline rasterizer's step kind (FIZ), one of two.
+	/// RasterizeShapeElement.WideningAndFillOptions's actb chooses the outline rasterizer's step kind (FIZ), one of two.
 	/// </summary>
 	internal static class ENZ
 	{

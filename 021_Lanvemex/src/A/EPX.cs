@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: EPX.J(flags) is flags.GetWideningOverlapWidth() (ShapeFlagsEncoder): EVV.Steppings HH hands it to CSZ, the widening item's overlap width.
+	/// Call proxy of the obfuscator: EPX.J(flags) is flags.GetWideningOverlapWidth() (ShapeFlagsEncoder): RasterizeShapeElement.Steppings HH hands it to CSZ, the widening item's overlap width.
 	/// </summary>
 	internal static class EPX
 	{

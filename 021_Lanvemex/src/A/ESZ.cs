@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ESZ.J(condition, message) is Trace.WriteLineIf(condition, message):
-	/// EVV.Steppings logs a line's key and its narrowing item count under its trace switch (FSZ).
+	/// RasterizeShapeElement.Steppings logs a line's key and its narrowing item count under its trace switch (FSZ).
 	/// </summary>
 	internal static class ESZ
 	{

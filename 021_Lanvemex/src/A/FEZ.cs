@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FEZ.J(info, pos) sets info.LeftPos from the left (removed) edge positions; EVV's multi-stepping info is filled by OEZ, UEZ, GEZ, KEZ, MEZ, QEZ, IEZ, SEZ, FEZ, EEZ, ZEZ in the order MultiSteppingInfo declares its properties (EVV.cs HH).
+	/// Call proxy of the obfuscator: FEZ.J(info, pos) sets info.LeftPos from the left (removed) edge positions; RasterizeShapeElement's multi-stepping info is filled by OEZ, UEZ, GEZ, KEZ, MEZ, QEZ, IEZ, SEZ, FEZ, EEZ, ZEZ in the order MultiSteppingInfo declares its properties (RasterizeShapeElement.cs HH).
 	/// </summary>
 	internal static class FEZ
 	{

@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FIZ.J(rasterizer, kind) sets the outline rasterizer's StepKind,
-	/// as EVV.WideningAndFillOptions's actb sets it before the sides are handed over.
+	/// as RasterizeShapeElement.WideningAndFillOptions's actb sets it before the sides are handed over.
 	/// </summary>
 	internal static class FIZ
 	{

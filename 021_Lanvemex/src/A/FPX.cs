@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FPX.J(flags, JSZ.J(item)) is flags.SetNarrowingLook(look) (ShapeFlagsEncoder): EVV.Steppings acte puts the narrowing item's look into a cell's shape flags.
+	/// Call proxy of the obfuscator: FPX.J(flags, JSZ.J(item)) is flags.SetNarrowingLook(look) (ShapeFlagsEncoder): RasterizeShapeElement.Steppings acte puts the narrowing item's look into a cell's shape flags.
 	/// </summary>
 	internal static class FPX
 	{

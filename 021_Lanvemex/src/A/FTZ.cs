@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FTZ.J(line) is line.IsBare: EVV.cs and EVV.Steppings skip a line found by the
+	/// Call proxy of the obfuscator: FTZ.J(line) is line.IsBare: RasterizeShapeElement.cs and RasterizeShapeElement.Steppings skip a line found by the
 	/// widening or narrowing lookup where it holds, as the readable piece of the narrowing trace skips a
 	/// line that "IsNotSet" (the bare table item).
 	/// </summary>

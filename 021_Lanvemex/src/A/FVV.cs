@@ -7,13 +7,13 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// A line of the shape rasterizer (<see cref="EVV"/>): one shape line item of an element's left
-	/// or right side with its start point and its size in stitches and rows. EVV.CutEdgeAndFill's CloseLines
+	/// A line of the shape rasterizer (<see cref="RasterizeShapeElement"/>): one shape line item of an element's left
+	/// or right side with its start point and its size in stitches and rows. RasterizeShapeElement.CutEdgeAndFill's CloseLines
 	/// makes one as <c>new FVV(ams, this, item, Key16.Empty)</c> (the readable piece
 	/// <c>ShapeGroup</c> as <c>new ShapeLine(ams, this, lineItem, mainKey)</c>), sets its StartPoint
 	/// and reads its EndPoint, Width right of the start and Height above it (rows grow upward), as
 	/// RasterizeShapeLine's EndPosition and steppings go; its Width is moved by whole stitches
-	/// (AdjustRightLine), EVV.ClosuresAndIterators matches a line by its main key (<c>WH</c>), WDV by its own key.
+	/// (AdjustRightLine), RasterizeShapeElement.ClosuresAndIterators matches a line by its main key (<c>WH</c>), WDV by its own key.
 	/// </summary>
 	internal sealed class FVV : IRasterizeShapeLine
 	{
@@ -64,13 +64,13 @@ namespace A
 		/// <summary>The line's horizontal offset from its start to its end (ShapeGroup moves an edge by its sign): its width.</summary>
 		public int Offset => Width;
 
-		/// <summary>The line's length in stitches or rows, whichever is longer (EVV.CutEdgeAndFill compares it with its line distance limit).</summary>
+		/// <summary>The line's length in stitches or rows, whichever is longer (RasterizeShapeElement.CutEdgeAndFill compares it with its line distance limit).</summary>
 		public int Distance => System.Math.Max(System.Math.Abs(Width), System.Math.Abs(Height));
 
-		/// <summary>Where an added line of the element lies (EVV.CutEdgeAndFill's cut edge offset looks for the bottom and side ones); none until set.</summary>
+		/// <summary>Where an added line of the element lies (RasterizeShapeElement.CutEdgeAndFill's cut edge offset looks for the bottom and side ones); none until set.</summary>
 		public ShapeElementAddLinePosition AddLinePosition { get; set; }
 
-		/// <summary>The key of the line this one is linked to, whose following lines give its end (EVV.CutEdgeAndFill's anchors); empty until set.</summary>
+		/// <summary>The key of the line this one is linked to, whose following lines give its end (RasterizeShapeElement.CutEdgeAndFill's anchors); empty until set.</summary>
 		public Key16 LinkKey { get; set; }
 
 		private int? width;

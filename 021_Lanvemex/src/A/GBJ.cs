@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.PatternElement;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GBJ.J(metaData) is metaData.Key: EVV.PatternWriting writes the key of the
+	/// Call proxy of the obfuscator: GBJ.J(metaData) is metaData.Key: RasterizeShapeElement.PatternWriting writes the key of the
 	/// element (its metadata, UBJ) whose colours a cell takes into the cell's fade-out key (KBJ, as an
 	/// FKey16).
 	/// </summary>

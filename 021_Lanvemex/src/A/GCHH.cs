@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GCHH.J(rowActions) is rowActions.Item3, the rear action row
-	/// of the (row, front actions, rear actions) tuple that EVV.PatternWriting.cs and EVV.ClosuresAndIterators.cs take it from;
+	/// of the (row, front actions, rear actions) tuple that RasterizeShapeElement.PatternWriting.cs and RasterizeShapeElement.ClosuresAndIterators.cs take it from;
 	/// JQZ is Item2, the front row.
 	/// </summary>
 	internal static class GCHH

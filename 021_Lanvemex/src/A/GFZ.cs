@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GFZ.J() is new Dictionary<Key16, int>(): EVV.Steppings's acte gives it to a scope's lineEdgeCounter, the count per line key.
+	/// Call proxy of the obfuscator: GFZ.J() is new Dictionary<Key16, int>(): RasterizeShapeElement.Steppings's acte gives it to a scope's lineEdgeCounter, the count per line key.
 	/// </summary>
 	internal static class GFZ
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GGX.J(ref key, value) sets key.Key: EVV.Steppings and EVV.cs hand it the key with a flag bit or'ed into its own Key (topKey.Key | flag).
+	/// Call proxy of the obfuscator: GGX.J(ref key, value) sets key.Key: RasterizeShapeElement.Steppings and RasterizeShapeElement.cs hand it the key with a flag bit or'ed into its own Key (topKey.Key | flag).
 	/// </summary>
 	internal static class GGX
 	{

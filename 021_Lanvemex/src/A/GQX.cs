@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GQX.J(element) is element.DefaultShapeLineValues: EVV.WideningAndFillOptions.cs takes
+	/// Call proxy of the obfuscator: GQX.J(element) is element.DefaultShapeLineValues: RasterizeShapeElement.WideningAndFillOptions.cs takes
 	/// it as IDefaultShapeLineValues, and SingleShapeBusiness.cs copies the grading's default line values into it (QME)
 	/// for a new element.
 	/// </summary>

@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GSZ.J(target) is target.CreateMultiStepNarrowingItem(): the shape rasterizer (EVV.Steppings CH) makes the narrowing item it then fills (KSZ, QSZ, ISZ, LSZ, SSZ), as ASZ does for a widening.
+	/// Call proxy of the obfuscator: GSZ.J(target) is target.CreateMultiStepNarrowingItem(): the shape rasterizer (RasterizeShapeElement.Steppings CH) makes the narrowing item it then fills (KSZ, QSZ, ISZ, LSZ, SSZ), as ASZ does for a widening.
 	/// </summary>
 	internal static class GSZ
 	{

@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: GUZ.J(data, ref buffer) is data.TryGetInternalBuffer(out
 	/// buffer), the needle data's one member handing out its values as an array (NeedleActionId);
-	/// EVV.PatternWriting.cs and SearchAndReplace.cs (front and rear actions) take a row's values with it before reading
+	/// RasterizeShapeElement.PatternWriting.cs and SearchAndReplace.cs (front and rear actions) take a row's values with it before reading
 	/// them by needle (the obfuscator's ref for out, as the callers write it).
 	/// </summary>
 	internal static class GUZ

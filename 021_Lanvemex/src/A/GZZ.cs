@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GZZ.J(flags, set) is flags.SetKnitThroughNeckRight(set) (ShapeFlagsEncoder):
-	/// EVV.cs's WH() flags the removed column that ends a knitted-through neck (NNZ), UZZ the edge column.
+	/// RasterizeShapeElement.cs's WH() flags the removed column that ends a knitted-through neck (NNZ), UZZ the edge column.
 	/// </summary>
 	internal static class GZZ
 	{

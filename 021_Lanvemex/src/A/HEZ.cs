@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HEZ.J(line) is the rasterizer line's (FVV) shape line item, LineItem: EVV.WideningAndFillOptions and EVV.cs take an ITableItemRefShapeLine from it, ShapeToForm reads the item's key, stitch density and offset through it.
+	/// Call proxy of the obfuscator: HEZ.J(line) is the rasterizer line's (FVV) shape line item, LineItem: RasterizeShapeElement.WideningAndFillOptions and RasterizeShapeElement.cs take an ITableItemRefShapeLine from it, ShapeToForm reads the item's key, stitch density and offset through it.
 	/// </summary>
 	internal static class HEZ
 	{

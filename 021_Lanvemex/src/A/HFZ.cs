@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HFZ.J(flags, direction) is flags.SetWideningSteppingDirection(direction) (ShapeFlagsEncoder): EVV.Steppings HH sets it on the cells of the widening items it makes (YSZ is the narrowing one).
+	/// Call proxy of the obfuscator: HFZ.J(flags, direction) is flags.SetWideningSteppingDirection(direction) (ShapeFlagsEncoder): RasterizeShapeElement.Steppings HH sets it on the cells of the widening items it makes (YSZ is the narrowing one).
 	/// </summary>
 	internal static class HFZ
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HKX.J(options) is options.BorderElement: the knitting element or product EVV.WideningAndFillOptions's border fills write, resolved through the state; PBX sets it back localized.
+	/// Call proxy of the obfuscator: HKX.J(options) is options.BorderElement: the knitting element or product RasterizeShapeElement.WideningAndFillOptions's border fills write, resolved through the state; PBX sets it back localized.
 	/// </summary>
 	internal static class HKX
 	{

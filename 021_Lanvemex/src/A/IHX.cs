@@ -4,7 +4,7 @@ using Lanvemex.Components.Infrastructure;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: IHX.J(messages, message) is messages.Add(message): the EVV pieces
+	/// Call proxy of the obfuscator: IHX.J(messages, message) is messages.Add(message): the RasterizeShapeElement pieces
 	/// and WDV record each evidence message in the form creation state's list (OVV.EvidenceMessages);
 	/// WDV.OnMessage hands on a message it is given that way.
 	/// </summary>

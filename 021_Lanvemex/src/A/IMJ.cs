@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// A fill element that is no knitting element a fill can repeat (its row and needle counts): the
-	/// shape element's direction (EVV's TableDirection) and the fill's element.
+	/// shape element's direction (RasterizeShapeElement's TableDirection) and the fill's element.
 	/// </summary>
 	internal sealed class IMJ : EvidenceMessage
 	{

@@ -8,7 +8,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: JBX.J(values, value) sets values.WideningFillingUnionKeyOrId. GradingPropertiesBusiness.cs sets it on each
 	/// shape element's values in the case of UpdateDefaultShapeLineData that
-	/// DefaultShapeLineValuesProperties.WideningFillingUnionKeyOrId names, and EVV.WideningAndFillOptions.cs sets it on the element's defaults in the rasterizer.
+	/// DefaultShapeLineValuesProperties.WideningFillingUnionKeyOrId names, and RasterizeShapeElement.WideningAndFillOptions.cs sets it on the element's defaults in the rasterizer.
 	/// </summary>
 	internal static class JBX
 	{

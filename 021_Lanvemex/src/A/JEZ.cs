@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JEZ.J(line) is line.StitchLengthBorderKeyFront: EVV.cs's shadow sides
+	/// Call proxy of the obfuscator: JEZ.J(line) is line.StitchLengthBorderKeyFront: RasterizeShapeElement.cs's shadow sides
 	/// write it as the left key into the raster's front stitch lengths (KVV.DH, with their layers acuc) over
 	/// the front border width (VEZ), taken from the linked line where it is 0; DEZ the rear one.
 	/// </summary>

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JFZ.J(widening) is widening.MultiStepWideningItems: MultiStepWideningRef.CopyTo
-	/// "snapshots" the target's items into a list before it removes them; the shape rasterizer (EVV)
+	/// "snapshots" the target's items into a list before it removes them; the shape rasterizer (RasterizeShapeElement)
 	/// reads a shape line's widening steps.
 	/// </summary>
 	internal static class JFZ

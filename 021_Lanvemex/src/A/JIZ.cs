@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JIZ.J(options) is options.BorderHeightBottom: EVV.WideningAndFillOptions fills that many rows from a bottom edge, beside YIZ's top one.
+	/// Call proxy of the obfuscator: JIZ.J(options) is options.BorderHeightBottom: RasterizeShapeElement.WideningAndFillOptions fills that many rows from a bottom edge, beside YIZ's top one.
 	/// </summary>
 	internal static class JIZ
 	{

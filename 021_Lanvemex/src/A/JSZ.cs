@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JSZ.J(item) is item.ShapeNarrowingLook: EVV.Steppings acte writes it back into the shape flags through FPX.
+	/// Call proxy of the obfuscator: JSZ.J(item) is item.ShapeNarrowingLook: RasterizeShapeElement.Steppings acte writes it back into the shape flags through FPX.
 	/// </summary>
 	internal static class JSZ
 	{

@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: KFZ.J(infos) is infos.GetEnumerator(): EVV.cs WH takes it as IEnumerator<MultiSteppingInfo> and walks it with MFZ (Current).
+	/// Call proxy of the obfuscator: KFZ.J(infos) is infos.GetEnumerator(): RasterizeShapeElement.cs WH takes it as IEnumerator<MultiSteppingInfo> and walks it with MFZ (Current).
 	/// </summary>
 	internal static class KFZ
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KMX.J(source) is source.GetEnumerator(). Its 8 calls (SingleShapeBusiness.cs,
-	/// EVV.cs, ShapeToForm.cs) pass an object and take an IEnumerator<ITableItemRefShapeLine>; no other member
+	/// RasterizeShapeElement.cs, ShapeToForm.cs) pass an object and take an IEnumerator<ITableItemRefShapeLine>; no other member
 	/// of that type fits every call's argument and result types.
 	/// </summary>
 	internal static class KMX

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KUZ.J(data, ref buffer) is data.TryGetInternalBuffer(out
-	/// buffer), the needle data's one member handing out its values as an array (FKey16); EVV.PatternWriting.cs
+	/// buffer), the needle data's one member handing out its values as an array (FKey16); RasterizeShapeElement.PatternWriting.cs
 	/// and SearchAndReplace.cs (knitting element keys) take a row's values with it before reading them by
 	/// needle (the obfuscator's ref for out, as the callers write it).
 	/// </summary>

@@ -10,7 +10,7 @@ namespace A
 	/// The raster the shape rasterizer writes a form into (the form creation state's, <c>PEZ.J(ams)</c>):
 	/// per row and column its front and rear needle action, symbol, element key and the element's two
 	/// offsets, keys, colours, stitch lengths, shape keys and flags, fade-out keys and the layer (z
-	/// index) that wrote the needle data and the colour (EVV.ClosuresAndIterators's OAV writes a cell only over a layer no
+	/// index) that wrote the needle data and the colour (RasterizeShapeElement.ClosuresAndIterators's OAV writes a cell only over a layer no
 	/// higher). Each member takes a row and gives that row's array, one a column of the state's width,
 	/// made when first asked for. <c>J</c>, <c>WH</c>, <c>HH</c> and <c>CH</c> are the four further key
 	/// arrays WDV.RoundKeys rounds.
@@ -97,7 +97,7 @@ namespace A
 		/// <summary>Second stitch lengths, the second of the two kinds the range attributes' control data set.</summary>
 		public StitchLengthSecondKind[] acua(int row) { return Row<StitchLengthSecondKind>("StitchLengthSecondOther", row); }
 
-		// The readable piece's names (ShapeElementRasterizer's ams.Needles), by the copy EVV.PatternWriting makes of
+		// The readable piece's names (ShapeElementRasterizer's ams.Needles), by the copy RasterizeShapeElement.PatternWriting makes of
 		// the same rows under the names above.
 		public NeedleActionId[] GetFrontNeedleActions(int row) { return actp(row); }
 
@@ -121,7 +121,7 @@ namespace A
 
 		public int[] GetColorLevels(int row) { return actx(row); }
 
-		// EVV.CutEdgeAndFill's names (its fills' central line data): the four line key rows, left, right, top and
+		// RasterizeShapeElement.CutEdgeAndFill's names (its fills' central line data): the four line key rows, left, right, top and
 		// bottom in the order KVV declares them; the needle actions left (front) and right (rear);
 		// the centre and offset positions of a gore's centre line, rows of their own.
 		public Key16[] LeftLineKeys(int row) { return J(row); }
@@ -158,7 +158,7 @@ namespace A
 		public Lanvemex.Components.Data.PatternData.ShapeFlags[] GetFlags(int row) { return actt(row); }
 
 		// RasterizeShape's names of the same rows (its state's Knitting; both forms are called): the
-		// left and right needle actions the front and rear ones, as EVV.CutEdgeAndFill's are.
+		// left and right needle actions the front and rear ones, as RasterizeShapeElement.CutEdgeAndFill's are.
 		public NeedleActionId[] GetNeedleActionsLeft(int row) { return actp(row); }
 
 		public NeedleActionId[] GetNeedleActionsRight(int row) { return actv(row); }

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KZZ.J(center, row, column, lineKey, kind, specialKey) is
-	/// center.SetColor(row, column, lineKey, kind, specialKey): EVV.cs "records one entry per handled
+	/// center.SetColor(row, column, lineKey, kind, specialKey): RasterizeShapeElement.cs "records one entry per handled
 	/// column, keyed by row, column and the line key" in the state's floating form info, its one member
 	/// of that form.
 	/// </summary>

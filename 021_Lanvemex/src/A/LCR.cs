@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LCR.J(a, b) is Math.Max(a, b): a count kept at least 1 before a
-	/// division (EVV, SingleShapeBusiness) and the last of two indices (EVV's Last).
+	/// division (RasterizeShapeElement, SingleShapeBusiness) and the last of two indices (RasterizeShapeElement's Last).
 	/// </summary>
 	internal static class LCR
 	{

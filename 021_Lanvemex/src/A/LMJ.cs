@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// A fill element that the catalog holds neither as a knitting element nor as a needle action: the
-	/// shape element's direction (EVV's TableDirection).
+	/// shape element's direction (RasterizeShapeElement's TableDirection).
 	/// </summary>
 	internal sealed class LMJ : EvidenceMessage
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LUT.J(state) is state.DesignRows: EVV.WideningAndFillOptions's fills take the first design
+	/// Call proxy of the obfuscator: LUT.J(state) is state.DesignRows: RasterizeShapeElement.WideningAndFillOptions's fills take the first design
 	/// row of a knitting element whose design row count (MHX) they check as the row they repeat, and the
 	/// range attribute piece the first of them.
 	/// </summary>

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MBJ.J(key) is UnionKeyOrId's implicit conversion from FKey16: its
-	/// calls (SingleShapeBusiness.cs, EVV.WideningAndFillOptions.cs, EVV.cs) pass an FKey16 where a UnionKeyOrId is set (the anchor's line
+	/// calls (SingleShapeBusiness.cs, RasterizeShapeElement.WideningAndFillOptions.cs, RasterizeShapeElement.cs) pass an FKey16 where a UnionKeyOrId is set (the anchor's line
 	/// keys, a widening's filling, the range item's key).
 	/// </summary>
 	internal static class MBJ

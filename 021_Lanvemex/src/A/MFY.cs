@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MFY.J(list, value) is list.Add(value): EVV.Steppings pads a line's edge positions by repeating their last (left) or first (right) entry, its comment says.
+	/// Call proxy of the obfuscator: MFY.J(list, value) is list.Add(value): RasterizeShapeElement.Steppings pads a line's edge positions by repeating their last (left) or first (right) entry, its comment says.
 	/// </summary>
 	internal static class MFY
 	{

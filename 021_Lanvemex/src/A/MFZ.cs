@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MFZ.J(enumerator) is enumerator.Current: EVV.cs WH and EVV.Steppings acte take the info of each step of the KFZ enumerator.
+	/// Call proxy of the obfuscator: MFZ.J(enumerator) is enumerator.Current: RasterizeShapeElement.cs WH and RasterizeShapeElement.Steppings acte take the info of each step of the KFZ enumerator.
 	/// </summary>
 	internal static class MFZ
 	{

@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MSZ.J(flags) is flags.GetNarrowingLook() (ShapeFlagsEncoder): EVV.Steppings CH hands it to QSZ, the narrowing item's ShapeNarrowingLook.
+	/// Call proxy of the obfuscator: MSZ.J(flags) is flags.GetNarrowingLook() (ShapeFlagsEncoder): RasterizeShapeElement.Steppings CH hands it to QSZ, the narrowing item's ShapeNarrowingLook.
 	/// </summary>
 	internal static class MSZ
 	{

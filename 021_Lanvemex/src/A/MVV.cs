@@ -7,12 +7,12 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// The lines of one side of a rasterized shape element (<c>EVV.amu</c> the left, <c>EVV.amv</c>
-	/// the right), in their order from the side's origin. As the EVV pieces call it:
-	/// <c>Items</c> (and its other name <c>J</c>, which EVV.ClosuresAndIterators walks) the lines, <c>Add</c> a
-	/// line appended (EVV.CutEdgeAndFill's CloseLines closing line), <c>Find</c> the line of a key (EVV.CutEdgeAndFill's
+	/// The lines of one side of a rasterized shape element (<c>RasterizeShapeElement.amu</c> the left, <c>RasterizeShapeElement.amv</c>
+	/// the right), in their order from the side's origin. As the RasterizeShapeElement pieces call it:
+	/// <c>Items</c> (and its other name <c>J</c>, which RasterizeShapeElement.ClosuresAndIterators walks) the lines, <c>Add</c> a
+	/// line appended (RasterizeShapeElement.CutEdgeAndFill's CloseLines closing line), <c>Find</c> the line of a key (RasterizeShapeElement.CutEdgeAndFill's
 	/// FindLine, the left side asked first), <c>StartItem</c> the side's first line, <c>Origin</c>
-	/// where the side starts, <c>Update</c> the lines laid end to end again from the origin (EVV.CutEdgeAndFill's
+	/// where the side starts, <c>Update</c> the lines laid end to end again from the origin (RasterizeShapeElement.CutEdgeAndFill's
 	/// UpdateLines).
 	/// </summary>
 	internal sealed class MVV
@@ -145,7 +145,7 @@ namespace A
 
 		/// <summary>
 		/// The line at a point key: the line ending there, or, asked for the start, the line after
-		/// it, which starts there (EVV.CutEdgeAndFill's anchors pick a line's start or end point by it).
+		/// it, which starts there (RasterizeShapeElement.CutEdgeAndFill's anchors pick a line's start or end point by it).
 		/// </summary>
 		public FVV Find(Key16 key, bool isStart)
 		{

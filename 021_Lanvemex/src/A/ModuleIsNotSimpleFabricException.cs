@@ -7,7 +7,7 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A message of the shape rasterizer's action shape piece (EVV's Unfold): a section's knitting
+	/// A message of the shape rasterizer's action shape piece (RasterizeShapeElement's Unfold): a section's knitting
 	/// element is not a fabric, so no module is cut from it.
 	/// </summary>
 	internal sealed class ModuleIsNotSimpleFabricException : EvidenceMessage

@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NEZ.J(steppingInfos, item) is steppingInfos.Add(item): EVV.Steppings CH adds each stepping info it has filled.
+	/// Call proxy of the obfuscator: NEZ.J(steppingInfos, item) is steppingInfos.Add(item): RasterizeShapeElement.Steppings CH adds each stepping info it has filled.
 	/// </summary>
 	internal static class NEZ
 	{

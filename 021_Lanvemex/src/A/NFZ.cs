@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NFZ.J(info) is info.RightPos: EVV.Steppings acte takes the span NFZ.J(info) - XFZ.J(info).
+	/// Call proxy of the obfuscator: NFZ.J(info) is info.RightPos: RasterizeShapeElement.Steppings acte takes the span NFZ.J(info) - XFZ.J(info).
 	/// </summary>
 	internal static class NFZ
 	{

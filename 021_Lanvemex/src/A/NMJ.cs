@@ -4,7 +4,7 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A row of the state that the rasterized shape doesn't reach (EVV.cs reports each row it gathered, its
+	/// A row of the state that the rasterized shape doesn't reach (RasterizeShapeElement.cs reports each row it gathered, its
 	/// number, XEZ).
 	/// </summary>
 	internal sealed class NMJ : EvidenceMessage

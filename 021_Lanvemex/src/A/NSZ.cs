@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NSZ.J(narrowing) is narrowing.MultiStepNarrowingItems: EVV.Steppings and EVV.PatternWriting filter, count and list the items of a line's multi-step narrowing.
+	/// Call proxy of the obfuscator: NSZ.J(narrowing) is narrowing.MultiStepNarrowingItems: RasterizeShapeElement.Steppings and RasterizeShapeElement.PatternWriting filter, count and list the items of a line's multi-step narrowing.
 	/// </summary>
 	internal static class NSZ
 	{

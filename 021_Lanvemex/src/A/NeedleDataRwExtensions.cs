@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Other names of a row's writeable needle data, which the shape rasterizer's action
-	/// shape piece (EVV's Unfold) calls. Each hands on to the member of the same meaning: a
+	/// shape piece (RasterizeShapeElement's Unfold) calls. Each hands on to the member of the same meaning: a
 	/// row's needle data made writeable (<c>GetWriteable</c>) as its kind's writeable interface, a
 	/// needle's value read and set by position, a row's data set back, and the row's position its
 	/// index.

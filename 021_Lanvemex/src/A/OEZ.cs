@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OEZ.J() is new MultiSteppingInfo(): EVV's HH and CH start each stepping info with it ("MultiSteppingInfo item = OEZ.J();") before setting its values.
+	/// Call proxy of the obfuscator: OEZ.J() is new MultiSteppingInfo(): RasterizeShapeElement's HH and CH start each stepping info with it ("MultiSteppingInfo item = OEZ.J();") before setting its values.
 	/// </summary>
 	internal static class OEZ
 	{

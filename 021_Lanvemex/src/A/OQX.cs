@@ -8,7 +8,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: OQX.J(values) is values.WideningFillingUnionKeyOrId. GradingPropertiesBusiness.cs copies the grading default
 	/// of that name to each shape element's values in the case of UpdateDefaultShapeLineData that
-	/// DefaultShapeLineValuesProperties.WideningFillingUnionKeyOrId names, and EVV.WideningAndFillOptions.cs reads it from the element's defaults in the rasterizer.
+	/// DefaultShapeLineValuesProperties.WideningFillingUnionKeyOrId names, and RasterizeShapeElement.WideningAndFillOptions.cs reads it from the element's defaults in the rasterizer.
 	/// </summary>
 	internal static class OQX
 	{

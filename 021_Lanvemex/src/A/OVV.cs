@@ -20,10 +20,10 @@ namespace A
         public BooleanSwitch TraceSwitch { get; } = new BooleanSwitch("KnitCadEngangTrace", string.Empty);
 
         public RasterizeSingleShape CurrentRasterizeSingleShape { get; set; }
-        // Another name of the single shape's rasterizer (EVV.CutEdgeAndFill reads its elements through it).
+        // Another name of the single shape's rasterizer (RasterizeShapeElement.CutEdgeAndFill reads its elements through it).
         public RasterizeSingleShape Parent => CurrentRasterizeSingleShape;
         public ISingleShape CurrentSingleShape { get; set; }
-        // Another name of the single shape (EVV.CutEdgeAndFill reads it).
+        // Another name of the single shape (RasterizeShapeElement.CutEdgeAndFill reads it).
         public ISingleShape SingleShape => CurrentSingleShape;
         public DiAndRiCounterTable CurrentKeAndNaTable { get; set; }
         public IPatternElementData CurrentTargetPatternElement { get; set; }
@@ -43,7 +43,7 @@ namespace A
 
         public int TargetWidth { get; set; }
         public int TargetHeight { get; set; }
-        // Other names of the target size (EVV.CutEdgeAndFill reads them).
+        // Other names of the target size (RasterizeShapeElement.CutEdgeAndFill reads them).
         public int Width => TargetWidth;
         public int Height => TargetHeight;
 
@@ -97,10 +97,10 @@ namespace A
         public bool HasOverlays { get; set; }
         public bool HasIntarsia { get; set; }
 
-        /// <summary>EVV.CutEdgeAndFill's name of the raster (its fills' central line data).</summary>
+        /// <summary>RasterizeShapeElement.CutEdgeAndFill's name of the raster (its fills' central line data).</summary>
         public KVV RasterData => Raster;
 
-        /// <summary>Whether the raster covers both halves of a symmetric shape (EVV.CutEdgeAndFill doubles an anchor's X then); kept as set.</summary>
+        /// <summary>Whether the raster covers both halves of a symmetric shape (RasterizeShapeElement.CutEdgeAndFill doubles an anchor's X then); kept as set.</summary>
         public bool IsSymmetric { get; set; }
 
         // The catalog of the knitting elements and needle actions the rasterizer's fills and widenings take.

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: OZZ.J(element) is element.ZIndex. The rasterizer pieces
-	/// (EVV*.cs) give it to a fill's zIndex and to an element's priority; the shape element's one
+	/// (RasterizeShapeElement*.cs) give it to a fill's zIndex and to an element's priority; the shape element's one
 	/// int of that meaning (ZIndexFadeOut is its fade-out line's).
 	/// </summary>
 	internal static class OZZ

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PBX.J(options, id) sets options.BorderElement: EVV.WideningAndFillOptions writes back the border element (HKX) as the localized key of the element it resolved.
+	/// Call proxy of the obfuscator: PBX.J(options, id) sets options.BorderElement: RasterizeShapeElement.WideningAndFillOptions writes back the border element (HKX) as the localized key of the element it resolved.
 	/// </summary>
 	internal static class PBX
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PIZ.J(widening) is widening.ShapeOverlapWidthWidening: EVV.WideningAndFillOptions turns it into the line's shape flags through AIZ/CIZ and ZPX.
+	/// Call proxy of the obfuscator: PIZ.J(widening) is widening.ShapeOverlapWidthWidening: RasterizeShapeElement.WideningAndFillOptions turns it into the line's shape flags through AIZ/CIZ and ZPX.
 	/// </summary>
 	internal static class PIZ
 	{

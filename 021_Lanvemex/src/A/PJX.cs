@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PJX.J(flags, DSZ.J(item)) is flags.SetNarrowingOverlapWidth(width) (ShapeFlagsEncoder): EVV.Steppings acte puts the narrowing item's overlap width into a cell's shape flags.
+	/// Call proxy of the obfuscator: PJX.J(flags, DSZ.J(item)) is flags.SetNarrowingOverlapWidth(width) (ShapeFlagsEncoder): RasterizeShapeElement.Steppings acte puts the narrowing item's overlap width into a cell's shape flags.
 	/// </summary>
 	internal static class PJX
 	{

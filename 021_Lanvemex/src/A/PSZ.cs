@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PSZ.J(target, value) is target.Distance = value on an IMultiStepWideningItemRef: EVV.Steppings HH gives it the gap between two step positions, as KSZ does for a narrowing item.
+	/// Call proxy of the obfuscator: PSZ.J(target, value) is target.Distance = value on an IMultiStepWideningItemRef: RasterizeShapeElement.Steppings HH gives it the gap between two step positions, as KSZ does for a narrowing item.
 	/// </summary>
 	internal static class PSZ
 	{

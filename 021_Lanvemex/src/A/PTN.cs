@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PTN.J(format, a, b) is string.Format(format, a, b): EVV.Steppings builds a trace message from a format of the string pool (HUJ) and two values.
+	/// Call proxy of the obfuscator: PTN.J(format, a, b) is string.Format(format, a, b): RasterizeShapeElement.Steppings builds a trace message from a format of the string pool (HUJ) and two values.
 	/// </summary>
 	internal static class PTN
 	{

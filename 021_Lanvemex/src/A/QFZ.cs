@@ -4,7 +4,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QFZ.J(info) is info.FormModuleKey: the stepping info's one FKey16, which EVV.Steppings and EVV.cs take as the key written into the raster's shape keys (with a flag bit set through GGX).
+	/// Call proxy of the obfuscator: QFZ.J(info) is info.FormModuleKey: the stepping info's one FKey16, which RasterizeShapeElement.Steppings and RasterizeShapeElement.cs take as the key written into the raster's shape keys (with a flag bit set through GGX).
 	/// </summary>
 	internal static class QFZ
 	{

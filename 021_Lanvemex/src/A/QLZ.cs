@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: QLZ.J(data, ref buffer) is data.TryGetInternalBuffer(out
 	/// buffer), the needle data's one member handing out its values as an array (SymbolId);
-	/// EVV.PatternWriting.cs and Evlatix's EVV.cs, which keeps the result, (symbols) take a row's values with
+	/// RasterizeShapeElement.PatternWriting.cs and Evlatix's RasterizeShapeElement.cs, which keeps the result, (symbols) take a row's values with
 	/// it before reading them by needle (the obfuscator's ref for out, as the callers write it).
 	/// </summary>
 	internal static class QLZ

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.KnittingElement;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QMT.J(metaData) is metaData.Key. EVV.WideningAndFillOptions.cs takes a knitting
+	/// Call proxy of the obfuscator: QMT.J(metaData) is metaData.Key. RasterizeShapeElement.WideningAndFillOptions.cs takes a knitting
 	/// element's key (FKey16) from its metadata (EFT) with it, SearchAndReplace.cs a form module's key; the
 	/// metadata's one FKey16.
 	/// </summary>

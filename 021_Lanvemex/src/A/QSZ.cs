@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: QSZ.J(target, value) is target.ShapeNarrowingLook = value on an
 	/// IMultiStepNarrowingItemRef: MultiStepNarrowingItemRef.CopyTo "copies values through the target's
-	/// setters", the shape rasterizer (EVV) fills the narrowing items it makes.
+	/// setters", the shape rasterizer (RasterizeShapeElement) fills the narrowing items it makes.
 	/// </summary>
 	internal static class QSZ
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QUZ.J(data, ref buffer) is data.TryGetInternalBuffer(out buffer), as
-	/// QLZ, GUZ, KUZ, MUZ and FUX for the other kinds: EVV.PatternWriting fills its transparency row this way.
+	/// QLZ, GUZ, KUZ, MUZ and FUX for the other kinds: RasterizeShapeElement.PatternWriting fills its transparency row this way.
 	/// </summary>
 	internal static class QUZ
 	{

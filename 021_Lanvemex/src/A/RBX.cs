@@ -8,7 +8,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: RBX.J(values, value) sets values.MultiStepWideningFillingUnionKeyOrId. GradingPropertiesBusiness.cs sets it on each
 	/// shape element's values in the case of UpdateDefaultShapeLineData that
-	/// DefaultShapeLineValuesProperties.MultiStepWideningFillingUnionKeyOrId names, and EVV.WideningAndFillOptions.cs sets it on the element's defaults in the rasterizer.
+	/// DefaultShapeLineValuesProperties.MultiStepWideningFillingUnionKeyOrId names, and RasterizeShapeElement.WideningAndFillOptions.cs sets it on the element's defaults in the rasterizer.
 	/// </summary>
 	internal static class RBX
 	{

@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RFZ.J(info) is info.RowIndex: EVV.Steppings HH takes the row of that index (ICT.J(rows, RFZ.J(info))) and the shape arrays of that row.
+	/// Call proxy of the obfuscator: RFZ.J(info) is info.RowIndex: RasterizeShapeElement.Steppings HH takes the row of that index (ICT.J(rows, RFZ.J(info))) and the shape arrays of that row.
 	/// </summary>
 	internal static class RFZ
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RPR.J(value) is Math.Abs(value): a stitch or row count taken as a
-	/// size (SingleShapeBusiness, EVV).
+	/// size (SingleShapeBusiness, RasterizeShapeElement).
 	/// </summary>
 	internal static class RPR
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RPT.J() is Key16.Empty: SingleShapeBusiness.cs keeps it as "emptyKey", SingleShapeBusiness.ShapeUpdate.cs
-	/// and ShapeLines.Closures.cs compare a key's Key with its Key to find an unset key, and EVV.PatternWriting.cs clears a key
+	/// and ShapeLines.Closures.cs compare a key's Key with its Key to find an unset key, and RasterizeShapeElement.PatternWriting.cs clears a key
 	/// with it.
 	/// </summary>
 	internal static class RPT

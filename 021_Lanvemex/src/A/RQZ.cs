@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RQZ.J(rowActions) is rowActions.Item1, the row of the (row,
-	/// front actions, rear actions) tuple; EVV.PatternWriting.cs writes the tuple's action rows (JQZ, GCHH)
+	/// front actions, rear actions) tuple; RasterizeShapeElement.PatternWriting.cs writes the tuple's action rows (JQZ, GCHH)
 	/// back to it.
 	/// </summary>
 	internal static class RQZ

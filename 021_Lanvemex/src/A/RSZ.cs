@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RSZ.J(item) is item.Distance: EVV.Steppings moves its column by a narrowing item's distance and takes it as the step, after setting it from the difference of two step positions.
+	/// Call proxy of the obfuscator: RSZ.J(item) is item.Distance: RasterizeShapeElement.Steppings moves its column by a narrowing item's distance and takes it as the step, after setting it from the difference of two step positions.
 	/// </summary>
 	internal static class RSZ
 	{

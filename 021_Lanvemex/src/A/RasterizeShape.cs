@@ -16,7 +16,7 @@ namespace A
     /// <summary>
     ///     The rasterize shape base.
     /// </summary>
-    internal sealed partial class EVV : IRasterizeShapeElement
+    internal sealed partial class RasterizeShapeElement : IRasterizeShapeElement
     {
         /// <summary>
         /// Rasterizes this shape table matrix.

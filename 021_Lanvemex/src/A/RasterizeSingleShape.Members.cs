@@ -20,7 +20,7 @@ namespace A
 
 		private readonly List<TDV> marks;
 
-		private List<EVV> elements;
+		private List<RasterizeShapeElement> elements;
 
 		private int startRow;
 
@@ -40,7 +40,7 @@ namespace A
 			owner = parent;
 			CWE.J(owner, this);
 			lineTable = CZR.J(AKZ.J(owner)).TableOfRef<ITableRefShapeLine>((TableKind)CUJ.J(64584));
-			elements = new List<EVV>();
+			elements = new List<RasterizeShapeElement>();
 			startRow = CUJ.J(64588);
 			hasLeftHalf = CUJ.J(64592) != 0;
 			hasRightHalf = CUJ.J(64596) != 0;
@@ -72,7 +72,7 @@ namespace A
 			owner = parent;
 			CWE.J(owner, this);
 			lineTable = CZR.J(AKZ.J(owner)).TableOfRef<ITableRefShapeLine>((TableKind)CUJ.J(64608));
-			elements = new List<EVV>();
+			elements = new List<RasterizeShapeElement>();
 			startRow = CUJ.J(64612);
 			hasLeftHalf = CUJ.J(64616) != 0;
 			hasRightHalf = CUJ.J(64620) != 0;
@@ -154,7 +154,7 @@ namespace A
 
 		public IEnumerable<FVV> GetLines()
 		{
-			foreach (EVV element in elements)
+			foreach (RasterizeShapeElement element in elements)
 			{
 				foreach (FVV line in element.Lines)
 				{
@@ -163,7 +163,7 @@ namespace A
 			}
 		}
 
-		public EVV[] GetElements()
+		public RasterizeShapeElement[] GetElements()
 		{
 			return elements.ToArray();
 		}
@@ -187,7 +187,7 @@ namespace A
 		public void UpdateRangeAttributes()
 		{
 			HashSet<ushort> usedKeys = PHE.J();
-			foreach (EVV element in elements)
+			foreach (RasterizeShapeElement element in elements)
 			{
 				element.WH(usedKeys);
 			}
@@ -210,12 +210,12 @@ namespace A
 
 		internal int StartRow => startRow;
 
-		/// <summary>The rasterizer's Y origin, its start row (EVV.CutEdgeAndFill rebases an anchor's stored offset onto it).</summary>
+		/// <summary>The rasterizer's Y origin, its start row (RasterizeShapeElement.CutEdgeAndFill rebases an anchor's stored offset onto it).</summary>
 		internal int OffsetY => startRow;
 
 		internal FVV FindLine(Key16 key)
 		{
-			foreach (EVV element in elements)
+			foreach (RasterizeShapeElement element in elements)
 			{
 				foreach (FVV line in element.Lines)
 				{
@@ -234,7 +234,7 @@ namespace A
 		/// </summary>
 		internal void AH()
 		{
-			foreach (EVV element in elements)
+			foreach (RasterizeShapeElement element in elements)
 			{
 				element.UpdateLines();
 			}
@@ -242,7 +242,7 @@ namespace A
 
 		internal void Refresh()
 		{
-			foreach (EVV element in elements)
+			foreach (RasterizeShapeElement element in elements)
 			{
 				element.TH();
 			}
@@ -251,7 +251,7 @@ namespace A
 		internal ShapeBoundingBox GetBoundingBox()
 		{
 			ShapeBoundingBox box = LGZ.J();
-			foreach (EVV element in elements)
+			foreach (RasterizeShapeElement element in elements)
 			{
 				// With more than the threshold number of elements, boxes are merged; otherwise the
 				// last element's box replaces the running value.
@@ -272,7 +272,7 @@ namespace A
 			// A zero offset skips the loop, so elements are not touched for a no-op move.
 			if (offset.X != 0 || offset.Y != 0)
 			{
-				foreach (EVV element in elements)
+				foreach (RasterizeShapeElement element in elements)
 				{
 					element.Move(offset);
 				}
@@ -283,7 +283,7 @@ namespace A
 		{
 			if (offset.X != 0 || offset.Y != 0)
 			{
-				foreach (EVV element in elements)
+				foreach (RasterizeShapeElement element in elements)
 				{
 					element.Move(context, offset);
 				}
@@ -347,7 +347,7 @@ namespace A
 
 		internal void Write()
 		{
-			foreach (EVV element in elements)
+			foreach (RasterizeShapeElement element in elements)
 			{
 				element.NH();
 			}
@@ -361,7 +361,7 @@ namespace A
 
 		internal void Reset()
 		{
-			foreach (EVV element in elements)
+			foreach (RasterizeShapeElement element in elements)
 			{
 				element.XH();
 			}
@@ -419,7 +419,7 @@ namespace A
 
 		internal FVV FindLineInElements(Key16 key)
 		{
-			foreach (EVV element in elements)
+			foreach (RasterizeShapeElement element in elements)
 			{
 				FVV line = element.FindLine(key, CUJ.J(64564) != 0);
 				if (line != null)
@@ -439,7 +439,7 @@ namespace A
 			NHE.J(CUJ.J(64568));
 			XHE.J(CUJ.J(64572));
 			MOZ.J();
-			foreach (EVV element in elements)
+			foreach (RasterizeShapeElement element in elements)
 			{
 				element.ZH();
 			}
@@ -455,7 +455,7 @@ namespace A
 
 		private void AddElement(IShapeElement shape)
 		{
-			EVV element = new EVV(owner, shape);
+			RasterizeShapeElement element = new RasterizeShapeElement(owner, shape);
 			// An element matching this check resets the start row from the pattern, unless the
 			// owner's kind excludes it.
 			if ((byte)SNZ.J(BZZ.WH(element)) == 0 && (int)NIZ.J(owner) != CUJ.J(64576))

@@ -4,8 +4,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SFZ.J(counter, key, value) is counter.Add(key, value).
-	/// EVV.Steppings.cs and EVV.cs start a line's edge count with it the first time the key is seen (LFZ,
-	/// ContainsKey, false), as EVV.Steppings's comment says.
+	/// RasterizeShapeElement.Steppings.cs and RasterizeShapeElement.cs start a line's edge count with it the first time the key is seen (LFZ,
+	/// ContainsKey, false), as RasterizeShapeElement.Steppings's comment says.
 	/// </summary>
 	internal static class SFZ
 	{

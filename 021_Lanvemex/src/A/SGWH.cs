@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SGWH.J() is Environment.CurrentManagedThreadId. Each call
-	/// sits in a compiled iterator (ShapeLines.Closures.cs, EVV.ClosuresAndIterators.cs, StateDataBase.RedoAndClosures.cs): the constructor keeps the
+	/// sits in a compiled iterator (ShapeLines.Closures.cs, RasterizeShapeElement.ClosuresAndIterators.cs, StateDataBase.RedoAndClosures.cs): the constructor keeps the
 	/// creating thread's id in initialThreadId and GetEnumerator compares it before handing out
 	/// the iterator itself.
 	/// </summary>

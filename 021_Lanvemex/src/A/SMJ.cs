@@ -5,7 +5,7 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// An anchor of a shape element that the rasterizer can't resolve (EVV.CutEdgeAndFill's cut edge offset: an
+	/// An anchor of a shape element that the rasterizer can't resolve (RasterizeShapeElement.CutEdgeAndFill's cut edge offset: an
 	/// automatic end line of a side the element hasn't, or an id it doesn't know), with the way the
 	/// element is rasterized.
 	/// </summary>

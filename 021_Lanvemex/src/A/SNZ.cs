@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SNZ.J(source) is source.ShapeElementType. Its 7 calls (SingleShapeBusiness.cs,
-	/// EVV.Steppings.cs, EVV.cs, ...) pass an IShapeElement and take a ShapeElementType; no other member of
+	/// RasterizeShapeElement.Steppings.cs, RasterizeShapeElement.cs, ...) pass an IShapeElement and take a ShapeElementType; no other member of
 	/// that type fits every call's argument and result types.
 	/// </summary>
 	internal static class SNZ

@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SPX.J(flags) is flags.GetNarrowingOverlapWidth() (ShapeFlagsEncoder): EVV.Steppings CH hands it to ISZ, the narrowing item's ShapeOverlapWidthNarrowing, and divides the step count by it.
+	/// Call proxy of the obfuscator: SPX.J(flags) is flags.GetNarrowingOverlapWidth() (ShapeFlagsEncoder): RasterizeShapeElement.Steppings CH hands it to ISZ, the narrowing item's ShapeOverlapWidthNarrowing, and divides the step count by it.
 	/// </summary>
 	internal static class SPX
 	{

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// The markers EVV.CutEdgeAndFill's base fill writes into the centre and offset positions of a cell outside the
+	/// The markers RasterizeShapeElement.CutEdgeAndFill's base fill writes into the centre and offset positions of a cell outside the
 	/// shape: an edge cell (Outside) apart from an empty one (Empty). The values are negative so
 	/// that they never meet a gore's centre line distance.
 	/// </summary>

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// The default end line of a shape element's right side (EVV.CutEdgeAndFill's AdjustRightLine: its offset from
+	/// The default end line of a shape element's right side (RasterizeShapeElement.CutEdgeAndFill's AdjustRightLine: its offset from
 	/// the side's origin and its width): the five stitches the adjustment moves by.
 	/// </summary>
 	internal static class ShapeElementDefault

@@ -61,13 +61,13 @@ namespace A
 
             var densityTable = CZR.J(SOX.J(MQX.J(AKZ.J(context)))).TableOfRef<ITableRefStitchDensity>((TableKind)CUJ.J(65360));
             var shapeLineTable = CZR.J(AKZ.J(context)).TableOfRef<ITableRefShapeLine>((TableKind)CUJ.J(65364));
-            EVV[] elements = CEZ.J(context).GetElements();
+            RasterizeShapeElement[] elements = CEZ.J(context).GetElements();
             var offset = default(Position<double>);
 
             // Runs over the element array that AllElements also yields, in the same order.
             for (int index = CUJ.J(65368); index < elements.Length; index += CUJ.J(65408))
             {
-                EVV element = elements[index];
+                RasterizeShapeElement element = elements[index];
                 ITableItemRefShapeLine mainShapeLine = null;
                 List<Key16> keys = null;
                 List<Position<int>> positions = null;

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TIZ.J(options) is options.BorderColorKey: EVV.WideningAndFillOptions's border fills (sized by the border widths and heights) take it as the colour they write.
+	/// Call proxy of the obfuscator: TIZ.J(options) is options.BorderColorKey: RasterizeShapeElement.WideningAndFillOptions's border fills (sized by the border widths and heights) take it as the colour they write.
 	/// </summary>
 	internal static class TIZ
 	{

@@ -5,7 +5,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// A narrowed feature the shape rasterizer's narrowing trace (EVV, RasterizeIntensions) finds at an
+	/// A narrowed feature the shape rasterizer's narrowing trace (RasterizeShapeElement, RasterizeIntensions) finds at an
 	/// edge of a row: the cell it is written to (its table column), the feature key, width and shape
 	/// flags resolved for it, and where its trace starts. Its stepping is the way from the trace's start
 	/// to the cell (none where they meet); its stepping direction is the one its shape flags carry. The

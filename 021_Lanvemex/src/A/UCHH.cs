@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: UCHH.J(item) is item.IsSubItem, the range attribute's one flag of its
-	/// own: EVV.PatternWriting's compiler lambdas filter the range items by it.
+	/// own: RasterizeShapeElement.PatternWriting's compiler lambdas filter the range items by it.
 	/// </summary>
 	internal static class UCHH
 	{

@@ -6,13 +6,13 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// The outline rasterizer of the shape rasterizer (EVV.WideningAndFillOptions's actb: <c>new UDV(ams)</c>). It takes
+	/// The outline rasterizer of the shape rasterizer (RasterizeShapeElement.WideningAndFillOptions's actb: <c>new UDV(ams)</c>). It takes
 	/// the element's side, bounds, origin and direction and gives them back as it leaves them, takes
 	/// a step kind (FIZ) and the element's side lines, traces a message, and gives the element's cell
 	/// grid (<see cref="GVV"/>) with its first and last row. Its outline is a plain
 	/// one: each line from its start to its end point, a cell a row, marked with the line's key as
 	/// the left or right edge by its half (a flat line as the top edge), the bounds widened to the
-	/// cells marked. The inside of the cells is left to the element's fill (EVV.CutEdgeAndFill's Fill).
+	/// cells marked. The inside of the cells is left to the element's fill (RasterizeShapeElement.CutEdgeAndFill's Fill).
 	/// </summary>
 	internal sealed class UDV
 	{
@@ -27,10 +27,10 @@ namespace A
 
 		public JDV Boundary { get; set; }
 
-		/// <summary>The lowest, leftmost rasterized corner (EVV's amj).</summary>
+		/// <summary>The lowest, leftmost rasterized corner (RasterizeShapeElement's amj).</summary>
 		public Position<int> Lowest { get; set; }
 
-		/// <summary>The highest, rightmost rasterized corner (EVV's amk).</summary>
+		/// <summary>The highest, rightmost rasterized corner (RasterizeShapeElement's amk).</summary>
 		public Position<int> Highest { get; set; }
 
 		public Position<int> Origin { get; set; }
@@ -50,7 +50,7 @@ namespace A
 			Trace.WriteLine(message);
 		}
 
-		public void J(out GVV[,] grid, out int firstRow, out int lastRow, EVV element)
+		public void J(out GVV[,] grid, out int firstRow, out int lastRow, RasterizeShapeElement element)
 		{
 			int rows = state.TargetHeight;
 			int columns = state.TargetWidth;

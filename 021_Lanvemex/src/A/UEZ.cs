@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UEZ.J(info, row) sets info.RowIndex; EVV's multi-stepping info is filled by OEZ, UEZ, GEZ, KEZ, MEZ, QEZ, IEZ, SEZ, FEZ, EEZ, ZEZ in the order MultiSteppingInfo declares its properties (EVV.cs HH); EVV.Steppings CH gives it the line index previousLine.
+	/// Call proxy of the obfuscator: UEZ.J(info, row) sets info.RowIndex; RasterizeShapeElement's multi-stepping info is filled by OEZ, UEZ, GEZ, KEZ, MEZ, QEZ, IEZ, SEZ, FEZ, EEZ, ZEZ in the order MultiSteppingInfo declares its properties (RasterizeShapeElement.cs HH); RasterizeShapeElement.Steppings CH gives it the line index previousLine.
 	/// </summary>
 	internal static class UEZ
 	{

@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: UHX.J() is new NotSupportedException(), the exception that
-	/// a compiled iterator's Reset throws (EVV.ClosuresAndIterators.cs, StateDataBase.RedoAndClosures.cs: "throw UHX.J()" in Reset).
+	/// a compiled iterator's Reset throws (RasterizeShapeElement.ClosuresAndIterators.cs, StateDataBase.RedoAndClosures.cs: "throw UHX.J()" in Reset).
 	/// </summary>
 	internal static class UHX
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: UZZ.J(flags, set) is flags.SetKnitThroughNeckLeft(set) (ShapeFlagsEncoder):
-	/// EVV.cs's WH() flags the edge column where a neck is knitted through (NNZ), GZZ the other end.
+	/// RasterizeShapeElement.cs's WH() flags the edge column where a neck is knitted through (NNZ), GZZ the other end.
 	/// </summary>
 	internal static class UZZ
 	{

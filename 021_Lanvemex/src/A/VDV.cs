@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// The mirroring of a rasterized shape element (<c>EVV.amn</c>, which EVV.CutEdgeAndFill compares with
+	/// The mirroring of a rasterized shape element (<c>RasterizeShapeElement.amn</c>, which RasterizeShapeElement.CutEdgeAndFill compares with
 	/// <c>VDV.Mirrored</c> to take the right side's lines). An element starts unmirrored
 	/// (<c>None</c>, the field's default).
 	/// </summary>

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VEZ.J(line) is line.StitchLengthBorderWidthFront: the number of
-	/// columns EVV.cs's shadow sides give the front border key (JEZ), the left pass.
+	/// columns RasterizeShapeElement.cs's shadow sides give the front border key (JEZ), the left pass.
 	/// </summary>
 	internal static class VEZ
 	{

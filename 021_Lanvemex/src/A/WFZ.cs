@@ -4,7 +4,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: WFZ.J() is new List<MultiSteppingInfo>(): EVV.Steppings's CH gives it to the list of stepping infos it gathers.
+	/// Call proxy of the obfuscator: WFZ.J() is new List<MultiSteppingInfo>(): RasterizeShapeElement.Steppings's CH gives it to the list of stepping infos it gathers.
 	/// </summary>
 	internal static class WFZ
 	{

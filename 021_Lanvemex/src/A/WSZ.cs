@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: WSZ.J(item, side) sets item.Side: EVV.cs gives a widening item the side chosen by the stepping info's opposite edge flag.
+	/// Call proxy of the obfuscator: WSZ.J(item, side) sets item.Side: RasterizeShapeElement.cs gives a widening item the side chosen by the stepping info's opposite edge flag.
 	/// </summary>
 	internal static class WSZ
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// A narrowed feature whose trace, pulled back to the split of the table, would overlap outside the
-	/// shape area (the narrowing trace of EVV drops it): its start column and its row.
+	/// shape area (the narrowing trace of RasterizeShapeElement drops it): its start column and its row.
 	/// </summary>
 	internal sealed class WovenNarrowedFeatureSplitOverlapOutsideShapeArea : EvidenceMessage
 	{

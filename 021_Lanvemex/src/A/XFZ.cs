@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XFZ.J(info) is info.LeftPos: EVV.Steppings acte spans a shape from it (NFZ.J(info) - XFZ.J(info)) and counts positions from it.
+	/// Call proxy of the obfuscator: XFZ.J(info) is info.LeftPos: RasterizeShapeElement.Steppings acte spans a shape from it (NFZ.J(info) - XFZ.J(info)) and counts positions from it.
 	/// </summary>
 	internal static class XFZ
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XIZ.J(options) is options.BorderWidthLeft: EVV.WideningAndFillOptions's border fill fills from the entry column rightward by this width (DIZ the right one, both scaled alike).
+	/// Call proxy of the obfuscator: XIZ.J(options) is options.BorderWidthLeft: RasterizeShapeElement.WideningAndFillOptions's border fill fills from the entry column rightward by this width (DIZ the right one, both scaled alike).
 	/// </summary>
 	internal static class XIZ
 	{

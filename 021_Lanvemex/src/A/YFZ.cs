@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YFZ.J(info) is info.SubShapeLine: EVV.Steppings HH and CH take the shape line of the info (JWZ.J(YFZ.J(info)), IAX.J(YFZ.J(info))).
+	/// Call proxy of the obfuscator: YFZ.J(info) is info.SubShapeLine: RasterizeShapeElement.Steppings HH and CH take the shape line of the info (JWZ.J(YFZ.J(info)), IAX.J(YFZ.J(info))).
 	/// </summary>
 	internal static class YFZ
 	{

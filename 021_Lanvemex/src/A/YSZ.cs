@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YSZ.J(flags, direction) is flags.SetNarrowingSteppingDirection(direction) (ShapeFlagsEncoder): EVV.Steppings acte, filling the narrowing items, "add[s] the direction for the rasterizer to fill the gaps".
+	/// Call proxy of the obfuscator: YSZ.J(flags, direction) is flags.SetNarrowingSteppingDirection(direction) (ShapeFlagsEncoder): RasterizeShapeElement.Steppings acte, filling the narrowing items, "add[s] the direction for the rasterizer to fill the gaps".
 	/// </summary>
 	internal static class YSZ
 	{

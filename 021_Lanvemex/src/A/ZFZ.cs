@@ -5,7 +5,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZFZ.J(list, match) is list.Find(match): EVV.cs compares the result with null to learn whether a widening item matches.
+	/// Call proxy of the obfuscator: ZFZ.J(list, match) is list.Find(match): RasterizeShapeElement.cs compares the result with null to learn whether a widening item matches.
 	/// </summary>
 	internal static class ZFZ
 	{

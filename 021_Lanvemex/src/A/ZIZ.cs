@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZIZ.J(element) is element.Key: EVV.WideningAndFillOptions names the element by it in the
+	/// Call proxy of the obfuscator: ZIZ.J(element) is element.Key: RasterizeShapeElement.WideningAndFillOptions names the element by it in the
 	/// rasterizer's debug output (boxed into a message between two texts of the string pool).
 	/// </summary>
 	internal static class ZIZ

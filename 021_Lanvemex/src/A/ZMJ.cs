@@ -4,8 +4,8 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A line the shape rasterizer (EVV) can't find among the element's lines or in the line table: the
-	/// line's key and the element's direction (EVV's TableDirection, as the narrowing trace names it;
+	/// A line the shape rasterizer (RasterizeShapeElement) can't find among the element's lines or in the line table: the
+	/// line's key and the element's direction (RasterizeShapeElement's TableDirection, as the narrowing trace names it;
 	/// the obfuscated pieces pass the getter get_WH() of that return type).
 	/// </summary>
 	internal sealed class ZMJ : EvidenceMessage

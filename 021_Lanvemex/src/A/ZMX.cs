@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZMX.J(widening) is widening.FillingUnionKeyOrId: the widening's one nullable element id, EVV.WideningAndFillOptions's widening element candidate.
+	/// Call proxy of the obfuscator: ZMX.J(widening) is widening.FillingUnionKeyOrId: the widening's one nullable element id, RasterizeShapeElement.WideningAndFillOptions's widening element candidate.
 	/// </summary>
 	internal static class ZMX
 	{

@@ -4,8 +4,8 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZPX.J(flags, width) is flags.SetWideningOverlapWidth(width): EVV.WideningAndFillOptions
-	/// and EVV.cs put a widening's overlap width (ShapeOverlapWidthWidening) into a cell's shape
+	/// Call proxy of the obfuscator: ZPX.J(flags, width) is flags.SetWideningOverlapWidth(width): RasterizeShapeElement.WideningAndFillOptions
+	/// and RasterizeShapeElement.cs put a widening's overlap width (ShapeOverlapWidthWidening) into a cell's shape
 	/// flags, the one member of ShapeFlagsEncoder that takes it.
 	/// </summary>
 	internal static class ZPX

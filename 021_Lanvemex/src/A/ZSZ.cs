@@ -5,7 +5,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZSZ.J(list, match) is list.Find(match): EVV.Steppings compares the result with null to learn whether a narrowing item matches.
+	/// Call proxy of the obfuscator: ZSZ.J(list, match) is list.Find(match): RasterizeShapeElement.Steppings compares the result with null to learn whether a narrowing item matches.
 	/// </summary>
 	internal static class ZSZ
 	{

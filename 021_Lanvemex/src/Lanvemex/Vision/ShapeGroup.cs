@@ -12,7 +12,7 @@ using Lanvemex.Components.Native;
 
 namespace A
 {
-	sealed partial class EVV : IRasterizeShapeElement
+	sealed partial class RasterizeShapeElement : IRasterizeShapeElement
 	{
 		internal void ResolveKnittingElements()
 		{

@@ -14,7 +14,7 @@ namespace A
     /// <summary>
     /// Rasterization for action shape.
     /// </summary>
-    internal sealed partial class EVV : IRasterizeShapeElement
+    internal sealed partial class RasterizeShapeElement : IRasterizeShapeElement
     {
         /// <summary>
         /// Rasterizes one action-shape section onto the given rows: body rows get raised needles,

@@ -329,7 +329,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The colour key of a needle that is left out of a line's usage (the vision service's; the next key).
         /// </summary>
         INeedle = 22271,
-        /// <summary>The centre line of a gore (A's shape rasterizer, EVV.CutEdgeAndFill's gore fill): the next free key.</summary>
+        /// <summary>The centre line of a gore (A's shape rasterizer, RasterizeShapeElement.CutEdgeAndFill's gore fill): the next free key.</summary>
         CenterLine = 22527,
         /// <summary>The centre line's offset colour beside it (the gore fill's second colour): the key after.</summary>
         CenterLineOffset = 22783,

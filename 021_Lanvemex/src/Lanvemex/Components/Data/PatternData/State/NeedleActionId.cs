@@ -214,7 +214,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     // half action its shadow pass stops at (RasterizeShape), at the next free values.
     Heel = 0x9A,
     Half = 0x9B,
-    // A needle raised on its bed, which the shape rasterizer's action shape rows get (EVV's Unfold),
+    // A needle raised on its bed, which the shape rasterizer's action shape rows get (RasterizeShapeElement's Unfold),
     // at the next free value.
     NeedleUp = 0x9C
   }

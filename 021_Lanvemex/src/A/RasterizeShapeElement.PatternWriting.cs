@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace A {
-    internal sealed partial class EVV : Lanvemex.Components.Business.IRasterizeShapeElement
+    internal sealed partial class RasterizeShapeElement : Lanvemex.Components.Business.IRasterizeShapeElement
     {
         /// <summary>
         /// Copies the element's stored rows onto the pattern grid, starting at startColumn and
@@ -596,7 +596,7 @@ namespace A {
         private sealed class ZAV
         {
             public int index;
-            public EVV eax;
+            public RasterizeShapeElement eax;
             internal void J(int a)
             {
                 eax.WH(eax.amy[index, a].leftKey, index, a, CUJ.J(441100) != 0);
@@ -613,7 +613,7 @@ namespace A {
         private sealed class FAV
         {
             public Lanvemex.Components.Business.MultiSteppingInfo info;
-            public EVV.EAV eay;
+            public RasterizeShapeElement.EAV eay;
             internal bool J(Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef a)
             {
                 return MCHH.J(a) == FFZ.J(eay.lineEdgeCounter, IAX.J(YFZ.J(info)));
@@ -622,7 +622,7 @@ namespace A {
         private sealed class SAV
         {
             public Lanvemex.Components.Business.MultiSteppingInfo info1;
-            public EVV.FAV eaz;
+            public RasterizeShapeElement.FAV eaz;
             public System.Func<Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef, bool> eba;
             public System.Func<Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef, bool> ebb;
             internal bool J(Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef a)
@@ -637,7 +637,7 @@ namespace A {
         private sealed class LAV
         {
             public Lanvemex.Components.Business.MultiSteppingInfo info;
-            public EVV.EAV ebc;
+            public RasterizeShapeElement.EAV ebc;
             internal bool J(Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef a)
             {
                 return MCHH.J(a) == FFZ.J(ebc.lineEdgeCounter, IAX.J(YFZ.J(info)));
@@ -646,7 +646,7 @@ namespace A {
         private sealed class IAV
         {
             public Lanvemex.Components.Business.MultiSteppingInfo info1;
-            public EVV.LAV ebd;
+            public RasterizeShapeElement.LAV ebd;
             public System.Func<Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef, bool> ebe;
             public System.Func<Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef, bool> ebf;
             internal bool J(Lanvemex.Components.Data.PatternData.Tables.IMultiStepWideningItemRef a)
@@ -661,7 +661,7 @@ namespace A {
         [System.Serializable]
         private sealed class bg
         {
-            public static readonly EVV.bg ebg;
+            public static readonly RasterizeShapeElement.bg ebg;
             public static System.Func<Lanvemex.Components.Data.PatternData.Tables.ITableItemRefShapeLine, bool> ebh;
             public static System.Func<Lanvemex.Components.Business.MultiSteppingInfo, bool> ebi;
             public static System.Func<Lanvemex.Components.Business.MultiSteppingInfo, bool> ebj;
@@ -669,31 +669,31 @@ namespace A {
             public static System.Func<Lanvemex.Components.Business.MultiSteppingInfo, bool> ebl;
             public static System.Func<Lanvemex.Components.Business.MultiSteppingInfo, bool> ebm;
             public static System.Func<Lanvemex.Components.Data.PatternData.ShapeFlags, bool> ebn;
-            public static System.Func<EVV.DAV, bool> ebo;
+            public static System.Func<RasterizeShapeElement.DAV, bool> ebo;
             public static System.Action<System.Tuple<Lanvemex.Components.Data.PatternData.State.IRowData, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleActionFrontRw, Lanvemex.Components.Data.PatternData.State.INeedleDataNeedleActionRearRw>> ebp;
-            public static System.Func<EVV.TAV, Lanvemex.Components.Data.Key16> ebq;
+            public static System.Func<RasterizeShapeElement.TAV, Lanvemex.Components.Data.Key16> ebq;
             public static System.Func<Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute, bool> ebr;
-            public static System.Func<EVV.TAV, Lanvemex.Components.Data.Key16> ebs;
+            public static System.Func<RasterizeShapeElement.TAV, Lanvemex.Components.Data.Key16> ebs;
             public static System.Func<Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute, bool> ebt;
-            public static System.Func<EVV.XAV, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute> ebu;
-            public static System.Func<EVV.XAV, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute> ebv;
-            public static System.Func<EVV.XAV, int> ebw;
-            public static System.Func<EVV.XAV, int> ebx;
-            public static System.Func<EVV.TAV, Lanvemex.Components.Data.Key16> eby;
+            public static System.Func<RasterizeShapeElement.XAV, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute> ebu;
+            public static System.Func<RasterizeShapeElement.XAV, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute> ebv;
+            public static System.Func<RasterizeShapeElement.XAV, int> ebw;
+            public static System.Func<RasterizeShapeElement.XAV, int> ebx;
+            public static System.Func<RasterizeShapeElement.TAV, Lanvemex.Components.Data.Key16> eby;
             public static System.Func<Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute, bool> ebz;
-            public static System.Func<EVV.XAV, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute> eca;
+            public static System.Func<RasterizeShapeElement.XAV, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute> eca;
             public static System.Func<FVV, bool> ecb;
             public static System.Func<FVV, bool> ecc;
-            public static System.Func<EVV, bool> ecd;
+            public static System.Func<RasterizeShapeElement, bool> ecd;
             public static System.Func<FVV, bool> ece;
             public static System.Func<FVV, bool> ecf;
             public static System.Func<FVV, bool> ecg;
             public static System.Func<FVV, bool> ech;
-            public static System.Func<EVV, bool> eci;
-            public static System.Func<EVV, bool> ecj;
+            public static System.Func<RasterizeShapeElement, bool> eci;
+            public static System.Func<RasterizeShapeElement, bool> ecj;
             static bg()
             {
-                ebg = new EVV.bg();
+                ebg = new RasterizeShapeElement.bg();
             }
             internal bool J(Lanvemex.Components.Data.PatternData.Tables.ITableItemRefShapeLine a)
             {
@@ -723,7 +723,7 @@ namespace A {
             {
                 return NAWH.J(a);
             }
-            internal bool J(EVV.DAV a)
+            internal bool J(RasterizeShapeElement.DAV a)
             {
                 return (a.Position == CUJ.J(441116) ? 1 : 0) == CUJ.J(441120);
             }
@@ -752,7 +752,7 @@ namespace A {
                     YET.J(i, (Lanvemex.Components.Data.PatternData.State.NeedleDataKind)k, m);
                 }
             }
-            internal Lanvemex.Components.Data.Key16 J(EVV.TAV a)
+            internal Lanvemex.Components.Data.Key16 J(RasterizeShapeElement.TAV a)
             {
                 return a.shapeLineKey;
             }
@@ -760,7 +760,7 @@ namespace A {
             {
                 return (UCHH.J(a) ? 1 : 0) == CUJ.J(441132);
             }
-            internal Lanvemex.Components.Data.Key16 WH(EVV.TAV a)
+            internal Lanvemex.Components.Data.Key16 WH(RasterizeShapeElement.TAV a)
             {
                 return a.shapeLineKey;
             }
@@ -768,23 +768,23 @@ namespace A {
             {
                 return (UCHH.J(a) ? 1 : 0) == CUJ.J(441136);
             }
-            internal Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute J(EVV.XAV a)
+            internal Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute J(RasterizeShapeElement.XAV a)
             {
                 return a.rangeItem;
             }
-            internal Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute WH(EVV.XAV a)
+            internal Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute WH(RasterizeShapeElement.XAV a)
             {
                 return a.rangeItem;
             }
-            internal int aczd(EVV.XAV a)
+            internal int aczd(RasterizeShapeElement.XAV a)
             {
                 return a.rowIndex;
             }
-            internal int acze(EVV.XAV a)
+            internal int acze(RasterizeShapeElement.XAV a)
             {
                 return a.rowIndex;
             }
-            internal Lanvemex.Components.Data.Key16 HH(EVV.TAV a)
+            internal Lanvemex.Components.Data.Key16 HH(RasterizeShapeElement.TAV a)
             {
                 return a.shapeLineKey;
             }
@@ -792,7 +792,7 @@ namespace A {
             {
                 return UCHH.J(a);
             }
-            internal Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute HH(EVV.XAV a)
+            internal Lanvemex.Components.Data.PatternData.Tables.ITableItemRefRangeAttribute HH(RasterizeShapeElement.XAV a)
             {
                 return a.rangeItem;
             }
@@ -804,7 +804,7 @@ namespace A {
             {
                 return (uint)a.Width > (uint)CUJ.J(441144);
             }
-            internal bool J(EVV a)
+            internal bool J(RasterizeShapeElement a)
             {
                 return a.get_PH();
             }
@@ -824,11 +824,11 @@ namespace A {
             {
                 return (uint)a.Width > (uint)CUJ.J(441160);
             }
-            internal bool WH(EVV a)
+            internal bool WH(RasterizeShapeElement a)
             {
                 return a.get_PH();
             }
-            internal bool HH(EVV a)
+            internal bool HH(RasterizeShapeElement a)
             {
                 return a.get_PH();
             }
@@ -840,7 +840,7 @@ namespace A {
         private sealed class MAV
         {
             public Lanvemex.Components.Business.MultiSteppingInfo info;
-            public EVV.QAV eck;
+            public RasterizeShapeElement.QAV eck;
             internal bool J(Lanvemex.Components.Data.PatternData.Tables.IMultiStepNarrowingItemRef a)
             {
                 return OCHH.J(a) == FFZ.J(eck.lineEdgeCounter, IAX.J(YFZ.J(info)));
@@ -849,7 +849,7 @@ namespace A {
         private sealed partial class KAV
         {
             public Lanvemex.Components.Business.MultiSteppingInfo info1;
-            public EVV.MAV ecl;
+            public RasterizeShapeElement.MAV ecl;
             public System.Func<Lanvemex.Components.Data.PatternData.Tables.IMultiStepNarrowingItemRef, bool> ecm;
             public System.Func<Lanvemex.Components.Data.PatternData.Tables.IMultiStepNarrowingItemRef, bool> ecn;
         }

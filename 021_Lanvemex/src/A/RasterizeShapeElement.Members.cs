@@ -9,11 +9,11 @@ namespace A
 	/// <summary>
 	/// Members of the shape rasterizer that its pieces call and none of them declares.
 	/// </summary>
-	internal sealed partial class EVV
+	internal sealed partial class RasterizeShapeElement
 	{
 		/// <summary>
-		/// The columns of a row whose cell has a left shape key, from the left; EVV.Steppings pairs them with
-		/// those of the row before. The iterator is EVV.ClosuresAndIterators's WVV, which the compiler made of this member.
+		/// The columns of a row whose cell has a left shape key, from the left; RasterizeShapeElement.Steppings pairs them with
+		/// those of the row before. The iterator is RasterizeShapeElement.ClosuresAndIterators's WVV, which the compiler made of this member.
 		/// </summary>
 		private IEnumerable<int> WH(int line)
 		{
@@ -21,7 +21,7 @@ namespace A
 		}
 
 		/// <summary>
-		/// The columns of a row whose cell has a right shape key (EVV.ClosuresAndIterators's HVV), as <see cref="WH(int)"/>
+		/// The columns of a row whose cell has a right shape key (RasterizeShapeElement.ClosuresAndIterators's HVV), as <see cref="WH(int)"/>
 		/// gives the left ones.
 		/// </summary>
 		private IEnumerable<int> HH(int line)
@@ -30,7 +30,7 @@ namespace A
 		}
 
 		/// <summary>
-		/// The line of a key (the pieces' <c>WH(key)</c> with a grid cell's ushort key): EVV.CutEdgeAndFill's FindLine.
+		/// The line of a key (the pieces' <c>WH(key)</c> with a grid cell's ushort key): RasterizeShapeElement.CutEdgeAndFill's FindLine.
 		/// </summary>
 		private FVV WH(ushort key)
 		{
@@ -38,14 +38,14 @@ namespace A
 		}
 
 		/// <summary>
-		/// The element's origin (ShapeGroup's Origin): EVV.WideningAndFillOptions compares the elements' X by it.
+		/// The element's origin (ShapeGroup's Origin): RasterizeShapeElement.WideningAndFillOptions compares the elements' X by it.
 		/// </summary>
 		internal Position<int> get_WH()
 		{
 			return Origin;
 		}
 
-		/// <summary>Whether the element has left lines (ShapeGroup's HasLeftSide); EVV.WideningAndFillOptions hands them to the outline rasterizer.</summary>
+		/// <summary>Whether the element has left lines (ShapeGroup's HasLeftSide); RasterizeShapeElement.WideningAndFillOptions hands them to the outline rasterizer.</summary>
 		internal bool get_HH()
 		{
 			return HasLeftSide;
@@ -68,13 +68,13 @@ namespace A
 
 		internal bool IsReference => amt.ShapeElementType == ShapeElementType.Base;
 
-		/// <summary>EVV.CutEdgeAndFill's names of ShapeGroup's HasLeftSide and HasRightSide.</summary>
+		/// <summary>RasterizeShapeElement.CutEdgeAndFill's names of ShapeGroup's HasLeftSide and HasRightSide.</summary>
 		private bool HasLeftLines => HasLeftSide;
 
 		private bool HasRightLines => HasRightSide;
 
 		/// <summary>
-		/// The element's lines, the left side's and then the right side's (EVV.ClosuresAndIterators's ZVV, the iterator
+		/// The element's lines, the left side's and then the right side's (RasterizeShapeElement.ClosuresAndIterators's ZVV, the iterator
 		/// the compiler made of this member): WDV walks them to find a line by key and to place marks.
 		/// </summary>
 		internal IEnumerable<FVV> Lines
@@ -101,7 +101,7 @@ namespace A
 			return WH(line);
 		}
 
-		/// <summary>The narrowing trace's names of EVV.CutEdgeAndFill's FindLine.</summary>
+		/// <summary>The narrowing trace's names of RasterizeShapeElement.CutEdgeAndFill's FindLine.</summary>
 		private FVV GetShapeAtRow(ushort key)
 		{
 			return FindLine(key);
@@ -176,8 +176,8 @@ namespace A
 			}
 		}
 
-		// EVV.CutEdgeAndFill's fills of the inner element kinds, declared by no piece: each fills its cells as
-		// the base fill does, between its left and right edges (the fill options EVV.CutEdgeAndFill applies
+		// RasterizeShapeElement.CutEdgeAndFill's fills of the inner element kinds, declared by no piece: each fills its cells as
+		// the base fill does, between its left and right edges (the fill options RasterizeShapeElement.CutEdgeAndFill applies
 		// after each tell them apart).
 		private void FillNeck()
 		{
@@ -199,7 +199,7 @@ namespace A
 			FillBase();
 		}
 
-		/// <summary>The columns of a row holding a gore's centre position (EVV.CutEdgeAndFill's gore fill counts them).</summary>
+		/// <summary>The columns of a row holding a gore's centre position (RasterizeShapeElement.CutEdgeAndFill's gore fill counts them).</summary>
 		private IEnumerable<int> GetCenterPositions(int row)
 		{
 			int[] positions = ams.RasterData.CenterPositions(row);

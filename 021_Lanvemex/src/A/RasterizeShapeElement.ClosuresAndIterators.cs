@@ -13,7 +13,7 @@ namespace A
     /// Represents a supporting class for rasterizing a shape element.
     /// This class contains all relevant data for row based rasterize logic.
     /// </summary>
-    internal sealed partial class EVV : IRasterizeShapeElement
+    internal sealed partial class RasterizeShapeElement : IRasterizeShapeElement
     {
         private sealed partial class KAV
         {
@@ -34,7 +34,7 @@ namespace A
         private sealed class GAV
         {
             public MultiSteppingInfo info;
-            public EVV.QAV eco;
+            public RasterizeShapeElement.QAV eco;
 
             /// <summary>
             /// The item matches only when its value equals the one derived from the current counter
@@ -46,7 +46,7 @@ namespace A
         private sealed class UAV
         {
             public MultiSteppingInfo info1;
-            public EVV.GAV ecp;
+            public RasterizeShapeElement.GAV ecp;
             public Func<IMultiStepNarrowingItemRef, bool> ecq;
             public Func<IMultiStepNarrowingItemRef, bool> ecr;
 
@@ -68,7 +68,7 @@ namespace A
         {
             public KVV form;
             public int zIndex;
-            public EVV ecs;
+            public RasterizeShapeElement ecs;
             public NeedleActionIds na;
             public FKey16 keKey;
             public IRowData keRow;
@@ -181,7 +181,7 @@ namespace A
         {
             public KVV form;
             public int zIndex;
-            public EVV ect;
+            public RasterizeShapeElement ect;
             public NeedleActionIds na;
             public FKey16 keKey;
             public IRowData keRow;
@@ -275,7 +275,7 @@ namespace A
             private int state;
             private int current;
             private int initialThreadId;
-            public EVV ecw;
+            public RasterizeShapeElement ecw;
             private int column;
             public int ecx;
             private int index;
@@ -299,7 +299,7 @@ namespace A
             /// </summary>
             bool IEnumerator.MoveNext()
             {
-              EVV owner = ecw;
+              RasterizeShapeElement owner = ecw;
               if (state == 0)
               {
                 state = CUJ.J(441292);
@@ -355,7 +355,7 @@ namespace A
             [DebuggerHidden]
             IEnumerator<int> IEnumerable<int>.GetEnumerator()
             {
-              EVV.WVV enumerator;
+              RasterizeShapeElement.WVV enumerator;
               // The instance is reused as its own enumerator only the first time, and only on the
               // thread that created it. Any other call gets a fresh copy, so concurrent
               // enumerations do not share the index.
@@ -365,7 +365,7 @@ namespace A
                 enumerator = this;
               }
               else
-                enumerator = new EVV.WVV(0)
+                enumerator = new RasterizeShapeElement.WVV(0)
                 {
                   ecw = ecw
                 };
@@ -390,7 +390,7 @@ namespace A
             private int state;
             private int current;
             private int initialThreadId;
-            public EVV edb;
+            public RasterizeShapeElement edb;
             private int column;
             public int edc;
             private int index;
@@ -409,7 +409,7 @@ namespace A
 
             bool IEnumerator.MoveNext()
             {
-              EVV owner = edb;
+              RasterizeShapeElement owner = edb;
               if (state == 0)
               {
                 state = CUJ.J(441340);
@@ -460,14 +460,14 @@ namespace A
             [DebuggerHidden]
             IEnumerator<int> IEnumerable<int>.GetEnumerator()
             {
-              EVV.HVV enumerator;
+              RasterizeShapeElement.HVV enumerator;
               if (state == -2 && initialThreadId == SGWH.J())
               {
                 state = 0;
                 enumerator = this;
               }
               else
-                enumerator = new EVV.HVV(0)
+                enumerator = new RasterizeShapeElement.HVV(0)
                 {
                   edb = edb
                 };
@@ -639,7 +639,7 @@ namespace A
             private int state;
             private FVV current;
             private int initialThreadId;
-            public EVV edk;
+            public RasterizeShapeElement edk;
             private IEnumerator<FVV> innerEnumerator;
 
             [DebuggerHidden]
@@ -688,7 +688,7 @@ namespace A
               bool completed = false;
               try
               {
-                EVV owner = this.edk;
+                RasterizeShapeElement owner = this.edk;
                 bool resumeFirst = false;
                 bool resumeSecond = false;
                 switch (this.state)
@@ -805,14 +805,14 @@ namespace A
             [DebuggerHidden]
             IEnumerator<FVV> IEnumerable<FVV>.GetEnumerator()
             {
-              EVV.ZVV enumerator;
+              RasterizeShapeElement.ZVV enumerator;
               if (this.state == -2 && this.initialThreadId == SGWH.J())
               {
                 this.state = 0;
                 enumerator = this;
               }
               else
-                enumerator = new EVV.ZVV(0)
+                enumerator = new RasterizeShapeElement.ZVV(0)
                 {
                   edk = this.edk
                 };

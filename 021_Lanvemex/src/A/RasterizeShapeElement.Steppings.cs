@@ -14,7 +14,7 @@ namespace A
     /// <summary>
     /// Represents a <see cref="IShapeElement"/> prepared for rasterizing in the current ShapeMatrisStepping.
     /// </summary>
-    internal sealed partial class EVV : IRasterizeShapeElement
+    internal sealed partial class RasterizeShapeElement : IRasterizeShapeElement
     {
         /// <summary>
         /// Creates the widening steps of a shape line.
@@ -290,7 +290,7 @@ namespace A
         /// <returns>True if no rows remain that need the shape to be added.</returns>
         private bool acte(List<MultiSteppingInfo> finfolist, bool last)
         {
-            EVV.QAV counterScope = new EVV.QAV();
+            RasterizeShapeElement.QAV counterScope = new RasterizeShapeElement.QAV();
             // amo is cleared first, so rows left over from an earlier rasterizing run don't
             // survive. Only the rows added during this call decide the result.
             UFZ.J(amo); // All rows might be removed if rasterizing multiple times
@@ -299,17 +299,17 @@ namespace A
             // The set collects the lines whose items pass the filter. Lines outside this set
             // always get fresh steps from PH or CH.
             foreach (var item in System.Linq.Enumerable.Where<ITableItemRefShapeLine>(CEZ.J(ams).LineTable,
-                         EVV.bg.ebk ?? (EVV.bg.ebk = new Func<ITableItemRefShapeLine, bool>(EVV.bg.ebg.WH))))
+                         RasterizeShapeElement.bg.ebk ?? (RasterizeShapeElement.bg.ebk = new Func<ITableItemRefShapeLine, bool>(RasterizeShapeElement.bg.ebg.WH))))
             {
                 STT.J(defaultEdgesStepping, IAX.J(item));
             }
             KVV shapeArray = PEZ.J(ams);
-            using (var enumerator = KFZ.J(System.Linq.Enumerable.Where<MultiSteppingInfo>(finfolist, (Func<MultiSteppingInfo, bool>)EVV.bg.ebl ??
-                                             (EVV.bg.ebl = new Func<MultiSteppingInfo, bool>(EVV.bg.ebg.HH)))))
+            using (var enumerator = KFZ.J(System.Linq.Enumerable.Where<MultiSteppingInfo>(finfolist, (Func<MultiSteppingInfo, bool>)RasterizeShapeElement.bg.ebl ??
+                                             (RasterizeShapeElement.bg.ebl = new Func<MultiSteppingInfo, bool>(RasterizeShapeElement.bg.ebg.HH)))))
             {
                 while (MUJ.J(enumerator))
                 {
-                    var narrowingScope = new EVV.MAV();
+                    var narrowingScope = new RasterizeShapeElement.MAV();
                     narrowingScope.eck = counterScope;
                     narrowingScope.info = MFZ.J(enumerator);
                     FKey16 topKey = QFZ.J(narrowingScope.info);
@@ -366,7 +366,7 @@ namespace A
                             last);
                         continue;
                     }
-                    var itemScope = new EVV.KAV();
+                    var itemScope = new RasterizeShapeElement.KAV();
                     itemScope.ecl = narrowingScope;
                     int column = shapeBorderLast;
                     bool firstStep = (byte)CUJ.J(59516) != 0;
@@ -424,11 +424,11 @@ namespace A
                     }
                 }
             }
-            using (var enumerator = KFZ.J(System.Linq.Enumerable.Where<MultiSteppingInfo>(finfolist, EVV.bg.ebm ?? (EVV.bg.ebm = new Func<MultiSteppingInfo, bool>(EVV.bg.ebg.CH)))))
+            using (var enumerator = KFZ.J(System.Linq.Enumerable.Where<MultiSteppingInfo>(finfolist, RasterizeShapeElement.bg.ebm ?? (RasterizeShapeElement.bg.ebm = new Func<MultiSteppingInfo, bool>(RasterizeShapeElement.bg.ebg.CH)))))
             {
                 while (MUJ.J(enumerator))
                 {
-                    var wideningScope = new EVV.GAV();
+                    var wideningScope = new RasterizeShapeElement.GAV();
                     wideningScope.eco = counterScope;
                     wideningScope.info = MFZ.J(enumerator);
                     FKey16 topKey = QFZ.J(wideningScope.info);
@@ -478,7 +478,7 @@ namespace A
                             last);
                         continue;
                     }
-                    var itemScope = new EVV.UAV();
+                    var itemScope = new RasterizeShapeElement.UAV();
                     itemScope.ecp = wideningScope;
                     // Widening steps start one position before the shape's last column. When the
                     // width test below matches, they start on the last column itself.

@@ -12,7 +12,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace A
 {
-    internal sealed partial class EVV : IRasterizeShapeElement
+    internal sealed partial class RasterizeShapeElement : IRasterizeShapeElement
     {
         #region Methods
 
@@ -37,7 +37,7 @@ namespace A
             // The begin anchor is resolved against the base element of the same parent, while the
             // end anchor further down is resolved against this element. First throws if the parent
             // holds no base element.
-            var shapeElementOpposite = ams.Parent.GetElements().First((EVV e) => { return e.amt.ShapeElementType == ShapeElementType.Base; });
+            var shapeElementOpposite = ams.Parent.GetElements().First((RasterizeShapeElement e) => { return e.amt.ShapeElementType == ShapeElementType.Base; });
 
             Nullable<Position<int>> vecPtBegin;
             vecPtBegin = new Nullable<Position<int>>();

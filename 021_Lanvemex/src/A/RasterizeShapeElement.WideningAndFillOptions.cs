@@ -12,7 +12,7 @@ namespace A
     using System.Collections.Generic;
     using System.Linq;
 
-    internal sealed partial class EVV : IRasterizeShapeElement
+    internal sealed partial class RasterizeShapeElement : IRasterizeShapeElement
     {
         /// <summary>
         /// Resolves one shape line's widening, overlap flags and overlap amount, writing them into
@@ -277,7 +277,7 @@ namespace A
         /// </summary>
         private void WH(IShapeElementFillOptionsRef fillOptions)
         {
-            EVV.OAV fill = new EVV.OAV();
+            RasterizeShapeElement.OAV fill = new RasterizeShapeElement.OAV();
             fill.ecs = this;
             fill.form = PEZ.J(this.ams);
             fill.zIndex = OZZ.J(this.amt);
@@ -520,7 +520,7 @@ namespace A
         /// </summary>
         private void HH(IShapeElementFillOptionsRef fillOptions)
         {
-            EVV.BAV fill = new EVV.BAV();
+            RasterizeShapeElement.BAV fill = new RasterizeShapeElement.BAV();
             fill.ect = this;
             fill.form = PEZ.J(this.ams);
             fill.zIndex = OZZ.J(this.amt);
@@ -689,10 +689,10 @@ namespace A
             {
                 Position<int> position = this.get_WH();
                 int left = position.X;
-                EVV[] elements = CEZ.J(this.ams).GetElements();
+                RasterizeShapeElement[] elements = CEZ.J(this.ams).GetElements();
                 for (int index = CUJ.J(60532); index < elements.Length; index += CUJ.J(60544))
                 {
-                    EVV element = elements[index];
+                    RasterizeShapeElement element = elements[index];
                     if (!object.ReferenceEquals(element, this))
                     {
                         Position<int> elementPosition = element.get_WH();

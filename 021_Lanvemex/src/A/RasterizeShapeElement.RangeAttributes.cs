@@ -11,7 +11,7 @@ using System.Linq;
 
 namespace A
 {
-    sealed internal partial class EVV : Lanvemex.Components.Business.IRasterizeShapeElement
+    sealed internal partial class RasterizeShapeElement : Lanvemex.Components.Business.IRasterizeShapeElement
     {
         /// <summary>
         /// Rasterizes the shape. It collects the start and end needles where shape lines cross each
@@ -37,10 +37,10 @@ namespace A
                 return;
             }
 
-            List<EVV.TAV> upperInfoList;
+            List<RasterizeShapeElement.TAV> upperInfoList;
 
             upperInfoList = new List<TAV>();
-            List<EVV.TAV> lowerInfoList;
+            List<RasterizeShapeElement.TAV> lowerInfoList;
 
             lowerInfoList = new List<TAV>();
 
@@ -85,7 +85,7 @@ namespace A
                             // start. First throws if no such position exists in this row, so every
                             // vertical position needs a later horizontal one.
                             int horizontalFirstElement = System.Linq.Enumerable.First<int>((System.Collections.Generic.IEnumerable<int>)horizontalList, (Func<int, bool>)(o => o >= i));
-                            upperInfoList.Add(new EVV.TAV(leftKey, rowIndex, i, horizontalFirstElement, needleKey));
+                            upperInfoList.Add(new RasterizeShapeElement.TAV(leftKey, rowIndex, i, horizontalFirstElement, needleKey));
                         }
                     }
                 }
@@ -114,7 +114,7 @@ namespace A
                             // Mirror of the upper pass. It starts at a right key and ends at the
                             // first vertical position at or after it.
                             int verticalFirstElement = System.Linq.Enumerable.First<int>((System.Collections.Generic.IEnumerable<int>)verticalList, (Func<int, bool>)(o => o >= i));
-                            lowerInfoList.Add(new EVV.TAV(rightKey, rowIndex, i, verticalFirstElement, needleKey));
+                            lowerInfoList.Add(new RasterizeShapeElement.TAV(rightKey, rowIndex, i, verticalFirstElement, needleKey));
                         }
                     }
                 }

@@ -11,7 +11,7 @@ using Lanvemex.Components.Infrastructure;
 
 namespace A
 {
-    internal sealed partial class EVV : IRasterizeShapeElement
+    internal sealed partial class RasterizeShapeElement : IRasterizeShapeElement
     {
         /// <summary>
         /// Traces each row from amw + 1 through amx against the row before it and writes narrowed

@@ -18,7 +18,7 @@ namespace A
     /// Класс, описывающий процесс растеризации фигуры.
     /// </summary>
     [DebuggerDisplay("{shapeElement.ShapeElementType} #{Key}")]
-    internal sealed partial class EVV : IRasterizeShapeElement
+    internal sealed partial class RasterizeShapeElement : IRasterizeShapeElement
     {
         /// <summary>
         /// Trace switch shared by every instance of the class, because it is static.
@@ -99,7 +99,7 @@ namespace A
         /// <summary>
         /// Инициализация экземпляра.
         /// </summary>
-        public EVV(OVV state, IShapeElement shapeElement1)
+        public RasterizeShapeElement(OVV state, IShapeElement shapeElement1)
         {
             ams = state;
             amt = shapeElement1;
@@ -661,10 +661,10 @@ namespace A
                     CEZ.J(ams)
                         .LineTable
                         .Where(
-                            EVV.bg.ebh ??
-                            (EVV.bg.ebh =
+                            RasterizeShapeElement.bg.ebh ??
+                            (RasterizeShapeElement.bg.ebh =
                                 new Func<ITableItemRefShapeLine, bool>(
-                                    EVV.bg.ebg.J))));
+                                    RasterizeShapeElement.bg.ebg.J))));
             try
             {
                 while (MUJ.J(enumerator))
@@ -688,10 +688,10 @@ namespace A
                 KFZ.J(
                     multiSteppingInfos
                         .Where(
-                            EVV.bg.ebi ??
-                            (EVV.bg.ebi =
+                            RasterizeShapeElement.bg.ebi ??
+                            (RasterizeShapeElement.bg.ebi =
                                 new Func<MultiSteppingInfo, bool>(
-                                    EVV.bg.ebg.J))));
+                                    RasterizeShapeElement.bg.ebg.J))));
             try
             {
                 while (MUJ.J(enumerator2))
@@ -864,10 +864,10 @@ namespace A
                 KFZ.J(
                     multiSteppingInfos
                         .Where(
-                            EVV.bg.ebj ??
-                            (EVV.bg.ebj =
+                            RasterizeShapeElement.bg.ebj ??
+                            (RasterizeShapeElement.bg.ebj =
                                 new Func<MultiSteppingInfo, bool>(
-                                    EVV.bg.ebg.WH))));
+                                    RasterizeShapeElement.bg.ebg.WH))));
             try
             {
                 while (MUJ.J(enumerator2))
