@@ -15,7 +15,7 @@ namespace A
         /// The area of a knitting range placement (SingleShapeBusiness.KnittingRangeConversion.cs's area list): it starts at the height of
         /// the placement's line or mark and holds, one after the other, a segment for each sub range
         /// of the placement's knitting range (the range itself where it has none) as high as the
-        /// height the placement keeps for it (FXV's knitting heights, in cm and rows), each with the
+        /// height the placement keeps for it (KnittingRangePlacementBusiness's knitting heights, in cm and rows), each with the
         /// range's own density (none: the shape's) and index. It takes part where it holds a segment
         /// and, when a is set, its placement is active.
         /// </summary>

@@ -286,7 +286,7 @@ namespace Lanvemex.Vision
         /// </summary>
         public void RecalculateBodyItem(IKnittingRangePlacementDataViewModel knittingRangePlacementDataViewModel, bool withUpdate)
         {
-            ((A.FXV)this.asm.KnittingRangePlacementBusiness).UpdateKnittingRangePlacementSize(knittingRangePlacementDataViewModel, withUpdate);
+            ((A.KnittingRangePlacementBusiness)this.asm.KnittingRangePlacementBusiness).UpdateKnittingRangePlacementSize(knittingRangePlacementDataViewModel, withUpdate);
         }
 
         #region Sub item calculation and helper methods
@@ -401,7 +401,7 @@ namespace Lanvemex.Vision
                     // Ignore is set for each placement update and reset to None after it, so the
                     // knitting range placement is not processed again during its own update.
                     this.asm.IgnoreMode = Ignore.KnittingRangePlacement;
-                    ((A.FXV)this.asm.KnittingRangePlacementBusiness).UpdateKnittingRangePlacementSize(placementData, true);
+                    ((A.KnittingRangePlacementBusiness)this.asm.KnittingRangePlacementBusiness).UpdateKnittingRangePlacementSize(placementData, true);
                     this.asm.IgnoreMode = Ignore.None;
                 }
 

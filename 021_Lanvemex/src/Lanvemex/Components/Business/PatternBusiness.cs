@@ -16,7 +16,7 @@ namespace Lanvemex.Components.Business
             ShapeMarkBusiness = new Lanvemex.Vision.Business.Shape.ShapeMarkBusiness(this);
             StitchDensityBusiness = new Lanvemex.Vision.Business.StitchDensity.StitchDensityBusiness(this);
             MeasurementBusiness = new Lanvemex.Vision.Business.MeasurementBusiness(this);
-            KnittingRangePlacementBusiness = new A.FXV(this);
+            KnittingRangePlacementBusiness = new A.KnittingRangePlacementBusiness(this);
             KnittingRangeBusiness = new Lanvemex.Vision.KnittingRangeBusiness(this);
             YarnManager = new YarnManager();
             ControlDimensioningBusiness = new ControlDimensioningBusiness(this);

@@ -10,11 +10,11 @@ using Lanvemex.Components.Presentation;
 
 namespace A
 {
-    internal sealed partial class FXV : IKnittingRangePlacementBusiness
+    internal sealed partial class KnittingRangePlacementBusiness : IKnittingRangePlacementBusiness
     {
         private readonly PatternBusiness context;
 
-        public FXV(PatternBusiness context)
+        public KnittingRangePlacementBusiness(PatternBusiness context)
         {
             this.context = context;
         }

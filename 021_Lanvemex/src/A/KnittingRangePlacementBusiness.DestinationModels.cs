@@ -2,7 +2,7 @@ using Lanvemex.Components.ViewModelFactory;
 
 namespace A
 {
-    internal sealed partial class FXV
+    internal sealed partial class KnittingRangePlacementBusiness
     {
         /// <summary>
         /// The placement's heights of the sub knitting-range types follow the sub items of its
