@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace A {
-    internal sealed partial class VIV : Lanvemex.Components.Business.IUsedFlagChecker {
+    internal sealed partial class UsedFlagChecker : Lanvemex.Components.Business.IUsedFlagChecker {
         /// <summary>
         /// Rebuilds the used sets for one shape from scratch, then writes IsUsed on every table row
         /// of the kinds handled below. Dimensioning items with no concrete values are removed from

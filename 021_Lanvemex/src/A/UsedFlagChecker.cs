@@ -8,7 +8,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace A
 {
-	internal sealed partial class VIV : IUsedFlagChecker
+	internal sealed partial class UsedFlagChecker : IUsedFlagChecker
 	{
 		private sealed partial class ELV
 		{
@@ -16,7 +16,7 @@ namespace A
 			{
 				// Rows that fail the range-mark filter contribute no keys at all, including the CA
 				// and Ma keys collected after the loop.
-				if (!VIV.J(row, markRowRanges))
+				if (!UsedFlagChecker.J(row, markRowRanges))
 				{
 					return;
 				}
@@ -150,7 +150,7 @@ namespace A
 		{
 			public ITableData tableData;
 
-			public VIV ffb;
+			public UsedFlagChecker ffb;
 
 			/// <summary>
 			/// Reconciles one table against the keys gathered from the rows; unknown kinds and
@@ -363,7 +363,7 @@ namespace A
 
 		private sealed class SLV
 		{
-			public VIV ffc;
+			public UsedFlagChecker ffc;
 
 			public Guid regionId;
 

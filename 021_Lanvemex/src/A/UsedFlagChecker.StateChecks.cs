@@ -19,7 +19,7 @@ namespace A
 	/// <see cref="avb"/>, then the table closure (<see cref="FLV"/>) writes IsUsed on the rows of
 	/// each table from those keys.
 	/// </summary>
-	internal sealed partial class VIV
+	internal sealed partial class UsedFlagChecker
 	{
 		/// <summary>The table kinds whose used flags the checks rebuild.</summary>
 		private readonly TableKind[] aut =
@@ -255,7 +255,7 @@ namespace A
 
 		private sealed partial class ELV
 		{
-			public VIV ffa;
+			public UsedFlagChecker ffa;
 
 			public IEnumerable<ControlDataKind> kinds;
 

@@ -6,7 +6,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// The grading check's (<see cref="VIV.CheckGradingShapeData"/>) reads of the view models: the
+	/// The grading check's (<see cref="UsedFlagChecker.CheckGradingShapeData"/>) reads of the view models: the
 	/// pattern element a shape element is filled with or a shape mark places, and a patterned
 	/// colour's pattern.
 	/// </summary>
