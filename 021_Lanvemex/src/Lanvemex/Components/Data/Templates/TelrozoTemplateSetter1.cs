@@ -217,7 +217,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Repetitions=0;
                 shapeLine.SetS("StartRatio", -1.57);
                 shapeLine.SetS("EndRatio", 0.9018);
-                shapeLine.Angle=(ushort)0;
+                shapeLine.Angle=0;
                 shapeLine.ShapeMainLineType=ShapeMainLineType.Secondary;
                 shapeLine.SetS("StartKey", "A201");
                 shapeLine.SetS("RotationDirection", 1);
@@ -234,7 +234,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Repetitions=0;
                 shapeLine.SetS("StartRatio", 0);
                 shapeLine.SetS("EndRatio", -1);
-                shapeLine.Angle=(ushort)0;
+                shapeLine.Angle=0;
                 shapeLine.ShapeMainLineType=ShapeMainLineType.MainLine;
                 shapeLine.SetS("StartKey", "A001");
                 shapeLine.SetS("RotationDirection", 0);
@@ -264,7 +264,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Repetitions=0;
                 shapeLine.SetS("StartRatio", -1.57);
                 shapeLine.SetS("EndRatio", 0.9018);
-                shapeLine.Angle=(ushort)0;
+                shapeLine.Angle=0;
                 shapeLine.ShapeMainLineType=ShapeMainLineType.Secondary;
                 shapeLine.SetS("StartKey", "A201");
                 shapeLine.SetS("RotationDirection", 1);
@@ -281,7 +281,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Repetitions=0;
                 shapeLine.SetS("StartRatio", 0);
                 shapeLine.SetS("EndRatio", -1);
-                shapeLine.Angle=(ushort)0;
+                shapeLine.Angle=0;
                 shapeLine.ShapeMainLineType=ShapeMainLineType.MainLine;
                 shapeLine.SetS("StartKey", "A001");
                 shapeLine.SetS("RotationDirection", 0);
@@ -319,7 +319,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Repetitions=0;
                 shapeLine.SetS("StartRatio", -1);
                 shapeLine.SetS("EndRatio", 0.9018);
-                shapeLine.Angle=(ushort)0;
+                shapeLine.Angle=0;
                 shapeLine.SetS("StartKey", "DA");
                 shapeLine.SetS("Key", "");
                 shapeLine.SetS("Reference", "");
@@ -330,12 +330,12 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Width=0;
                 // Only the second and fourth hip lines set Steps to 1 and clear EndReference. The
                 // first and third lines leave both as NewItem provides them.
-                shapeLine.StepsCount=(ushort)1;
+                shapeLine.StepsCount=1;
                 shapeLine.Height=0;
                 shapeLine.Repetitions=0;
                 shapeLine.SetS("StartRatio", 0.9018);
                 shapeLine.SetS("EndRatio", -1.57);
-                shapeLine.Angle=(ushort)0;
+                shapeLine.Angle=0;
                 shapeLine.ShapeMainLineType=ShapeMainLineType.MainLine;
                 shapeLine.SetS("StartKey", "HP");
                 shapeLine.SetS("EndReference", "");
@@ -351,7 +351,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Repetitions=0;
                 shapeLine.SetS("StartRatio", 0);
                 shapeLine.SetS("EndRatio", 1.57);
-                shapeLine.Angle=(ushort)0;
+                shapeLine.Angle=0;
                 shapeLine.SetS("StartKey", "AA02");
                 shapeLine.SetS("Key", "");
                 shapeLine.SetS("Reference", "");
@@ -361,12 +361,12 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineLocationForMainLine=LineLocation.Inside;
                 shapeLine.SetS("CurveDepth", 90);
                 shapeLine.Width=0;
-                shapeLine.StepsCount=(ushort)1;
+                shapeLine.StepsCount=1;
                 shapeLine.Height=0;
                 shapeLine.Repetitions=0;
                 shapeLine.SetS("StartRatio", 1.57);
                 shapeLine.SetS("EndRatio", -1);
-                shapeLine.Angle=(ushort)0;
+                shapeLine.Angle=0;
                 shapeLine.ShapeMainLineType=ShapeMainLineType.Secondary;
                 shapeLine.SetS("StartKey", "AA77");
                 shapeLine.SetS("EndReference", "");
@@ -401,7 +401,7 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.Repetitions=0;
                 lastLine.SetS("StartRatio", -1);
                 lastLine.SetS("EndRatio", 0.9018);
-                lastLine.Angle=(ushort)0;
+                lastLine.Angle=0;
                 lastLine.SetS("StartKey", "DA");
                 lastLine.SetS("Key", "");
                 lastLine.SetS("Reference", "");
@@ -410,12 +410,12 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.ShapeCurveTypeForMainLine=ShapeCurveType.Line;
                 lastLine.SetS("CurveDepth", 90);
                 lastLine.Width=0;
-                lastLine.StepsCount=(ushort)1;
+                lastLine.StepsCount=1;
                 lastLine.Height=0;
                 lastLine.Repetitions=0;
                 lastLine.SetS("StartRatio", 0.9018);
                 lastLine.SetS("EndRatio", -1.57);
-                lastLine.Angle=(ushort)0;
+                lastLine.Angle=0;
                 lastLine.ShapeMainLineType=ShapeMainLineType.MainLine;
                 lastLine.SetS("StartKey", "HP");
                 lastLine.SetS("EndReference", "");
@@ -431,7 +431,7 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.Repetitions=0;
                 lastLine.SetS("StartRatio", 0);
                 lastLine.SetS("EndRatio", 1.57);
-                lastLine.Angle=(ushort)0;
+                lastLine.Angle=0;
                 lastLine.SetS("StartKey", "AA02");
                 lastLine.SetS("Key", "");
                 lastLine.SetS("Reference", "");
@@ -441,12 +441,12 @@ namespace Lanvemex.Components.Data.Templates
                 lastLine.LineLocationForMainLine=LineLocation.Inside;
                 lastLine.SetS("CurveDepth", 90);
                 lastLine.Width=0;
-                lastLine.StepsCount=(ushort)1;
+                lastLine.StepsCount=1;
                 lastLine.Height=0;
                 lastLine.Repetitions=0;
                 lastLine.SetS("StartRatio", 1.57);
                 lastLine.SetS("EndRatio", -1);
-                lastLine.Angle=(ushort)0;
+                lastLine.Angle=0;
                 lastLine.ShapeMainLineType=ShapeMainLineType.Secondary;
                 lastLine.SetS("StartKey", "AA77");
                 lastLine.SetS("EndReference", "");

@@ -414,7 +414,7 @@ namespace Lanvemex.Components.Data.Templates {
                 var shapeElement = singleShape.CreateBaseShapeElement();
                 // Group FabricPieceOthers with order number 108 places the new shape in the size's
                 // drawing order.
-                singleShape.SetShapeOrderAndGroup(ShapeGroupOrderNo.FabricPieceOthers, (short)108);
+                singleShape.SetShapeOrderAndGroup(ShapeGroupOrderNo.FabricPieceOthers, 108);
                 singleShape.ShapeInputType = ShapeInputType.CenterBackfront;
                 // The note text is stored as written, with its option list separated by commas.
                 singleShape.SetS("CustomNoteText", "all_calc: [t19] v=1,n=1,c=red,l=0.5,s=-0.5");

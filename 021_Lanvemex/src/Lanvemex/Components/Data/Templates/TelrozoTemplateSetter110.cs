@@ -566,7 +566,7 @@ namespace Lanvemex.Components.Data.Templates
                 sh.SetShapeInputType((ShapeInputType)1);
                 sh.SetSortNo(900);
                 IShapeElement shEl = sh.GetShapeElement();
-                shEl.SetSymetricalType((ShapeMirrorType)0);
+                shEl.SetSymetricalType(0);
                 // The union keys go up in steps of 4, from 448140 to 448204: 17 keys in all.
                 shEl.AddUnionKeyOrIdOf(new Key16(448140));
                 shEl.AddUnionKeyOrIdOf(new Key16(448144));
@@ -587,7 +587,7 @@ namespace Lanvemex.Components.Data.Templates
                 shEl.AddUnionKeyOrIdOf(new Key16(448204));
                 ITableRefShapeLine shLR = sh.GetTableRefShapeLine();
                 ITableItemRefShapeLine lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 // A value of 2000 in "In100Percent" units is used for both axes on almost every
                 // line.
                 lines.SetDeltaRelXIn100Percent(2000);
@@ -604,8 +604,8 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetIsFilled(false);
                 // Line sort numbers go up by 10, from 300 to 500. The value is cast to ushort, so
                 // it must stay at or below 65535.
-                lines.SetSortNo((ushort)300);
-                lines.SetMainLineType((ShapeMainLineType)0);
+                lines.SetSortNo(300);
+                lines.SetMainLineType(0);
                 lines.GetLineTextTransformationData().SetPosDeltaRelXIn100Percent(0);
                 lines.GetLineTextTransformationData().SetPosDeltaRelYIn100Percent(200);
                 lines.GetLineTextTransformationData().SetRotateDeltaRelAngleInDegree(0);
@@ -621,7 +621,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetDeltaRelYIn100Percent(2000);
                 // The lines from here on are placed relative to a line, not as free points.
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)310);
+                lines.SetSortNo(310);
                 lines.SetTextGenTitleGuid(new Guid("1050c014-a25a-439f-ac71-6366c9813a28"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency X 100");
@@ -635,7 +635,7 @@ namespace Lanvemex.Components.Data.Templates
                 // below.
                 lines.SetCurveLinePositionIn100Percent(2000);
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)320);
+                lines.SetSortNo(320);
                 lines.SetTextGenTitleGuid(new Guid("abe8f13a-51bf-4284-abba-2b096747688c"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency Y 100");
@@ -648,7 +648,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetDeltaRelYIn100Percent(2000);
                 lines.SetDeltaRelAngleInDegree(90);
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)330);
+                lines.SetSortNo(330);
                 lines.SetTextGenTitleGuid(new Guid("77942cee-10f4-4b53-b13b-4ef07ef55dfe"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency Y -100");
@@ -663,7 +663,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetDeltaRelYIn100Percent(2000);
                 lines.SetCurveLinePositionIn100Percent(-2000);
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)340);
+                lines.SetSortNo(340);
                 lines.SetTextGenTitleGuid(new Guid("ff9b5a9f-eb89-4c43-a40a-106daad45b5c"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency X -200");
@@ -672,7 +672,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)350);
+                lines.SetSortNo(350);
                 lines.SetTextGenTitleGuid(new Guid("62e1f01b-0dd3-40a9-8c5e-b8f2a64dd004"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency X 0 = Start");
@@ -680,7 +680,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)360);
+                lines.SetSortNo(360);
                 lines.SetTextGenTitleGuid(new Guid("366d3f60-4689-479d-86da-97c3c9caef4f"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency Y 0 = Start");
@@ -688,7 +688,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)370);
+                lines.SetSortNo(370);
                 lines.SetTextGenTitleGuid(new Guid("de5f4b60-5e1b-4dee-8e29-835ec56f2e30"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency Grid Base X");
@@ -696,7 +696,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)380);
+                lines.SetSortNo(380);
                 lines.SetTextGenTitleGuid(new Guid("132b449a-dae7-4d5c-8d5d-5d73ab67fe8b"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency Y 0 = Start");
@@ -704,7 +704,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)390);
+                lines.SetSortNo(390);
                 lines.SetTextGenTitleGuid(new Guid("bc77087f-62ac-44da-beed-8342f11987d9"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Original Point 1");
@@ -712,7 +712,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)400);
+                lines.SetSortNo(400);
                 lines.SetTextGenTitleGuid(new Guid("b5a139be-a59d-4b34-ba83-cfc71b8a5fd0"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Original Point 2");
@@ -720,7 +720,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)410);
+                lines.SetSortNo(410);
                 lines.SetTextGenTitleGuid(new Guid("ca8ea16b-1f4a-4b07-8040-050ab62410cc"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Original Point 3");
@@ -728,7 +728,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)420);
+                lines.SetSortNo(420);
                 lines.SetTextGenTitleGuid(new Guid("34230d09-3c6f-46a3-abbe-b70938085ee2"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Original Point 4");
@@ -736,7 +736,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)430);
+                lines.SetSortNo(430);
                 lines.SetTextGenTitleGuid(new Guid("c0ec0d0e-57cd-4e96-8a94-55bc991a0134"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Original Point 5");
@@ -744,7 +744,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)440);
+                lines.SetSortNo(440);
                 lines.SetTextGenTitleGuid(new Guid("ef644d10-0535-4722-8607-f50b902bc6df"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Original Point 6");
@@ -752,7 +752,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)450);
+                lines.SetSortNo(450);
                 lines.SetTextGenTitleGuid(new Guid("ba8bed7e-0ec8-4b0d-8b64-b1a96d3d04e0"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Original Point 7");
@@ -760,7 +760,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)460);
+                lines.SetSortNo(460);
                 lines.SetTextGenTitleGuid(new Guid("8339d50e-60a0-44ba-99ef-850db46ce9e9"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Original Point 8");
@@ -768,7 +768,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)470);
+                lines.SetSortNo(470);
                 lines.SetTextGenTitleGuid(new Guid("a9a817f4-738f-4c7f-9238-9f375f43b670"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency X 100 opt");
@@ -776,7 +776,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)480);
+                lines.SetSortNo(480);
                 lines.SetTextGenTitleGuid(new Guid("9b0b636b-b52d-411f-bb89-24f354c9a527"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency Y -100 opt");
@@ -785,18 +785,18 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)490);
+                lines.SetSortNo(490);
                 lines.SetTextGenTitleGuid(new Guid("f02fae89-316f-455a-9039-b9ee6c972eb3"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency Y 0 opt");
                 lines.SetKeyInShape(442);
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
                 lines.SetRelativeToLine(true);
-                lines.SetSortNo((ushort)500);
+                lines.SetSortNo(500);
                 lines.SetTextGenTitleGuid(new Guid("762e33ef-5342-40b0-9761-58ff97d21fb3"));
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency X 0 opt");
@@ -831,7 +831,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetKeyInShape(411);
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -841,7 +841,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetKeyInShape(412);
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -858,7 +858,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetKeyInShape(413);
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
                 lines.SetLineLocation((LineLocation)1);
@@ -872,7 +872,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetKeyInShape(414);
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -887,7 +887,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetKeyInShape(415);
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -907,7 +907,7 @@ namespace Lanvemex.Components.Data.Templates
                 ITableRefShapeMark shapeMark = sh.GetTableRefShapeMark();
                 ITableItemRefShapeMark mark = shapeMark.CreateTableItemRefShapeMark();
                 // Every mark in this shape uses line position 0 and side kind 142406.
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(142406));
                 mark.SetKeyInShape(142478);
                 // Only the first mark sets a content kind and a definition string. The others are
@@ -918,7 +918,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.SetNameA("XA");
                 shapeMark.AddTableItemRefShapeMark(mark);
                 mark = shapeMark.CreateTableItemRefShapeMark();
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(142406));
                 // Marks are set 6 mm above or below the line. The layout position numbers 1 to 4
                 // keep them apart.
@@ -929,7 +929,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.SetNameA("XA x SCALE");
                 shapeMark.AddTableItemRefShapeMark(mark);
                 mark = shapeMark.CreateTableItemRefShapeMark();
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(142406));
                 mark.SetLayoutPositionInDoubleMm(new Position<double>(0.0, -6.0));
                 mark.SetRotateXAxisDegreeAngle(0);
@@ -938,7 +938,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.SetNameA("-XT");
                 shapeMark.AddTableItemRefShapeMark(mark);
                 mark = shapeMark.CreateTableItemRefShapeMark();
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(142406));
                 mark.SetLayoutPositionInDoubleMm(new Position<double>(0.0, -6.0));
                 mark.SetRotateXAxisDegreeAngle(0);
@@ -947,7 +947,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.SetNameA("-XT x SCALE");
                 shapeMark.AddTableItemRefShapeMark(mark);
                 mark = shapeMark.CreateTableItemRefShapeMark();
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(142406));
                 mark.SetLayoutPositionInDoubleMm(new Position<double>(0.0, -6.0));
                 mark.SetRotateXAxisDegreeAngle(0);
@@ -963,10 +963,10 @@ namespace Lanvemex.Components.Data.Templates
                 // This shape uses input type 0 and sort number 600. The first shape used input
                 // type 1 and sort number 900.
                 sh.AddFromTo(258208, 258212);
-                sh.SetShapeInputType((ShapeInputType)0);
+                sh.SetShapeInputType(0);
                 sh.SetSortNo(600);
                 IShapeElement shEl = sh.GetShapeElement();
-                shEl.SetSymetricalType((ShapeMirrorType)0);
+                shEl.SetSymetricalType(0);
                 shEl.AddUnionKeyOrIdOf(new Key16(258224));
                 shEl.AddUnionKeyOrIdOf(new Key16(258228));
                 shEl.AddUnionKeyOrIdOf(new Key16(258232));
@@ -980,7 +980,7 @@ namespace Lanvemex.Components.Data.Templates
                 shEl.AddUnionKeyOrIdOf(new Key16(258264));
                 ITableRefShapeLine shLR = sh.GetTableRefShapeLine();
                 ITableItemRefShapeLine lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
                 // Only the "Main" line of this shape sets millimetre deltas, 100 on each axis.
@@ -991,7 +991,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetKeyInShape(141905);
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
                 lines.SetIsFilled(true);
@@ -1000,7 +1000,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetKeyInShape(141965);
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -1013,7 +1013,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetGenTitleGuidInLine(new Guid("38334dcc-bc13-4ab9-a061-a700ffdaa040"));
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -1024,7 +1024,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetGenTitleGuidInLine(new Guid("38334dcc-bc13-4ab9-a061-a700ffdaa040"));
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -1034,7 +1034,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetGenTitleGuidInLine(new Guid("08a3cb4b-a27d-43b8-be4f-4a98157ffd8d"));
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -1044,7 +1044,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetGenTitleGuidInLine(new Guid("08a3cb4b-a27d-43b8-be4f-4a98157ffd8d"));
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -1055,18 +1055,18 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetGenTitleGuidInLine(new Guid("29298bf9-8235-4986-9e1c-1f753e70bb88"));
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
-                lines.SetMainLineType((ShapeMainLineType)0);
+                lines.SetMainLineType(0);
                 lines.SetNameB("Palette");
                 lines.SetNameA("-XU");
                 lines.SetKeyInShape(145664);
                 lines.SetGenTitleGuidInLine(new Guid("e9086695-6cea-4075-9ed1-7ac051789c6f"));
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -1077,11 +1077,11 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetGenTitleGuidInLine(new Guid("c19dfef5-b08e-48b4-8f78-0e726389cfa1"));
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
-                lines.SetMainLineType((ShapeMainLineType)0);
+                lines.SetMainLineType(0);
                 lines.SetNameB("Palette");
                 lines.SetNameA("YA");
                 lines.SetKeyInShape(151732);
@@ -1089,7 +1089,7 @@ namespace Lanvemex.Components.Data.Templates
                 shLR.AddTableItemRefShapeLine(lines);
                 ITableRefShapeMark shapeMark = sh.GetTableRefShapeMark();
                 ITableItemRefShapeMark mark = shapeMark.CreateTableItemRefShapeMark();
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(145686));
                 // Content kind 3 marks carry a free comment separator instead of a definition
                 // string.
@@ -1104,7 +1104,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.SetLayoutPositionNumber(1);
                 shapeMark.AddTableItemRefShapeMark(mark);
                 mark = shapeMark.CreateTableItemRefShapeMark();
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(145686));
                 mark.SetLayoutPositionInDoubleMm(new Position<double>(0.0, -2.0));
                 mark.SetLayoutPositionNumber(1);
@@ -1115,7 +1115,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.SetKeyInShape(62417);
                 shapeMark.AddTableItemRefShapeMark(mark);
                 mark = shapeMark.CreateTableItemRefShapeMark();
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(145686));
                 mark.SetLayoutPositionInDoubleMm(new Position<double>(0.0, 2.0));
                 mark.SetLayoutPositionNumber(1);
@@ -1126,7 +1126,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.SetKeyInShape(62417);
                 shapeMark.AddTableItemRefShapeMark(mark);
                 mark = shapeMark.CreateTableItemRefShapeMark();
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(145686));
                 mark.SetLayoutPositionInDoubleMm(new Position<double>(0.0, 8.0));
                 mark.SetLayoutPositionNumber(1);
@@ -1143,10 +1143,10 @@ namespace Lanvemex.Components.Data.Templates
                 IShapeElement shE = sh.GetShapeElement();
                 // This third shape uses sort number 700 and six union keys, from 258972 to 258992.
                 sh.AddFromTo(258932, 258936);
-                sh.SetShapeInputType((ShapeInputType)0);
+                sh.SetShapeInputType(0);
                 sh.SetSortNo(700);
                 IShapeElement shEl = sh.GetShapeElement();
-                shEl.SetSymetricalType((ShapeMirrorType)0);
+                shEl.SetSymetricalType(0);
                 shEl.AddUnionKeyOrIdOf(new Key16(258972));
                 shEl.AddUnionKeyOrIdOf(new Key16(258976));
                 shEl.AddUnionKeyOrIdOf(new Key16(258980));
@@ -1155,7 +1155,7 @@ namespace Lanvemex.Components.Data.Templates
                 shEl.AddUnionKeyOrIdOf(new Key16(258992));
                 ITableRefShapeLine shLR = sh.GetTableRefShapeLine();
                 ITableItemRefShapeLine lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
                 lines.SetNameB("Palette");
@@ -1163,7 +1163,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetKeyInShape(141905);
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
                 lines.SetIsFilled(true);
@@ -1172,7 +1172,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetKeyInShape(141965);
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -1181,7 +1181,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetKeyInShape(141935);
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -1191,7 +1191,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetKeyInShape(141946);
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -1203,7 +1203,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetGenTitleGuidInLine(new Guid("08a3cb4b-a27d-43b8-be4f-4a98157ffd8d"));
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -1213,7 +1213,7 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetGenTitleGuidInLine(new Guid("08a3cb4b-a27d-43b8-be4f-4a98157ffd8d"));
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -1224,18 +1224,18 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetGenTitleGuidInLine(new Guid("29298bf9-8235-4986-9e1c-1f753e70bb88"));
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
-                lines.SetMainLineType((ShapeMainLineType)0);
+                lines.SetMainLineType(0);
                 lines.SetNameB("Palette");
                 lines.SetNameA("-XU");
                 lines.SetKeyInShape(145664);
                 lines.SetGenTitleGuidInLine(new Guid("e9086695-6cea-4075-9ed1-7ac051789c6f"));
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
@@ -1246,11 +1246,11 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetGenTitleGuidInLine(new Guid("c19dfef5-b08e-48b4-8f78-0e726389cfa1"));
                 shLR.AddTableItemRefShapeLine(lines);
                 lines = shLR.CreateTableItemRefShapeLine();
-                lines.SetCurveType((ShapeCurveType)0);
+                lines.SetCurveType(0);
                 lines.SetLineLocation((LineLocation)1);
                 lines.SetDeltaRelXIn100Percent(2000);
                 lines.SetDeltaRelYIn100Percent(2000);
-                lines.SetMainLineType((ShapeMainLineType)0);
+                lines.SetMainLineType(0);
                 lines.SetNameB("Palette");
                 lines.SetNameA("YA");
                 lines.SetKeyInShape(151732);
@@ -1260,7 +1260,7 @@ namespace Lanvemex.Components.Data.Templates
                 // These comment marks repeat those of the second shape, with the same separators
                 // and positions.
                 ITableItemRefShapeMark mark = shapeMark.CreateTableItemRefShapeMark();
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(145686));
                 mark.SetMarkContentKind((MarkContentKind)3);
                 mark.SetFreeCommentSeperator("edf8ab82-e358-4cf0-9eb3-f291ac29ebe1");
@@ -1271,7 +1271,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.SetLayoutPositionNumber(1);
                 shapeMark.AddTableItemRefShapeMark(mark);
                 mark = shapeMark.CreateTableItemRefShapeMark();
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(145686));
                 mark.SetLayoutPositionInDoubleMm(new Position<double>(0.0, -2.0));
                 mark.SetLayoutPositionNumber(1);
@@ -1282,7 +1282,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.SetKeyInShape(62417);
                 shapeMark.AddTableItemRefShapeMark(mark);
                 mark = shapeMark.CreateTableItemRefShapeMark();
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(145686));
                 mark.SetLayoutPositionInDoubleMm(new Position<double>(0.0, 2.0));
                 mark.SetLayoutPositionNumber(1);
@@ -1293,7 +1293,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.SetKeyInShape(62417);
                 shapeMark.AddTableItemRefShapeMark(mark);
                 mark = shapeMark.CreateTableItemRefShapeMark();
-                mark.SetMarkLinePos((ShapeMarkLinePos)0);
+                mark.SetMarkLinePos(0);
                 mark.SetSideKindInShape(new Key16(145686));
                 mark.SetLayoutPositionInDoubleMm(new Position<double>(0.0, 8.0));
                 mark.SetLayoutPositionNumber(1);

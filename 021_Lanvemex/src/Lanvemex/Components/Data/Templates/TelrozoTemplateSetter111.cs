@@ -381,7 +381,7 @@ namespace Lanvemex.Components.Data.Templates
             // Only this piece sets a feed edge.
             fabricPiece.JunctionEdgeId = new Key16(2000);
             fabricPiece.ShapeKind = SingleShapeKind.Simple;
-            fabricPiece.FeedEdgeId = (ushort)3000;
+            fabricPiece.FeedEdgeId = 3000;
             fabricPiece.JunctionEdgeNoStart = new Key16(274);
             fabricPiece.JunctionEdgeNoEnd = new Key16(72);
             fabricPiece.LinkingRowPosition = LinkingRowPositionKind.ShapeRow;

@@ -46,7 +46,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Input thickness order here is 13 then 17; the second shape below uses 17 then
                 // 13, giving the two shapes mirrored values.
                 singleShape.SetInputOperationThickness(13, 17);
-                singleShape.ShapeInputType = (ShapeInputType)0;
+                singleShape.ShapeInputType = 0;
                 singleShape.GradingBaseLineType = (ShapeGradingBaseLineType)1;
 
                 IShapeElement shapeElementLeft = singleShape.ShapeElements().First();
@@ -54,7 +54,7 @@ namespace Lanvemex.Components.Data.Templates
                 // This shape's left element uses mirror type 0, while the shape added further down
                 // uses 1; the two shapes differ mainly in this setting, the thickness order and
                 // the grading base line type.
-                shapeElementLeft.MirrorType = (ShapeMirrorType)0;
+                shapeElementLeft.MirrorType = 0;
                 // Control points are added in ascending key order: 39, 40, 43, 63.
                 shapeElementLeft.AddNewControlPoint(new Key16(39));
                 shapeElementLeft.AddNewControlPoint(new Key16(40));
@@ -72,12 +72,12 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine.Slot1Number = 1L;
                 itemRefShapeLine.Slot2Number = 5L;
-                itemRefShapeLine.Slot2Index = (byte)0;
+                itemRefShapeLine.Slot2Index = 0;
                 itemRefShapeLine.Slot3Number = 6L;
                 itemRefShapeLine.Slot4Number = 7L;
                 itemRefShapeLine.Slot5Number = 4.0;
                 itemRefShapeLine.Slot6Number = 4.8;
-                itemRefShapeLine.Slot7Index = (ushort)32;
+                itemRefShapeLine.Slot7Index = 32;
                 itemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine.LineStart = 3;
                 // 1L != 0L is a constant true; the same form sets ShowNumInPattern below.
@@ -98,7 +98,7 @@ namespace Lanvemex.Components.Data.Templates
                 // 5.4000000000000004 is the nearest double to 5.4, written out in full; it is the
                 // same value as 5.4.
                 itemRefShapeLine.Slot6Number = 5.4000000000000004;
-                itemRefShapeLine.Slot7Index = (ushort)45;
+                itemRefShapeLine.Slot7Index = 45;
                 itemRefShapeLine.LineStart = 5;
                 itemRefShapeLine.IsCPVisible = 1L != 0L;
                 itemRefShapeLine.SortOrder = 2147483648u;
@@ -107,15 +107,15 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine = refShapeLine.AddNewRefShapeLine();
 
                 itemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
-                itemRefShapeLine.LineLocationForMainLine = (LineLocation)0;
+                itemRefShapeLine.LineLocationForMainLine = 0;
                 itemRefShapeLine.Slot1Number = 3L;
                 itemRefShapeLine.Slot2Number = 5L;
-                itemRefShapeLine.Slot2Index = (byte)0;
+                itemRefShapeLine.Slot2Index = 0;
                 itemRefShapeLine.Slot3Number = 6L;
                 itemRefShapeLine.Slot4Number = 7L;
                 itemRefShapeLine.Slot5Number = 4.25;
                 itemRefShapeLine.Slot6Number = 5.4000000000000004;
-                itemRefShapeLine.Slot7Index = (ushort)32;
+                itemRefShapeLine.Slot7Index = 32;
                 itemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine.LineStart = 3;
                 itemRefShapeLine.IsCPVisible = 1L != 0L;
@@ -125,14 +125,14 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine = refShapeLine.AddNewRefShapeLine();
 
                 itemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
-                itemRefShapeLine.LineLocationForMainLine = (LineLocation)0;
+                itemRefShapeLine.LineLocationForMainLine = 0;
                 itemRefShapeLine.Slot1Number = 4L;
                 itemRefShapeLine.Slot2Number = 5L;
                 itemRefShapeLine.Slot3Number = 6L;
                 itemRefShapeLine.Slot4Number = 7L;
                 itemRefShapeLine.Slot5Number = 4L;
                 itemRefShapeLine.Slot6Number = 4.8;
-                itemRefShapeLine.Slot7Index = (ushort)32;
+                itemRefShapeLine.Slot7Index = 32;
                 itemRefShapeLine.IsCPVisible = 1L != 0L;
                 itemRefShapeLine.SortOrder = 2147483648u;
                 itemRefShapeLine.ShowNumInPattern = 1L != 0L;
@@ -166,12 +166,12 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine2.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
                 itemRefShapeLine2.Slot1Number = 1L;
                 itemRefShapeLine2.Slot2Number = 5L;
-                itemRefShapeLine2.Slot2Index = (byte)0;
+                itemRefShapeLine2.Slot2Index = 0;
                 itemRefShapeLine2.Slot3Number = 6L;
                 itemRefShapeLine2.Slot4Number = 7L;
                 itemRefShapeLine2.Slot5Number = 4.0;
                 itemRefShapeLine2.Slot6Number = 4.8;
-                itemRefShapeLine2.Slot7Index = (ushort)32;
+                itemRefShapeLine2.Slot7Index = 32;
                 itemRefShapeLine2.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine2.LineStart = 3;
                 itemRefShapeLine2.IsCPVisible = 1L != 0L;
@@ -187,7 +187,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine2.Slot4Number = 7L;
                 itemRefShapeLine2.Slot5Number = 4.25;
                 itemRefShapeLine2.Slot6Number = 5.4000000000000004;
-                itemRefShapeLine2.Slot7Index = (ushort)45;
+                itemRefShapeLine2.Slot7Index = 45;
                 itemRefShapeLine2.LineStart = 5;
                 itemRefShapeLine2.IsCPVisible = 1L != 0L;
                 itemRefShapeLine2.SortOrder = 2147483648u;
@@ -196,15 +196,15 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine2 = refShapeLine2.AddNewRefShapeLine();
 
                 itemRefShapeLine2.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
-                itemRefShapeLine2.LineLocationForMainLine = (LineLocation)0;
+                itemRefShapeLine2.LineLocationForMainLine = 0;
                 itemRefShapeLine2.Slot1Number = 3L;
                 itemRefShapeLine2.Slot2Number = 5L;
-                itemRefShapeLine2.Slot2Index = (byte)0;
+                itemRefShapeLine2.Slot2Index = 0;
                 itemRefShapeLine2.Slot3Number = 6L;
                 itemRefShapeLine2.Slot4Number = 7L;
                 itemRefShapeLine2.Slot5Number = 4.25;
                 itemRefShapeLine2.Slot6Number = 5.4000000000000004;
-                itemRefShapeLine2.Slot7Index = (ushort)32;
+                itemRefShapeLine2.Slot7Index = 32;
                 itemRefShapeLine2.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine2.LineStart = 3;
                 itemRefShapeLine2.IsCPVisible = 1L != 0L;
@@ -214,7 +214,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine2 = refShapeLine2.AddNewRefShapeLine();
 
                 itemRefShapeLine2.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
-                itemRefShapeLine2.LineLocationForMainLine = (LineLocation)0;
+                itemRefShapeLine2.LineLocationForMainLine = 0;
                 itemRefShapeLine2.Slot1Number = 4L;
                 itemRefShapeLine2.Slot2Number = 5L;
                 itemRefShapeLine2.Slot3Number = 6L;
@@ -223,7 +223,7 @@ namespace Lanvemex.Components.Data.Templates
                 // the matching line in the add branch uses 4 and 4.8 and has no LineStart.
                 itemRefShapeLine2.Slot5Number = 4.25;
                 itemRefShapeLine2.Slot6Number = 5.4000000000000004;
-                itemRefShapeLine2.Slot7Index = (ushort)32;
+                itemRefShapeLine2.Slot7Index = 32;
                 itemRefShapeLine2.LineStart = 3;
                 itemRefShapeLine2.IsCPVisible = 1L != 0L;
                 itemRefShapeLine2.SortOrder = 2147483648u;
@@ -242,8 +242,8 @@ namespace Lanvemex.Components.Data.Templates
                 // Thickness order is reversed from the first shape (17, 13), and
                 // GradingBaseLineType is 0 in place of 1.
                 singleShape3.SetInputOperationThickness(17, 13);
-                singleShape3.ShapeInputType = (ShapeInputType)0;
-                singleShape3.GradingBaseLineType = (ShapeGradingBaseLineType)0;
+                singleShape3.ShapeInputType = 0;
+                singleShape3.GradingBaseLineType = 0;
 
                 IShapeElement shapeElementLeft2 = singleShape3.ShapeElements().First();
 
@@ -262,14 +262,14 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine3.ShapeCurveTypeForMainLine = (ShapeCurveType)6;
                 itemRefShapeLine3.Slot1Number = 1L;
                 itemRefShapeLine3.Slot2Number = 5L;
-                itemRefShapeLine3.Slot2Index = (byte)0;
+                itemRefShapeLine3.Slot2Index = 0;
                 itemRefShapeLine3.Slot3Number = 6L;
                 itemRefShapeLine3.Slot4Number = 7L;
                 itemRefShapeLine3.Slot5Number = 4L;
                 // 4.5999999999999996 and 5.0999999999999996 are the nearest doubles to 4.6 and
                 // 5.1.
                 itemRefShapeLine3.Slot6Number = 4.5999999999999996;
-                itemRefShapeLine3.Slot7Index = (ushort)20;
+                itemRefShapeLine3.Slot7Index = 20;
                 itemRefShapeLine3.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine3.LineStart = 3;
                 itemRefShapeLine3.IsCPVisible = 1L != 0L;
@@ -285,7 +285,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine3.Slot4Number = 7L;
                 itemRefShapeLine3.Slot5Number = 4.25;
                 itemRefShapeLine3.Slot6Number = 5.0999999999999996;
-                itemRefShapeLine3.Slot7Index = (ushort)31;
+                itemRefShapeLine3.Slot7Index = 31;
                 itemRefShapeLine3.LineStart = 5;
                 itemRefShapeLine3.IsCPVisible = 1L != 0L;
                 itemRefShapeLine3.SortOrder = 2147483648u;
@@ -294,15 +294,15 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine3 = refShapeLine3.AddNewRefShapeLine();
 
                 itemRefShapeLine3.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
-                itemRefShapeLine3.LineLocationForMainLine = (LineLocation)0;
+                itemRefShapeLine3.LineLocationForMainLine = 0;
                 itemRefShapeLine3.Slot1Number = 3L;
                 itemRefShapeLine3.Slot2Number = 5L;
-                itemRefShapeLine3.Slot2Index = (byte)0;
+                itemRefShapeLine3.Slot2Index = 0;
                 itemRefShapeLine3.Slot3Number = 6L;
                 itemRefShapeLine3.Slot4Number = 7L;
                 itemRefShapeLine3.Slot5Number = 4.25;
                 itemRefShapeLine3.Slot6Number = 5.0999999999999996;
-                itemRefShapeLine3.Slot7Index = (ushort)31;
+                itemRefShapeLine3.Slot7Index = 31;
                 itemRefShapeLine3.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine3.LineStart = 3;
                 itemRefShapeLine3.IsCPVisible = 1L != 0L;
@@ -312,14 +312,14 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine3 = refShapeLine3.AddNewRefShapeLine();
 
                 itemRefShapeLine3.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
-                itemRefShapeLine3.LineLocationForMainLine = (LineLocation)0;
+                itemRefShapeLine3.LineLocationForMainLine = 0;
                 itemRefShapeLine3.Slot1Number = 4L;
                 itemRefShapeLine3.Slot2Number = 5L;
                 itemRefShapeLine3.Slot3Number = 6L;
                 itemRefShapeLine3.Slot4Number = 7L;
                 itemRefShapeLine3.Slot5Number = 4.25;
                 itemRefShapeLine3.Slot6Number = 5.0999999999999996;
-                itemRefShapeLine3.Slot7Index = (ushort)31;
+                itemRefShapeLine3.Slot7Index = 31;
                 itemRefShapeLine3.IsCPVisible = 1L != 0L;
                 itemRefShapeLine3.SortOrder = 2147483648u;
                 itemRefShapeLine3.ShowNumInPattern = 1L != 0L;
@@ -347,12 +347,12 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine4.ShapeCurveTypeForMainLine = (ShapeCurveType)6;
                 itemRefShapeLine4.Slot1Number = 1L;
                 itemRefShapeLine4.Slot2Number = 5L;
-                itemRefShapeLine4.Slot2Index = (byte)0;
+                itemRefShapeLine4.Slot2Index = 0;
                 itemRefShapeLine4.Slot3Number = 6L;
                 itemRefShapeLine4.Slot4Number = 7L;
                 itemRefShapeLine4.Slot5Number = 4L;
                 itemRefShapeLine4.Slot6Number = 4.5999999999999996;
-                itemRefShapeLine4.Slot7Index = (ushort)20;
+                itemRefShapeLine4.Slot7Index = 20;
                 itemRefShapeLine4.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine4.LineStart = 3;
                 itemRefShapeLine4.IsCPVisible = 1L != 0L;
@@ -368,7 +368,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine4.Slot4Number = 7L;
                 itemRefShapeLine4.Slot5Number = 4.25;
                 itemRefShapeLine4.Slot6Number = 5.0999999999999996;
-                itemRefShapeLine4.Slot7Index = (ushort)31;
+                itemRefShapeLine4.Slot7Index = 31;
                 itemRefShapeLine4.LineStart = 5;
                 itemRefShapeLine4.IsCPVisible = 1L != 0L;
                 itemRefShapeLine4.SortOrder = 2147483648u;
@@ -377,15 +377,15 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine4 = refShapeLine4.AddNewRefShapeLine();
 
                 itemRefShapeLine4.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
-                itemRefShapeLine4.LineLocationForMainLine = (LineLocation)0;
+                itemRefShapeLine4.LineLocationForMainLine = 0;
                 itemRefShapeLine4.Slot1Number = 3L;
                 itemRefShapeLine4.Slot2Number = 5L;
-                itemRefShapeLine4.Slot2Index = (byte)0;
+                itemRefShapeLine4.Slot2Index = 0;
                 itemRefShapeLine4.Slot3Number = 6L;
                 itemRefShapeLine4.Slot4Number = 7L;
                 itemRefShapeLine4.Slot5Number = 4.25;
                 itemRefShapeLine4.Slot6Number = 5.0999999999999996;
-                itemRefShapeLine4.Slot7Index = (ushort)31;
+                itemRefShapeLine4.Slot7Index = 31;
                 itemRefShapeLine4.ShapeMainLineType = (ShapeMainLineType)5;
                 itemRefShapeLine4.LineStart = 3;
                 itemRefShapeLine4.IsCPVisible = 1L != 0L;
@@ -395,14 +395,14 @@ namespace Lanvemex.Components.Data.Templates
                 itemRefShapeLine4 = refShapeLine4.AddNewRefShapeLine();
 
                 itemRefShapeLine4.ShapeCurveTypeForMainLine = (ShapeCurveType)5;
-                itemRefShapeLine4.LineLocationForMainLine = (LineLocation)0;
+                itemRefShapeLine4.LineLocationForMainLine = 0;
                 itemRefShapeLine4.Slot1Number = 4L;
                 itemRefShapeLine4.Slot2Number = 5L;
                 itemRefShapeLine4.Slot3Number = 6L;
                 itemRefShapeLine4.Slot4Number = 7L;
                 itemRefShapeLine4.Slot5Number = 4.25;
                 itemRefShapeLine4.Slot6Number = 5.0999999999999996;
-                itemRefShapeLine4.Slot7Index = (ushort)31;
+                itemRefShapeLine4.Slot7Index = 31;
                 itemRefShapeLine4.LineStart = 3;
                 itemRefShapeLine4.IsCPVisible = 1L != 0L;
                 itemRefShapeLine4.SortOrder = 2147483648u;

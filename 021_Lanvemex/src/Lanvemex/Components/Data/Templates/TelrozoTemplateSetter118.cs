@@ -169,15 +169,15 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineElement.Radius = 0;
                 lineElement.RightAngleDegrees = 0.0f;
-                lineElement.RoundBoardLineEdge = (UInt16)0;
+                lineElement.RoundBoardLineEdge = 0;
                 lineElement.Angle = 0.0f;
                 lineElement.OffsetBL = 0.0f;
                 // The ShapeRef and ArcSymmetry properties are set to Guid.Empty, written out as
                 // the all-zero string.
                 lineElement.ShapeRef = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
-                lineElement.ArcDimension = (UInt16)0;
-                lineElement.TransitionalRadius = (UInt16)0;
+                lineElement.ArcDimension = 0;
+                lineElement.TransitionalRadius = 0;
                 // The first line reuses the key of the Abdeckung grading-point pair, so the
                 // outline stays linked to those entries. Changing the keys on one side only breaks
                 // the link.
@@ -191,13 +191,13 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.LineLocationForMainLine = LineLocation.Up;
                 lineElement.Radius = 0;
                 lineElement.RightAngleDegrees = 0.0f;
-                lineElement.RoundBoardLineEdge = (UInt16)0;
+                lineElement.RoundBoardLineEdge = 0;
                 lineElement.Angle = 0.0f;
                 lineElement.OffsetBL = 0.0f;
                 lineElement.ShapeRef = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
-                lineElement.ArcDimension = (UInt16)0;
-                lineElement.TransitionalRadius = (UInt16)0;
+                lineElement.ArcDimension = 0;
+                lineElement.TransitionalRadius = 0;
                 lineElement.StartPointRefKey = 1450994338;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
@@ -222,13 +222,13 @@ namespace Lanvemex.Components.Data.Templates
                 // same transitional radius of 2 on both, they form a mirrored pair.
                 lineElement.Radius = -3;
                 lineElement.RightAngleDegrees = 0.0f;
-                lineElement.RoundBoardLineEdge = (UInt16)0;
+                lineElement.RoundBoardLineEdge = 0;
                 lineElement.Angle = 0.0f;
                 lineElement.OffsetBL = 0.0f;
                 lineElement.ShapeRef = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
-                lineElement.ArcDimension = (UInt16)0;
-                lineElement.TransitionalRadius = (UInt16)2;
+                lineElement.ArcDimension = 0;
+                lineElement.TransitionalRadius = 2;
                 lineElement.StartPointRefKey = FakeValues.Message321Text;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
@@ -237,13 +237,13 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.LineLocationForMainLine = LineLocation.Up;
                 lineElement.Radius = 3;
                 lineElement.RightAngleDegrees = 0.0f;
-                lineElement.RoundBoardLineEdge = (UInt16)0;
+                lineElement.RoundBoardLineEdge = 0;
                 lineElement.Angle = 0.0f;
                 lineElement.OffsetBL = 0.0f;
                 lineElement.ShapeRef = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
-                lineElement.ArcDimension = (UInt16)0;
-                lineElement.TransitionalRadius = (UInt16)2;
+                lineElement.ArcDimension = 0;
+                lineElement.TransitionalRadius = 2;
                 lineElement.StartPointRefKey = 1450994338;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
@@ -271,13 +271,13 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineElement.Radius = 0;
                 lineElement.RightAngleDegrees = 0.0f;
-                lineElement.RoundBoardLineEdge = (UInt16)0;
+                lineElement.RoundBoardLineEdge = 0;
                 lineElement.Angle = 0.0f;
                 lineElement.OffsetBL = 0.0f;
                 lineElement.ShapeRef = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
-                lineElement.ArcDimension = (UInt16)0;
-                lineElement.TransitionalRadius = (UInt16)0;
+                lineElement.ArcDimension = 0;
+                lineElement.TransitionalRadius = 0;
                 lineElement.StartPointRefKey = FakeValues.Message323Text;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
@@ -286,13 +286,13 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.LineLocationForMainLine = LineLocation.Up;
                 lineElement.Radius = 0;
                 lineElement.RightAngleDegrees = 0.0f;
-                lineElement.RoundBoardLineEdge = (UInt16)0;
+                lineElement.RoundBoardLineEdge = 0;
                 lineElement.Angle = 0.0f;
                 lineElement.OffsetBL = 0.0f;
                 lineElement.ShapeRef = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
-                lineElement.ArcDimension = (UInt16)0;
-                lineElement.TransitionalRadius = (UInt16)0;
+                lineElement.ArcDimension = 0;
+                lineElement.TransitionalRadius = 0;
                 lineElement.StartPointRefKey = 1450994342;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
@@ -310,13 +310,13 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 lineElement.Radius = -3;
                 lineElement.RightAngleDegrees = 0.0f;
-                lineElement.RoundBoardLineEdge = (UInt16)0;
+                lineElement.RoundBoardLineEdge = 0;
                 lineElement.Angle = 0.0f;
                 lineElement.OffsetBL = 0.0f;
                 lineElement.ShapeRef = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
-                lineElement.ArcDimension = (UInt16)0;
-                lineElement.TransitionalRadius = (UInt16)2;
+                lineElement.ArcDimension = 0;
+                lineElement.TransitionalRadius = 2;
                 lineElement.StartPointRefKey = FakeValues.Message323Text;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
@@ -325,13 +325,13 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.LineLocationForMainLine = LineLocation.Up;
                 lineElement.Radius = 3;
                 lineElement.RightAngleDegrees = 0.0f;
-                lineElement.RoundBoardLineEdge = (UInt16)0;
+                lineElement.RoundBoardLineEdge = 0;
                 lineElement.Angle = 0.0f;
                 lineElement.OffsetBL = 0.0f;
                 lineElement.ShapeRef = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
-                lineElement.ArcDimension = (UInt16)0;
-                lineElement.TransitionalRadius = (UInt16)2;
+                lineElement.ArcDimension = 0;
+                lineElement.TransitionalRadius = 2;
                 lineElement.StartPointRefKey = 1450994342;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);

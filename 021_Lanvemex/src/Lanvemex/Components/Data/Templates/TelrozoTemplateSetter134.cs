@@ -555,7 +555,7 @@ namespace Lanvemex.Components.Data.Templates
 					Lanvemex.Components.Data.PatternData.Shape.IShapeElement shapeElement335 = singleShape334.BaseShapeElement;
 					// Key16 is used here as a value: when no point matches, FirstOrDefault returns
 					// default(Key16), and that default is what gets passed on.
-					Key16 usedPointItem336 = ((System.Collections.Generic.IEnumerable<Key16>)shapeElement335.GetShapeElementInternalData()).FirstOrDefault((point) => (point.Key % 448232 == 448236));
+					Key16 usedPointItem336 = shapeElement335.GetShapeElementInternalData().FirstOrDefault((point) => (point.Key % 448232 == 448236));
 					// Re-points used points to the match found above before the two new ones are
 					// added.
 					shapeElement335.SetUsedAtPoints(new Key16(((ushort)281996)), usedPointItem336, 282000 != 0);
@@ -700,7 +700,7 @@ namespace Lanvemex.Components.Data.Templates
 					// exist on the size.
 					Lanvemex.Components.Data.PatternData.Shape.ISingleShape singleShape343 = shapeSize.SingleShapes.FirstOrDefault((shape) => (shape.MetaData.Key.Key == 448244));
 					Lanvemex.Components.Data.PatternData.Shape.IShapeElement shapeElement344 = singleShape343.BaseShapeElement;
-					Key16 usedPointItem345 = ((System.Collections.Generic.IEnumerable<Key16>)shapeElement344.GetShapeElementInternalData()).FirstOrDefault((point) => (point.Key % 448248 == 448252));
+					Key16 usedPointItem345 = shapeElement344.GetShapeElementInternalData().FirstOrDefault((point) => (point.Key % 448248 == 448252));
 					shapeElement344.SetUsedAtPoints(new Key16(((ushort)282404)), usedPointItem345, 282408 != 0);
 					shapeElement344.SetUsedAtPoints(new Key16(((ushort)282412)), usedPointItem345, 282416 != 0);
 					shapeElement344.AddUsedPoint(new Key16(((ushort)282420)));
@@ -895,7 +895,7 @@ namespace Lanvemex.Components.Data.Templates
 				// size, or the next line throws NullReferenceException.
 				Lanvemex.Components.Data.PatternData.Shape.ISingleShape singleShape355 = shapeSize.SingleShapes.FirstOrDefault((shape) => (shape.MetaData.Key.Key == 448260));
 				Lanvemex.Components.Data.PatternData.Shape.IShapeElement shapeElement356 = singleShape355.BaseShapeElement;
-				Key16 usedPointItem357 = ((System.Collections.Generic.IEnumerable<Key16>)shapeElement356.GetShapeElementInternalData()).FirstOrDefault((point) => (point.Key % 448264 == 448268));
+				Key16 usedPointItem357 = shapeElement356.GetShapeElementInternalData().FirstOrDefault((point) => (point.Key % 448264 == 448268));
 				// Three used points are re-pointed here, not two as for the other shapes, and then
 				// three are added.
 				shapeElement356.SetUsedAtPoints(new Key16(((ushort)282936)), usedPointItem357, 282940 != 0);

@@ -728,7 +728,7 @@ namespace Lanvemex.Components.Data.Templates
         IShapeElement shapeElement1 = singleShape1.GetSingleShape();
         // If no plot key ends in 8, the default Key16 is passed on. With the plots this setter
         // creates, for example 10–14 and 18, the match is 18 because 18 % 10 == 8.
-        Key16 key16_1 = ((IEnumerable<Key16>) shapeElement1.GetPlots()).FirstOrDefault(p => p.Key % 10 == 8);
+        Key16 key16_1 = shapeElement1.GetPlots().FirstOrDefault(p => p.Key % 10 == 8);
         // The relevance flags are set for plots 20–22 against the matched plot before plots 23–25
         // are added.
         shapeElement1.SetPlotHasRelevantCge(new Key16((ushort) 20), key16_1, 140149 != 0);
@@ -959,7 +959,7 @@ namespace Lanvemex.Components.Data.Templates
         IShapeElement shapeElement1 = singleShape1.GetSingleShape();
         // Among plots 30–35, the one with key % 10 == 2 is 32. Without a match the default Key16
         // is used.
-        Key16 key16_1 = ((IEnumerable<Key16>) shapeElement1.GetPlots()).FirstOrDefault(p => p.Key % 10 == 2);
+        Key16 key16_1 = shapeElement1.GetPlots().FirstOrDefault(p => p.Key % 10 == 2);
         shapeElement1.SetPlotHasRelevantCge(new Key16((ushort) 40), key16_1, 142489 != 0);
         shapeElement1.SetPlotHasRelevantCge(new Key16((ushort) 41), key16_1, 142509 != 0);
         shapeElement1.SetPlotHasRelevantCge(new Key16((ushort) 42), key16_1, 142529 != 0);
@@ -1257,7 +1257,7 @@ namespace Lanvemex.Components.Data.Templates
         IShapeElement shapeElement1 = singleShape1.GetSingleShape();
         // Among plots 50–58, the one with key % 10 == 4 is 54. The relevance flags for 70–73 point
         // at it.
-        Key16 key16_1 = ((IEnumerable<Key16>) shapeElement1.GetPlots()).FirstOrDefault(p => p.Key % 10 == 4);
+        Key16 key16_1 = shapeElement1.GetPlots().FirstOrDefault(p => p.Key % 10 == 4);
         shapeElement1.SetPlotHasRelevantCge(new Key16((ushort) 70), key16_1, 145489 != 0);
         shapeElement1.SetPlotHasRelevantCge(new Key16((ushort) 71), key16_1, 145509 != 0);
         shapeElement1.SetPlotHasRelevantCge(new Key16((ushort) 72), key16_1, 145529 != 0);

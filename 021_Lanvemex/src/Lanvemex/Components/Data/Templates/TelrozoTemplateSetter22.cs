@@ -42,7 +42,7 @@ namespace Lanvemex.Components.Data.Templates
             {
                 var size1 = noteDefItem1.AddReferenceMeasurementOrFormula();
                 size1.ShapeSizeId = new System.Guid(TEMPLATE_SIZE);
-                size1.Key = (short)2036;
+                size1.Key = 2036;
 
                 noteDefItem1.Description = "Grading rule 1";
                 noteDefItem1.Expression = "";
@@ -71,7 +71,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 var size1 = forumulaDataItem1.AddReferenceMeasurementOrFormula();
                 size1.ShapeSizeId = new System.Guid(TEMPLATE_SIZE);
-                size1.Key = (short)2052;
+                size1.Key = 2052;
             }
             refRuleFormula.AddTableItem(forumulaDataItem1);
 
@@ -530,7 +530,7 @@ namespace Lanvemex.Components.Data.Templates
             #region ms_reftblLinkingRows
             // When the pattern has no LegacyShape metadata of this type, a new instance with an
             // empty edge list is used. When it does have one, its edges are kept and extended.
-            var metaData = shapeData.GetMetaData(StandardMetaDataIdentifier.LegacyShape) as CustomMetaData;
+            var metaData = shapeData.GetMetaData(StandardMetaDataIdentifier.LegacyShape);
             if (metaData == null)
             {
                 metaData = new CustomMetaData
@@ -577,7 +577,7 @@ namespace Lanvemex.Components.Data.Templates
             // switched over and only the data rows that are missing are added. The keys are
             // expected to come out this way when the lines are added in this order to an empty
             // shape. The code does not assign them itself.
-            if (!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 9))
+            if (!shape.SingleShapes.Any(a => a is ISingleShape && a.MetaData.Key.Key == 9))
             {
                 // The first line runs from point 5 to point 6. Lines 9, 16 and 38 form the loop 5
                 // to 6 to 7 to 5. Lines 53, 64, 70 and 84 join points 15 and 16 to that loop.
@@ -655,7 +655,7 @@ namespace Lanvemex.Components.Data.Templates
                 // turned off, and digit 3 (digit 4 on lines 53, 64 and 84) is turned on as an
                 // additional priority. Each FirstOrDefault is used without a null check, so the
                 // update throws if a line has no element with that digit.
-                var lineShape1 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 9);
+                var lineShape1 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && a.MetaData.Key.Key == 9);
 
                 var lineShapeElement1 = lineShape1.AllShapeElements;
                 lineShapeElement1.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
@@ -723,7 +723,7 @@ namespace Lanvemex.Components.Data.Templates
                 }
             }
 
-            if(!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 16))
+            if(!shape.SingleShapes.Any(a => a is ISingleShape && a.MetaData.Key.Key == 16))
             {
                 var lineShape2 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
                 lineShape2.FirstPointKey = 6;
@@ -789,7 +789,7 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                var lineShape2 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 16);
+                var lineShape2 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && a.MetaData.Key.Key == 16);
                 var lineShapeElement2 = lineShape2.AllShapeElements;
                 lineShapeElement2.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
                 lineShapeElement2.FirstOrDefault(a => (a.Key.Key % 10) == 0).IsAdditionalPriority = false;
@@ -851,7 +851,7 @@ namespace Lanvemex.Components.Data.Templates
 
             }
 
-            if (!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 38))
+            if (!shape.SingleShapes.Any(a => a is ISingleShape && a.MetaData.Key.Key == 38))
             {
                 var lineShape3 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
                 lineShape3.FirstPointKey = 7;
@@ -918,7 +918,7 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                var lineShape3 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 38);
+                var lineShape3 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && a.MetaData.Key.Key == 38);
 
                 var lineShapeElement3 = lineShape3.AllShapeElements;
                 lineShapeElement3.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
@@ -983,7 +983,7 @@ namespace Lanvemex.Components.Data.Templates
                 }
             }
 
-            if (!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 53))
+            if (!shape.SingleShapes.Any(a => a is ISingleShape && a.MetaData.Key.Key == 53))
             {
                 var lineShape4 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
                 lineShape4.FirstPointKey = 15;
@@ -1051,7 +1051,7 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                var lineShape4 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 53);
+                var lineShape4 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && a.MetaData.Key.Key == 53);
 
                 var lineShapeElement4 = lineShape4.AllShapeElements;
                 lineShapeElement4.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
@@ -1114,7 +1114,7 @@ namespace Lanvemex.Components.Data.Templates
                 }
             }
 
-            if (!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 64))
+            if (!shape.SingleShapes.Any(a => a is ISingleShape && a.MetaData.Key.Key == 64))
             {
                 var lineShape5 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
                 lineShape5.FirstPointKey = 16;
@@ -1182,7 +1182,7 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                var lineShape5 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 64);
+                var lineShape5 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && a.MetaData.Key.Key == 64);
                 var lineShapeElement5 = lineShape5.AllShapeElements;
                 lineShapeElement5.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
                 lineShapeElement5.FirstOrDefault(a => (a.Key.Key % 10) == 0).IsAdditionalPriority = false;
@@ -1243,7 +1243,7 @@ namespace Lanvemex.Components.Data.Templates
                 }
             }
 
-            if(!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 70))
+            if(!shape.SingleShapes.Any(a => a is ISingleShape && a.MetaData.Key.Key == 70))
             {
                 var lineShape6 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
                 lineShape6.FirstPointKey = 6;
@@ -1310,7 +1310,7 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                var lineShape6 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 70);
+                var lineShape6 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && a.MetaData.Key.Key == 70);
                 var lineShapeElement6 = lineShape6.AllShapeElements;
                 lineShapeElement6.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
                 lineShapeElement6.FirstOrDefault(a => (a.Key.Key % 10) == 0).IsAdditionalPriority = false;
@@ -1371,7 +1371,7 @@ namespace Lanvemex.Components.Data.Templates
                 }
             }
 
-            if(!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 84))
+            if(!shape.SingleShapes.Any(a => a is ISingleShape && a.MetaData.Key.Key == 84))
             {
                 var lineShape7 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
                 lineShape7.FirstPointKey = 16;
@@ -1468,7 +1468,7 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                var lineShape7 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 84);
+                var lineShape7 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && a.MetaData.Key.Key == 84);
                 var lineShapeElement7 = lineShape7.AllShapeElements;
                 lineShapeElement7.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
                 lineShapeElement7.FirstOrDefault(a => (a.Key.Key % 10) == 0).IsAdditionalPriority = false;
@@ -1533,7 +1533,7 @@ namespace Lanvemex.Components.Data.Templates
                 // The update branch looks up the line with key 84 itself, not a separate mark
                 // shape. It then adds mark rows 10 and 11 to that line, with no check for whether
                 // they already exist.
-                var markShape1 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 84);
+                var markShape1 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && a.MetaData.Key.Key == 84);
                 markShape1.FirstItem = 10;
 
                 var dataSetMark1 = markShape1.AddMarkData(new Key16((ushort)10));

@@ -509,7 +509,7 @@ namespace Lanvemex.Components.Data.Templates {
         			tableItemRef1931.LowlightSingleShapes = "" != "";
         			tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         			tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        			tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
+        			tableItemRef1931.LinkingRowPosition = 0;
         			{
         				// GetProtectionRowsRef(true) and GetProtectionRowsRef(false) return two
         				// different protection-row objects. The true row sets
@@ -517,15 +517,15 @@ namespace Lanvemex.Components.Data.Templates {
         				// ConsiderExceptionFlag.
         				IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         				protectionRowRef1941.Inherit = "" != "";
-        				protectionRowRef1941.DiscriminatingCharacteristic = (int)23;
+        				protectionRowRef1941.DiscriminatingCharacteristic = 23;
         			}
         			{
         				IProtectionRowsRef   protectionRowRef1951 = tableItemRef1931.GetProtectionRowsRef(false);
         				// True in the first five rows. The last two rows set it to false.
         				protectionRowRef1951.Inherit = "I" != "";
-        				protectionRowRef1951.ConsiderExceptionFlag =  (int)23;
+        				protectionRowRef1951.ConsiderExceptionFlag =  23;
         			}
-        			 tableItemRef1931.DisplacementDependingOnSize = (int)23;
+        			 tableItemRef1931.DisplacementDependingOnSize = 23;
         			tableItemRef1931.KeyOfRelatedVariation = new Key16("BA_MES-D32-C176");
         		tableRef1L.AddTableItemRef(tableItemRef1931);
 
@@ -535,18 +535,18 @@ namespace Lanvemex.Components.Data.Templates {
         			tableItemRef1931.LowlightSingleShapes = "" != "";
         			tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         			tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        			tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
+        			tableItemRef1931.LinkingRowPosition = 0;
         			{
         				IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         				protectionRowRef1941.Inherit = "" != "";
-        				protectionRowRef1941.DiscriminatingCharacteristic = (int)23;
+        				protectionRowRef1941.DiscriminatingCharacteristic = 23;
         			}
         			{
         				IProtectionRowsRef   protectionRowRef1951 = tableItemRef1931.GetProtectionRowsRef(false);
         				protectionRowRef1951.Inherit = "I" != "";
-        				protectionRowRef1951.ConsiderExceptionFlag =  (int)23;
+        				protectionRowRef1951.ConsiderExceptionFlag =  23;
         			}
-        			 tableItemRef1931.DisplacementDependingOnSize = (int)23;
+        			 tableItemRef1931.DisplacementDependingOnSize = 23;
         			tableItemRef1931.KeyOfRelatedVariation = new Key16("BA_GK_HL1_1");
         		tableRef1L.AddTableItemRef(tableItemRef1931);
 
@@ -556,18 +556,18 @@ namespace Lanvemex.Components.Data.Templates {
         			tableItemRef1931.LowlightSingleShapes = "" != "";
         			tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         			tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        			tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
+        			tableItemRef1931.LinkingRowPosition = 0;
         			{
         				IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         				protectionRowRef1941.Inherit = "" != "";
-        				protectionRowRef1941.DiscriminatingCharacteristic = (int)23;
+        				protectionRowRef1941.DiscriminatingCharacteristic = 23;
         			}
         			{
         				IProtectionRowsRef   protectionRowRef1951 = tableItemRef1931.GetProtectionRowsRef(false);
         				protectionRowRef1951.Inherit = "I" != "";
-        				protectionRowRef1951.ConsiderExceptionFlag =  (int)23;
+        				protectionRowRef1951.ConsiderExceptionFlag =  23;
         			}
-        			 tableItemRef1931.DisplacementDependingOnSize = (int)23;
+        			 tableItemRef1931.DisplacementDependingOnSize = 23;
         			tableItemRef1931.KeyOfRelatedVariation = new Key16("BA_GK_HL1_2");
         		tableRef1L.AddTableItemRef(tableItemRef1931);
 
@@ -577,18 +577,18 @@ namespace Lanvemex.Components.Data.Templates {
         			tableItemRef1931.LowlightSingleShapes = "" != "";
         			tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         			tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        			tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
+        			tableItemRef1931.LinkingRowPosition = 0;
         			{
         				IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         				protectionRowRef1941.Inherit = "" != "";
-        				protectionRowRef1941.DiscriminatingCharacteristic = (int)23;
+        				protectionRowRef1941.DiscriminatingCharacteristic = 23;
         			}
         			{
         				IProtectionRowsRef   protectionRowRef1951 = tableItemRef1931.GetProtectionRowsRef(false);
         				protectionRowRef1951.Inherit = "I" != "";
-        				protectionRowRef1951.ConsiderExceptionFlag =  (int)23;
+        				protectionRowRef1951.ConsiderExceptionFlag =  23;
         			}
-        			 tableItemRef1931.DisplacementDependingOnSize = (int)23;
+        			 tableItemRef1931.DisplacementDependingOnSize = 23;
         			tableItemRef1931.KeyOfRelatedVariation = new Key16("BA_PATDOC_D48-C176");
         		tableRef1L.AddTableItemRef(tableItemRef1931);
 
@@ -598,18 +598,18 @@ namespace Lanvemex.Components.Data.Templates {
         			tableItemRef1931.LowlightSingleShapes = "" != "";
         			tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         			tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        			tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
+        			tableItemRef1931.LinkingRowPosition = 0;
         			{
         				IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         				protectionRowRef1941.Inherit = "" != "";
-        				protectionRowRef1941.DiscriminatingCharacteristic = (int)23;
+        				protectionRowRef1941.DiscriminatingCharacteristic = 23;
         			}
         			{
         				IProtectionRowsRef   protectionRowRef1951 = tableItemRef1931.GetProtectionRowsRef(false);
         				protectionRowRef1951.Inherit = "I" != "";
-        				protectionRowRef1951.ConsiderExceptionFlag =  (int)23;
+        				protectionRowRef1951.ConsiderExceptionFlag =  23;
         			}
-        			 tableItemRef1931.DisplacementDependingOnSize = (int)23;
+        			 tableItemRef1931.DisplacementDependingOnSize = 23;
         			// An empty Key16 is passed as the related variation here and in the next row.
         			tableItemRef1931.KeyOfRelatedVariation = new Key16("");
         		tableRef1L.AddTableItemRef(tableItemRef1931);
@@ -620,18 +620,18 @@ namespace Lanvemex.Components.Data.Templates {
         		tableItemRef1931.LowlightSingleShapes = "" != "";
         		tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         		tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        		tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
+        		tableItemRef1931.LinkingRowPosition = 0;
         		{
         			IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         			protectionRowRef1941.Inherit = "" != "";
-        			protectionRowRef1941.DiscriminatingCharacteristic = (int)23;
+        			protectionRowRef1941.DiscriminatingCharacteristic = 23;
         		}
         		{
         			IProtectionRowsRef   protectionRowRef1951 = tableItemRef1931.GetProtectionRowsRef(false);
         			protectionRowRef1951.Inherit = "" != "";
-        			protectionRowRef1951.ConsiderExceptionFlag =  (int)23;
+        			protectionRowRef1951.ConsiderExceptionFlag =  23;
         		}
-        		tableItemRef1931.DisplacementDependingOnSize = (int)23;
+        		tableItemRef1931.DisplacementDependingOnSize = 23;
         		tableItemRef1931.KeyOfRelatedVariation = new Key16("");        
 
         		tableRef1L.AddTableItemRef(tableItemRef1931);
@@ -643,18 +643,18 @@ namespace Lanvemex.Components.Data.Templates {
         		tableItemRef1931.LowlightSingleShapes = "I" != "";
         		tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         		tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        		tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
+        		tableItemRef1931.LinkingRowPosition = 0;
         		{
         			IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         			protectionRowRef1941.Inherit = "" != "";
-        			protectionRowRef1941.DiscriminatingCharacteristic = (int)23;
+        			protectionRowRef1941.DiscriminatingCharacteristic = 23;
         		}
         		{
         			IProtectionRowsRef   protectionRowRef1951 = tableItemRef1931.GetProtectionRowsRef(false);
         			protectionRowRef1951.Inherit = "" != "";
-        			protectionRowRef1951.ConsiderExceptionFlag =  (int)23;
+        			protectionRowRef1951.ConsiderExceptionFlag =  23;
         		}
-        		tableItemRef1931.DisplacementDependingOnSize = (int)23;
+        		tableItemRef1931.DisplacementDependingOnSize = 23;
         		tableItemRef1931.KeyOfRelatedVariation = new Key16("P_GK_HUE3-P");        
         		
         		tableRef1L.AddTableItemRef(tableItemRef1931);
@@ -707,9 +707,9 @@ namespace Lanvemex.Components.Data.Templates {
                 var n = shapeData.CreateSingleShape(symbolicLine, 102);
                 // For shape 102 the first flag is true and the second is false. Shape 101 uses
                 // false and false, and shape 100 uses false and true.
-                n.TransmissionOfChanges = new SingleShapeTransmissionChanges("I".Length != 0, "" != "", (ShapeInputType)0);
-                n.ShapeInputType = (ShapeInputType)0;
-                n.MirroringModel = (Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType)0;
+                n.TransmissionOfChanges = new SingleShapeTransmissionChanges("I".Length != 0, "" != "", 0);
+                n.ShapeInputType = 0;
+                n.MirroringModel = 0;
                 var b = n.Outline;
                 // Each call gives three numbers. The else branch repeats the same three calls with
                 // the same values.
@@ -719,14 +719,14 @@ namespace Lanvemex.Components.Data.Templates {
                 var l = b.LineReference;
                 {
                     ITableItemRefShapeLine lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     // Within each shape, only the first line sets KeyOfRelatedVariation.
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.KeyOfRelatedVariation = new Key16("BA_GK_HL1_2");
@@ -735,54 +735,54 @@ namespace Lanvemex.Components.Data.Templates {
 
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
+                    lineTableItemRef225.TextStyleNumber = 0;
                     lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
 
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
 
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
+                    lineTableItemRef225.TextStyleNumber = 0;
                     // Only the last line of each shape sets KeyOfGraphicalObject and uses
                     // Striped126 together with it.
                     lineTableItemRef225.KeyOfGraphicalObject = new Position<double>(22, 37);
@@ -795,7 +795,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // supplementary reference (type 1) gets one more referenced mark, which is added
                 // through m, the primary reference, and not through the reference it was created
                 // from.
-                var m = n.GetMarkReference((ShapePrimaryOrSupplementaryLineType)0);
+                var m = n.GetMarkReference(0);
                 {
                     ITableItemRefShapeMark markTableItemRef225 = m.CreateMark();
                     markTableItemRef225.SideName = ShapeSide.Left;
@@ -852,14 +852,14 @@ namespace Lanvemex.Components.Data.Templates {
                 var l = b.LineReference;
                 {
                     ITableItemRefShapeLine lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.KeyOfRelatedVariation = new Key16("BA_GK_HL1_2");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
@@ -867,54 +867,54 @@ namespace Lanvemex.Components.Data.Templates {
 
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
+                    lineTableItemRef225.TextStyleNumber = 0;
                     lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
 
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
 
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
+                    lineTableItemRef225.TextStyleNumber = 0;
                     lineTableItemRef225.KeyOfGraphicalObject = new Position<double>(22, 37);
                     lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
@@ -927,9 +927,9 @@ namespace Lanvemex.Components.Data.Templates {
             {
                 var n = shapeData.CreateSingleShape(symbolicLine, 101);
                 // Both transmission flags are false for shape 101.
-                n.TransmissionOfChanges = new SingleShapeTransmissionChanges("" != "", "" != "", (ShapeInputType)0);
-                n.ShapeInputType = (ShapeInputType)0;
-                n.MirroringModel = (Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType)0;
+                n.TransmissionOfChanges = new SingleShapeTransmissionChanges("" != "", "" != "", 0);
+                n.ShapeInputType = 0;
+                n.MirroringModel = 0;
                 var b = n.Outline;
                 // Shape 101 has two point-reference triples, and the third value of each is 16.
                 b.SetReferencesOfMetricPoints(121, 118, 16);
@@ -937,14 +937,14 @@ namespace Lanvemex.Components.Data.Templates {
                 var l = b.LineReference;
                 {
                     ITableItemRefShapeLine lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-D346");
                     // Shape 101 uses "I" as the change type for its lines, except the last one,
@@ -953,53 +953,53 @@ namespace Lanvemex.Components.Data.Templates {
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D48-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D48-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
+                    lineTableItemRef225.TextStyleNumber = 0;
                     lineTableItemRef225.KeyOfGraphicalObject = new Position<double>(22, 37);
                     lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D48-U346");
@@ -1008,7 +1008,7 @@ namespace Lanvemex.Components.Data.Templates {
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                 }
-                var m = n.GetMarkReference((ShapePrimaryOrSupplementaryLineType)0);
+                var m = n.GetMarkReference(0);
                 {
 
                     ITableItemRefShapeMark markTableItemRef225 = m.CreateMark();
@@ -1024,7 +1024,7 @@ namespace Lanvemex.Components.Data.Templates {
                     markTableItemRef225 = m.CreateMark();
                     // Shape 101 uses a Box mark where shapes 102 and 100 use a Circle.
                     markTableItemRef225.MarkType = ShapeMarkKind.Box;
-                    markTableItemRef225.SizeReference = (Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos)byte.MinValue;
+                    markTableItemRef225.SizeReference = byte.MinValue;
                     markTableItemRef225.KeyOfGraphicalObject = KeyOfMarkContent.PointErrorSmallCross2;
                     markTableItemRef225.KeyForPosition = 1191;
                     markTableItemRef225.ReferencedPoint = new Position<double>(20, -35);
@@ -1061,55 +1061,55 @@ namespace Lanvemex.Components.Data.Templates {
                 var l = b.LineReference;
                 {
                     ITableItemRefShapeLine lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D48-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D48-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("I");
                     l.AddLine(lineTableItemRef225);
@@ -1120,83 +1120,83 @@ namespace Lanvemex.Components.Data.Templates {
             {
                 var n = shapeData.CreateSingleShape(symbolicLine, 100);
                 // For shape 100 the first flag is false and the second is true.
-                n.TransmissionOfChanges = new SingleShapeTransmissionChanges("" != "", "I".Length != 0, (ShapeInputType)0);
-                n.ShapeInputType = (ShapeInputType)0;
-                n.MirroringModel = (Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType)0;
+                n.TransmissionOfChanges = new SingleShapeTransmissionChanges("" != "", "I".Length != 0, 0);
+                n.ShapeInputType = 0;
+                n.MirroringModel = 0;
                 var b = n.Outline;
                 b.SetReferencesOfMetricPoints(154, 156, 16);
                 var l = b.LineReference;
                 {
                     ITableItemRefShapeLine lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
+                    lineTableItemRef225.TextStyleNumber = 0;
                     lineTableItemRef225.KeyOfGraphicalObject = new Position<double>(22, 37);
                     lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                 }
-                var m = n.GetMarkReference((ShapePrimaryOrSupplementaryLineType)0);
+                var m = n.GetMarkReference(0);
                 {
                     ITableItemRefShapeMark markTableItemRef225 = m.CreateMark();
                     markTableItemRef225.SideName = ShapeSide.Left;
@@ -1210,7 +1210,7 @@ namespace Lanvemex.Components.Data.Templates {
                     m.AddMark(markTableItemRef225);
                     markTableItemRef225 = m.CreateMark();
                     markTableItemRef225.MarkType = ShapeMarkKind.Circle;
-                    markTableItemRef225.SizeReference = (Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos)byte.MinValue;
+                    markTableItemRef225.SizeReference = byte.MinValue;
                     // Shape 100 uses PointErrorSmallCross, while shapes 102 and 101 use
                     // PointErrorSmallCross2.
                     markTableItemRef225.KeyOfGraphicalObject = KeyOfMarkContent.PointErrorSmallCross;
@@ -1249,75 +1249,75 @@ namespace Lanvemex.Components.Data.Templates {
                 var l = b.LineReference;
                 {
                     ITableItemRefShapeLine lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
-                    lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)byte.MinValue;
+                    lineTableItemRef225.ShapeCurveTypeForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
-                    lineTableItemRef225.ShapeMainLineType = (ShapeMainLineType)byte.MinValue;
+                    lineTableItemRef225.TextStyleNumber = 0;
+                    lineTableItemRef225.ShapeMainLineType = byte.MinValue;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                     lineTableItemRef225 = l.CreateLine();
                     lineTableItemRef225.ShapeCurveTypeForMainLine = (ShapeCurveType)2;
-                    lineTableItemRef225.LineLocationForMainLine = (LineLocation)byte.MinValue;
+                    lineTableItemRef225.LineLocationForMainLine = byte.MinValue;
                     lineTableItemRef225.DeflectionXInLine = 43;
                     lineTableItemRef225.DeflectionYInLine = 42;
-                    lineTableItemRef225.KeyOfStyle = (ushort)0;
+                    lineTableItemRef225.KeyOfStyle = 0;
                     lineTableItemRef225.SplitOfChange = 20;
                     lineTableItemRef225.LMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
                     lineTableItemRef225.DMaxOfChange = ShapeUnit.MillimeterAsTenthOfMillimeter;
-                    lineTableItemRef225.TextStyleNumber = (ushort)0;
+                    lineTableItemRef225.TextStyleNumber = 0;
                     lineTableItemRef225.KeyOfGraphicalObject = new Position<double>(22, 37);
                     lineTableItemRef225.ShapeMainLineType = ShapeMainLineType.Striped126;
                     lineTableItemRef225.KeyOfShapeTable = new Key16("BA_PATDOC-D56-U346");
                     lineTableItemRef225.RightLineChangeType = new Key16("MES");
                     l.AddLine(lineTableItemRef225);
                 }
-                var m = singleShape.GetMarkReference((ShapePrimaryOrSupplementaryLineType)0);
+                var m = singleShape.GetMarkReference(0);
                 {
                     ITableItemRefShapeMark markTableItemRef225 = m.CreateMark();
                     markTableItemRef225.SideName = ShapeSide.Left;
@@ -1331,7 +1331,7 @@ namespace Lanvemex.Components.Data.Templates {
                     m.AddMark(markTableItemRef225);
                     markTableItemRef225 = m.CreateMark();
                     markTableItemRef225.MarkType = ShapeMarkKind.Circle;
-                    markTableItemRef225.SizeReference = (Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos)byte.MinValue;
+                    markTableItemRef225.SizeReference = byte.MinValue;
                     markTableItemRef225.KeyOfGraphicalObject = KeyOfMarkContent.PointErrorSmallCross;
                     markTableItemRef225.KeyForPosition = 1207;
                     markTableItemRef225.ReferencedPoint = new Position<double>(20, -35);

@@ -668,7 +668,7 @@ namespace Lanvemex.Components.Data.Templates
                 // as 16 or 32. When no key matches, FirstOrDefault yields the default Key16, and
                 // that value is passed on as the anchor. Keys 1 to 4 are inserted against this one
                 // anchor, while keys 5 to 8 are appended at the end.
-                Key16 anchorKey = ((IEnumerable<Key16>)shape1Element.GetShapeElementInternalData()).FirstOrDefault(key => key.Key % 16 == 0);
+                Key16 anchorKey = shape1Element.GetShapeElementInternalData().FirstOrDefault(key => key.Key % 16 == 0);
                 shape1Element.InsertPointKey(new Key16(1), anchorKey, false);
                 shape1Element.InsertPointKey(new Key16(2), anchorKey, false);
                 shape1Element.InsertPointKey(new Key16(3), anchorKey, false);
@@ -721,7 +721,7 @@ namespace Lanvemex.Components.Data.Templates
                 // This branch is the same as the one for the first shape, but the anchor is the
                 // first key with remainder 8 modulo 16, such as 8 or 24. Keys 9 to 12 are inserted
                 // against it, and keys 13 to 16 are appended.
-                Key16 anchorKey = ((IEnumerable<Key16>)shape2Element.GetShapeElementInternalData()).FirstOrDefault(key => key.Key % 16 == 8);
+                Key16 anchorKey = shape2Element.GetShapeElementInternalData().FirstOrDefault(key => key.Key % 16 == 8);
                 shape2Element.InsertPointKey(new Key16(9), anchorKey, false);
                 shape2Element.InsertPointKey(new Key16(10), anchorKey, false);
                 shape2Element.InsertPointKey(new Key16(11), anchorKey, false);

@@ -82,7 +82,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificDimensioningDataNorm.NumberOfBlockElements = StaticData.NumberOfBlockElements;
             // The count behind the dart is cast to Int16 to fit the property, so the constant must
             // stay within the Int16 range.
-            sizeSpecificDimensioningDataNorm.NumberOfBlockElementsBehindDart = (Int16)StaticData.NumberOfBlockElementsBehindDart;
+            sizeSpecificDimensioningDataNorm.NumberOfBlockElementsBehindDart = StaticData.NumberOfBlockElementsBehindDart;
             tableItemRefDimBackNormStd.AddSizeSpecificDimensioningData(sizeSpecificDimensioningDataNorm);
 
             // Its three measurements follow the left edge: top to middle, bottom to middle, then
@@ -202,7 +202,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLine1.StartAngle = StaticData.AngleZero;
                 itemBackLine1.EndAngle = StaticData.AngleZero;
                 // LineNumber0 is cast to ushort. A constant above the ushort range would wrap.
-                itemBackLine1.LineNumber = (ushort)StaticData.LineNumber0;
+                itemBackLine1.LineNumber = StaticData.LineNumber0;
                 itemBackLine1.BlockNumberForDisplay = StaticData.BlockNumberRueckengeraden;
                 itemBackLine1.AddShapeItemExt().FoldingVariantations = StaticData.FVOne;
                 itemBackLine1.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
@@ -217,7 +217,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLine2.X = StaticData.ZeroX;
                 itemBackLine2.StartAngle = StaticData.AngleZero;
                 itemBackLine2.EndAngle = StaticData.AngleZero;
-                itemBackLine2.LineNumber = (ushort)StaticData.LineNumber0;
+                itemBackLine2.LineNumber = StaticData.LineNumber0;
                 itemBackLine2.BlockNumberForDisplay = StaticData.BlockNumberRueckengeraden;
                 itemBackLine2.AddShapeItemExt().FoldingVariantations = StaticData.FVNull;
                 itemBackLine2.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
@@ -248,7 +248,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLine1.X = StaticData.ZeroX;
                 itemBackLine1.StartAngle = StaticData.AngleZero;
                 itemBackLine1.EndAngle = StaticData.AngleZero;
-                itemBackLine1.LineNumber = (ushort)StaticData.LineNumber0;
+                itemBackLine1.LineNumber = StaticData.LineNumber0;
                 itemBackLine1.BlockNumberForDisplay = StaticData.BlockNumberRueckengeraden;
                 itemBackLine1.AddShapeItemExt().FoldingVariantations = StaticData.FVOne;
                 itemBackLine1.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
@@ -263,7 +263,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLine2.X = StaticData.ZeroX;
                 itemBackLine2.StartAngle = StaticData.AngleZero;
                 itemBackLine2.EndAngle = StaticData.AngleZero;
-                itemBackLine2.LineNumber = (ushort)StaticData.LineNumber0;
+                itemBackLine2.LineNumber = StaticData.LineNumber0;
                 itemBackLine2.BlockNumberForDisplay = StaticData.BlockNumberRueckengeraden;
                 itemBackLine2.AddShapeItemExt().FoldingVariantations = StaticData.FVNull;
                 itemBackLine2.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
@@ -294,7 +294,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLineSide1.X = StaticData.ZeroX;
                 itemBackLineSide1.StartAngle = StaticData.AngleZero;
                 itemBackLineSide1.EndAngle = StaticData.AngleZero;
-                itemBackLineSide1.LineNumber = (ushort)StaticData.LineNumber0;
+                itemBackLineSide1.LineNumber = StaticData.LineNumber0;
                 itemBackLineSide1.BlockNumberForDisplay = StaticData.BlockNumberRueckengeraden;
                 itemBackLineSide1.AddShapeItemExt().FoldingVariantations = StaticData.FVOne;
                 itemBackLineSide1.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
@@ -309,7 +309,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLineSide2.X = StaticData.ZeroX;
                 itemBackLineSide2.StartAngle = StaticData.AngleZero;
                 itemBackLineSide2.EndAngle = StaticData.AngleZero;
-                itemBackLineSide2.LineNumber = (ushort)StaticData.LineNumber0;
+                itemBackLineSide2.LineNumber = StaticData.LineNumber0;
                 itemBackLineSide2.BlockNumberForDisplay = StaticData.BlockNumberRueckengeraden;
                 itemBackLineSide2.AddShapeItemExt().FoldingVariantations = StaticData.FVNull;
                 itemBackLineSide2.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
@@ -336,7 +336,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLineSide1.X = StaticData.ZeroX;
                 itemBackLineSide1.StartAngle = StaticData.AngleZero;
                 itemBackLineSide1.EndAngle = StaticData.AngleZero;
-                itemBackLineSide1.LineNumber = (ushort)StaticData.LineNumber0;
+                itemBackLineSide1.LineNumber = StaticData.LineNumber0;
                 itemBackLineSide1.BlockNumberForDisplay = StaticData.BlockNumberRueckengeraden;
                 itemBackLineSide1.AddShapeItemExt().FoldingVariantations = StaticData.FVOne;
                 itemBackLineSide1.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
@@ -351,7 +351,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLineSide2.X = StaticData.ZeroX;
                 itemBackLineSide2.StartAngle = StaticData.AngleZero;
                 itemBackLineSide2.EndAngle = StaticData.AngleZero;
-                itemBackLineSide2.LineNumber = (ushort)StaticData.LineNumber0;
+                itemBackLineSide2.LineNumber = StaticData.LineNumber0;
                 itemBackLineSide2.BlockNumberForDisplay = StaticData.BlockNumberRueckengeraden;
                 itemBackLineSide2.AddShapeItemExt().FoldingVariantations = StaticData.FVNull;
                 itemBackLineSide2.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;

@@ -1668,7 +1668,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -1687,7 +1687,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -1709,7 +1709,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -1728,7 +1728,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_79 Deco";
                 shapeLines.AddRow(shapeLine);
                 ITableRefShapeMark shapeMarks = singleShape.AccessShapeMarks();
@@ -1794,7 +1794,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -1813,7 +1813,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -1833,7 +1833,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -1852,7 +1852,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_79 Deco";
                 shapeLines.AddRow(shapeLine);
                 ITableRefShapeMark shapeMarks = singleShape.AccessShapeMarks();
@@ -1912,7 +1912,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -1931,7 +1931,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -1951,7 +1951,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -1970,7 +1970,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_79 Deco";
                 shapeLines.AddRow(shapeLine);
                 ITableRefShapeMark shapeMarks = singleShape.AccessShapeMarks();
@@ -2027,7 +2027,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2046,7 +2046,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2066,7 +2066,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2085,7 +2085,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_79 Deco";
                 shapeLines.AddRow(shapeLine);
                 ITableRefShapeMark shapeMarks = singleShape.AccessShapeMarks();
@@ -2145,7 +2145,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2164,7 +2164,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2184,7 +2184,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2203,7 +2203,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_79 Deco";
                 shapeLines.AddRow(shapeLine);
                 ITableRefShapeMark shapeMarks = singleShape.AccessShapeMarks();
@@ -2244,7 +2244,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2263,7 +2263,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2283,7 +2283,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2302,7 +2302,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_79 Deco";
                 shapeLines.AddRow(shapeLine);
                 ITableRefShapeMark shapeMarks = singleShape.AccessShapeMarks();
@@ -2346,7 +2346,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2365,7 +2365,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2385,7 +2385,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2404,7 +2404,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_79 Deco";
                 shapeLines.AddRow(shapeLine);
                 ITableRefShapeMark shapeMarks = singleShape.AccessShapeMarks();
@@ -2445,7 +2445,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_76 Deco";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2464,7 +2464,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_77 Decobinding";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2484,7 +2484,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_78 Sizeline_Width Circ Line";
                 shapeLines.AddRow(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -2503,7 +2503,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.Height = new Key16((ushort) 75);
                 shapeLine.RepeatWidth = new Key16((ushort) 0);
                 shapeLine.RepeatLength = new Key16((ushort) 0);
-                shapeLine.Needle = (ushort) 300;
+                shapeLine.Needle = 300;
                 shapeLine.Description = @"LineSegment_79 Deco";
                 shapeLines.AddRow(shapeLine);
                 ITableRefShapeMark shapeMarks = singleShape.AccessShapeMarks();

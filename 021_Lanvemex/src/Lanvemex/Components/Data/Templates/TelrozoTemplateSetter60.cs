@@ -185,7 +185,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Each shape gets two lines, and only the second sets LineLocation (2). In this
                 // branch the tolerance IDs run 1275 then 1297.
                 ITableItemRefShapeLine refShapeLineElement1 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem.AddTableItemRefShapeLine();
-                refShapeLineElement1.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+                refShapeLineElement1.ShapeCurveTypeForMainLine = 0;
                 refShapeLineElement1.Width = 1.7m;
                 refShapeLineElement1.StartSlope = 0;
                 refShapeLineElement1.EndSlope = 0;
@@ -198,7 +198,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement1.Comment = "Innenbein";
                 refShapeLineElement1.ExportMode = "2";
                 ITableItemRefShapeLine refShapeLineElement2 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem.AddTableItemRefShapeLine();
-                refShapeLineElement2.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+                refShapeLineElement2.ShapeCurveTypeForMainLine = 0;
                 refShapeLineElement2.LineLocationForMainLine = (LineLocation)2;
                 refShapeLineElement2.Width = 1.7m;
                 refShapeLineElement2.StartSlope = 0;
@@ -232,7 +232,7 @@ namespace Lanvemex.Components.Data.Templates
                 // 1297 comes first, then 1275. Lines are appended every time the method runs, so
                 // calling it twice adds duplicate lines.
                 ITableItemRefShapeLine refShapeLineElement1 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem0.AddTableItemRefShapeLine();
-                refShapeLineElement1.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+                refShapeLineElement1.ShapeCurveTypeForMainLine = 0;
                 refShapeLineElement1.Width = 1.7m;
                 refShapeLineElement1.StartSlope = 0;
                 refShapeLineElement1.EndSlope = 0;
@@ -245,7 +245,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement1.Comment = "Innenbein";
                 refShapeLineElement1.ExportMode = "2";
                 ITableItemRefShapeLine refShapeLineElement2 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem0.AddTableItemRefShapeLine();
-                refShapeLineElement2.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+                refShapeLineElement2.ShapeCurveTypeForMainLine = 0;
                 refShapeLineElement2.LineLocationForMainLine = (LineLocation)2;
                 refShapeLineElement2.Width = 1.7m;
                 refShapeLineElement2.StartSlope = 0;
@@ -275,7 +275,7 @@ namespace Lanvemex.Components.Data.Templates
                 toleranceShapeElement2Item0.AddReferenceShapeElement(new Key16(655));
                 ITableRefShapeLine shapeInnenbeinVorneSingleShape2ShapeLineRefItem1 = singleShape2Item1.TableRefShapeLine();
                 ITableItemRefShapeLine refShapeLineElement1 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem1.AddTableItemRefShapeLine();
-                refShapeLineElement1.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+                refShapeLineElement1.ShapeCurveTypeForMainLine = 0;
                 refShapeLineElement1.Width = 1.7m;
                 refShapeLineElement1.StartSlope = 0;
                 refShapeLineElement1.EndSlope = 0;
@@ -290,7 +290,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement1.Comment = "Innenbein";
                 refShapeLineElement1.ExportMode = "2";
                 ITableItemRefShapeLine refShapeLineElement2 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem1.AddTableItemRefShapeLine();
-                refShapeLineElement2.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+                refShapeLineElement2.ShapeCurveTypeForMainLine = 0;
                 refShapeLineElement2.LineLocationForMainLine = (LineLocation)2;
                 refShapeLineElement2.Width = 1.7m;
                 refShapeLineElement2.StartSlope = 0;
@@ -315,7 +315,7 @@ namespace Lanvemex.Components.Data.Templates
                 singleShape2ShapeElementItem1.AddReferenceShapeElement(new Key16(655));
                 ITableRefShapeLine shapeInnenbeinVorneSingleShape2ShapeLineRefItem1 = singleShape2Item1.TableRefShapeLine();
                 ITableItemRefShapeLine refShapeLineElement1 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem1.AddTableItemRefShapeLine();
-                refShapeLineElement1.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+                refShapeLineElement1.ShapeCurveTypeForMainLine = 0;
                 refShapeLineElement1.Width = 1.7m;
                 refShapeLineElement1.StartSlope = 0;
                 refShapeLineElement1.EndSlope = 0;
@@ -328,7 +328,7 @@ namespace Lanvemex.Components.Data.Templates
                 refShapeLineElement1.Comment = "Innenbein";
                 refShapeLineElement1.ExportMode = "2";
                 ITableItemRefShapeLine refShapeLineElement2 = shapeInnenbeinVorneSingleShape2ShapeLineRefItem1.AddTableItemRefShapeLine();
-                refShapeLineElement2.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+                refShapeLineElement2.ShapeCurveTypeForMainLine = 0;
                 refShapeLineElement2.LineLocationForMainLine = (LineLocation)2;
                 refShapeLineElement2.Width = 1.7m;
                 refShapeLineElement2.StartSlope = 0;

@@ -1655,14 +1655,14 @@ namespace Lanvemex.Components.Data.Templates
                 protectionRow1.SetType1(NotchesPropertiesType1.Ease);
                 // Construction line is set to true here and to false a few lines further down.
                 protectionRow1.SetConstructionLine(true);
-                protectionRow1.SetOrdinalNumber((byte)0);
+                protectionRow1.SetOrdinalNumber(0);
                 protectionRow1.SetInseamPoint(ShapeInseamInfo.Unknown);
                 protectionRow1.SetShieldType(ShapeProtectionLineShield.NoShield);
                 protectionRow1.SetConstructionLine(false);
                 protectionRow1.SetIsFromFormula(false);
                 protectionRow1.SetFormula(String.Empty);
-                protectionRow1.SetPositionX((decimal)0);
-                protectionRow1.SetPositionY((decimal)0);
+                protectionRow1.SetPositionX(0);
+                protectionRow1.SetPositionY(0);
                 protectionRow1.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow1Content.AddTableItem(protectionRow1);
 
@@ -1671,8 +1671,8 @@ namespace Lanvemex.Components.Data.Templates
                 protectionRow2.SetType2(NotchesPropertiesType2.SewnWithStaple);
                 protectionRow2.SetShieldType(ShapeProtectionLineShield.NoShield);
                 protectionRow2.SetConstructionLine(false);
-                protectionRow2.SetPositionX((decimal)0);
-                protectionRow2.SetPositionY((decimal)0);
+                protectionRow2.SetPositionX(0);
+                protectionRow2.SetPositionY(0);
                 protectionRow2.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow2Content.AddTableItem(protectionRow2);
             }
@@ -1696,8 +1696,8 @@ namespace Lanvemex.Components.Data.Templates
                 protectRow2.SetType2(NotchesPropertiesType2.SewnWithStaple);
                 protectRow2.SetShieldType(ShapeProtectionLineShield.NoShield);
                 protectRow2.SetConstructionLine(false);
-                protectRow2.SetPositionX((decimal)0);
-                protectRow2.SetPositionY((decimal)0);
+                protectRow2.SetPositionX(0);
+                protectRow2.SetPositionY(0);
                 protectRow2.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow2Content.AddTableItem(protectRow2);
             }
@@ -1710,12 +1710,12 @@ namespace Lanvemex.Components.Data.Templates
                 ITableItemProtectionRow1 protectionRow1 = protectRow1Content.CreateTableItem();
                 protectionRow1.SetType1(NotchesPropertiesType1.Ease);
                 protectionRow1.SetConstructionLine(false);
-                protectionRow1.SetOrdinalNumber((byte)0);
+                protectionRow1.SetOrdinalNumber(0);
                 protectionRow1.SetInseamPoint(ShapeInseamInfo.Unknown);
                 protectionRow1.SetIsFromFormula(false);
                 protectionRow1.SetFormula(String.Empty);
-                protectionRow1.SetPositionX((decimal)0);
-                protectionRow1.SetPositionY((decimal)0);
+                protectionRow1.SetPositionX(0);
+                protectionRow1.SetPositionY(0);
                 protectionRow1.SetShieldType(ShapeProtectionLineShield.NoShield);
                 protectionRow1.SetConstructionLine(false);
                 protectionRow1.SetMirrorType(ShapeMirrorType.NotMirrored);
@@ -1728,8 +1728,8 @@ namespace Lanvemex.Components.Data.Templates
                 protectionRow2.SetType2(NotchesPropertiesType2.NonSewn);
                 protectionRow2.SetShieldType(ShapeProtectionLineShield.NoShield);
                 protectionRow2.SetConstructionLine(false);
-                protectionRow2.SetPositionX((decimal)0);
-                protectionRow2.SetPositionY((decimal)0);
+                protectionRow2.SetPositionX(0);
+                protectionRow2.SetPositionY(0);
                 protectionRow2.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow2Content.AddTableItem(protectionRow2);
             }
@@ -1752,8 +1752,8 @@ namespace Lanvemex.Components.Data.Templates
                 protectRow2.SetType2(NotchesPropertiesType2.SewnWithStaple);
                 protectRow2.SetShieldType(ShapeProtectionLineShield.ShieldForNeedle);
                 protectRow2.SetConstructionLine(false);
-                protectRow2.SetPositionX((decimal)0);
-                protectRow2.SetPositionY((decimal)0);
+                protectRow2.SetPositionX(0);
+                protectRow2.SetPositionY(0);
                 protectRow2.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow2Content.AddTableItem(protectRow2);
             }
@@ -1764,14 +1764,14 @@ namespace Lanvemex.Components.Data.Templates
                 var protectRow1Content = singleShape.GetContentProtectionRow1();
                 ITableItemProtectionRow1 protectionRow1 = protectRow1Content.CreateTableItem();
                 protectionRow1.SetType1(NotchesPropertiesType1.Ease);
-                protectionRow1.SetOrdinalNumber((byte)0);
+                protectionRow1.SetOrdinalNumber(0);
                 protectionRow1.SetInseamPoint(ShapeInseamInfo.Unknown);
                 protectionRow1.SetShieldType(ShapeProtectionLineShield.ShieldForNeedle);
                 protectionRow1.SetConstructionLine(true);
                 protectionRow1.SetIsFromFormula(false);
                 protectionRow1.SetFormula(String.Empty);
-                protectionRow1.SetPositionX((decimal)0);
-                protectionRow1.SetPositionY((decimal)0);
+                protectionRow1.SetPositionX(0);
+                protectionRow1.SetPositionY(0);
                 protectionRow1.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow1Content.AddTableItem(protectionRow1);
 
@@ -1780,8 +1780,8 @@ namespace Lanvemex.Components.Data.Templates
                 protectionRow2.SetType2(NotchesPropertiesType2.NonSewn);
                 protectionRow2.SetShieldType(ShapeProtectionLineShield.NoShield);
                 protectionRow2.SetConstructionLine(false);
-                protectionRow2.SetPositionX((decimal)0);
-                protectionRow2.SetPositionY((decimal)0);
+                protectionRow2.SetPositionX(0);
+                protectionRow2.SetPositionY(0);
                 protectionRow2.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow2Content.AddTableItem(protectionRow2);
             }
@@ -1803,8 +1803,8 @@ namespace Lanvemex.Components.Data.Templates
                 protectRow2.SetType2(NotchesPropertiesType2.SewnWithStaple);
                 protectRow2.SetShieldType(ShapeProtectionLineShield.NoShield);
                 protectRow2.SetConstructionLine(false);
-                protectRow2.SetPositionX((decimal)0);
-                protectRow2.SetPositionY((decimal)0);
+                protectRow2.SetPositionX(0);
+                protectRow2.SetPositionY(0);
                 protectRow2.SetMirrorType(ShapeMirrorType.NotMirrored);
                 protectRow2Content.AddTableItem(protectRow2);
             }

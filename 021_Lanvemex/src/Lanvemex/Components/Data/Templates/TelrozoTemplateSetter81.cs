@@ -416,7 +416,7 @@ namespace Lanvemex.Components.Data.Templates {
             if (line == null) {
                 // AddShape receives (0, 0). The marker geometry comes entirely from the polyline
                 // vectors and reference rows set below.
-                line = shapeData.AddShape(shapeSize, (short)0, (short)0);
+                line = shapeData.AddShape(shapeSize, 0, 0);
                 var shapeElement = line.CreateBaseShapeElement();
                 line.ShapeInputType = ShapeInputType.Marker;
                 line.MetaData.Name = new I18NString(@"StartMarker");
@@ -625,7 +625,7 @@ namespace Lanvemex.Components.Data.Templates {
             if (!shapeSize.SingleShapes.Any(a => a.MetaData.Key.Key == 4099)) {
                 // line is reused from the start marker stage. From here on it refers to the new
                 // end marker shape.
-                line = shapeData.AddShape(shapeSize, (short)0, (short)0);
+                line = shapeData.AddShape(shapeSize, 0, 0);
                 var shapeElement = line.CreateBaseShapeElement();
                 line.ShapeInputType = ShapeInputType.Marker;
                 line.MetaData.Name = new I18NString(@"EndMarker");

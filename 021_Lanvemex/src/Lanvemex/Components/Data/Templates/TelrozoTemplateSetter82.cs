@@ -72,7 +72,7 @@ namespace Lanvemex.Components.Data.Templates
          // belly circumference of 180 stored as a short. The first one leaves them at their
          // defaults.
          sizeSpecificDimensioningData2.RefBodyHeight = Loc.FromMm(170.0);
-         sizeSpecificDimensioningData2.BellyCircumference = ((short)180);
+         sizeSpecificDimensioningData2.BellyCircumference = 180;
          tableItemRefDimensioning.SetSizeSpecificDimensioning(sizeSpecificDimensioningData2);
          var concreteDimensioningData4 = tableItemRefDimensioning.NewConcreteDimensioningData();
          concreteDimensioningData4.LabelText = TranslationG.GetTranslation(139043.021);

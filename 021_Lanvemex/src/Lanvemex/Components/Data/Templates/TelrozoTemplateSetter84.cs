@@ -171,7 +171,7 @@ namespace Lanvemex.Components.Data.Templates
 		fabricPieceItem.SingleShapeKind = SingleShapeKind.Interline;
 		fabricPieceItem.BaseShapeUserId = "270";
 		fabricPieceItem.FabricPieceUserId = "133";
-		fabricPieceItem.FabricPieceStackPosition = (ushort) 0;
+		fabricPieceItem.FabricPieceStackPosition = 0;
 		fabricPieceItem.FabricPieceType = "Contour Line";
 		fabricPieceItem.LinkingRowPositionKind = LinkingRowPositionKind.Bottom;
 		// Both protection-row objects are created from the fabric piece with the top side
@@ -224,14 +224,14 @@ namespace Lanvemex.Components.Data.Templates
 				polygon.SetCornerPointUserId(new Key16((ushort) 135));
 				ITableRefShapeLine shapeLinesTable = coordinatesShape.GetShapeLinesTable();
 				ITableItemRefShapeLine shapeLine = shapeLinesTable.CreateShapeLinesTableItemRef();
-				shapeLine.RGBColorRed = (byte) 0;
-				shapeLine.RGBColorGreen = (byte) 0;
-				shapeLine.RGBColorBlue = (byte) 0;
+				shapeLine.RGBColorRed = 0;
+				shapeLine.RGBColorGreen = 0;
+				shapeLine.RGBColorBlue = 0;
 				shapeLine.PrintType = LinePrintType.Solid;
 				shapeLine.RelativeWidth = 1f;
 				shapeLine.AbsoluteWidth = 0.2f;
 				// LineId runs 0 to 4 across the five lines and stays unique within the table.
-				shapeLine.LineId = (byte) 0;
+				shapeLine.LineId = 0;
 				shapeLine.Point1UserId = new Key16((ushort) 133);
 				shapeLine.Point2UserId = new Key16((ushort) 134);
 				// StringId and CorrectionLeft always share one Measurement on each line. The y
@@ -242,13 +242,13 @@ namespace Lanvemex.Components.Data.Templates
 				shapeLinesTable.Add(shapeLine);
 				shapeLine = shapeLinesTable.CreateShapeLinesTableItemRef();
 				shapeLine.LineLocationForMainLine = LineLocation.RightHalf;
-				shapeLine.RGBColorRed = (byte) 0;
-				shapeLine.RGBColorGreen = (byte) 0;
-				shapeLine.RGBColorBlue = (byte) 0;
+				shapeLine.RGBColorRed = 0;
+				shapeLine.RGBColorGreen = 0;
+				shapeLine.RGBColorBlue = 0;
 				shapeLine.PrintType = LinePrintType.Solid;
 				shapeLine.RelativeWidth = 1f;
 				shapeLine.AbsoluteWidth = 0.2f;
-				shapeLine.LineId = (byte) 1;
+				shapeLine.LineId = 1;
 				shapeLine.Point1UserId = new Key16((ushort) 134);
 				shapeLine.Point2UserId = new Key16((ushort) 135);
 				shapeLine.StringId = new Measurement(57.85683f, 3.755147f);
@@ -257,13 +257,13 @@ namespace Lanvemex.Components.Data.Templates
 				shapeLine = shapeLinesTable.CreateShapeLinesTableItemRef();
 				// Lines 2, 3 and 4 set red and green but leave blue unset, so blue keeps whatever
 				// the created item starts with.
-				shapeLine.RGBColorRed = (byte) 0;
-				shapeLine.RGBColorGreen = (byte) 0;
-				shapeLine.LineId = (byte) 2;
+				shapeLine.RGBColorRed = 0;
+				shapeLine.RGBColorGreen = 0;
+				shapeLine.LineId = 2;
 				shapeLine.PrintType = LinePrintType.Solid;
 				shapeLine.RelativeWidth = 1f;
 				shapeLine.AbsoluteWidth = 0.2f;
-				shapeLine.DashNormalLineUp = (ushort) 2;
+				shapeLine.DashNormalLineUp = 2;
 				shapeLine.Point1UserId = new Key16((ushort) 135);
 				shapeLine.Point2UserId = new Key16((ushort) 131);
 				shapeLine.StringId = new Measurement(57.85683f, 3.755417f);
@@ -274,13 +274,13 @@ namespace Lanvemex.Components.Data.Templates
 				// CircleDashLong. They use a relative width of 0 and an absolute width of 1, while
 				// the solid lines use 1 and 0.2.
 				shapeLine.LineLocationForMainLine = LineLocation.LeftHalf;
-				shapeLine.RGBColorRed = (byte) 0;
-				shapeLine.RGBColorGreen = (byte) 0;
-				shapeLine.LineId = (byte) 3;
+				shapeLine.RGBColorRed = 0;
+				shapeLine.RGBColorGreen = 0;
+				shapeLine.LineId = 3;
 				shapeLine.PrintType = LinePrintType.CircleDashLong;
 				shapeLine.RelativeWidth = 0f;
 				shapeLine.AbsoluteWidth = 1f;
-				shapeLine.DashNormalLineUp = (ushort) 2;
+				shapeLine.DashNormalLineUp = 2;
 				shapeLine.Point1UserId = new Key16((ushort) 131);
 				shapeLine.Point2UserId = new Key16((ushort) 136);
 				shapeLine.StringId = new Measurement(57.85683f, 3.755782f);
@@ -289,13 +289,13 @@ namespace Lanvemex.Components.Data.Templates
 				shapeLinesTable.Add(shapeLine);
 				shapeLine = shapeLinesTable.CreateShapeLinesTableItemRef();
 				shapeLine.LineLocationForMainLine = LineLocation.RightHalf;
-				shapeLine.RGBColorRed = (byte) 0;
-				shapeLine.RGBColorGreen = (byte) 0;
-				shapeLine.LineId = (byte) 4;
+				shapeLine.RGBColorRed = 0;
+				shapeLine.RGBColorGreen = 0;
+				shapeLine.LineId = 4;
 				shapeLine.PrintType = LinePrintType.CircleDashLong;
 				shapeLine.RelativeWidth = 0f;
 				shapeLine.AbsoluteWidth = 1f;
-				shapeLine.DashNormalLineUp = (ushort) 2;
+				shapeLine.DashNormalLineUp = 2;
 				shapeLine.Point1UserId = new Key16((ushort) 136);
 				shapeLine.Point2UserId = new Key16((ushort) 133);
 				shapeLine.StringId = new Measurement(57.85683f, 3.755472f);
@@ -339,13 +339,13 @@ namespace Lanvemex.Components.Data.Templates
 				// Keep both branches in step when editing either.
 				ITableRefShapeLine existingLinesTable = existingShape.GetShapeLinesTable();
 				ITableItemRefShapeLine existingLine = existingLinesTable.CreateShapeLinesTableItemRef();
-				existingLine.RGBColorRed = (byte) 0;
-				existingLine.RGBColorGreen = (byte) 0;
-				existingLine.RGBColorBlue = (byte) 0;
+				existingLine.RGBColorRed = 0;
+				existingLine.RGBColorGreen = 0;
+				existingLine.RGBColorBlue = 0;
 				existingLine.PrintType = LinePrintType.Solid;
 				existingLine.RelativeWidth = 1f;
 				existingLine.AbsoluteWidth = 0.2f;
-				existingLine.LineId = (byte) 0;
+				existingLine.LineId = 0;
 				existingLine.Point1UserId = new Key16((ushort) 133);
 				existingLine.Point2UserId = new Key16((ushort) 134);
 				existingLine.StringId = new Measurement(57.85683f, 3.755147f);
@@ -353,26 +353,26 @@ namespace Lanvemex.Components.Data.Templates
 				existingLinesTable.Add(existingLine);
 				existingLine = existingLinesTable.CreateShapeLinesTableItemRef();
 				existingLine.LineLocationForMainLine = LineLocation.RightHalf;
-				existingLine.RGBColorRed = (byte) 0;
-				existingLine.RGBColorGreen = (byte) 0;
-				existingLine.RGBColorBlue = (byte) 0;
+				existingLine.RGBColorRed = 0;
+				existingLine.RGBColorGreen = 0;
+				existingLine.RGBColorBlue = 0;
 				existingLine.PrintType = LinePrintType.Solid;
 				existingLine.RelativeWidth = 1f;
 				existingLine.AbsoluteWidth = 0.2f;
-				existingLine.LineId = (byte) 1;
+				existingLine.LineId = 1;
 				existingLine.Point1UserId = new Key16((ushort) 134);
 				existingLine.Point2UserId = new Key16((ushort) 135);
 				existingLine.StringId = new Measurement(57.85683f, 3.755147f);
 				existingLine.CorrectionLeft = new Measurement(57.85683f, 3.755147f);
 				existingLinesTable.Add(existingLine);
 				existingLine = existingLinesTable.CreateShapeLinesTableItemRef();
-				existingLine.RGBColorRed = (byte) 0;
-				existingLine.RGBColorGreen = (byte) 0;
-				existingLine.LineId = (byte) 2;
+				existingLine.RGBColorRed = 0;
+				existingLine.RGBColorGreen = 0;
+				existingLine.LineId = 2;
 				existingLine.PrintType = LinePrintType.Solid;
 				existingLine.RelativeWidth = 1f;
 				existingLine.AbsoluteWidth = 0.2f;
-				existingLine.DashNormalLineUp = (ushort) 2;
+				existingLine.DashNormalLineUp = 2;
 				existingLine.Point1UserId = new Key16((ushort) 135);
 				existingLine.Point2UserId = new Key16((ushort) 131);
 				existingLine.StringId = new Measurement(57.85683f, 3.755417f);
@@ -380,13 +380,13 @@ namespace Lanvemex.Components.Data.Templates
 				existingLinesTable.Add(existingLine);
 				existingLine = existingLinesTable.CreateShapeLinesTableItemRef();
 				existingLine.LineLocationForMainLine = LineLocation.LeftHalf;
-				existingLine.RGBColorRed = (byte) 0;
-				existingLine.RGBColorGreen = (byte) 0;
-				existingLine.LineId = (byte) 3;
+				existingLine.RGBColorRed = 0;
+				existingLine.RGBColorGreen = 0;
+				existingLine.LineId = 3;
 				existingLine.PrintType = LinePrintType.CircleDashLong;
 				existingLine.RelativeWidth = 0f;
 				existingLine.AbsoluteWidth = 1f;
-				existingLine.DashNormalLineUp = (ushort) 2;
+				existingLine.DashNormalLineUp = 2;
 				existingLine.Point1UserId = new Key16((ushort) 131);
 				existingLine.Point2UserId = new Key16((ushort) 136);
 				existingLine.StringId = new Measurement(57.85683f, 3.755782f);
@@ -395,13 +395,13 @@ namespace Lanvemex.Components.Data.Templates
 				existingLinesTable.Add(existingLine);
 				existingLine = existingLinesTable.CreateShapeLinesTableItemRef();
 				existingLine.LineLocationForMainLine = LineLocation.RightHalf;
-				existingLine.RGBColorRed = (byte) 0;
-				existingLine.RGBColorGreen = (byte) 0;
-				existingLine.LineId = (byte) 4;
+				existingLine.RGBColorRed = 0;
+				existingLine.RGBColorGreen = 0;
+				existingLine.LineId = 4;
 				existingLine.PrintType = LinePrintType.CircleDashLong;
 				existingLine.RelativeWidth = 0f;
 				existingLine.AbsoluteWidth = 1f;
-				existingLine.DashNormalLineUp = (ushort) 2;
+				existingLine.DashNormalLineUp = 2;
 				existingLine.Point1UserId = new Key16((ushort) 136);
 				existingLine.Point2UserId = new Key16((ushort) 133);
 				existingLine.StringId = new Measurement(57.85683f, 3.755472f);

@@ -74,7 +74,7 @@ namespace Lanvemex.Components.Data.Templates
             dimensioningData.ShapeSizeId = new Guid("09F40882-336C-41a9-93FA-EFD5C12421FE");
             dimensioningData.OriginId = 0x10;
             // OriginSubId is a short, so the value must stay within −32768..32767.
-            dimensioningData.OriginSubId = (short)0x8;
+            dimensioningData.OriginSubId = 0x8;
             tmDimensioningData0.AddOriginAssociation(dimensioningData);
 
             var concDim = tmDimensioningData0.CreateConcreteDimensioningData();

@@ -738,7 +738,7 @@ namespace Lanvemex.Components.Data.Templates {
 				singleShape.ShapeInputType = (ShapeInputType)47;
 				singleShape.Direction = GemStrFunc.fnGemStr(74527);
 				IShapeElement shapeElement = singleShape.ShapeElement();
-				shapeElement.MirrorType = (ShapeMirrorType)0;
+				shapeElement.MirrorType = 0;
 				// Eight main line tags. Their order is kept as written, and only the first of them
 				// is checked by the presence tests.
 				shapeElement.SetMainLineTags(new Key16[] { new Key16((ushort)2021), new Key16((ushort)2002), new Key16((ushort)8560), new Key16((ushort)8563), new Key16((ushort)8561), new Key16((ushort)8562), new Key16((ushort)8541), new Key16((ushort)8510) });
@@ -761,7 +761,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 1;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				// DxMin values are single-precision roundings. 12.66999969482422 is the float
 				// nearest 12.67, and 13.130000305175779 is the float nearest 13.13.
 				tableItemRefShapeLine.DxMin = 12.66999969482422;
@@ -779,13 +779,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 2;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 13.130000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8182);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				// Line 3 alone sets LineType 2 through GetKey8LineDataLine and has no
 				// LineLocation. Lines 5 to 8 set LineLocation instead.
 				tableItemRefShapeLine.GetKey8LineDataLine().LineType = 2;
@@ -796,7 +796,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 3;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 14.130000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8183);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
@@ -812,13 +812,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 4;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 15.13000011444092;
 				tableItemRefShapeLine.Key16 = new Key16(8184);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				// LineLocation runs 4, 3, 1, 1 over lines 5 to 8 in both parts. These are cast
 				// from plain integers, like the other enum values here.
 				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)4;
@@ -829,13 +829,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 5;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 12.17000007629395;
 				tableItemRefShapeLine.Key16 = new Key16(8191);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)3;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -844,13 +844,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 6;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 15.130000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8192);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -859,13 +859,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 7;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 16.13000106811523;
 				tableItemRefShapeLine.Key16 = new Key16(8193);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine1.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -874,7 +874,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 8;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 13.17000007629395;
 				tableItemRefShapeLine.Key16 = new Key16(8194);
 				tableRefShapeLine1.Add(tableItemRefShapeLine);
@@ -916,7 +916,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 1;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 12.66999969482422;
 				tableItemRefShapeLine.Key16 = new Key16(8181);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
@@ -932,13 +932,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 2;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 13.130000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8182);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.GetKey8LineDataLine().LineType = 2;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -947,7 +947,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 3;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 14.130000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8183);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
@@ -963,13 +963,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 4;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 15.13000011444092;
 				tableItemRefShapeLine.Key16 = new Key16(8184);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)4;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -978,13 +978,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 5;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 12.17000007629395;
 				tableItemRefShapeLine.Key16 = new Key16(8191);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)3;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -993,13 +993,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 6;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 15.130000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8192);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -1008,13 +1008,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 7;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 16.13000106811523;
 				tableItemRefShapeLine.Key16 = new Key16(8193);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine2.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -1023,7 +1023,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 8;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 13.17000007629395;
 				tableItemRefShapeLine.Key16 = new Key16(8194);
 				tableRefShapeLine2.Add(tableItemRefShapeLine);
@@ -1038,7 +1038,7 @@ namespace Lanvemex.Components.Data.Templates {
 				singleShape2.ShapeInputType = (ShapeInputType)47;
 				singleShape2.Direction = GemStrFunc.fnGemStr(74527);
 				IShapeElement shapeElement2 = singleShape2.ShapeElement();
-				shapeElement2.MirrorType = (ShapeMirrorType)0;
+				shapeElement2.MirrorType = 0;
 				// Each tag here is a fixed offset from the first part's list, in the same
 				// position. For example, 2037 is 2021 + 16, 8570 is 8560 + 10, 8543 is 8541 + 2
 				// and 8512 is 8510 + 2. Keep the two lists in step when editing either.
@@ -1055,7 +1055,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 1;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				// The DxMin values of the second part are those of the first part raised by about
 				// 1.01, line for line. For example, 12.67 becomes 13.68 and 15.13 becomes 16.14.
 				// Line 3 rises by 1.00, from 14.13 to 15.13.
@@ -1076,13 +1076,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 2;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 14.140000343322754;
 				tableItemRefShapeLine.Key16 = new Key16(8198);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.GetKey8LineDataLine().LineType = 2;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -1091,7 +1091,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 3;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 15.13000011444092;
 				tableItemRefShapeLine.Key16 = new Key16(8199);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
@@ -1107,13 +1107,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 4;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 16.14000129699707;
 				tableItemRefShapeLine.Key16 = new Key16(8200);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)4;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -1122,13 +1122,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 5;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 13.180000305175779;
 				tableItemRefShapeLine.Key16 = new Key16(8207);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)3;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -1137,13 +1137,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 6;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 16.14000129699707;
 				tableItemRefShapeLine.Key16 = new Key16(8208);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -1152,13 +1152,13 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 7;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 17.14000129699707;
 				tableItemRefShapeLine.Key16 = new Key16(8209);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
 
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 				tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 				tableItemRefShapeLine.Length = 0;
 				tableItemRefShapeLine.Height = 0;
@@ -1167,7 +1167,7 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.X2 = 1;
 				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 8;
-				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+				tableItemRefShapeLine.ShapeMainLineType = 0;
 				tableItemRefShapeLine.DxMin = 14.18000030517578;
 				tableItemRefShapeLine.Key16 = new Key16(8210);
 				tableRefShapeLine3.Add(tableItemRefShapeLine);
@@ -1206,7 +1206,7 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.X2 = 1;
 			tableItemRefShapeLine.Y2 = 12;
 			tableItemRefShapeLine.LineNumber = 1;
-			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = 0;
 			tableItemRefShapeLine.DxMin = 13.680000305175781;
 			tableItemRefShapeLine.Key16 = new Key16(8197);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
@@ -1222,13 +1222,13 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.X2 = 1;
 			tableItemRefShapeLine.Y2 = 25;
 			tableItemRefShapeLine.LineNumber = 2;
-			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = 0;
 			tableItemRefShapeLine.DxMin = 14.140000343322754;
 			tableItemRefShapeLine.Key16 = new Key16(8198);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
 
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 			tableItemRefShapeLine.GetKey8LineDataLine().LineType = 2;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
@@ -1237,7 +1237,7 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.X2 = 1;
 			tableItemRefShapeLine.Y2 = 25;
 			tableItemRefShapeLine.LineNumber = 3;
-			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = 0;
 			tableItemRefShapeLine.DxMin = 15.13000011444092;
 			tableItemRefShapeLine.Key16 = new Key16(8199);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
@@ -1253,13 +1253,13 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.X2 = 1;
 			tableItemRefShapeLine.Y2 = 12;
 			tableItemRefShapeLine.LineNumber = 4;
-			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = 0;
 			tableItemRefShapeLine.DxMin = 16.14000129699707;
 			tableItemRefShapeLine.Key16 = new Key16(8200);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
 
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 			tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)4;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
@@ -1268,13 +1268,13 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.X2 = 1;
 			tableItemRefShapeLine.Y2 = 12;
 			tableItemRefShapeLine.LineNumber = 5;
-			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = 0;
 			tableItemRefShapeLine.DxMin = 13.180000305175779;
 			tableItemRefShapeLine.Key16 = new Key16(8207);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
 
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 			tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)3;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
@@ -1283,13 +1283,13 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.X2 = 1;
 			tableItemRefShapeLine.Y2 = 25;
 			tableItemRefShapeLine.LineNumber = 6;
-			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = 0;
 			tableItemRefShapeLine.DxMin = 16.14000129699707;
 			tableItemRefShapeLine.Key16 = new Key16(8208);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
 
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 			tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
@@ -1298,13 +1298,13 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.X2 = 1;
 			tableItemRefShapeLine.Y2 = 25;
 			tableItemRefShapeLine.LineNumber = 7;
-			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = 0;
 			tableItemRefShapeLine.DxMin = 17.14000129699707;
 			tableItemRefShapeLine.Key16 = new Key16(8209);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);
 
 			tableItemRefShapeLine = tableRefShapeLine4.AddTableItemRefShapeLine();
-			tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)0;
+			tableItemRefShapeLine.ShapeCurveTypeForMainLine = 0;
 			tableItemRefShapeLine.LineLocationForMainLine = (Lanvemex.Components.Data.PatternData.Shape.LineLocation)1;
 			tableItemRefShapeLine.Length = 0;
 			tableItemRefShapeLine.Height = 0;
@@ -1313,7 +1313,7 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.X2 = 1;
 			tableItemRefShapeLine.Y2 = 12;
 			tableItemRefShapeLine.LineNumber = 8;
-			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
+			tableItemRefShapeLine.ShapeMainLineType = 0;
 			tableItemRefShapeLine.DxMin = 14.18000030517578;
 			tableItemRefShapeLine.Key16 = new Key16(8210);
 			tableRefShapeLine4.Add(tableItemRefShapeLine);

@@ -181,7 +181,7 @@ namespace Lanvemex.Components.Data.Templates
 			// AddNew with the part key has to run before GetShapeElement(0x010024), because that
 			// element is looked up on this new single shape.
 			IShapeElement shapeElement0 = singleShape0.AddNew(0x00010101);
-			singleShape0.SetSingleShapeData(new Guid("5a73fdc2-bcb3-465a-819b-aad39a6d4ecb"), (uint)0, (uint)1);
+			singleShape0.SetSingleShapeData(new Guid("5a73fdc2-bcb3-465a-819b-aad39a6d4ecb"), 0, 1);
 			singleShape0.SetShapeElementInputType(ShapeInputType.AnnotationSketch);
 			singleShape0.SetShapeElementMacroNameGuidParameter(new Guid("b9596960-6b6b-4e4b-9a2a-27df22121ebd"));
 			IShapeElement knotNameElement0 = singleShape0.GetShapeElement(0x010024);
@@ -280,7 +280,7 @@ namespace Lanvemex.Components.Data.Templates
 			{
 				ISingleShape singleShape1 = shapeData.AddNewSingleShape(shapeSize0);
 			IShapeElement shapeElement1 = singleShape1.AddNew(0x00010102);
-			singleShape1.SetSingleShapeData(new Guid("5a73fdc2-bcb3-465a-819b-aad39a6d4ecb"), (uint)0, (uint)1);
+			singleShape1.SetSingleShapeData(new Guid("5a73fdc2-bcb3-465a-819b-aad39a6d4ecb"), 0, 1);
 			// This second part is entered manually, while the first is a sketch. It uses the
 			// second grading-point Guid as its macro parameter.
 			singleShape1.SetShapeElementInputType(ShapeInputType.AnnotationManual);

@@ -343,7 +343,7 @@ namespace Lanvemex.Components.Data.Templates
             item1.Notes = "Fixed";
                 // The cast to ushort is safe for 1986, which lies well within the range of 0 to
                 // 65535.
-                item1.EntitlementDistance = (ushort)(1986);
+                item1.EntitlementDistance = 1986;
             item1.EntitlementDirection = Lanvemex.Components.Data.WellKnownData.EntitlementDirection.Unknown;
             // A null value leaves the item without a reference measurement item.
             // EntitlementDirection is left as Unknown to match.
@@ -355,7 +355,7 @@ namespace Lanvemex.Components.Data.Templates
             // size entry, and its value is set to zero.
             Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData isd1 = item1.NewSizeSpecificDimensioning();
             isd1.ShapeSizeId = Lanvemex.Components.Data.WellKnownData.SizeType.Body;
-            isd1.ConcreteDimensioning(Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.VerticalEasy).DimensionValue = (double)0;
+            isd1.ConcreteDimensioning(Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.VerticalEasy).DimensionValue = 0;
             item1.AddSizeSpecificDimensioning(isd1);
 
             // The concrete dimensionings are added in a fixed order. Each one gets its limit
@@ -365,7 +365,7 @@ namespace Lanvemex.Components.Data.Templates
                         cd.LowerLimitLedger = 2011;
             cd.UpperLimitLedger = 2010;
             cd.DimensioningMeasureType = Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.HorizontalMidpoint;
-            cd.DimensionValue = (double)(0);
+            cd.DimensionValue = 0;
             item1.AddConcreteDimensioning(cd);
 
             Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData cd2 = item1.NewConcreteDimensioning();
@@ -373,7 +373,7 @@ namespace Lanvemex.Components.Data.Templates
             cd2.LowerLimitLedger = 2505;
             cd2.UpperLimitLedger = 2503;
             cd2.DimensioningMeasureType = Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.VerticalMidpoint;
-            cd2.DimensionValue = (double)(0);
+            cd2.DimensionValue = 0;
             item1.AddConcreteDimensioning(cd2);
 
             Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData cd3 = item1.NewConcreteDimensioning();
@@ -381,7 +381,7 @@ namespace Lanvemex.Components.Data.Templates
             cd3.LowerLimitLedger = 10001;
             cd3.UpperLimitLedger = 10002;
             cd3.DimensioningMeasureType = Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.HorizontalMidpoint;
-            cd3.DimensionValue = (double)(0);
+            cd3.DimensionValue = 0;
             item1.AddConcreteDimensioning(cd3);
 
             Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData cd4 = item1.NewConcreteDimensioning();
@@ -389,7 +389,7 @@ namespace Lanvemex.Components.Data.Templates
             cd4.LowerLimitLedger = 1603;
             cd4.UpperLimitLedger = 1602;
             cd4.DimensioningMeasureType = Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.VerticalMidpoint;
-            cd4.DimensionValue = (double)(0);
+            cd4.DimensionValue = 0;
             item1.AddConcreteDimensioning(cd4);
 
             sd                 .AddDimensioningItemReference(item1);
@@ -419,7 +419,7 @@ namespace Lanvemex.Components.Data.Templates
               firstItem.IsaTextrule = 1984;
             firstItem.RefIsa = 1987;
             firstItem.Notes = "Fixed";
-                firstItem.EntitlementDistance = (ushort)(1986);
+                firstItem.EntitlementDistance = 1986;
             firstItem.EntitlementDirection = Lanvemex.Components.Data.WellKnownData.EntitlementDirection.Unknown;
             firstItem.EntitlementReferenceMeasurementItemId = null;
             firstItem.When = new Guid("fcb3e72a-9296-4b61-b74a-13aef2415563");
@@ -428,7 +428,7 @@ namespace Lanvemex.Components.Data.Templates
             // Body size.
             Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData isd2 = firstItem.NewSizeSpecificDimensioning();
             isd2.ShapeSizeId = Lanvemex.Components.Data.WellKnownData.SizeType.Body;
-            isd2.ConcreteDimensioning(Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.VerticalEasy).DimensionValue = (double)0;
+            isd2.ConcreteDimensioning(Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.VerticalEasy).DimensionValue = 0;
             firstItem.AddSizeSpecificDimensioning(isd2);
 
             Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData cd5 = firstItem.NewConcreteDimensioning();
@@ -436,7 +436,7 @@ namespace Lanvemex.Components.Data.Templates
                         cd5.LowerLimitLedger = 2011;
             cd5.UpperLimitLedger = 2010;
             cd5.DimensioningMeasureType = Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.HorizontalMidpoint;
-            cd5.DimensionValue = (double)(0);
+            cd5.DimensionValue = 0;
             firstItem.AddConcreteDimensioning(cd5);
 
             Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData cd6 = firstItem.NewConcreteDimensioning();
@@ -444,7 +444,7 @@ namespace Lanvemex.Components.Data.Templates
             cd6.LowerLimitLedger = 2505;
             cd6.UpperLimitLedger = 2503;
             cd6.DimensioningMeasureType = Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.VerticalMidpoint;
-            cd6.DimensionValue = (double)(0);
+            cd6.DimensionValue = 0;
             firstItem.AddConcreteDimensioning(cd6);
 
             Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData cd8 = firstItem.NewConcreteDimensioning();
@@ -452,7 +452,7 @@ namespace Lanvemex.Components.Data.Templates
             cd8.LowerLimitLedger = 1603;
             cd8.UpperLimitLedger = 1602;
             cd8.DimensioningMeasureType = Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.VerticalMidpoint;
-            cd8.DimensionValue = (double)(0);
+            cd8.DimensionValue = 0;
             firstItem.AddConcreteDimensioning(cd8);
 
             sd                 .AddDimensioningItemReference(firstItem);
@@ -464,7 +464,7 @@ namespace Lanvemex.Components.Data.Templates
               item.IsaTextrule = 1984;
             item.RefIsa = 1987;
             item.Notes = "Fixed";
-                item.EntitlementDistance = (ushort)(1986);
+                item.EntitlementDistance = 1986;
             item.EntitlementDirection = Lanvemex.Components.Data.WellKnownData.EntitlementDirection.Unknown;
             item.EntitlementReferenceMeasurementItemId = null;
             item.When = new Guid("fcb3e72a-9296-4b61-b74a-13aef2415563");
@@ -480,7 +480,7 @@ namespace Lanvemex.Components.Data.Templates
             cd2.LowerLimitLedger = 10001;
             cd2.UpperLimitLedger = 10002;
             cd2.DimensioningMeasureType = Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType.HorizontalMidpoint;
-            cd2.DimensionValue = (double)(0);
+            cd2.DimensionValue = 0;
             item.AddConcreteDimensioning(cd2);
 
             // Both items are added to the same table in order, so after this call
