@@ -90,7 +90,7 @@ namespace Lanvemex.Data.PatternData.Tables
 			}
 			if (ContainsKey(subLine.Key))
 			{
-				return Enumerable.FirstOrDefault((System.Collections.Generic.IEnumerable<ITableItemRefShapeLine>)this, delegate(ITableItemRefShapeLine line)
+				return Enumerable.FirstOrDefault(this, delegate(ITableItemRefShapeLine line)
 				{
 					if (!line.IsSubItem)
 					{
@@ -285,7 +285,7 @@ namespace Lanvemex.Data.PatternData.Tables
 			}
 			else
 			{
-				knittingElementsData = (IKnittingElementsDataPresenter)shapeData;
+				knittingElementsData = shapeData;
 			}
 			IKnittingElementHost host = knittingElementsData?.GetKnittingElementHost(value);
 			// Only valid elements built on the standard technology model can supply widening data.
@@ -596,7 +596,7 @@ namespace Lanvemex.Data.PatternData.Tables
 		/// Found once on first access and cached. First throws when no Kmmw item exists in the
 		/// table.
 		/// </summary>
-		public ITableItemRefYpi Q => ypiKmmw ?? (ypiKmmw = Enumerable.First(Enumerable.Cast<TableItemRefYpi>((System.Collections.IEnumerable)items.Values), item => item.ItemType == TableItemYpiType.Q));
+		public ITableItemRefYpi Q => ypiKmmw ?? (ypiKmmw = Enumerable.First(Enumerable.Cast<TableItemRefYpi>(items.Values), item => item.ItemType == TableItemYpiType.Q));
 
 		public TableRefYpi(ITableDataPresenter parent)
 			: base(parent)

@@ -46,7 +46,7 @@ namespace Lanvemex.Vision.Pattern.Tables
          switch (nodeType)
          {
             case 0:
-               return (XElement)null;
+               return null;
             case 3:
                if (!(this.m_ItemColor == DataColor.Empty))
                   targetNode.SetAttributeValue("itemColor", this.m_ItemColor.ToString());
@@ -58,7 +58,7 @@ namespace Lanvemex.Vision.Pattern.Tables
                   targetNode.SetAttributeValue("isOverwritable", m_IsOverwritable);
                if (this.m_IsInSetup)
                   targetNode.SetAttributeValue("isInSetup", m_IsInSetup);
-               if (this.m_SortIndex != (ushort)0)
+               if (this.m_SortIndex != 0)
                   targetNode.SetAttributeValue("sortIndex", m_SortIndex);
                // The nested element is added even if the base returns null. A null content is
                // ignored by Add.
@@ -67,7 +67,7 @@ namespace Lanvemex.Vision.Pattern.Tables
                   targetNode.SetAttributeValue("nodeType", nodeType);
                // Only attributes decide the result. An entry with only a child element still gets
                // nodeType, so it is returned.
-               return !targetNode.HasAttributes ? (XElement)null : targetNode;
+               return !targetNode.HasAttributes ? null : targetNode;
             default:
                throw new InvalidDataContractException(base.GetType().FullName + "nodeType" + nodeType);
          }

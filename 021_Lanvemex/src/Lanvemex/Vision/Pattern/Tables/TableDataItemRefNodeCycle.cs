@@ -54,7 +54,7 @@ namespace Lanvemex.Vision.Pattern.Tables
          int nodeType = schema.GetVersion(global::A.UOV.TableItemRefNodeCycle);
 
          if (nodeType == 0)
-            return (XElement)null;
+            return null;
 
          switch (nodeType)
          {
@@ -79,7 +79,7 @@ namespace Lanvemex.Vision.Pattern.Tables
                   throw new InvalidDataContractException(base.GetType().FullName + "nodeType" + nodeType);
          }
 
-         return (!targetNode.HasAttributes) ? (XElement)null : targetNode;
+         return (!targetNode.HasAttributes) ? null : targetNode;
       }
 
 
@@ -227,7 +227,7 @@ namespace Lanvemex.Vision.Pattern.Tables
          ITableDataPresenter presenter = table == null ? null : table.Presenter;
          IPatternData patternData = presenter as IPatternData;
          if (patternData == null)
-            return (IDesignRegionData)null;
+            return null;
          return patternData.DesignStateData.Regions.FirstOrDefault(new Func<IDesignRegionData, bool>(this.FindDesignRegionData));
       }
 

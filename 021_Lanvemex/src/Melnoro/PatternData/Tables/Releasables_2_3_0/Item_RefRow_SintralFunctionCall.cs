@@ -702,7 +702,7 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
         {
             ItemType itemType;
             var attribute = node.Attribute(Xml.ItemType);
-            return attribute != null && Enum.TryParse(attribute.Value, out itemType) ? itemType : (ItemType?) null;
+            return attribute != null && Enum.TryParse(attribute.Value, out itemType) ? itemType : null;
         }
     }
 }

@@ -144,7 +144,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
             // Masking with 0x7F drops END_COLOR_FLAG from the sub number. SUPPRESS_FLAG, bit 6 of
             // the high byte, is not dropped and stays in the sub number.
-            s = (byte)((byte)0x7F & s);
+            s = (byte)(0x7F & s);
 
             subNumber = s;
             return true;

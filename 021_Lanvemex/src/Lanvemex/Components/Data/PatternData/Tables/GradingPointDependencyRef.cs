@@ -312,7 +312,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		public Key16? KindMirrorGradingPointMirrored
 		{
 			// Returns null whenever Kind is not Mirror, even though the field still holds a key.
-			get => _kind == GradingPointDependendyKind.Mirror ? _gradingPoint1 : (Key16?)null;
+			get => _kind == GradingPointDependendyKind.Mirror ? _gradingPoint1 : null;
 			set
 			{
 				// The value is ignored when Kind differs, when it is null, or when it has the same
@@ -334,7 +334,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		public Key16? KindMirrorGradingPointAxis
 		{
-			get => _kind == GradingPointDependendyKind.Mirror ? _gradingPoint2 : (Key16?)null;
+			get => _kind == GradingPointDependendyKind.Mirror ? _gradingPoint2 : null;
 			set
 			{
 				if (_kind == GradingPointDependendyKind.Mirror && value.HasValue && _gradingPoint2.Key != value.Value.Key)
@@ -354,7 +354,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		public Key16? KindAxisGradingPoint1
 		{
-			get => _kind == GradingPointDependendyKind.Axis ? _gradingPoint1 : (Key16?)null;
+			get => _kind == GradingPointDependendyKind.Axis ? _gradingPoint1 : null;
 			set
 			{
 				if (_kind == GradingPointDependendyKind.Axis && value.HasValue && _gradingPoint1.Key != value.Value.Key)
@@ -372,7 +372,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		public Key16? KindAxisGradingPoint2
 		{
-			get => _kind == GradingPointDependendyKind.Axis ? _gradingPoint2 : (Key16?)null;
+			get => _kind == GradingPointDependendyKind.Axis ? _gradingPoint2 : null;
 			set
 			{
 				if (_kind == GradingPointDependendyKind.Axis && value.HasValue && _gradingPoint2.Key != value.Value.Key)
@@ -393,7 +393,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		public Key16? KindPositionGradingPoint
 		{
-			get => _kind == GradingPointDependendyKind.Position ? _gradingPoint1 : (Key16?)null;
+			get => _kind == GradingPointDependendyKind.Position ? _gradingPoint1 : null;
 			set
 			{
 				if (_kind == GradingPointDependendyKind.Position && value.HasValue && _gradingPoint1.Key != value.Value.Key)

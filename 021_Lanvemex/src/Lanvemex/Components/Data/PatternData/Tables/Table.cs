@@ -32,7 +32,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         protected Version? GetChildTableVersionFor(XElement node)
         {
             int? version = (int?)node.Attribute(AttributeIO.ChildVersionName);
-            return version.HasValue ? (Version)version.Value : (Version?)null;
+            return version.HasValue ? (Version)version.Value : null;
         }
     }
 

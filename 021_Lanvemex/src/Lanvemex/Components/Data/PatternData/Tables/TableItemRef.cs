@@ -131,7 +131,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 // Null against null counts as no change, null against a value as a change.
                 // Example: width null and value 0 records an entry from null to 0.
-                if ((int?)width != (int?)value)
+                if (width != value)
                 {
                     addDataTaskElementIfTransactionIsOpen(width, value, WideningRefProperties.Width);
                     width = value;
@@ -317,7 +317,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         // not null.
                         targetNode.SetAttributeValue(WideningRefPersistenz.t3.ToString(), (UnionKeyOrId)fillingUnionKeyOrId);
                         var table = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
-                        var fillingUnionKeyOrId2 = table == null ? (UnionKeyOrId?)null : table.ResolveUnionKeyOrId((UnionKeyOrId)fillingUnionKeyOrId);
+                        var fillingUnionKeyOrId2 = table == null ? null : table.ResolveUnionKeyOrId((UnionKeyOrId)fillingUnionKeyOrId);
 
                         if (fillingUnionKeyOrId2 != null)
                         {
@@ -349,7 +349,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             // read. That includes a missing or non-numeric v.
             var intError = node.GetIntAttribute(WideningRefPersistenz.v);
 
-            if (intError != null && intError.Value == ((int)VersionPattern1_0_0_0))
+            if (intError != null && intError.Value == VersionPattern1_0_0_0)
             {
                 // Werte auslesen
                 foreach (var attribute in node.Attributes())

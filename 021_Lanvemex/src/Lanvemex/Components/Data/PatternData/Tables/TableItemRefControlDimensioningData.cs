@@ -254,7 +254,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 					// The changing notice goes out before the field is assigned, so the old value
 					// is captured. The pattern is marked modified before the changed event, so
 					// listeners already see the new state.
-					ZA(startGradingPointKey, value, (Enum) TableItemRefControlDimensioningProperties.StartGradingPointKey);
+					ZA(startGradingPointKey, value, TableItemRefControlDimensioningProperties.StartGradingPointKey);
 					startGradingPointKey = value;
 					cap?.SetModified();
 					SendObjectChanged(TableItemRefControlDimensioningProperties.StartGradingPointKey);
@@ -276,7 +276,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			{
 				if (this.endGradingPointKey.Key != value.Key)
 				{
-					ZA(this.endGradingPointKey, value, (Enum)TableItemRefControlDimensioningProperties.EndGradingPointKey);
+					ZA(this.endGradingPointKey, value, TableItemRefControlDimensioningProperties.EndGradingPointKey);
 					this.endGradingPointKey = value;
 					cap?.SetModified();
 					SendObjectChanged(TableItemRefControlDimensioningProperties.EndGradingPointKey);
@@ -299,7 +299,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 				// not recorded.
 				if (!this.offset.EqualsWithTolerance(value))
 				{
-					ZA(this.offset, value, (Enum)TableItemRefControlDimensioningProperties.Offset);
+					ZA(this.offset, value, TableItemRefControlDimensioningProperties.Offset);
 					this.offset = value;
 					cap?.SetModified();
 					SendObjectChanged(TableItemRefControlDimensioningProperties.Offset);
@@ -320,7 +320,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			{
 				if (this.isHorizontal != value)
 				{
-					ZA(this.isHorizontal, value, (Enum)TableItemRefControlDimensioningProperties.IsHorizontal);
+					ZA(this.isHorizontal, value, TableItemRefControlDimensioningProperties.IsHorizontal);
 					this.isHorizontal = value;
 					cap?.SetModified();
 					SendObjectChanged(TableItemRefControlDimensioningProperties.IsHorizontal);
@@ -358,7 +358,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 				// The entry is bound to this item's table before it is announced, so listeners see
 				// it already attached.
 				control.SetParent(cap);
-				ZA(null, control, (Enum) SizeSpecificControlDimensioningChangeType.Added);
+				ZA(null, control, SizeSpecificControlDimensioningChangeType.Added);
 				sizeSpecificControlDimensioningData.Add(control);
 				cap?.SetModified();
 				OnSizeSpecificControlDimensioningCollectionChanged(SizeSpecificControlDimensioningChangeType.Added, control);
@@ -378,7 +378,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 				// Otherwise the method returns false and nothing is sent.
 				if (sizeSpecificControlDimensioningData.Remove(control))
 				{
-					ZA(control, null, (Enum) SizeSpecificControlDimensioningChangeType.Removed);
+					ZA(control, null, SizeSpecificControlDimensioningChangeType.Removed);
 					control.SetParent(null);
 					cap?.SetModified();
 					OnSizeSpecificControlDimensioningCollectionChanged(SizeSpecificControlDimensioningChangeType.Removed, control);

@@ -259,7 +259,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 return false;
             }
 
-            if (intError.Value == (int)VersionPattern1_0_0_0)
+            if (intError.Value == VersionPattern1_0_0_0)
             {
                 // Werte auslesen
                 foreach (var attribute in node.Attributes())

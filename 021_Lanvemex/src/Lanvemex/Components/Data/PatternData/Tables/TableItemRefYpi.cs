@@ -64,8 +64,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
             // The main node starts with every value set, so the fallbacks in the getters succeed
             // unless loading clears them.
-            mn.EngagingWidthLeft = (short)GlobalConstants.DefaultEngagingWidthValue;
-            mn.EngagingWidthRight = (short)GlobalConstants.DefaultEngagingWidthValue;
+            mn.EngagingWidthLeft = GlobalConstants.DefaultEngagingWidthValue;
+            mn.EngagingWidthRight = GlobalConstants.DefaultEngagingWidthValue;
             mn.HeightOffsetToLeft = 0;
             mn.HeightOffsetToRight = 0;
             mn.Description = string.Empty;

@@ -73,7 +73,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 // An item matches when its type equals the requested type or contains all of its
                 // flag bits, so combined types count toward each single type they include.
-                var list = this.Where(a => (a.ItemType == itemType || ((TableItemRackingCorrectionType)a.ItemType & (TableItemRackingCorrectionType)itemType) == (TableItemRackingCorrectionType)itemType)).ToList();
+                var list = this.Where(a => (a.ItemType == itemType || (a.ItemType & itemType) == itemType)).ToList();
                 // Without a matching item the sort index is 1.
                 if (list.Count > 0)
                 {

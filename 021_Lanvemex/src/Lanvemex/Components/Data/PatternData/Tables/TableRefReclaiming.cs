@@ -67,7 +67,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 // Matches items of the same type or whose type includes every flag bit of the
                 // requested type.
-                var list = this.Where(a => a.ItemType == itemType || ((TableItemReclaimingType)a.ItemType & (TableItemReclaimingType)itemType) == (TableItemReclaimingType)itemType).ToList();
+                var list = this.Where(a => a.ItemType == itemType || (a.ItemType & itemType) == itemType).ToList();
                 // With no matching item the index is 1, so the next index is only derived from one or
                 // more matches.
                 if (list.Count > 0)

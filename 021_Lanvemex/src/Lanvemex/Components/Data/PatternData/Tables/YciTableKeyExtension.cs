@@ -36,12 +36,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     {
       if (ycIndex > YarnCarrierIndexMaximum)
       {
-        throw new System.ArgumentException(Lanvemex.Components.Data.PatternData.Properties.Resources.TableExtension_InvalidYcIndex.FormatWith((ushort)YarnCarrierIndexMaximum));
+        throw new System.ArgumentException(Lanvemex.Components.Data.PatternData.Properties.Resources.TableExtension_InvalidYcIndex.FormatWith(YarnCarrierIndexMaximum));
       }
 
       if (yarnCarrierNumber > YarnCarrierNumberMaximum)
       {
-        throw new System.ArgumentException(Lanvemex.Components.Data.PatternData.Properties.Resources.TableExtension_InvalidYarnCarrierNumber.FormatWith((ushort)YarnCarrierNumberMaximum));
+        throw new System.ArgumentException(Lanvemex.Components.Data.PatternData.Properties.Resources.TableExtension_InvalidYarnCarrierNumber.FormatWith(YarnCarrierNumberMaximum));
       }
 
       // The key is ycIndex * 4 + yarnCarrierNumber, so ycIndex 3 with number 2 gives 14. Because

@@ -31,7 +31,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     {
       if (ydIndex > YarnCarrierIndexMaximum)
       {
-        throw new System.ArgumentException(Lanvemex.Components.Data.PatternData.Properties.Resources.TableExtension_InvalidYdIndex.FormatWith((ushort)YarnCarrierIndexMaximum));
+        throw new System.ArgumentException(Lanvemex.Components.Data.PatternData.Properties.Resources.TableExtension_InvalidYdIndex.FormatWith(YarnCarrierIndexMaximum));
       }
 
       if (railNumber >= RailNumberMaximum)

@@ -952,7 +952,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
             if (subKnittingRangeTypeHeightsNew.Contains(newHeight))
                 return true;
             // Recorded as (null, entry) so that Process can tell an add from a remove.
-            OnChange((KnittingHeight?)null, (KnittingHeight?)newHeight, KnittingRangePlacementDataProperties.SubKnittingRangeTypeHeightsNew);
+            OnChange(null, (KnittingHeight?)newHeight, KnittingRangePlacementDataProperties.SubKnittingRangeTypeHeightsNew);
             subKnittingRangeTypeHeightsNew.Add(newHeight);
             modificator?.SetModified();
             RaiseChanged(KnittingRangePlacementDataProperties.SubKnittingRangeTypeHeightsNew);
@@ -968,7 +968,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
             if (!subKnittingRangeTypeHeightsNew.Contains(existingHeight))
                 return true;
             // Recorded as (entry, null), the inverse shape of an add.
-            OnChange((KnittingHeight?)existingHeight, (KnittingHeight?)null, KnittingRangePlacementDataProperties.SubKnittingRangeTypeHeightsNew);
+            OnChange((KnittingHeight?)existingHeight, null, KnittingRangePlacementDataProperties.SubKnittingRangeTypeHeightsNew);
             var b = subKnittingRangeTypeHeightsNew.Remove(existingHeight);
             modificator?.SetModified();
             RaiseChanged(KnittingRangePlacementDataProperties.SubKnittingRangeTypeHeightsNew);

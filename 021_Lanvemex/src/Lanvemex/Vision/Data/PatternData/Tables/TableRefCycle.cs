@@ -46,7 +46,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
             }
             for (ushort index = 1; index <= 0x270f; index = (ushort)(index + 1))
             {
-                if (this.All<ITableItemRefCycle>(item => ((int?)item.RSIndex == index) == false))
+                if (this.All<ITableItemRefCycle>(item => (item.RSIndex == index) == false))
                     return new ushort?(index);
             }
             return null;

@@ -48,7 +48,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
             }
             for (ushort index = 1; index <= 0x270f; index = (ushort)(index + 1))
             {
-                if (this.All<ITableItemRefStitchLength>(item => ((int?)item.NpIndex == index) == false))
+                if (this.All<ITableItemRefStitchLength>(item => (item.NpIndex == index) == false))
                     return new ushort?(index);
             }
             return null;

@@ -47,7 +47,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
             }
             for (ushort index = 1; index <= 0x270f; index = (ushort)(index + 1))
             {
-                if (this.All<ITableItemRefTakeDownAuxiliary>(item => ((int?)item.WPFIndex == index) == false))
+                if (this.All<ITableItemRefTakeDownAuxiliary>(item => (item.WPFIndex == index) == false))
                     return new ushort?(index);
             }
             return null;

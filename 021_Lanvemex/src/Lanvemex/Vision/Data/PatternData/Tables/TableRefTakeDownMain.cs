@@ -46,7 +46,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
             }
             for (ushort index = 1; index <= 0x270f; index = (ushort)(index + 1))
             {
-                if (this.All<ITableItemRefTakeDownMain>(item => ((int?)item.WMFIndex == index) == false))
+                if (this.All<ITableItemRefTakeDownMain>(item => (item.WMFIndex == index) == false))
                     return new ushort?(index);
             }
             return null;

@@ -92,8 +92,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
         public void Reset()
         {
             this._isValidForCurrentMachine = true;
-            this._ycType = (YcType)0;
-            this._baseposition = (ITableItemYcEnums.Baseposition)0;
+            this._ycType = 0;
+            this._baseposition = 0;
             this._cabinetWidth = 0;
             this._fullyFashionBaseposition = false;
             this._leftHomePos = 0;
@@ -101,7 +101,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
             this._engagingWidthLeft = 0;
             this._engagingWidthRight = 0;
             this._nccValue = 0;
-            this._knitSetting = (ITableItemYcEnums.KnitInSetting)0;
+            this._knitSetting = 0;
             this._isForceUseForMachine = false;
             this._hasSubColors = false;
             this._assignedYarnColor = Key16.None;
@@ -110,9 +110,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
             this._railInSen2 = 0;
             this._railInSen3 = 0;
             this._railInSen4 = 0;
-            this._baseposition2 = (ITableItemYcEnums.Baseposition)0;
-            this._baseposition3 = (ITableItemYcEnums.Baseposition)0;
-            this._baseposition4 = (ITableItemYcEnums.Baseposition)0;
+            this._baseposition2 = 0;
+            this._baseposition3 = 0;
+            this._baseposition4 = 0;
             this._isFromSintralFunction = false;
             // Reset sets this flag to false even though the constructor sets it to true. A reset
             // item therefore differs from a new one, and Save writes this attribute for it.
@@ -769,61 +769,61 @@ namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
                             // IsValidForCurrentMachine and IsKnitInBeforeStart are written only
                             // when false, because their default is true.
                             if (!this._isValidForCurrentMachine)
-                                SavedValue.Save(targetNode, XmlNames.IsValidForCurrentMachine, (object)this._isValidForCurrentMachine);
+                                SavedValue.Save(targetNode, XmlNames.IsValidForCurrentMachine, this._isValidForCurrentMachine);
                             if (_ycType != 0)
-                                SavedValue.Save(targetNode, XmlNames.YarnCarrierType, (object)this._ycType);
+                                SavedValue.Save(targetNode, XmlNames.YarnCarrierType, this._ycType);
                             if (this._cabinetWidth != 0)
-                                SavedValue.Save(targetNode, XmlNames.CabinetWidth, (object)this._cabinetWidth);
+                                SavedValue.Save(targetNode, XmlNames.CabinetWidth, this._cabinetWidth);
                             if (this._fullyFashionBaseposition)
-                                SavedValue.Save(targetNode, XmlNames.FullyFashionBaseposition, (object)this._fullyFashionBaseposition);
+                                SavedValue.Save(targetNode, XmlNames.FullyFashionBaseposition, this._fullyFashionBaseposition);
                             if (this._leftHomePos != 0)
-                                SavedValue.Save(targetNode, XmlNames.LeftHomePos, (object)this._leftHomePos);
+                                SavedValue.Save(targetNode, XmlNames.LeftHomePos, this._leftHomePos);
                             if (this._rightHomePos != 0)
-                                SavedValue.Save(targetNode, XmlNames.RightHomePos, (object)this._rightHomePos);
-                            if (this._engagingWidthLeft != (short)0)
-                                SavedValue.Save(targetNode, XmlNames.EngagingWidthLeft, (object)this._engagingWidthLeft);
-                            if (this._engagingWidthRight != (short)0)
-                                SavedValue.Save(targetNode, XmlNames.EngagingWidthRight, (object)this._engagingWidthRight);
-                            if (this._nccValue != (short)0)
-                                SavedValue.Save(targetNode, XmlNames.NccValue, (object)this._nccValue);
+                                SavedValue.Save(targetNode, XmlNames.RightHomePos, this._rightHomePos);
+                            if (this._engagingWidthLeft != 0)
+                                SavedValue.Save(targetNode, XmlNames.EngagingWidthLeft, this._engagingWidthLeft);
+                            if (this._engagingWidthRight != 0)
+                                SavedValue.Save(targetNode, XmlNames.EngagingWidthRight, this._engagingWidthRight);
+                            if (this._nccValue != 0)
+                                SavedValue.Save(targetNode, XmlNames.NccValue, this._nccValue);
                             if (this._knitSetting != 0)
-                                SavedValue.Save(targetNode, XmlNames.KnitInSetting, (object)this._knitSetting);
+                                SavedValue.Save(targetNode, XmlNames.KnitInSetting, this._knitSetting);
                             if (this._isForceUseForMachine)
-                                SavedValue.Save(targetNode, XmlNames.IsForceUseForMachine, (object)this._isForceUseForMachine);
+                                SavedValue.Save(targetNode, XmlNames.IsForceUseForMachine, this._isForceUseForMachine);
                             if (this._hasSubColors)
-                                SavedValue.Save(targetNode, XmlNames.HasSubColors, (object)this._hasSubColors);
+                                SavedValue.Save(targetNode, XmlNames.HasSubColors, this._hasSubColors);
                             if (this._assignedYarnColor.Key != 0)
-                                SavedValue.Save(targetNode, XmlNames.AssignedYarnColor, (object)this._assignedYarnColor);
+                                SavedValue.Save(targetNode, XmlNames.AssignedYarnColor, this._assignedYarnColor);
                             if (this._assignedTechnicColor.Key != 0)
-                                SavedValue.Save(targetNode, XmlNames.AssignedTechnicColor, (object)this._assignedTechnicColor);
+                                SavedValue.Save(targetNode, XmlNames.AssignedTechnicColor, this._assignedTechnicColor);
                             if (this._originalYcOrMagazinColor.Key != 0)
-                                SavedValue.Save(targetNode, XmlNames.OriginalYcOrMagazinColor, (object)this._originalYcOrMagazinColor);
+                                SavedValue.Save(targetNode, XmlNames.OriginalYcOrMagazinColor, this._originalYcOrMagazinColor);
                             if (this._railInSen2 != 0)
-                                SavedValue.Save(targetNode, XmlNames.RailInSen2, (object)this._railInSen2);
+                                SavedValue.Save(targetNode, XmlNames.RailInSen2, this._railInSen2);
                             if (this._railInSen3 != 0)
-                                SavedValue.Save(targetNode, XmlNames.RailInSen3, (object)this._railInSen3);
+                                SavedValue.Save(targetNode, XmlNames.RailInSen3, this._railInSen3);
                             if (this._railInSen4 != 0)
-                                SavedValue.Save(targetNode, XmlNames.RailInSen4, (object)this._railInSen4);
+                                SavedValue.Save(targetNode, XmlNames.RailInSen4, this._railInSen4);
                             if ((int)this._baseposition != 0)
-                                SavedValue.Save(targetNode, XmlNames.Baseposition, (object)this._baseposition);
+                                SavedValue.Save(targetNode, XmlNames.Baseposition, this._baseposition);
                             if ((int)this._baseposition2 != 0)
-                                SavedValue.Save(targetNode, XmlNames.BasepositionSen2, (object)this._baseposition2);
+                                SavedValue.Save(targetNode, XmlNames.BasepositionSen2, this._baseposition2);
                             if ((int)this._baseposition3 != 0)
-                                SavedValue.Save(targetNode, XmlNames.BasepositionSen3, (object)this._baseposition3);
+                                SavedValue.Save(targetNode, XmlNames.BasepositionSen3, this._baseposition3);
                             if ((int)this._baseposition4 != 0)
-                                SavedValue.Save(targetNode, XmlNames.BasepositionSen4, (object)this._baseposition4);
+                                SavedValue.Save(targetNode, XmlNames.BasepositionSen4, this._baseposition4);
                             if (this._isFromSintralFunction)
-                                SavedValue.Save(targetNode, XmlNames.IsFromSintralFunction, (object)this._isFromSintralFunction);
+                                SavedValue.Save(targetNode, XmlNames.IsFromSintralFunction, this._isFromSintralFunction);
                             if (!this._isKnitInBeforeStart)
-                                SavedValue.Save(targetNode, XmlNames.IsKnitInBeforeStart, (object)this._isKnitInBeforeStart);
+                                SavedValue.Save(targetNode, XmlNames.IsKnitInBeforeStart, this._isKnitInBeforeStart);
                             if (this._isFloatFFtransition)
-                                SavedValue.Save(targetNode, XmlNames.IsFloatFFtransition, (object)this._isFloatFFtransition);
+                                SavedValue.Save(targetNode, XmlNames.IsFloatFFtransition, this._isFloatFFtransition);
                             if (this._isKnitInOppositeSide)
-                                SavedValue.Save(targetNode, XmlNames.IsKnitInOppositeSide, (object)this._isKnitInOppositeSide);
+                                SavedValue.Save(targetNode, XmlNames.IsKnitInOppositeSide, this._isKnitInOppositeSide);
                             if (this._yarnType != null)
-                                SavedValue.Save(targetNode, XmlNames.YarnType, (object)this._yarnType);
+                                SavedValue.Save(targetNode, XmlNames.YarnType, this._yarnType);
                             if (this._technicColorPreset.Key != 0)
-                                SavedValue.Save(targetNode, XmlNames.AssignedTechnicColorPreset, (object)this._technicColorPreset);
+                                SavedValue.Save(targetNode, XmlNames.AssignedTechnicColorPreset, this._technicColorPreset);
 
                             // Region usage is written through GetValueItemsForCp as key-value
                             // data, not as attributes of this node.
@@ -834,7 +834,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
                             if (XmlHelper.ContainsAnyAttribute(targetNode)
                                 || XmlHelper.ContainsAnElement(targetNode))
                             {
-                                SavedValue.Save(targetNode, Lanvemex.Components.Data.PatternData.FileStorage.XmlNames.Version, (object)schemaVersion);
+                                SavedValue.Save(targetNode, Lanvemex.Components.Data.PatternData.FileStorage.XmlNames.Version, schemaVersion);
                             }
                         }
                         break;

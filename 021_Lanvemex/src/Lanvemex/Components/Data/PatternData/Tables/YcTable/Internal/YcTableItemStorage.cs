@@ -80,7 +80,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
         public static ItemSchema GetItemSchema(XElement node)
         {
             var attribute = node.Attribute(XmlNames.Version);
-            return new ItemSchema { Version = attribute != null && int.TryParse(attribute.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var version) ? version : (int?)null };
+            return new ItemSchema { Version = attribute != null && int.TryParse(attribute.Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var version) ? version : null };
         }
 
         public static bool Load(XAttribute attribute, out bool value) => bool.TryParse(attribute.Value, out value);
