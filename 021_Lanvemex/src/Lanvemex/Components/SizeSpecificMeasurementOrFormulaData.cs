@@ -58,7 +58,7 @@ namespace Lanvemex.Components
 
                     // A zero length is left out in the same way. A missing t1 loads as the field
                     // default of 0.
-                    if ( lengthInCm.NotEquals( ( double ) 0 ) )
+                    if ( lengthInCm.NotEquals( 0 ) )
                         targetNode.SetAttributeValue( SizeSpecificMeasurementOrFormulaDataFileAttributes.t1, lengthInCm );
 
                     // Returns null when the node turned out empty, so the caller adds no child

@@ -129,23 +129,23 @@ namespace Lanvemex.Components
                                             }
                                             catch ( Exception ex )
                                             {
-                                                node.Name.LocalName.AddError( ( Enum ) tableItemRefMeasurementOrFormulaBaseFileAttribute, ErrorType.CorruptedXmlAttributeValue, att.Value + "Cannot convert into " + typeof( DataColor ) + " because:" + ex.ToString() );
+                                                node.Name.LocalName.AddError( tableItemRefMeasurementOrFormulaBaseFileAttribute, ErrorType.CorruptedXmlAttributeValue, att.Value + "Cannot convert into " + typeof( DataColor ) + " because:" + ex.ToString() );
                                             }
                                             break;
                                         case TableItemRefMeasurementOrFormulaBaseFileAttributes.t2:
                                             if ( !Guid.TryParse( att.Value, out shapeTypeControlId ) )
-                                                node.Name.LocalName.AddError( ( Enum ) tableItemRefMeasurementOrFormulaBaseFileAttribute, ErrorType.CorruptedXmlAttributeValue );
+                                                node.Name.LocalName.AddError( tableItemRefMeasurementOrFormulaBaseFileAttribute, ErrorType.CorruptedXmlAttributeValue );
                                             break;
                                         case TableItemRefMeasurementOrFormulaBaseFileAttributes.t3:
                                             if ( !int.TryParse( att.Value, out index ) )
-                                                node.Name.LocalName.AddError( ( Enum ) tableItemRefMeasurementOrFormulaBaseFileAttribute, ErrorType.CorruptedXmlAttributeValue );
+                                                node.Name.LocalName.AddError( tableItemRefMeasurementOrFormulaBaseFileAttribute, ErrorType.CorruptedXmlAttributeValue );
                                             break;
                                         case TableItemRefMeasurementOrFormulaBaseFileAttributes.t4:
                                             if ( !bool.TryParse( att.Value, out isPrintOut ) )
-                                                node.Name.LocalName.AddError( ( Enum ) tableItemRefMeasurementOrFormulaBaseFileAttribute, ErrorType.CorruptedXmlAttributeValue );
+                                                node.Name.LocalName.AddError( tableItemRefMeasurementOrFormulaBaseFileAttribute, ErrorType.CorruptedXmlAttributeValue );
                                             break;
                                         default:
-                                            node.Name.LocalName.AddWarning( ( Enum ) tableItemRefMeasurementOrFormulaBaseFileAttribute, WarningType.IgnoringUnknownAttributeValue );
+                                            node.Name.LocalName.AddWarning( tableItemRefMeasurementOrFormulaBaseFileAttribute, WarningType.IgnoringUnknownAttributeValue );
                                             break;
                                     }
                                 }

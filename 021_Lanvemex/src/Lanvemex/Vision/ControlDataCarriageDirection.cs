@@ -24,7 +24,7 @@ namespace Lanvemex.Vision
 
 		public static bool operator ==(ControlDataCarriageDirection left, ControlDataCarriageDirection right)
 		{
-			if ((object)left == (object)right)
+			if (left == (object)right)
 			{
 				return true;
 			}

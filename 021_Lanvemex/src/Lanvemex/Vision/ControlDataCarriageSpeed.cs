@@ -25,7 +25,7 @@ namespace Lanvemex.Vision
 
 		public static bool operator ==(ControlDataCarriageSpeed left, ControlDataCarriageSpeed right)
 		{
-			if ((object)left == (object)right)
+			if (left == (object)right)
 			{
 				return true;
 			}

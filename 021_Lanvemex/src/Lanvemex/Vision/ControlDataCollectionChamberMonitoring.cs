@@ -24,7 +24,7 @@ namespace Lanvemex.Vision
 
 		public static bool operator ==(ControlDataCollectionChamberMonitoring left, ControlDataCollectionChamberMonitoring right)
 		{
-			if ((object)left == (object)right)
+			if (left == (object)right)
 			{
 				return true;
 			}

@@ -264,7 +264,7 @@ namespace Lanvemex.Vision
                 {
                     // GaugePer10cm is multiplied directly by the bed width, so the result is in
                     // needles only if the width's unit matches the gauge's.
-                    double gsqm = (double)this.machQuery.GaugePer10cm;
+                    double gsqm = this.machQuery.GaugePer10cm;
                     double ttlMm = (double)this.NeedleBedWidth;
                     if (gsqm > 0.0 && ttlMm > 0.0)
                     {

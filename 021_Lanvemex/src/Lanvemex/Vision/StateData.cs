@@ -183,7 +183,7 @@ namespace Lanvemex.Vision
             // row 0 numbers from 1.
             if (fromRowIndex > 0)
             {
-                IControlDataRowNumberVisualRw simpleRowVis = ((ISimpleRowData)GetRowByIndex(fromRowIndex - 1)).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
+                IControlDataRowNumberVisualRw simpleRowVis = GetRowByIndex(fromRowIndex - 1).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
                 
                 if (simpleRowVis != null)
                 {
@@ -330,9 +330,9 @@ namespace Lanvemex.Vision
                 // FindLastIndex gives the highest needle whose action is not the empty one (None),
                 // or -1 when every needle is empty; the maximum over the front, rear and symbol
                 // data gives the last used needle.
-                numberOfNeedlesUsed = Math.Max(numberOfNeedlesUsed, ((ISimpleRowData)w).GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionsFront).FindLastIndex(na => na != NeedleActionId.None));
-                numberOfNeedlesUsed = Math.Max(numberOfNeedlesUsed, ((ISimpleRowData)w).GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionsRear).FindLastIndex(na => na != NeedleActionId.None));
-                numberOfNeedlesUsed = Math.Max(numberOfNeedlesUsed, ((ISimpleRowData)w).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).FindLastIndex(sym => sym != SymbolId.EmptyCell));
+                numberOfNeedlesUsed = Math.Max(numberOfNeedlesUsed, w.GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionsFront).FindLastIndex(na => na != NeedleActionId.None));
+                numberOfNeedlesUsed = Math.Max(numberOfNeedlesUsed, w.GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionsRear).FindLastIndex(na => na != NeedleActionId.None));
+                numberOfNeedlesUsed = Math.Max(numberOfNeedlesUsed, w.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).FindLastIndex(sym => sym != SymbolId.EmptyCell));
             }
             // Turns the last used index into a count, e.g. a last used needle of 11 gives 12
             // needles; when no row uses any needle the -1 results leave the count at 1.

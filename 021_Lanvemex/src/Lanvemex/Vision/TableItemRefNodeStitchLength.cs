@@ -157,7 +157,7 @@ namespace Lanvemex.Vision
 			// recorded for undo.
 			gaugeValue.SetParent(parent);
 
-			AddDataTask((StitchLengthGaugeNpMmValue)null, gaugeValue, TableItemRefNodeStitchLengthValuesChangeType.Added);
+			AddDataTask(null, gaugeValue, TableItemRefNodeStitchLengthValuesChangeType.Added);
 			gaugeNpMmValues.Add(gaugeValue);
 
 			parent?.SetModified();
@@ -175,7 +175,7 @@ namespace Lanvemex.Vision
 				var gaugeValue = (StitchLengthGaugeNpMmValue)value;
 				gaugeNpMmValues.Remove(gaugeValue);
 
-				AddDataTask(gaugeValue, (StitchLengthGaugeNpMmValue)null, TableItemRefNodeStitchLengthValuesChangeType.Removed);
+				AddDataTask(gaugeValue, null, TableItemRefNodeStitchLengthValuesChangeType.Removed);
 				gaugeValue.SetParent(null);
 
 				parent?.SetModified();

@@ -114,7 +114,7 @@ namespace Lanvemex.Cms.Cofa
                     case MultiStepNarrowingItemsChangeType.Added:
                         // Added tasks keep the item in Data; undoing the add deletes that same
                         // instance. A null item is skipped silently.
-                        if ((object)((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).NewValue != null)
+                        if (((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).NewValue != null)
                             if (processType == ProcessType.Redo)
                                 AddMultiStepNarrowingItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).NewValue);
                             else
@@ -123,7 +123,7 @@ namespace Lanvemex.Cms.Cofa
                     case MultiStepNarrowingItemsChangeType.Removed:
                         // Deleted tasks keep the removed item in Undo, so undoing the delete adds
                         // that same instance back at the end of the list, not at its old position.
-                        if ((object)((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).OldValue != null)
+                        if (((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).OldValue != null)
                             if (processType == ProcessType.Redo)
                                 DeleteMultiStepNarrowingItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepNarrowingItem>)dataTaskRef).OldValue);
                             else
@@ -143,14 +143,14 @@ namespace Lanvemex.Cms.Cofa
                 switch (value.Value)
                 {
                     case MultiStepWideningItemsChangeType.Added:
-                        if ((object)((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).NewValue != null)
+                        if (((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).NewValue != null)
                             if (processType == ProcessType.Redo)
                                 AddMultiStepWideningItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).NewValue);
                             else
                                 DeleteMultiStepWideningItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).NewValue);
                         return;
                     case MultiStepWideningItemsChangeType.Removed:
-                        if ((object)((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).OldValue != null)
+                        if (((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).OldValue != null)
                             if (processType == ProcessType.Redo)
                                 DeleteMultiStepWideningItem(((Lanvemex.Components.Data.IDataTaskRef<MultiStepWideningItem>)dataTaskRef).OldValue);
                             else

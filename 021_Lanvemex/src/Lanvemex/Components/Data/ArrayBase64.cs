@@ -103,7 +103,7 @@ namespace Lanvemex.Components.Data
                             break;
                         case "UInt16":
                             for (int i = 0; i < data.Length; i += 1)
-                                stream.Write(BitConverter.GetBytes((ushort)(Object)data.GetValue(i)), 0, 2);
+                                stream.Write(BitConverter.GetBytes((ushort)data.GetValue(i)), 0, 2);
                             break;
                         case "Int32":
                         case "UInt32":
@@ -113,15 +113,15 @@ namespace Lanvemex.Components.Data
                         case "Key16":
                         case "KnittingElementKey":
                             for (int i = 0; i < data.Length; i += 1)
-                                stream.Write(BitConverter.GetBytes(((Key16)(object)data.GetValue(i)).Key), 0, 2);
+                                stream.Write(BitConverter.GetBytes(((Key16)data.GetValue(i)).Key), 0, 2);
                             break;
                         case "FKey16":
                             for (int i = 0; i < data.Length; i += 1)
-                                stream.Write(BitConverter.GetBytes(((FKey16)(object)data.GetValue(i)).Key), 0, 2);
+                                stream.Write(BitConverter.GetBytes(((FKey16)data.GetValue(i)).Key), 0, 2);
                             break;
                         case "Key32":
                             for (int i = 0; i < data.Length; i += 1)
-                                stream.Write(BitConverter.GetBytes(((Key32)(object)data.GetValue(i)).Key), 0, 4);
+                                stream.Write(BitConverter.GetBytes(((Key32)data.GetValue(i)).Key), 0, 4);
                             break;
                         default:
                             throw new NotSupportedException();

@@ -114,7 +114,7 @@ namespace Lanvemex.Vision.CommandData
 
         public override bool Load(XElement node)
         {
-            int? version = EIA.J(node, (Enum)null);
+            int? version = EIA.J(node, null);
             if (!version.HasValue)
             {
                 return false;

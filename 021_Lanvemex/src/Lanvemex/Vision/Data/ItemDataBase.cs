@@ -250,7 +250,7 @@ namespace Lanvemex.Vision.Data
             get
             {
                 // Kinds without a packed key report sub index 0.
-                ushort index = (ushort)0;
+                ushort index = 0;
                 ushort num;
                 switch (Kind)
                 {
@@ -323,7 +323,7 @@ namespace Lanvemex.Vision.Data
             {
                 // True whenever the key's main part is non-zero; for the default kind that is any
                 // non-zero key.
-                if (MainIndex > (ushort)0)
+                if (MainIndex > 0)
                     return true;
                 return false;
             }

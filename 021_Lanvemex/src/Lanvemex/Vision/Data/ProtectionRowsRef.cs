@@ -78,7 +78,7 @@ namespace Lanvemex.Vision.Data {
                 // t1 and t3 come from the allocation table's current mapping when it has one.
                 // Otherwise the cached element is written, but only when it differs from a default
                 // UnionKeyOrId. With no table registered, t1 and t3 are never written.
-                var knittingElementAllocationTable = (IKnittingElementAllocationTable)Lanvemex.DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
+                var knittingElementAllocationTable = Lanvemex.DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                 if (knittingElementAllocationTable != null) {
                     var knittingElem = knittingElementAllocationTable.ResolveUnionKeyOrId(this.withCombKnittingElementOrNeedleAction);
                     if (knittingElem.HasValue)
@@ -180,7 +180,7 @@ namespace Lanvemex.Vision.Data {
                 // The change is recorded before the field is overwritten, so the old value is
                 // still available for it. Listeners are raised last and therefore see the new
                 // value.
-                this.RecordChange(this.withCombKnittingElementOrNeedleAction, value, (Enum)ProtectionRowsRefProperties.WithCombKnittingElementOrNeedleAction);
+                this.RecordChange(this.withCombKnittingElementOrNeedleAction, value, ProtectionRowsRefProperties.WithCombKnittingElementOrNeedleAction);
                 this.withCombKnittingElementOrNeedleAction = value;
 
                 var modifyEnqueue = this.modifyEnqueue;
@@ -196,7 +196,7 @@ namespace Lanvemex.Vision.Data {
             set {
                 if (this.withoutCombKnittingElementOrNeedleAction.Equals(value))
                     return;
-                this.RecordChange(this.withoutCombKnittingElementOrNeedleAction, value, (Enum)ProtectionRowsRefProperties.WithoutCombKnittingElementOrNeedleAction);
+                this.RecordChange(this.withoutCombKnittingElementOrNeedleAction, value, ProtectionRowsRefProperties.WithoutCombKnittingElementOrNeedleAction);
                 this.withoutCombKnittingElementOrNeedleAction = value;
 
                 var modifyEnqueue = this.modifyEnqueue;
@@ -212,7 +212,7 @@ namespace Lanvemex.Vision.Data {
             set {
                 if (this.isUsed == value)
                     return;
-                this.RecordChange(this.isUsed, value, (Enum)ProtectionRowsRefProperties.IsUsed);
+                this.RecordChange(this.isUsed, value, ProtectionRowsRefProperties.IsUsed);
                 this.isUsed = value;
 
                 var modifyEnqueue = this.modifyEnqueue;

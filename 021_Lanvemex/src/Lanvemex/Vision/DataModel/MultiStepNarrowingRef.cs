@@ -245,7 +245,7 @@ namespace Lanvemex.Vision.DataModel
             myItem.SetModifyEnqueue(this.modifyEnqueue);
             // A null old value with the item as the new value marks an addition. Process reads
             // NewValue to redo it and removes that item to undo it.
-            OnStateChange((MultiStepNarrowingItemRef?)null, myItem, MultiStepNarrowingItemsChangeType.Added);
+            OnStateChange(null, myItem, MultiStepNarrowingItemsChangeType.Added);
 
             this.multiStepNarrowingItems.Add(myItem);
 
@@ -266,7 +266,7 @@ namespace Lanvemex.Vision.DataModel
                 var internalResult = this.multiStepNarrowingItems.Remove(myItem);
                 // The removed item is kept as the old value, so undo can add back the same
                 // instance.
-                OnStateChange(myItem, (MultiStepNarrowingItemRef?)null, MultiStepNarrowingItemsChangeType.Removed);
+                OnStateChange(myItem, null, MultiStepNarrowingItemsChangeType.Removed);
                 // The detached item stops queueing rebuilds and recording its own changes, because
                 // its OnStateChange-style calls depend on a non-null queue.
                 myItem.SetModifyEnqueue(null);
@@ -360,7 +360,7 @@ namespace Lanvemex.Vision.DataModel
             // than MainVersion throws below.
             if (myVersion == (int)ChunkVersion.NoSupport) return null;
 
-            targetNode.SetAttributeValue(XmlAttributeId.v.ToString(), (int)myVersion);
+            targetNode.SetAttributeValue(XmlAttributeId.v.ToString(), myVersion);
 
             if (myVersion == (int)ChunkVersion.MainVersion)
             {

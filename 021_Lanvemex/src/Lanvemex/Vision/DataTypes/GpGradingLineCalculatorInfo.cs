@@ -738,9 +738,9 @@ namespace Lanvemex.Vision.DataTypes
             // without touching the node.
             var schemaType = schema.GetVersion(GradingLineCalculatorInfoType.GpGradingLineCalculatorInfo);
 
-            if (schemaType != (int) 0)
+            if (schemaType != 0)
             {
-                targetNode.SetAttributeValue(PropertyKey.v.ToString(), (int) schemaType);
+                targetNode.SetAttributeValue(PropertyKey.v.ToString(), schemaType);
 
                 // Only this one schema layout can be written. Any other non-zero value throws,
                 // after the version attribute has already been set on the node.

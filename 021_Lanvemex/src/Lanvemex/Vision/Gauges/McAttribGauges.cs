@@ -196,7 +196,7 @@ namespace Lanvemex.Vision.Gauges
 
                 // The old value is recorded in the transaction before the field changes, so undo
                 // restores the value that was held before the set.
-                HandleChanges(mUnmodified.gaugeId, (int)value, GaugeProperties.GaugeId);
+                HandleChanges(mUnmodified.gaugeId, value, GaugeProperties.GaugeId);
                 mDataChanged.FireEvent(this, new EventArgs<GaugeProperties>(GaugeProperties.GaugeId));
 
                 mUnmodified.gaugeId = value;

@@ -210,14 +210,14 @@ namespace Lanvemex.Vision.GradingSpecificationData
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
             int ungradedStorageSchemaVersion = schema.GetVersion(StorageComponent.UngradedPieceDefinition);
-            if (ungradedStorageSchemaVersion == (int)StorageSchemaVersion.None)
+            if (ungradedStorageSchemaVersion == StorageSchemaVersion.None)
                 return null;
 
             // The version attribute "v" is always written. Load also accepts "V".
             targetNode.SetAttributeValue(XmlTag.v, ungradedStorageSchemaVersion);
             switch (ungradedStorageSchemaVersion)
             {
-                case (int)StorageSchemaVersion.StorageSchemaVersion16:
+                case StorageSchemaVersion.StorageSchemaVersion16:
                     // The date is always written as DateTime.ToBinary, which keeps its Kind. Load
                     // reads it back with DateTime.FromBinary.
                     targetNode.SetAttributeValue(XmlTag.D, DeliverDate.ToBinary());
@@ -263,7 +263,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
             {
                 switch (storageSchemaVersion.Value)
                 {
-                    case (int)StorageSchemaVersion.StorageSchemaVersion16:
+                    case StorageSchemaVersion.StorageSchemaVersion16:
                         {
                             break;
                         }

@@ -369,7 +369,7 @@ namespace Lanvemex.Vision.Process
         {
             var otherTyped = other as TableItemRefReclaiming;
             if (otherTyped == null) { return false; }
-            if (((ITableItemRefReclaiming)otherTyped).ItemType == ItemType)
+            if (otherTyped.ItemType == ItemType)
             {
                 if (otherTyped._nodeMain.Value == _nodeMain.Value)
                 {

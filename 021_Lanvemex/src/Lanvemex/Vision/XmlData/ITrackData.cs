@@ -953,7 +953,7 @@ namespace Lanvemex.Vision.XmlData
         public bool IsYD => this.Entries.Count > 0;
 
         /// <see cref="ITableItemYdi.YDI"/>
-        public ushort YDI => (ushort)this.MainIndex;
+        public ushort YDI => this.MainIndex;
 
         #region Name
 

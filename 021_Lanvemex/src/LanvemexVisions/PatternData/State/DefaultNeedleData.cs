@@ -142,7 +142,7 @@ namespace LanvemexVisions.PatternData.State
                 // A freshly created array is all zero, so every inner slot takes symbolValue. The
                 // padding slots are never touched, because the loop runs only from 5 to Length -
                 // 5.
-                if ((ushort)symbolIdValues[i] == 0)
+                if (symbolIdValues[i] == 0)
                 {
                     symbolIdValues[i] = symbolValue;
                 }

@@ -129,7 +129,7 @@ namespace Vision.Patterndata.Data
 		public IEnumerable<KeyValuePair<Guid, Guid>> ShapeTypeControlValues => m_shapeTypeControlValues.AsEnumerable();
 
 		public Guid? GetShapeTypeControlValue(Guid shapeTypeControlId) =>
-			m_shapeTypeControlValues.TryGetValue(shapeTypeControlId, out var controlValueId) ? controlValueId : (Guid?)null;
+			m_shapeTypeControlValues.TryGetValue(shapeTypeControlId, out var controlValueId) ? controlValueId : null;
 
 		public void SetShapeTypeControlValue(Guid shapeTypeControlId, Guid controlValueId)
 		{

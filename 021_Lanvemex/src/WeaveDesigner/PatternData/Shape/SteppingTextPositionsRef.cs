@@ -247,7 +247,7 @@ namespace WeaveDesigner.PatternData.Shape
 
         public bool Load(XElement node)
         {
-            StorageType? type = Enum.TryParse(node.Attribute(nameof(StorageType))?.Value, out StorageType storedType) ? storedType : (StorageType?)null;
+            StorageType? type = Enum.TryParse(node.Attribute(nameof(StorageType))?.Value, out StorageType storedType) ? storedType : null;
             // A node without a readable storage type is reported as not loaded; every other case
             // returns true, even when errors were reported.
             if (type is null)

@@ -77,7 +77,7 @@ namespace Lanvemex.Vision.Data.Internal
 
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int version = (int)schema.GetVersion(VisionSerializer.PlacementInfoSerializer);
+            int version = schema.GetVersion(VisionSerializer.PlacementInfoSerializer);
 
             if (version == (int)SerializerVersion.V0)
             {

@@ -260,7 +260,7 @@ namespace Lanvemex.Vision.Data.Internal
 
         public override global::System.Xml.Linq.XElement Save(IStorageSchema schema, global::System.Xml.Linq.XElement targetNode)
         {
-            int version = (int)schema.GetVersion(VisionSerializer.MaterialSerializerV3);
+            int version = schema.GetVersion(VisionSerializer.MaterialSerializerV3);
 
             // With schema version V0 nothing is written and null is returned.
             if (version == (int)SerializerVersion.V0)

@@ -672,28 +672,28 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 
 		void GetMsecIndex(Key16 designRegionKey, out ushort rowIndex, out ushort colIndex)
 		{
-			colIndex = (ushort)0;
-			rowIndex = (ushort)0;
+			colIndex = 0;
+			rowIndex = 0;
 			// Keys above 90 have no row/column mapping and are rejected before any arithmetic. The
 			// ushort casts in the arithmetic below depend on this upper bound.
 			if (designRegionKey.Key > 90)
 				throw Error.ArgumentOutOfRange("designRegionKey", ExceptionMessages.InvalidTableEntry);
 			// Keys up to 82 are shifted down by 8 before being split, so key 40 becomes 32 and
 			// gives column 5, row 3, and key 82 becomes 74 and gives column 9, row 2.
-			if ((int)designRegionKey.Key <= 82)
-				designRegionKey.Key -= (ushort)8;
+			if (designRegionKey.Key <= 82)
+				designRegionKey.Key -= 8;
 			// Any key that ends up at 72 or above goes to column 9, with the row counted from 72.
 			// For example, key 85 is not shifted and gives row 13, column 9.
-			if ((int)designRegionKey.Key >= 72)
+			if (designRegionKey.Key >= 72)
 			{
-				colIndex = (ushort)9;
-				rowIndex = (ushort)((uint)designRegionKey.Key - 72U);
+				colIndex = 9;
+				rowIndex = (ushort)(designRegionKey.Key - 72U);
 				return;
 			}
 			// Below 72 the key is split into nine columns per row, so a shifted key of 32 gives 32
 			// % 9 = 5 and 32 / 9 = 3.
-			colIndex = (ushort)((uint)designRegionKey.Key % 9U);
-			rowIndex = (ushort)((uint)designRegionKey.Key / 9U);
+			colIndex = (ushort)(designRegionKey.Key % 9U);
+			rowIndex = (ushort)(designRegionKey.Key / 9U);
 		}
 
 		#endregion

@@ -133,7 +133,7 @@ namespace Lanvemex.Vision.Metric.Figures
         /// </summary>
         public bool IsMandatory { get; set; }
 
-        public bool IsSubItem => ((global::A.TableRefCollectionBase)_table).PatternKind >PatternKind.P2301;
+        public bool IsSubItem => _table.PatternKind >PatternKind.P2301;
 
 	    public string Description
         {

@@ -161,7 +161,7 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 	/// </summary>
 	private void RecordChange<T>(T oldValue, T newValue, Enum property)
 	{
-		(Lanvemex.Components.Data.TransactionManager.Instance as ITransactionManager)?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
+		Lanvemex.Components.Data.TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, property);
 	}
 
 	public XElement Save(IStorageSchema schema, XElement targetNode)

@@ -15,7 +15,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		/// the measurement and the line it refers to; its points, neighbours, references, input type,
 		/// id, split points, weights and comment keep what is set.
 		/// </summary>
-		public ShapeElement(bool enabled, global::Lanvemex.Components.Data.Key16 refMeasurement, global::Lanvemex.Components.Data.Key16 refLine) : this((global::Lanvemex.Vision.PatternData.Shape.SingleShape)null)
+		public ShapeElement(bool enabled, global::Lanvemex.Components.Data.Key16 refMeasurement, global::Lanvemex.Components.Data.Key16 refLine) : this(null)
 		{
 			Enabled = enabled;
 			RefMeasurement = refMeasurement;

@@ -47,7 +47,7 @@ namespace Lanvemex.Components.Data.IO.Extensions
         public static UnionKeyOrId? GetAllocatedId(this IKnittingElementAllocationTable table, UnionKeyOrId element)
         {
             IFatElementBase allocated = element.IsId ? table.GetFatElement(element.Id) : null;
-            return allocated != null ? new UnionKeyOrId(allocated.Id) : (UnionKeyOrId?)null;
+            return allocated != null ? new UnionKeyOrId(allocated.Id) : null;
         }
     }
 }

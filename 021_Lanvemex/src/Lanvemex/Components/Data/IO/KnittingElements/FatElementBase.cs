@@ -620,7 +620,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// <returns>Das XElement des Elements.</returns>
         internal XElement Serialize()
         {
-            return this.XmlNode as XElement;
+            return this.XmlNode;
         }
 
         /// <summary>

@@ -247,7 +247,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 // Only the first element of the import result is used; any further elements are
                 // ignored.
                 IKnittingElementData importedKE = result.KnittingElementData.First();
-                FileReport.AddInformation(((IKnittingElementMetaData)importedKE.MetaData).Name, InformationType.ImportInfo);
+                FileReport.AddInformation(importedKE.MetaData.Name, InformationType.ImportInfo);
 
                 // Manage runs inside a single undo edit, so the declared guid, the created element
                 // and its insertion are undone together.
@@ -1032,7 +1032,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // Only children that are already cached are iterated; the value computed here is not
             // used in the loop.
-            IEnumerable<IFatElementBase> eltArray = searchOn.HasFlag(SearchElementTypes.Folder) ? (IEnumerable<IFatElementBase>)Childrens : _cachedFatElements.Values;
+            IEnumerable<IFatElementBase> eltArray = searchOn.HasFlag(SearchElementTypes.Folder) ? Childrens : _cachedFatElements.Values;
 
             foreach (IFatElementBase item in _cachedFatElements.Values)
             {
@@ -1142,10 +1142,10 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             importError = default(DbImportError?);
             // The header is declared before the guid lookup, so this runs even when the import is
             // then rejected.
-            KnittingElementAllocationTable.DeclareHeader(((IKnittingElementMetaData)importedKE.MetaData), FAT.Mother);
+            KnittingElementAllocationTable.DeclareHeader(importedKE.MetaData, FAT.Mother);
             bool matchingguid = false;
 
-            IFatKnittingElement ke = FAT.GetFatElement(((IKnittingElementMetaData)importedKE.MetaData).Id) as IFatKnittingElement;
+            IFatKnittingElement ke = FAT.GetFatElement(importedKE.MetaData.Id) as IFatKnittingElement;
 
             if (ke != null)
             {
@@ -1164,7 +1164,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 {
                     if (child is IFatKnittingElement)
                     {
-                        matchingguid = child.Id == ((IKnittingElementMetaData)importedKE.MetaData).Id;
+                        matchingguid = child.Id == importedKE.MetaData.Id;
                         if (matchingguid)
                         {
                             ke = child as IFatKnittingElement;
@@ -1188,8 +1188,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 // A new element keeps the imported header ID as its guid rather than receiving a
                 // fresh one.
-                FAT.AddModifiedItem(((IKnittingElementMetaData)importedKE.MetaData).Id);
-                var handKe = FAT.CreateKnittingElement(((IKnittingElementMetaData)importedKE.MetaData).Id);
+                FAT.AddModifiedItem(importedKE.MetaData.Id);
+                var handKe = FAT.CreateKnittingElement(importedKE.MetaData.Id);
                 handKe.KnittingElementData = importedKE;
                 FatKnittingElement de = handKe;
                 Add(de);

@@ -189,7 +189,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                     // UTC on whichever object is saved.
                     var newValue = !FAT.IsDalranixImport ? value.LanvemexClone() : value;
 
-                    ((IKnittingElementMetaData)newValue.MetaData).LastModified = DateTime.UtcNow;
+                    newValue.MetaData.LastModified = DateTime.UtcNow;
                     // If the owner has a face element for this ID, that element receives the save
                     // instead of this one.
                     if (FAT.GetFatElement(Id) is FatKnittingElement faceKE)
@@ -411,9 +411,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             // The cloned data gets a new ID before use, and that ID is registered with the owner
             // before the element is created with it.
             kec.ChangeIdentity(false);
-            FAT.AddModifiedItem(((IKnittingElementMetaData)kec.MetaData).Id);
+            FAT.AddModifiedItem(kec.MetaData.Id);
 
-            FatKnittingElement newKnittingElementFat = FAT.CreateKnittingElement(((IKnittingElementMetaData)kec.MetaData).Id);
+            FatKnittingElement newKnittingElementFat = FAT.CreateKnittingElement(kec.MetaData.Id);
             newKnittingElementFat.XTag = XTag == null ? null : new XElement(XTag);
 
             // Assigning the data runs the normal save path, including the background database
@@ -654,7 +654,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         private void SaveKED(IKnittingElementData knittingElementDataToSave)
         {
             //avoid saving empty KE
-            if (!((IKnittingElementMetaData)knittingElementDataToSave.MetaData).IsEmpty)
+            if (!knittingElementDataToSave.MetaData.IsEmpty)
             {
                 var check = Lanvemex.DependencyInjectionFactory.GetInstance<IKECheck>();
                 check.KnittingElement = knittingElementDataToSave;
@@ -672,15 +672,15 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // Fixed-size elements always store an empty description, which removes the attribute
             // from the tag.
-            this.Description = ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).IsFixedSize ? string.Empty : ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Description;
+            this.Description = knittingElementDataToSave.MetaData.IsFixedSize ? string.Empty : knittingElementDataToSave.MetaData.Description;
             this.KnittingElementType = knittingElementDataToSave.KnittingElementType;
             this.KnittingElementSubType = knittingElementDataToSave.KnittingElementSubType;
-            this.FabricType = ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).FabricType;
+            this.FabricType = knittingElementDataToSave.MetaData.FabricType;
             // Width is only kept for Background elements and is null for all other types.
-            this.Width = knittingElementDataToSave.KnittingElementType == KnittingElementTypes.Background ? (int?)knittingElementDataToSave.Format.Width : null;
+            this.Width = knittingElementDataToSave.KnittingElementType == KnittingElementTypes.Background ? knittingElementDataToSave.Format.Width : null;
             this.VisualRowHeight = knittingElementDataToSave.Format.VisualRowHeight;
             this.TechnicRowHeight = knittingElementDataToSave.Format.TechnicRowHeight;
-            this.Name = ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Name;
+            this.Name = knittingElementDataToSave.MetaData.Name;
             // These defaults apply when the history has no matching entries: the current local
             // time and an empty user.
             this.Created = DateTime.Now;
@@ -688,7 +688,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             this.Author = string.Empty;
 
             // The first Modified entry in list order sets the modification date and user.
-            foreach (IKnittingElementModificationHistoryItem item in ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).ModificationHistory)
+            foreach (IKnittingElementModificationHistoryItem item in knittingElementDataToSave.MetaData.ModificationHistory)
             {
                 if (item.Modification == HistoryClassification.Changed)
                 {
@@ -700,7 +700,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             // The list is walked backwards, so the last Created or Imported entry in list order
             // sets the creation date.
-            foreach (IKnittingElementModificationHistoryItem item in Enumerable.Reverse(((IKnittingElementMetaData)knittingElementDataToSave.MetaData).ModificationHistory))
+            foreach (IKnittingElementModificationHistoryItem item in Enumerable.Reverse(knittingElementDataToSave.MetaData.ModificationHistory))
             {
                 if (item.Modification == HistoryClassification.Created || item.Modification == HistoryClassification.Imported)
                 {
@@ -709,7 +709,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 }
             }
 
-            this.thumbnailAsBytes = ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Thumbnail;
+            this.thumbnailAsBytes = knittingElementDataToSave.MetaData.Thumbnail;
 
             // The ID is invalidated before serializing, so the stored bytes reflect the state
             // after invalidation.
@@ -763,7 +763,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                             // element ID, so this existence check decides whether the old row must
                             // go first.
                             delete.CommandText = "DELETE FROM KnittingElements WHERE ID = @id";
-                            AddIdParameter(delete, ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Id);
+                            AddIdParameter(delete, knittingElementDataToSave.MetaData.Id);
                             delete.ExecuteNonQuery();
                         }
                     }
@@ -777,7 +777,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                         commandText = string.Concat(commandText, "0x", BitConverter.ToString(this.thumbnailAsBytes).Replace("-", string.Empty), ", ");
                         commandText = string.Concat(commandText, "0x", BitConverter.ToString(compressed).Replace("-", string.Empty), ")");
                         insert.CommandText = commandText;
-                        AddIdParameter(insert, ((IKnittingElementMetaData)knittingElementDataToSave.MetaData).Id);
+                        AddIdParameter(insert, knittingElementDataToSave.MetaData.Id);
                         insert.ExecuteNonQuery();
                     }
                 }
@@ -835,18 +835,18 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
                 // The stored blob does not hold the current description, parent, thumbnail or
                 // name. These come from this element, so a freshly loaded copy matches what the
                 // pattern file shows.
-                ((IKnittingElementMetaData)kec.MetaData).Description = this.Description;
-                ((IKnittingElementMetaData)kec.MetaData).Parent = this.ParentId;
+                kec.MetaData.Description = this.Description;
+                kec.MetaData.Parent = this.ParentId;
                 if (thumbnailAsBytes == null)
                 {
                     LoadThumbnail();
                 }
-                ((IKnittingElementMetaData)kec.MetaData).Thumbnail = thumbnailAsBytes;
-                ((IKnittingElementMetaData)kec.MetaData).Name = this.Name;
+                kec.MetaData.Thumbnail = thumbnailAsBytes;
+                kec.MetaData.Name = this.Name;
                 kec.InvalidateLastID();
                 // The header is marked unmodified because these assignments only restore stored
                 // state and are not user edits.
-                ((IKnittingElementMetaData)kec.MetaData).IsModified = false;
+                kec.MetaData.IsModified = false;
                 ModuleData.IsTransactionActive = activeTransaction;
             }
             return kec;

@@ -163,7 +163,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
             Int32 typeLogicalVersion = 
-                (Int32)schema.GetVersion(StorageComponent.CombAndClampData);
+                schema.GetVersion(StorageComponent.CombAndClampData);
 
             if(typeLogicalVersion == (Int32)FileFormatVersion.Undefined)
             {

@@ -31,7 +31,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
             {
                 return null;
             }
-            return version >= lowest && version <= current ? version : (int?)null;
+            return version >= lowest && version <= current ? version : null;
         }
     }
 }

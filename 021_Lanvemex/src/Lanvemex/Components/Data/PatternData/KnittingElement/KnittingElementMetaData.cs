@@ -734,7 +734,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                 return false;
             }
 
-            switch ((int) version.Value) {
+            switch (version.Value) {
                 case 3: {
                     // Elements are applied in document order. A later element with the same name
                     // overwrites an earlier one, and modified items are appended to any history

@@ -82,7 +82,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                             record.IsNull(name, value == DBNull.Value);
                             if (value == DBNull.Value)
                             {
-                                record.Add(name, (string)null);
+                                record.Add(name, null);
                                 continue;
                             }
                             record.Add(name, Convert.ToString(value, CultureInfo.InvariantCulture));
@@ -96,7 +96,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                                 long number = Convert.ToInt64(value);
                                 record.Add(name, (int)number);
                                 record.Add(name, number != 0);
-                                record.Add(name, (double)number);
+                                record.Add(name, number);
                             }
                             else if (value is double || value is float || value is decimal)
                             {

@@ -30,7 +30,7 @@ namespace Lanvemex.Components.Data.PatternData.PatternElement
             {
                 if (pe.StateData.Rows.First().UsedNeedleData.Contains(NeedleDataKind.Transparency))
                 {
-                    transparenceOffset = ((ISimpleRowData)pe.StateData.Rows.First()).GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).Count(x => x == NeedleTransparency.SkipColumn);
+                    transparenceOffset = pe.StateData.Rows.First().GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).Count(x => x == NeedleTransparency.SkipColumn);
                 }
             }
 
@@ -38,7 +38,7 @@ namespace Lanvemex.Components.Data.PatternData.PatternElement
             {
                 if (pe.StateData.Rows.First().UsedNeedleData.Contains(NeedleDataKind.NeedleActionsFront))
                 {
-                    INeedleDataNeedleAction needleAction = ((ISimpleRowData)pe.StateData.Rows.First()).GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionsFront);
+                    INeedleDataNeedleAction needleAction = pe.StateData.Rows.First().GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionsFront);
                     transparenceOffset = Math.Max(transparenceOffset, needleAction.Count(x => x == NeedleActionId.MissAndKnit));
                 }
             }

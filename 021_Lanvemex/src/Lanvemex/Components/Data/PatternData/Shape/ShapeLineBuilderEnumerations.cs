@@ -80,7 +80,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         /// </summary>
         public static ShapeNarrowingLook? ToShapeNarrowingLook(this byte value)
         {
-            return System.Enum.IsDefined(typeof(ShapeNarrowingLook), value) ? (ShapeNarrowingLook)value : (ShapeNarrowingLook?)null;
+            return System.Enum.IsDefined(typeof(ShapeNarrowingLook), value) ? (ShapeNarrowingLook)value : null;
         }
     }
 }

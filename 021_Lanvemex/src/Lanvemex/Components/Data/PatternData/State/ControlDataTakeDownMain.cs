@@ -103,7 +103,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 		/// The key carries the value only while the instruction is Off; any other instruction gives
 		/// NoKeyValue.
 		/// </summary>
-		public Key16 Key => new Key16 { Key = (ushort)(tdinstruction != TakeDownMain.Off ? Key16.Empty.Key : this.value) };
+		public Key16 Key => new Key16 { Key = tdinstruction != TakeDownMain.Off ? Key16.Empty.Key : this.value };
 
 		#endregion // IControlDataTakeDownMain Members
 
@@ -248,7 +248,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             // The instruction byte is ORed into the value's bits, so different pairs can give the
             // same hash; for example, instruction 1 with value 2 and instruction 3 with value 0
             // both give 3.
-            return IsEmpty ? 0 : (int)(byte)tdinstruction|value;
+            return IsEmpty ? 0 : (byte)tdinstruction|value;
         }
 
         #endregion // equality

@@ -236,7 +236,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // The hash packs the delay above the instruction byte; for example, delay 5 and
             // instruction 2 give 0x502, or 1282.
-            return IsEmpty ? 0 : ((cur<<8)|(int)(byte)tdinstruction);
+            return IsEmpty ? 0 : ((cur<<8)|(byte)tdinstruction);
         }
 
         #endregion // equality

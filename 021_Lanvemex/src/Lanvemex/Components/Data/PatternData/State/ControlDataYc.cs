@@ -51,8 +51,8 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// </summary>
     public ControlDataYc()
     {
-      this.ColorPosLeftNeedle = (ushort)ControlDataYcDef.EmptyValueOfColorPos;
-      this.ColorPosRightNeedle = (ushort)ControlDataYcDef.EmptyValueOfColorPos;
+      this.ColorPosLeftNeedle = ControlDataYcDef.EmptyValueOfColorPos;
+      this.ColorPosRightNeedle = ControlDataYcDef.EmptyValueOfColorPos;
       this.YdOptimizeLeftTruncation = false;
       this.YdOptimizeRightTruncation = false;
       this.IsUndoAbility = true;
@@ -172,7 +172,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// Empty means the field holds the empty marker set by the constructor. A 0 here is a real
     /// needle position.
     /// </summary>
-    public bool IsColorPosLeftNeedleEmpty { get { return (ColorPosLeftNeedle == (UInt16)ControlDataYcDef.EmptyValueOfColorPos); } }
+    public bool IsColorPosLeftNeedleEmpty { get { return (ColorPosLeftNeedle == ControlDataYcDef.EmptyValueOfColorPos); } }
 
     public Int16 CorrectionLeftDeziNic
     {
@@ -223,7 +223,7 @@ namespace Lanvemex.Components.Data.PatternData.State
       set { _ColorPosRightNeedle = value; }
     }
 
-    public bool IsColorPosRightNeedleEmpty { get { return (ColorPosRightNeedle == (UInt16)ControlDataYcDef.EmptyValueOfColorPos); } }
+    public bool IsColorPosRightNeedleEmpty { get { return (ColorPosRightNeedle == ControlDataYcDef.EmptyValueOfColorPos); } }
 
     public Int16 CorrectionRightDeziNic
     {
@@ -337,7 +337,7 @@ namespace Lanvemex.Components.Data.PatternData.State
           targetNode.SetAttributeValue(ControlDataYcDef.ReplacingColorId, ReplacingColorId);
         if (IsReverseRun)
           targetNode.SetAttributeValue(ControlDataYcDef.IsReverseRun, IsReverseRun);
-        if (ColorPosLeftNeedle != (UInt16)ControlDataYcDef.EmptyValueOfColorPos)
+        if (ColorPosLeftNeedle != ControlDataYcDef.EmptyValueOfColorPos)
           targetNode.SetAttributeValue(ControlDataYcDef.ColorPosLeftNeedle, ColorPosLeftNeedle);
         if (IsPlatingAutarc)
           targetNode.SetAttributeValue(ControlDataYcDef.IsPlatingAutarc, IsPlatingAutarc);
@@ -364,7 +364,7 @@ namespace Lanvemex.Components.Data.PatternData.State
           targetNode.SetAttributeValue(ControlDataYcDef.BorderPosOffsetNeedle, BorderPosOffsetNeedle);
         if (Clamp != IControlDataEnums.Clamp.Undefined)
           targetNode.SetAttributeValue(ControlDataYcDef.Clamp, Clamp);
-        if (ColorPosRightNeedle != (UInt16)ControlDataYcDef.EmptyValueOfColorPos)
+        if (ColorPosRightNeedle != ControlDataYcDef.EmptyValueOfColorPos)
           targetNode.SetAttributeValue(ControlDataYcDef.ColorPosRightNeedle, ColorPosRightNeedle);
         if (CorrectionLeftDeziNic != 0)
           targetNode.SetAttributeValue(ControlDataYcDef.CorrectionLeftDeziNic, CorrectionLeftDeziNic);

@@ -24,7 +24,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public static bool operator ==(ControlDataYcPresetImpl a, ControlDataYcPresetImpl b)
         {
-            if ((object)a == (object)b)
+            if (a == (object)b)
                 return true;
 
             if ((object)a == null || (object)b == null)

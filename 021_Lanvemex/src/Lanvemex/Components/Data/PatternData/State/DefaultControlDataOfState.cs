@@ -41,7 +41,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public void Set(IControlDataBaseRw value)
         {
-            this.controlData[value.Kind] = (IControlDataBase)value;
+            this.controlData[value.Kind] = value;
             this.IsInitialized = true;
         }
 

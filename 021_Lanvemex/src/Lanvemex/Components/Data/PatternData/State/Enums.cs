@@ -499,79 +499,79 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             /// Each member takes its value from YarnColorRanges, so both enums stay equal and a
             /// ushort cast converts between them.
             /// </summary>
-            TechnicColorRibThread1 = (ushort)YarnColorRanges.TechnicColorRibThread1,
+            TechnicColorRibThread1 = YarnColorRanges.TechnicColorRibThread1,
 
             /// <summary>
             /// color for rib thread, JAC dependent ribs
             /// </summary>
-            TechnicColorRibThread2 = (ushort)YarnColorRanges.TechnicColorRibThread2,
+            TechnicColorRibThread2 = YarnColorRanges.TechnicColorRibThread2,
 
             /// <summary>
             /// color for rib thread, used during jacquard creation only
             /// </summary>
-            TechnicColorRibThread3 = (ushort)YarnColorRanges.TechnicColorRibThread3,
+            TechnicColorRibThread3 = YarnColorRanges.TechnicColorRibThread3,
 
             /// <summary>
             /// color for rib thread, used during jacquard creation only
             /// </summary>
-            TechnicColorRibThread4 = (ushort)YarnColorRanges.TechnicColorRibThread4,
+            TechnicColorRibThread4 = YarnColorRanges.TechnicColorRibThread4,
 
             /// <summary>
             /// color for secure thread, used during jacquard creation only
             /// </summary>
-            TechnicColorProtectionThread1 = (ushort)YarnColorRanges.TechnicColorProtectionThread1,
+            TechnicColorProtectionThread1 = YarnColorRanges.TechnicColorProtectionThread1,
 
             /// <summary>
             /// color for secure thread, used during jacquard creation only
             /// </summary>
-            TechnicColorProtectionThread2 = (ushort)YarnColorRanges.TechnicColorProtectionThread2,
+            TechnicColorProtectionThread2 = YarnColorRanges.TechnicColorProtectionThread2,
 
             /// <summary>
             /// color for draw thread, jacquard independent one yarn insertions for a draw
             /// </summary>
-            TechnicColorDrawThread1 = (ushort)YarnColorRanges.TechnicColorDrawThread1,
+            TechnicColorDrawThread1 = YarnColorRanges.TechnicColorDrawThread1,
 
             /// <summary>
             /// color for draw thread, used for the combthread yarn
             /// </summary>
-            TechnicColorCombThread1 = (ushort)YarnColorRanges.TechnicColorCombThread1,
+            TechnicColorCombThread1 = YarnColorRanges.TechnicColorCombThread1,
 
             /// <summary>
             /// color for draw thread, used for the elastic yarn
             /// </summary>
-            TechnicColorElasticThread1 = (ushort)YarnColorRanges.TechnicColorElasticThread1,
+            TechnicColorElasticThread1 = YarnColorRanges.TechnicColorElasticThread1,
 
             /// <summary>
             /// color for draw thread, jacquard dependent
             /// </summary>
-            TechnicColorDrawThread2 = (ushort)YarnColorRanges.TechnicColorDrawThread2,
+            TechnicColorDrawThread2 = YarnColorRanges.TechnicColorDrawThread2,
 
             /// <summary>
             /// color for draw thread, used for the combthread yarn
             /// </summary>
-            TechnicColorCombThread2 = (ushort)YarnColorRanges.TechnicColorCombThread2,
+            TechnicColorCombThread2 = YarnColorRanges.TechnicColorCombThread2,
 
             /// <summary>
             /// color for draw thread, used for the elastic yarn
             /// </summary>
-            TechnicColorElasticThread2 = (ushort)YarnColorRanges.TechnicColorElasticThread2,
+            TechnicColorElasticThread2 = YarnColorRanges.TechnicColorElasticThread2,
 
             /// <summary>
             /// color for additional insertions
             /// </summary>
-            TechnicColorRibThread5 = (ushort)YarnColorRanges.TechnicColorRibThread5,
+            TechnicColorRibThread5 = YarnColorRanges.TechnicColorRibThread5,
             /// <summary>
             /// color for additional insertions
             /// </summary>
-            TechnicColorRibThread6 = (ushort)YarnColorRanges.TechnicColorRibThread6,
+            TechnicColorRibThread6 = YarnColorRanges.TechnicColorRibThread6,
             /// <summary>
             /// color for additional insertions
             /// </summary>
-            TechnicColorRibThread7 = (ushort)YarnColorRanges.TechnicColorRibThread7,
+            TechnicColorRibThread7 = YarnColorRanges.TechnicColorRibThread7,
             /// <summary>
             /// color for additional insertions
             /// </summary>
-            TechnicColorRibThread8 = (ushort)YarnColorRanges.TechnicColorRibThread8,
+            TechnicColorRibThread8 = YarnColorRanges.TechnicColorRibThread8,
         }
     }
 

@@ -389,7 +389,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
       var controlData1 = (IControlDataRackingRearValue)rowData1?.GetOrDefault(ControlDataKind.RackingRearValue);
       var controlData2 = (IControlDataRackingRearValue)rowData2?.GetOrDefault(ControlDataKind.RackingRearValue);
       int current = controlData1.Value;
-      int? num = controlData2 == null ? (int?)null : current - controlData2.Value;
+      int? num = controlData2 == null ? null : current - controlData2.Value;
       return (sbyte)(num ?? controlData1.Value);
     }
 
@@ -551,11 +551,11 @@ namespace Lanvemex.Components.Data.PatternData.State {
           if (1 < num1)
             break;
           if (SymbolId.CompareList == nadSymbolId.GetAt(needle))
-            tile.AttribValues.Comparison = tile.AttribValues.Comparison is not CompareAttribut ? CompareAttribut.List : (CompareAttribut) (tile.AttribValues.Comparison.Value | CompareAttribut.List);
+            tile.AttribValues.Comparison = tile.AttribValues.Comparison is not CompareAttribut ? CompareAttribut.List : tile.AttribValues.Comparison.Value | CompareAttribut.List;
           if (SymbolId.Compare == nadSymbolId.GetAt(needle))
-            tile.AttribValues.Comparison = tile.AttribValues.Comparison is not CompareAttribut ? CompareAttribut.SingleColor : (CompareAttribut) (tile.AttribValues.Comparison.Value | CompareAttribut.SingleColor);
+            tile.AttribValues.Comparison = tile.AttribValues.Comparison is not CompareAttribut ? CompareAttribut.SingleColor : tile.AttribValues.Comparison.Value | CompareAttribut.SingleColor;
           if (SymbolId.CompareNot == nadSymbolId.GetAt(needle))
-            tile.AttribValues.Comparison = tile.AttribValues.Comparison is not CompareAttribut ? CompareAttribut.NotOneColor : (CompareAttribut) (tile.AttribValues.Comparison.Value | CompareAttribut.NotOneColor);
+            tile.AttribValues.Comparison = tile.AttribValues.Comparison is not CompareAttribut ? CompareAttribut.NotOneColor : tile.AttribValues.Comparison.Value | CompareAttribut.NotOneColor;
         }
         var num2 = 1;
         for (var needle = tile.FromNeedle; needle < nadNeedleAlluc; ++needle) {
@@ -564,7 +564,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
           if (1 < num2)
             break;
           if (SymbolId.CompareEqual0 <= nadSymbolId.GetAt(needle) && nadSymbolId.GetAt(needle) <= SymbolId.CompareEqual15) {
-            tile.AttribValues.CompareAttributValue = (ushort) (nadSymbolId.GetAt(needle) - SymbolId.CompareEqual0);
+            tile.AttribValues.CompareAttributValue = nadSymbolId.GetAt(needle) - SymbolId.CompareEqual0;
             break;
           }
         }
@@ -593,7 +593,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
           if (nadSymbolId.GetAt(needle) is >= SymbolId._IRepetitionWidth1 and <= SymbolId._IRepetitionWidth15) {
             // _IRepetitionWidth1 maps to 0, so the stored value is the width minus one, for
             // example width 3 gives 2.
-            tile.AttribValues.RepetitionWidth = (ushort)(nadSymbolId.GetAt(needle) - SymbolId._IRepetitionWidth1);
+            tile.AttribValues.RepetitionWidth = nadSymbolId.GetAt(needle) - SymbolId._IRepetitionWidth1;
             break;
           }
         }

@@ -211,7 +211,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             // A matching region that is not a DesignRegionData also ends up as null here and is
             // not removed.
             var region =
-                this.lstRegionData.FirstOrDefault(a => ((IRegionDataBase)a).Id == regionId) as DesignRegionData;
+                this.lstRegionData.FirstOrDefault(a => a.Id == regionId) as DesignRegionData;
             if (region == null)
             {
                 return false;
@@ -297,7 +297,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         public IDesignRegionData CopyRegion(Guid regionId)
         {
             // An unknown id returns null, and nothing is added.
-            IRegionDataBase item = this.lstRegionData.FirstOrDefault(a => ((IRegionDataBase)a).Id == regionId);
+            IRegionDataBase item = this.lstRegionData.FirstOrDefault(a => a.Id == regionId);
             if (item == null)
             {
                 return null;

@@ -975,7 +975,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public INeedleDataBaseRw Create(NeedleDataKind kind)
         {
-            return (INeedleDataBaseRw)Pattern.GetDefaultNeedleData(kind).GetWriteable();
+            return Pattern.GetDefaultNeedleData(kind).GetWriteable();
         }
 
         public bool IsDefault(NeedleDataKind kind)
@@ -2669,7 +2669,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                     return false;
                                 }
 
-                                Set(controlData.Kind, (IControlDataBaseRw)controlData, false);
+                                Set(controlData.Kind, controlData, false);
                                 if (controlData.Kind == ControlDataKind.RackingRearValue)
                                 {
                                     // Racking is captured while control data is read, so rear

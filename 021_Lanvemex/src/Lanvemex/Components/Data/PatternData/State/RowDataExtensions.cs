@@ -113,7 +113,7 @@ namespace Lanvemex.Components.Data.PatternData.State
           else // Copy the data to the destination row.
           {
             // The value is cloned so that later edits to either row do not reach the other.
-            destRow.Set(kind, (IControlDataBaseRw)((ILanvemexCloneable<IControlDataBase>)srcRow.GetOrDefault(kind)).LanvemexClone());
+            destRow.Set(kind, (IControlDataBaseRw)srcRow.GetOrDefault(kind).LanvemexClone());
           }
         }
       }

@@ -30,7 +30,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
           continue;
         }
-        var marks = ( (ISimpleRowData)rowData ).GetOrDefault<INeedleDataRangeMarks>( NeedleDataKind.NeedleRangeMarks );
+        var marks = rowData.GetOrDefault<INeedleDataRangeMarks>( NeedleDataKind.NeedleRangeMarks );
         for ( int needle = 0; needle < stateData.NrOfNeedles; needle++ )
         {
           if ( marks.GetAtIndex( needle ) != mark )
@@ -63,7 +63,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
           continue;
         }
-        var rowMarks = ( (ISimpleRowData)rowData ).GetOrDefault<INeedleDataRangeMarks>( NeedleDataKind.NeedleRangeMarks );
+        var rowMarks = rowData.GetOrDefault<INeedleDataRangeMarks>( NeedleDataKind.NeedleRangeMarks );
         for ( int needle = 0; needle < stateData.NrOfNeedles; needle++ )
         {
           marks[needle, row] = rowMarks.GetAtIndex( needle );

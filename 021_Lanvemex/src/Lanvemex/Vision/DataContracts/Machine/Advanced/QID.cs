@@ -112,7 +112,7 @@ namespace Lanvemex.Vision.DataContracts.Machine.Advanced
 
             // StitchLength is created only when both conditions hold. Otherwise the StitchLength
             // property returns null, so callers must check it.
-            if (version > (byte) 248 && gauge > 4) _stitchLength = new global::A.McAttribStitchLength(database, headNumberOffset, version, gauge);
+            if (version > 248 && gauge > 4) _stitchLength = new global::A.McAttribStitchLength(database, headNumberOffset, version, gauge);
         }
 
         public IMcAttribTakeDown TakeDown
