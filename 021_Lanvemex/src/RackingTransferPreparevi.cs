@@ -171,15 +171,15 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
         {
             // Only needles whose racking row has no racking symbol of their own take the derived
             // symbol and colours.
-            if ((ushort)needleDataSymbolId.GetAt(i) == 0)
+            if (needleDataSymbolId.GetAt(i) == 0)
             {
                 // Without overwriteManual, a needle is overwritten only when it is empty or
                 // already holds a racking-transfer direction symbol, so other design symbols
                 // survive. With overwriteManual, the needle's existence, the manual state of the
                 // row and the needle's selection decide.
                 bool update = overwriteManual
-                    ? (i >= knittingElement.NrOfNeedles || knitRow.IsDesignRow || (byte)needleDataSelection.GetAt(i) != 0)
-                    : ((ushort)needleDataSymbolIdRw.GetAt(i) == 0 || (ushort)needleDataSymbolIdRw.GetAt(i) >= (ushort)SymbolId.RACKING_TRANSFER_NEEDLE_DIRECTION_UP_2 && (ushort)needleDataSymbolIdRw.GetAt(i) <= (ushort)SymbolId.RACKING_TRANSFER_NEEDLE_DIRECTION_DOWN_1_FIRST_LAST);
+                    ? (i >= knittingElement.NrOfNeedles || knitRow.IsDesignRow || needleDataSelection.GetAt(i) != 0)
+                    : (needleDataSymbolIdRw.GetAt(i) == 0 || (ushort)needleDataSymbolIdRw.GetAt(i) >= (ushort)SymbolId.RACKING_TRANSFER_NEEDLE_DIRECTION_UP_2 && (ushort)needleDataSymbolIdRw.GetAt(i) <= (ushort)SymbolId.RACKING_TRANSFER_NEEDLE_DIRECTION_DOWN_1_FIRST_LAST);
                 if (update)
                 {
                     // Lookup key packs the front action into the high byte and the rear action
@@ -231,7 +231,7 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
 					// Moving front to rear subtracts the racking value and moving rear to front
 					// adds it, so a transfer there and back at the same racking returns to the
 					// source needle and yields no trace.
-					num -= (int)b;
+					num -= b;
 					currentBed = RackingTransferPreparevi.TargetBed.Rear;
 				}
 				else
@@ -242,7 +242,7 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
 					{
 						continue;
 					}
-					num += (int)b;
+					num += b;
 					currentBed = RackingTransferPreparevi.TargetBed.Front;
 				}
 				// The first row with a non-zero racking value fixes FirstRackingRowIndex and the
@@ -363,8 +363,8 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
                 // 35..38 are replaced. With overwriteManual, a needle is updated when it does not
                 // exist, when the knit row is manual, or when it is selected.
                 bool update = overwriteManual
-                    ? (current2.SourceNeedle >= knittingElement.NrOfNeedles || knitRow.IsDesignRow || (byte)needleDataSelection.GetAt(current2.SourceNeedle) != 0)
-                    : ((ushort)needleDataSymbolIdRw.GetAt(current2.SourceNeedle) == 0 || (ushort)needleDataSymbolIdRw.GetAt(current2.SourceNeedle) >= 35 && (ushort)needleDataSymbolIdRw.GetAt(current2.SourceNeedle) <= 38);
+                    ? (current2.SourceNeedle >= knittingElement.NrOfNeedles || knitRow.IsDesignRow || needleDataSelection.GetAt(current2.SourceNeedle) != 0)
+                    : (needleDataSymbolIdRw.GetAt(current2.SourceNeedle) == 0 || (ushort)needleDataSymbolIdRw.GetAt(current2.SourceNeedle) >= 35 && (ushort)needleDataSymbolIdRw.GetAt(current2.SourceNeedle) <= 38);
                 if (update)
                 {
                     // A group with a single trace marks only the move direction. A target at or

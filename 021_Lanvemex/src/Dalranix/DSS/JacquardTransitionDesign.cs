@@ -235,12 +235,12 @@ namespace Dalranix.DSS {
                 rowNeedleOffsetX?.Fill(rangeInfo.PositionFrom,
                     rangeInfo.PositionTo -
                     rangeInfo.PositionFrom +
-                    1, (UInt16)0);
+                    1, 0);
 
                 rowNeedleOffsetY?.Fill(rangeInfo.PositionFrom,
                     rangeInfo.PositionTo -
                     rangeInfo.PositionFrom +
-                    1, (UInt16)0);
+                    1, 0);
 
                 rowNeedleSymbolId?.Fill(
                     rangeInfo.PositionFrom,

@@ -507,7 +507,7 @@ namespace Lanvemex.Vision
 			    int? i;
 				if (rs.HasValue)
 				{
-					i = (int)rs.Value;
+					i = rs.Value;
 				}
 				else i = null;
 
@@ -517,7 +517,7 @@ namespace Lanvemex.Vision
 				int? j;
 				if (rs.HasValue)
 				{
-					j = (int)rs.Value;
+					j = rs.Value;
 				}
 				else j = null;
 

@@ -205,7 +205,7 @@ namespace Lanvemex.Vision
             // The source is inserted at the target's old index after it has been removed from the
             // list. Moving downward therefore places it after the target, and moving upward places
             // it before the target.
-            tableItems.Insert((int)target.Index, source);
+            tableItems.Insert(target.Index, source);
             var counter = (ushort)0;
             while (counter < tableItems.Count)
             {

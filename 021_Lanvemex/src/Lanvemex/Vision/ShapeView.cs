@@ -451,7 +451,7 @@ namespace Lanvemex.Vision
                         var shapeMarkLinePos = LineHelper.GetRelativeLinePosition(shapeMark.ShapeMarkLinePos);
                         if (shapeMarkLinePos == ShapeMarkLinePos.StepAbove)
                         {
-                            var remark = (RemarkView)shapeMark;
+                            var remark = shapeMark;
                             stepLine.RemoveRemark(remark);
                             remark.LineView = _lineViews[searchIndex + shapeHeight - 1];
                             _lineViews[searchIndex + shapeHeight - 1].AddRemark(remark);

@@ -673,7 +673,7 @@ namespace Lanvemex.Vision
                                         return ((TableDataPresenter.Grading_Global_base)gradingTables[tableKind]).Load(n, overwriteExisting);
                                     }
 
-                                    node.Document.Root.lanvemexAddErrorReport((Enum)tableKind, ErrorType.NotImplementedYet, false);
+                                    node.Document.Root.lanvemexAddErrorReport(tableKind, ErrorType.NotImplementedYet, false);
                                     return true;
                                 }
 
@@ -724,7 +724,7 @@ namespace Lanvemex.Vision
                                 {
                                     if (this.createTableRef(tableKind) == null)
                                     {
-                                        node.Document.Root.lanvemexAddErrorReport((Enum)tableKind, ErrorType.NotImplementedYet, false);
+                                        node.Document.Root.lanvemexAddErrorReport(tableKind, ErrorType.NotImplementedYet, false);
                                     }
                                 }
                             }
@@ -908,7 +908,7 @@ namespace Lanvemex.Vision
                 return true;
             }
 
-            node.Document.Root.lanvemexAddErrorReport((Enum)kind, ErrorType.NotImplementedFeatureOrNotCodedBehavior, false);
+            node.Document.Root.lanvemexAddErrorReport(kind, ErrorType.NotImplementedFeatureOrNotCodedBehavior, false);
             return true;
         }
 

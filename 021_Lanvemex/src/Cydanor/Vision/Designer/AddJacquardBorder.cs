@@ -667,8 +667,8 @@ namespace Cydanor.Vision.Designer
                 newJacquard.CamLever = jacquard.CamLever;
                 // Both keys are set to the new-Jacquard indication for the added colours. Existing
                 // colours keep their own keys.
-                Lanvemex.Components.Data.Key16 jacquardBase = new Lanvemex.Components.Data.Key16((UInt16)ConstantsCodes.JacquardNewIndication);
-                Lanvemex.Components.Data.Key16 jacquardNew = new Lanvemex.Components.Data.Key16((UInt16)ConstantsCodes.JacquardNewIndication);
+                Lanvemex.Components.Data.Key16 jacquardBase = new Lanvemex.Components.Data.Key16(ConstantsCodes.JacquardNewIndication);
+                Lanvemex.Components.Data.Key16 jacquardNew = new Lanvemex.Components.Data.Key16(ConstantsCodes.JacquardNewIndication);
 
                 // Add the default color sequences
                 foreach (var color in colorsAdd)
@@ -760,7 +760,7 @@ namespace Cydanor.Vision.Designer
                     jd.PositionIndex = 0;
                     // With no column to the left, the left neighbour keeps the JacquardNeighbor
                     // code. With no column to the right, the right neighbour is never set.
-                    jd.JacquardKeyLeftNeighbor = new Lanvemex.Components.Data.Key16((UInt16)ConstantsCodes.JacquardNeighbor);
+                    jd.JacquardKeyLeftNeighbor = new Lanvemex.Components.Data.Key16(ConstantsCodes.JacquardNeighbor);
 
                     if (jd.PositionFrom - 1 >= 0)
                     {

@@ -165,7 +165,7 @@ namespace Lanvemex.Components.Business
                             }
                             else
                             {
-                                _frontSymbolId = ((ISimpleRowData)sourcePatternElement.StateData.GetRowByIndex(0)).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetAt(0);
+                                _frontSymbolId = sourcePatternElement.StateData.GetRowByIndex(0).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetAt(0);
                                 _fKey = source.KnittingElementId.GetValueOrDefault().Key;
                             }
                         }
@@ -222,13 +222,13 @@ namespace Lanvemex.Components.Business
                     continue;
                 }
 
-                var needles = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
-                var needleBeds = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear);
-                var jacquardKeys = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
+                var needles = designStateRowDatas[sourceRow].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+                var needleBeds = designStateRowDatas[sourceRow].GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear);
+                var jacquardKeys = designStateRowDatas[sourceRow].GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
                 var targetRow = _formSourcePatternElement.StateData.GetRowByIndex(row);
-                if (((ISimpleRowData)targetRow).UsedNeedleData.Contains(NeedleDataKind.RasterReferenceKeys))
+                if (targetRow.UsedNeedleData.Contains(NeedleDataKind.RasterReferenceKeys))
                 {
-                    var rasterReferenceKeys = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataRasterReferenceKey>(NeedleDataKind.RasterReferenceKeys);
+                    var rasterReferenceKeys = targetRow.GetOrDefault<INeedleDataRasterReferenceKey>(NeedleDataKind.RasterReferenceKeys);
 
                     INeedleDataNeedleActionFrontRw frontNeedleAction = null;
                     INeedleDataNeedleActionRearRw rearNeedleAction = null;
@@ -250,9 +250,9 @@ namespace Lanvemex.Components.Business
                             // one. Rows with no change are never written back.
                             if (frontNeedleAction == null)
                             {
-                                frontNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
-                                rearNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
-                                symbolId = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetWriteable();
+                                frontNeedleAction = targetRow.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+                                rearNeedleAction = targetRow.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
+                                symbolId = targetRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetWriteable();
                             }
 
                             frontNeedleAction.SetAt(needle, NeedleActionId.FrontNeedleAll);
@@ -267,9 +267,9 @@ namespace Lanvemex.Components.Business
                         {
                             if (frontNeedleAction == null)
                             {
-                                frontNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
-                                rearNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
-                                symbolId = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetWriteable();
+                                frontNeedleAction = targetRow.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+                                rearNeedleAction = targetRow.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
+                                symbolId = targetRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetWriteable();
                             }
                             frontNeedleAction.SetAt(needle, NeedleActionId.UpsideStitch);
                             rearNeedleAction.SetAt(needle, NeedleActionId.UpsideStitch);
@@ -287,31 +287,31 @@ namespace Lanvemex.Components.Business
                 {
                     // Rows of the source with no symbols hold no module, so there is nothing to
                     // connect.
-                    if (((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).All(symbol => symbol == SymbolId.Undefined))
+                    if (designStateRowDatas[sourceRow].GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).All(symbol => symbol == SymbolId.Undefined))
                     {
                         continue;
                     }
-                    var frontNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
-                    var rearNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear);
-                    var symbolId = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
+                    var frontNeedleAction = targetRow.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
+                    var rearNeedleAction = targetRow.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear);
+                    var symbolId = targetRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
 
-                    var shapeLineLeftList = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeft);
-                    var shapeLineRightList = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRight);
+                    var shapeLineLeftList = targetRow.GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeft);
+                    var shapeLineRightList = targetRow.GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRight);
 
                     INeedleDataShapeLineKeyTop shapeLineUpList = null;
-                    if (((ISimpleRowData)targetRow).UsedNeedleData.Contains(NeedleDataKind.ShapeLineKeyTop))
+                    if (targetRow.UsedNeedleData.Contains(NeedleDataKind.ShapeLineKeyTop))
                     {
-                        shapeLineUpList = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataShapeLineKeyTop>(NeedleDataKind.ShapeLineKeyTop);
+                        shapeLineUpList = targetRow.GetOrDefault<INeedleDataShapeLineKeyTop>(NeedleDataKind.ShapeLineKeyTop);
                     }
 
                     INeedleDataShapeLineKeyBottom shapeLineDownList = null;
-                    if (((ISimpleRowData)targetRow).UsedNeedleData.Contains(NeedleDataKind.ShapeLineKeyBottom))
+                    if (targetRow.UsedNeedleData.Contains(NeedleDataKind.ShapeLineKeyBottom))
                     {
-                        shapeLineDownList = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataShapeLineKeyBottom>(NeedleDataKind.ShapeLineKeyBottom);
+                        shapeLineDownList = targetRow.GetOrDefault<INeedleDataShapeLineKeyBottom>(NeedleDataKind.ShapeLineKeyBottom);
                     }
 
-                    var keKeys = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
-                    var keOffsetsX = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
+                    var keKeys = designStateRowDatas[sourceRow].GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
+                    var keOffsetsX = designStateRowDatas[sourceRow].GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
                     for (var needle = 0; needle < width; needle++)
                     {
                         // Only needles that already have an action in the form source are looked
@@ -507,9 +507,9 @@ namespace Lanvemex.Components.Business
             var sourceSymbolRow = row + _formSourcePosition.Y;
             var sourceSymbolNeedle = needle + _formSourcePosition.X;
             var sourceRow = _baseState.GetRowByIndex(sourceSymbolRow);
-            var fKeys = ((ISimpleRowData)sourceRow).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
-            var offsetXs = ((ISimpleRowData)sourceRow).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
-            var offsetYs = ((ISimpleRowData)sourceRow).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY);
+            var fKeys = sourceRow.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
+            var offsetXs = sourceRow.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
+            var offsetYs = sourceRow.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY);
 
             var fromFKey = fKeys.GetAt(sourceSymbolNeedle);
             // A needle with no element key has no element to widen to.
@@ -543,18 +543,18 @@ namespace Lanvemex.Components.Business
                     break;
                 }
 
-                fKeys = ((ISimpleRowData)_baseState.GetRowByIndex(downElement + _formSourcePosition.Y)).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
+                fKeys = _baseState.GetRowByIndex(downElement + _formSourcePosition.Y).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
                 var formRow = _formSourcePatternElement.StateData.GetRowByIndex(downElement);
-                var frontNeedleAction = ((ISimpleRowData)formRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
-                var symbolIds = ((ISimpleRowData)formRow).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-                var rasterReferenceKeys = ((ISimpleRowData)formRow).GetOrDefault<INeedleDataRasterReferenceKey>(NeedleDataKind.RasterReferenceKeys);
+                var frontNeedleAction = formRow.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
+                var symbolIds = formRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
+                var rasterReferenceKeys = formRow.GetOrDefault<INeedleDataRasterReferenceKey>(NeedleDataKind.RasterReferenceKeys);
                 var formRow2 = _formTargetPatternElement.StateData.GetRowByIndex(downElement);
-                var formFrontNeedleAction = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
-                var formRearNeedleAction = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
-                var formSymbolIds = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetWriteable();
-                var formFKeys = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).GetWriteable();
-                var formOffsetXs = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetWriteable();
-                var formOffsetYs = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetWriteable();
+                var formFrontNeedleAction = formRow2.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+                var formRearNeedleAction = formRow2.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
+                var formSymbolIds = formRow2.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetWriteable();
+                var formFKeys = formRow2.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).GetWriteable();
+                var formOffsetXs = formRow2.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetWriteable();
+                var formOffsetYs = formRow2.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetWriteable();
                 for (int rightElement = rawElementOffsetPosition.X; rightElement <= elementOffsetPosition.X; rightElement++)
                 {
                     if (fKeys.GetAt(rightElement + _formSourcePosition.X).Key != 0)
@@ -576,8 +576,8 @@ namespace Lanvemex.Components.Business
                             {
                                 formFrontNeedleAction.SetAt(rightElement, _frontNeedleAction);
                                 formRearNeedleAction.SetAt(rightElement, _rearNeedleAction);
-                                formOffsetXs.SetAt(rightElement, (ushort)0);
-                                formOffsetYs.SetAt(rightElement, (ushort)0);
+                                formOffsetXs.SetAt(rightElement, 0);
+                                formOffsetYs.SetAt(rightElement, 0);
                                 formSymbolIds.SetAt(rightElement, SymbolId.Definition);
                                 formFKeys.SetAt(rightElement, FKey16.Empty);
                             }
@@ -585,8 +585,8 @@ namespace Lanvemex.Components.Business
                             {
                                 formFrontNeedleAction.SetAt(rightElement, NeedleActionId.FrontNeedleAll);
                                 formRearNeedleAction.SetAt(rightElement, NeedleActionId.RearNeedleAll);
-                                formOffsetXs.SetAt(rightElement, (ushort)0);
-                                formOffsetYs.SetAt(rightElement, (ushort)0);
+                                formOffsetXs.SetAt(rightElement, 0);
+                                formOffsetYs.SetAt(rightElement, 0);
                                 formSymbolIds.SetAt(rightElement, SymbolId.Undefined);
                                 formFKeys.SetAt(rightElement, FKey16.Empty);
                             }
@@ -595,8 +595,8 @@ namespace Lanvemex.Components.Business
                         {
                             formFrontNeedleAction.SetAt(rightElement, NeedleActionId.FrontNeedleAll);
                             formRearNeedleAction.SetAt(rightElement, NeedleActionId.RearNeedleAll);
-                            formOffsetXs.SetAt(rightElement, (ushort)0);
-                            formOffsetYs.SetAt(rightElement, (ushort)0);
+                            formOffsetXs.SetAt(rightElement, 0);
+                            formOffsetYs.SetAt(rightElement, 0);
                             formSymbolIds.SetAt(rightElement, _frontSymbolId);
                             formFKeys.SetAt(rightElement, _fKey);
                         }

@@ -179,7 +179,7 @@ namespace Lanvemex.Components.Business
                         .SetTooltip(
                             Lanvemex.Translation.TranslationManager.Translation["RUDrawingToolEchoModeCommandLabel"].ToString(),
                             Lanvemex.Translation.TranslationManager.Translation["RUDrawingToolEchoModeCommandDescription"].ToString(),
-                            (ImageSource)new BitmapImage(new Uri("Resources/EchoModeLarge.png", UriKind.Relative)))
+                            new BitmapImage(new Uri("Resources/EchoModeLarge.png", UriKind.Relative)))
                         .SetTag(DescriptionNameManager.EchoToolCommandTag));
             }
         }
@@ -1768,8 +1768,8 @@ namespace Lanvemex.Components.Business
                         cdInformation.KnittingElementHost.KnittingElement = iknitting;
                         // Intarsia gets the IControlDataCARw editor; squares get IControlDataMaRw.
                         cdInformation.ControlData = iknitting.KnittingElementType != KnittingElementTypes.DesignIntarsia
-                                                           ? (IControlDataBaseRw)DependencyInjectionFactory.GetInstance<IControlDataMaRw>()
-                                                           : (IControlDataBaseRw)DependencyInjectionFactory.GetInstance<IControlDataCARw>();
+                                                           ? DependencyInjectionFactory.GetInstance<IControlDataMaRw>()
+                                                           : DependencyInjectionFactory.GetInstance<IControlDataCARw>();
                         // This writes the region into the element's own parameter object, which
                         // the allocation table entry also holds.
                         cdInformation.KnittingElementHost.KnittingElement.Parameter.Region = KnittingElementRegions.RegionIdStandardLeft;

@@ -237,8 +237,8 @@ internal sealed class IncreasingRepetitionCalculator : RepetitionCalculatorBase
         // can differ from marked row indices when rows are not calculated.
         if (this.SourceKnittingElementData is not null)
         {
-            var sourceFirstRowNumber = ((ISimpleRowData)stateData.GetRowByIndex(this.sourceNeedleRange.Bottom)).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number;
-            height = ((ISimpleRowData)stateData.GetRowByIndex(this.targetNeedleRange.Bottom)).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number - sourceFirstRowNumber;
+            var sourceFirstRowNumber = stateData.GetRowByIndex(this.sourceNeedleRange.Bottom).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number;
+            height = stateData.GetRowByIndex(this.targetNeedleRange.Bottom).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number - sourceFirstRowNumber;
         }
 
         this.IncreasingStepSize = new Dimension<int>(width, height);

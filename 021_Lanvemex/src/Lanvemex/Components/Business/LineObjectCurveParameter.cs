@@ -18,7 +18,7 @@ namespace Lanvemex.Components.Business
         public LineObjectCurveParameter ()
         {
             // first value in dropdown list
-            this.HeightCalculationKind = ( HeightCalculationKind ) 0;
+            this.HeightCalculationKind = 0;
             // HeightFactor and HeightOffset are bytes, so each holds 0 to 255 only.
             this.HeightFactor = 0;
             this.CountStepsFairIsle = 0;

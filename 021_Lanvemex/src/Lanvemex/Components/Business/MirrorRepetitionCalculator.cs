@@ -182,7 +182,7 @@ namespace Lanvemex.Components.Business
             foreach (IRowData item in repeatKnittingData.Rows.Where((IRowData sr) => sr.RowIndex < repetitionArea.Y))
             {
                 IRowData targetRow = referenceData.GetRowByIndex(item.RowIndex);
-                IControlDataRowNumberVisualRw rowNumberVisual = ((ISimpleRowData)targetRow).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
+                IControlDataRowNumberVisualRw rowNumberVisual = targetRow.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
                 rowNumberVisual.IsDesignRow = item.IsDesignRow;
                 targetRow.Set(ControlDataKind.RowNumberVisual, rowNumberVisual);
             }
@@ -198,7 +198,7 @@ namespace Lanvemex.Components.Business
                     // of source row j.
                     int rowIndex = repetitionArea.Y + i * array.Length + j;
                     IRowData targetRow = referenceData.GetRowByIndex(rowIndex);
-                    IControlDataRowNumberVisualRw rowNumberVisual = ((ISimpleRowData)targetRow).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
+                    IControlDataRowNumberVisualRw rowNumberVisual = targetRow.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
                     rowNumberVisual.IsDesignRow = array[j];
                     targetRow.Set(ControlDataKind.RowNumberVisual, rowNumberVisual);
                 }
@@ -209,7 +209,7 @@ namespace Lanvemex.Components.Business
             foreach (IRowData item2 in repeatKnittingData.Rows.Where((IRowData sr) => sr.RowIndex >= repetitionArea.Y + repetitionArea.Height))
             {
                 IRowData targetRow = referenceData.GetRowByIndex(item2.RowIndex + repetitionArea.Height * (repetitions.Height - 1));
-                IControlDataRowNumberVisualRw rowNumberVisual = ((ISimpleRowData)targetRow).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
+                IControlDataRowNumberVisualRw rowNumberVisual = targetRow.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
                 rowNumberVisual.IsDesignRow = item2.IsDesignRow;
                 targetRow.Set(ControlDataKind.RowNumberVisual, rowNumberVisual);
             }

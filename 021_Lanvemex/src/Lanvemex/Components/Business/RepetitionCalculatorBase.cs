@@ -69,15 +69,15 @@ public abstract class RepetitionCalculatorBase
                 {
                     var rowData = keSourceState.GetRowByIndex(row);
 
-                    var cpLaNeedle = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetWriteable();
+                    var cpLaNeedle = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetWriteable();
 
-                    var cpTaNeedle = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetWriteable();
+                    var cpTaNeedle = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetWriteable();
 
                     for (ushort needle = 0; needle < keSourceState.NrOfNeedles; needle++)
                     {
                         cpLaNeedle.SetAt(needle, needle);
 
-                        cpTaNeedle.SetAt(needle, (ushort)(rowData.IsDesignRow ? ((ISimpleRowData)rowData).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number - 1 : row));
+                        cpTaNeedle.SetAt(needle, (ushort)(rowData.IsDesignRow ? rowData.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number - 1 : row));
                     }
 
                     rowData.Set(NeedleDataKind.KeOffsetsX, cpLaNeedle);
@@ -215,7 +215,7 @@ public abstract class RepetitionCalculatorBase
 
             // lese alle Daten einer Zeile des Quellbereichs aus
             var sourceNeedleRangeMarks =
-                ((ISimpleRowData)sourceRowData)
+                sourceRowData
                     .GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.NeedleRangeMarks);
 
             for (var repRow = 0; repRow < repetition.Height; repRow++)
@@ -226,7 +226,7 @@ public abstract class RepetitionCalculatorBase
                 var rowData = targetState.GetRowByIndex(targetRow);
 
                 var controlDataRowNumberVisualRw =
-                    ((ISimpleRowData)rowData)
+                    rowData
                         .GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual)
                         .GetWriteable();
 
@@ -240,7 +240,7 @@ public abstract class RepetitionCalculatorBase
 
                 // Transparenz
                 var needleDataTransparencyRw =
-                    ((ISimpleRowData)rowData)
+                    rowData
                         .GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency)
                         .GetWriteable();
 
@@ -276,10 +276,10 @@ public abstract class RepetitionCalculatorBase
                     }
 
                     var abstractNeedleDatas =
-                        ((ISimpleRowData)sourceRowData).GetOrDefault<INeedleDataBase>(srcNeedleState);
+                        sourceRowData.GetOrDefault<INeedleDataBase>(srcNeedleState);
 
                     var targetNeedleDatas =
-                        ((ISimpleRowData)rowData).GetOrDefault<INeedleDataBase>(srcNeedleState).GetWriteable();
+                        rowData.GetOrDefault<INeedleDataBase>(srcNeedleState).GetWriteable();
 
                     for (var repCol = 0; repCol < repetition.Width; repCol++)
                     {
@@ -328,15 +328,15 @@ public abstract class RepetitionCalculatorBase
         {
             var rowData = targetState.GetRowByIndex(repRow);
 
-            var targetNeedleDatasTransparencyRw = ((ISimpleRowData)rowData)
+            var targetNeedleDatasTransparencyRw = rowData
                 .GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency)
                 .GetWriteable();
 
-            var targetNeedleDatasNeedleActionFront = ((ISimpleRowData)rowData)
+            var targetNeedleDatasNeedleActionFront = rowData
                 .GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront)
                 .GetWriteable();
 
-            var targetNeedleDatasNeedleActionRear = ((ISimpleRowData)rowData)
+            var targetNeedleDatasNeedleActionRear = rowData
                 .GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear)
                 .GetWriteable();
 

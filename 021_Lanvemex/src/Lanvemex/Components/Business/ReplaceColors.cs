@@ -80,7 +80,7 @@ namespace Lanvemex.Components.Business
                         }
                         if (writeable != null)
                         {
-                            row.Set(kind, (INeedleDataBaseRw)writeable);
+                            row.Set(kind, writeable);
                         }
                     }
                 }

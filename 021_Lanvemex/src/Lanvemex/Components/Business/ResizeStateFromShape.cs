@@ -165,8 +165,8 @@ namespace Lanvemex.Components.Business {
                 // New wales on the left are set to Miss and those on the right to
                 // KnittingOrPosition, on front and rear beds of every row.
                 foreach (IRowData rowData in patternData.StateData.Rows) {
-                    INeedleDataNeedleActionRw frontDataNeedleArray = (rowData as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
-                    INeedleDataNeedleActionRw rearDataNeedleArray = (rowData as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
+                    INeedleDataNeedleActionRw frontDataNeedleArray = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+                    INeedleDataNeedleActionRw rearDataNeedleArray = rowData.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
 
                     if (needInset > 0) {
                         frontDataNeedleArray.Fill(0, needInset, NeedleActionId.Not);
@@ -233,10 +233,10 @@ namespace Lanvemex.Components.Business {
         /// front bed, and the rear is always Transfer.
         /// </summary>
         private void FillAction(IStateDataBase stateData, IRowData checkRow, Key16 colorIndex, bool isChange, bool isSector) {
-            INeedleDataColorIndexRw frontColorIndex = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable();
-            INeedleDataColorIndexRw rearColorIndex = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).GetWriteable();
-            INeedleDataNeedleActionRw frontDataNeedleArray = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
-            INeedleDataNeedleActionRw rearDataNeedleArray = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
+            INeedleDataColorIndexRw frontColorIndex = checkRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable();
+            INeedleDataColorIndexRw rearColorIndex = checkRow.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).GetWriteable();
+            INeedleDataNeedleActionRw frontDataNeedleArray = checkRow.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+            INeedleDataNeedleActionRw rearDataNeedleArray = checkRow.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
 
             if (isSector) {
                 int count2 = 0;
@@ -287,9 +287,9 @@ namespace Lanvemex.Components.Business {
                     break;
                 }
                 for (int i = 0; i < stateData.NrOfNeedles; i++) {
-                    frontAction = (currentRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable()[i];
-                    rearAction = (currentRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable()[i];
-                    colorIndex = (currentRow as ISimpleRowData).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable()[i];
+                    frontAction = currentRow.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable()[i];
+                    rearAction = currentRow.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable()[i];
+                    colorIndex = currentRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable()[i];
                     if (colorIndex.Key != 0) {
                         if (frontAction != NeedleActionId.Not && rearAction != NeedleActionId.Not) {
                             return;

@@ -49,7 +49,7 @@ namespace Lanvemex.Components.Business
                             byte? track;
                             if (!Byte.TryParse(splitTrackAndYarns[0], out byte t))
                             {                                
-                                track = (byte?) null;                                
+                                track = null;                                
                             } else
                             {
                                 track = t;

@@ -759,7 +759,7 @@ namespace Lanvemex.Components.Business
                                 sbAll.Append("　");
                                 sbAll.Append(yarnTableItem.Alias);
                                 sbAll.Append("（");
-                                sbAll.Append((object)yarnTableItem.QualityUnit);
+                                sbAll.Append(yarnTableItem.QualityUnit);
                                 sbAll.Append("　");
                                 sbAll.Append(yarnTableItem.Quality);
                                 sbAll.Append("）");

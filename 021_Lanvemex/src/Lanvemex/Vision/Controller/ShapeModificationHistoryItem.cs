@@ -149,7 +149,7 @@ namespace Lanvemex.Vision.Controller
                 {
                     // The order of HistoryClassification therefore defines the default. Reordering
                     // or renumbering its members changes what unset items report.
-                    return ((HistoryClassification[])((Array)Enum.GetValues(typeof(HistoryClassification)))).First();
+                    return ((HistoryClassification[])Enum.GetValues(typeof(HistoryClassification))).First();
                 }
                 // aus dem internen Wert vom Typ HistoryClassification lesen
                 return GetMetaData<HistoryClassification>(ShapeModificationHistoryItemElement.Modification);

@@ -491,7 +491,7 @@ namespace Lanvemex.Vision.Externals
                             if (tableYc != null && tableYc.ContainsKey(controlDataYci.Key))
                             {
                                 var rw = tableYc.GetCopy(controlDataYci.Key);
-                                ((ITableItemBaseRw)rw).IsUsed = true;
+                                rw.IsUsed = true;
                                 tableYc.Set(rw);
                             }
 
@@ -503,7 +503,7 @@ namespace Lanvemex.Vision.Externals
                             if (tableYdi != null && tableYdi.ContainsKey(controlDataYdi.Key))
                             {
                                 var ydiRw = tableYdi.GetCopy(controlDataYdi.Key);
-                                ((ITableItemBaseRw)ydiRw).IsUsed = true;
+                                ydiRw.IsUsed = true;
                                 tableYdi.Set(ydiRw);
                             }
 
@@ -670,7 +670,7 @@ namespace Lanvemex.Vision.Externals
             {
                 // The gauge must be set before the segment and GSTA files are searched, so that
                 // the gauge-specific files are found.
-                this.actGaugeId = (byte)grading.Gauge.GaugeId;
+                this.actGaugeId = grading.Gauge.GaugeId;
                 foreach (var tableKind in TablesAdjustSegmentTableToGauge)
                 {
                     string filePath = this.GetTemplateFilePathAndName(PathManager.TemplateDirectory, tableKind.ToString(), this.GetTemplateFileExtension(tableKind), TemplateType.typeShape);
@@ -1353,7 +1353,7 @@ namespace Lanvemex.Vision.Externals
                     var xDoc = XDocument.Load(ReadTemplateFile(filePath));
                     // Segment norm tables for shapes and knitting elements are scaled to the
                     // current gauge while they load; pattern templates load them unchanged.
-                    if (tableKind == TableKind.SEGMEA_NORMIERT && (byte)type != (byte)TemplateType.typePattern)
+                    if (tableKind == TableKind.SEGMEA_NORMIERT && type != (byte)TemplateType.typePattern)
                     {
                         result = targetTables.LoadTemplate(xDoc.Root, true, this.actGaugeId);
                     }

@@ -59,7 +59,7 @@ namespace Lanvemex.Vision.Mirroring
             var regionsClolumns = new List<int[]>();
             foreach (var row in orgPE.StateData.Rows)
             {
-                var ke = ((ISimpleRowData)row).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
+                var ke = row.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
                 for (int i = 0; i < width; ++i)
                 {
                     // Needles already covered by a collected region are skipped before any lookup.
@@ -237,7 +237,7 @@ namespace Lanvemex.Vision.Mirroring
                 }
 
                 var toRow = toPE.StateData.GetRowByIndex(orgRowNumber);
-                var nks = (row as ISimpleRowData).UsedNeedleData;
+                var nks = row.UsedNeedleData;
                 foreach (var dataPoints in nks)
                 {
                     switch (dataPoints)
@@ -251,19 +251,19 @@ namespace Lanvemex.Vision.Mirroring
                             // the region block copy.
                             continue;
                     }
-                    var origN2B = (row as ISimpleRowData).GetOrDefault<INeedleDataBase>(dataPoints).GetWriteable();
-                    if ((row as ISimpleRowData).IsMirrorable(dataPoints) && mirrorAtVerticalAxis)
+                    var origN2B = row.GetOrDefault<INeedleDataBase>(dataPoints).GetWriteable();
+                    if (row.IsMirrorable(dataPoints) && mirrorAtVerticalAxis)
                     {
                         origN2B.Reverse();
                     }
                     toRow.Set(dataPoints, origN2B);
                 }
-                var controlKinds = (row as ISimpleRowData).UsedControlData;
+                var controlKinds = row.UsedControlData;
                 foreach (var controlKind in controlKinds)
                 {
                     if (controlKind != ControlDataKind.None)
                     {
-                        var controlData = (row as ISimpleRowData).GetOrDefault<IControlDataBase>(controlKind).GetWriteable();
+                        var controlData = row.GetOrDefault<IControlDataBase>(controlKind).GetWriteable();
                         toRow.Set(controlKind, controlData);
                     }
                 }
@@ -302,8 +302,8 @@ namespace Lanvemex.Vision.Mirroring
                     var nommalKeys = fRow.UsedNeedleData;
                     foreach (var key in nommalKeys)
                     {
-                        var orgNd = (fRow as ISimpleRowData).GetOrDefault<INeedleDataBase>(key);
-                        var targetNewAddedNeedle = (toRow as ISimpleRowData).GetOrDefault<INeedleDataBase>(key).GetWriteable();
+                        var orgNd = fRow.GetOrDefault<INeedleDataBase>(key);
+                        var targetNewAddedNeedle = toRow.GetOrDefault<INeedleDataBase>(key).GetWriteable();
 
                         // CopyRange takes endX as its third argument and copies regionSize
                         // needles, where regionSize = endX - startX + 1.
@@ -321,9 +321,9 @@ namespace Lanvemex.Vision.Mirroring
                     {
                         if (fRow.UsedNeedleData.Contains(NeedleDataKind.KeKeys))
                         {
-                            var keox = (toRow as ISimpleRowData).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
-                            var keoy = (toRow as ISimpleRowData).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY);
-                            var ke = (toRow as ISimpleRowData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
+                            var keox = toRow.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
+                            var keoy = toRow.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY);
+                            var ke = toRow.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
 
                             for (int i = colmnStart; i < colmnStart + regionSize; ++i)
                             {
@@ -349,7 +349,7 @@ namespace Lanvemex.Vision.Mirroring
                                             // the hit region. Larger offsets are skipped.
                                             if (keoy.GetAt(i) < tartgetRows.Length)
                                             {
-                                                var tartgetKe = tartgetRows.ElementAt((int)keoy.GetAt(i)).RowNumber;
+                                                var tartgetKe = tartgetRows.ElementAt(keoy.GetAt(i)).RowNumber;
                                                 Position<int> oldKePosition = new Position<int>();
                                                 // The source X is taken from the right edge of the
                                                 // element state, so offset 0 maps to Width - 1.
@@ -373,7 +373,7 @@ namespace Lanvemex.Vision.Mirroring
                             }
                             // The key data is read again after the inserts, so the remap below
                             // works on what the inserts wrote.
-                            var newKes = (toRow as ISimpleRowData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).GetWriteable();
+                            var newKes = toRow.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).GetWriteable();
                             for (int j = colmnStart; j < colmnStart + regionSize; ++j)
                             {
                                 if (dictPlaitine.ContainsKey(newKes[j]))

@@ -40,7 +40,7 @@ namespace Lanvemex.Vision.Mirroring
             var keys = new INeedleDataKeKey[height];
             for (int index = 0; index < height; index++)
             {
-                keys[index] = ((ISimpleRowData)state.GetRowByIndex(index)).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
+                keys[index] = state.GetRowByIndex(index).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
             }
 
             var places = new BitArray[height];

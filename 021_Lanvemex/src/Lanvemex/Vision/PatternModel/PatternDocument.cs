@@ -495,14 +495,14 @@ namespace Lanvemex.Vision.PatternModel
                     Task task = Task.Factory.StartNew(() =>
                     {
                         Thread.Sleep(100);
-                        DispatcherHelper.UIDispatcher.BeginInvoke(new Action(((IRegionizedKnittingElementData)element).UpdateThumbnail), Array.Empty<object>());
+                        DispatcherHelper.UIDispatcher.BeginInvoke(new Action(element.UpdateThumbnail), Array.Empty<object>());
                     });
                 }
                 else
                 {
                     // On the UI thread, only Form and Shape elements refresh their preview here.
                     if (((KnittingElementData)element).KnittingElementType == KnittingElementTypes.Form || ((KnittingElementData)element).KnittingElementType == KnittingElementTypes.Shape)
-                        ((IRegionizedKnittingElementData)element).UpdateThumbnail();
+                        element.UpdateThumbnail();
                 }
                 SetModified();
                 if (EventAggregator.HasHandlers)

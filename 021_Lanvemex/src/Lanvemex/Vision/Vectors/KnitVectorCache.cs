@@ -1456,7 +1456,7 @@ namespace Lanvemex.Vision.Vectors
             string firstGeometry, string secondGeometry, string otherGeometry,
             Media.Color defaultColor, Media.Color transferColor, Media.Color splitColor)
         {
-            if ((byte) needleAllocation == 0)
+            if (needleAllocation == 0)
                 return;
 
             Media.Geometry geometry;
@@ -1740,7 +1740,7 @@ namespace Lanvemex.Vision.Vectors
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
                     if (tableColor == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemColor>)tableColor, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, tableColor, item => item.Key, item => item.ItemColor);
                     return;
                 case ViewModeParameter.StitchLengthColorsNeedle:
                 case ViewModeParameter.StitchLengthColorsNeedleFrontOnly:
@@ -1750,7 +1750,7 @@ namespace Lanvemex.Vision.Vectors
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
                     if (tableRefStitchLength == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefStitchLength>)tableRefStitchLength, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, tableRefStitchLength, item => item.Key, item => item.ItemColor);
                     return;
                 case ViewModeParameter.KnittingElementColors:
                     // Stores the caller's dictionary itself, not a copy. Later changes to that
@@ -1765,7 +1765,7 @@ namespace Lanvemex.Vision.Vectors
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
                     if (tableRefStitchLengthSecond == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefStitchLengthSecond>)tableRefStitchLengthSecond, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, tableRefStitchLengthSecond, item => item.Key, item => item.ItemColor);
                     return;
                 case ViewModeParameter.TakeDownMain:
                 {
@@ -1773,7 +1773,7 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOfRef<ITableRefTakeDownMain>(TableKind.TakeDownMain);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefTakeDownMain>)table, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.TakeDownAuxiliary:
@@ -1782,7 +1782,7 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.TakeDownAuxiliary);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefTakeDownAuxiliary>)table, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.CarriageSpeed:
@@ -1791,7 +1791,7 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOfRef<ITableRefCarriageSpeed>(TableKind.CarriageSpeed);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefCarriageSpeed>)table, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.Reclaiming:
@@ -1800,7 +1800,7 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOfRef<ITableRefReclaiming>(TableKind.Reclaiming);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefReclaiming>)table, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.PlattingOffset:
@@ -1809,7 +1809,7 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOfRef<ITableRefYpi>(TableKind.Ypi);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefYpi>)table, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.RackingCorrection:
@@ -1818,7 +1818,7 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOfRef<ITableRefRackingCorrection>(TableKind.RackingCorrection);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefRackingCorrection>)table, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.YarnCarrierCorrection:
@@ -1827,7 +1827,7 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOf<ITableYci>(TableKind.Yci);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemYci>)table, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.YarnCarrierStaggering:
@@ -1836,7 +1836,7 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOf<ITableYdi>(TableKind.Ydi);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemYdi>)table, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.Cycles:
@@ -1845,7 +1845,7 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOfRef<ITableRefCycle>(TableKind.Cycle);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefCycle>)table, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.SintralPrint:
@@ -1854,7 +1854,7 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOfRef<ITableRefSintralPrint>(TableKind.SintralPrint);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefSintralPrint>)table, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.SintralFunction:
@@ -1863,7 +1863,7 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.RowSintralFunctionCall);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefRowSintralFunctionCall>)table, item => item.Key, item => item.ItemColor);
+                    FillColorPalette(viewModeProperty, table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.YcPreset:

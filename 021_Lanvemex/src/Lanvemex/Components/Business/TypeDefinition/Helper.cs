@@ -39,7 +39,7 @@ namespace Lanvemex.Components.Business.TypeDefinition
             double[] result = new double[256];
             for (int i = 0; i < 256; i++)
             {
-                result[i] = (double)i / 255.0;
+                result[i] = i / 255.0;
             }
             return result;
         }

@@ -72,7 +72,7 @@ namespace Lanvemex.Vision.BusinessLayer.PatternRelation
 				if (rowIndex > index)
 				{
 					dicKeyItem.Remove(item.Key);
-					int key = this.FromColRow(rowIndex + 1, (int) colIndex);
+					int key = this.FromColRow(rowIndex + 1, colIndex);
 					dicKeyItem[key] = item.Value;
 				}
 			}

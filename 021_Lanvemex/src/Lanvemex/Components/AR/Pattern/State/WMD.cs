@@ -683,8 +683,8 @@ namespace Lanvemex.Components.AR.Pattern.State
                             // Loaded floating shapes are attached to the pattern's element
                             // presenter; the "as" cast passes null if the pattern does not provide
                             // one.
-                            floatingFormItem.ShapePatternElement.Presenter = (
-                                    DesignState.Presenter as IPatternElementsDataPresenter);
+                            floatingFormItem.ShapePatternElement.Presenter =
+                                    DesignState.Presenter;
                             floatingShapeItems.Add(floatingFormItem);
                         }
                         else if (localName == MagicValues.Magic187072)
@@ -726,7 +726,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                     // Unlike version 3, there is no check for a missing working directory here; a
                     // technic state file next to the pattern is loaded when one exists.
                     var workingDirectory =
-                            ((IPatternData)DesignState.Presenter).WorkingDirectory;
+                            DesignState.Presenter.WorkingDirectory;
                     if (File.Exists(
                             string.Concat(
                                     workingDirectory,
@@ -888,8 +888,8 @@ namespace Lanvemex.Components.AR.Pattern.State
                                 return false;
                             }
 
-                            floatingFormItem.ShapePatternElement.Presenter = (
-                                    DesignState.Presenter as IPatternElementsDataPresenter);
+                            floatingFormItem.ShapePatternElement.Presenter =
+                                    DesignState.Presenter;
                             floatingShapeItems.Add(floatingFormItem);
                         }
                         else if (localName == MagicValues.Magic187072)
@@ -945,7 +945,7 @@ namespace Lanvemex.Components.AR.Pattern.State
 
                     yarnConsumption = consumptions.ToArray();
 
-                    var patternData = (IPatternData)DesignState.Presenter;
+                    var patternData = DesignState.Presenter;
                     var workingDirectory = patternData?.WorkingDirectory;
                     // Without a working directory the technic and expanded state files cannot be
                     // found, and the load still succeeds.
@@ -2253,7 +2253,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             // The new region gets a new key from CreateKey and a fresh configuration clone from
             // the pattern. Floating shapes, recolor, yarn consumption, the Sintral flags and the
             // machine states are not copied.
-            var klon = new WMD((RegionsMainData)DesignState);
+            var klon = new WMD(DesignState);
             klon.startRowId = startRowId;
             klon.endRowId = endRowId;
             klon.id = id;

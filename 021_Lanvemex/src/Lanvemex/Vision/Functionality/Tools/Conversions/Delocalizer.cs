@@ -324,20 +324,20 @@ internal sealed class Delocalizer : IDelocalizer {
         // are copied into it and its rows are remapped to their new keys.
         IKnittingElementsDataPresenter newKnittingElementDataPresenter = newPatternElement;
         foreach(var oldNeedleData in patternElement.StateData.Rows) {
-            foreach(var oldKey in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).Occurrences) {
+            foreach(var oldKey in oldNeedleData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).Occurrences) {
                 // Key 0 marks an empty slot in a row.
                 if(oldKey.Key != 0) {
                     var oldKnittingElement = oldKnittingElementDataPresenter.GetKnittingElementHost(oldKey);
                     ExportKnittingElementHost(oldKnittingElement, newKnittingElementDataPresenter);
                 }
             }
-            foreach(var oldKey in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey).Occurrences) {
+            foreach(var oldKey in oldNeedleData.GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey).Occurrences) {
                 if(oldKey.Key != 0) {
                     var oldKnittingElement = oldKnittingElementDataPresenter.GetKnittingElementHost(oldKey);
                     ExportKnittingElementHost(oldKnittingElement, newKnittingElementDataPresenter);
                 }
             }
-            foreach(var oldKey in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataFormModuleKeyL1>(NeedleDataKind.FormModuleKeyL1).Occurrences) {
+            foreach(var oldKey in oldNeedleData.GetOrDefault<INeedleDataFormModuleKeyL1>(NeedleDataKind.FormModuleKeyL1).Occurrences) {
                 if(oldKey.Key != 0) {
                     var oldKnittingElement = oldKnittingElementDataPresenter.GetKnittingElementHost(oldKey);
                     ExportKnittingElementHost(oldKnittingElement, newKnittingElementDataPresenter);
@@ -354,11 +354,11 @@ internal sealed class Delocalizer : IDelocalizer {
         foreach(var oldNeedleData in oldStateDataBase.Rows) {
             // Only colour and stitch length needle data refer to tables. All other needle data
             // kinds carry nothing to copy.
-            foreach(NeedleDataKind type in ((ISimpleRowData)oldNeedleData).UsedNeedleData) {
+            foreach(NeedleDataKind type in oldNeedleData.UsedNeedleData) {
                 switch(type) {
                     case NeedleDataKind.ColorIndexesFront:
                     case NeedleDataKind.ColorIndexesRear: {
-                        foreach(var oldValue in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataColorIndex>(type).Occurrences) {
+                        foreach(var oldValue in oldNeedleData.GetOrDefault<INeedleDataColorIndex>(type).Occurrences) {
                             if(oldValue.Key != 0) {
                                 ExportTable(oldTableData, tableData, TableKind.Color, oldValue);
                             }
@@ -373,7 +373,7 @@ internal sealed class Delocalizer : IDelocalizer {
                     }
                     case NeedleDataKind.StitchLengthIndexesFront:
                     case NeedleDataKind.StitchLengthIndexesRear: {
-                        foreach(var oldValue in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataStitchLengthIndex>(type).Occurrences) {
+                        foreach(var oldValue in oldNeedleData.GetOrDefault<INeedleDataStitchLengthIndex>(type).Occurrences) {
                             if(oldValue.Key != 0) {
                                 ExportTable(oldTableData, tableData, TableKind.StitchLength, oldValue);
                             }
@@ -457,10 +457,10 @@ internal sealed class Delocalizer : IDelocalizer {
             }
             // Only the control data kinds present on this row are visited. Kinds not handled below
             // are ignored.
-            foreach(ControlDataKind type in ((ISimpleRowData)oldNeedleData).UsedControlData) {
+            foreach(ControlDataKind type in oldNeedleData.UsedControlData) {
                 switch(type) {
                     case ControlDataKind.CarriageSpeed: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataCarriageSpeed>(ControlDataKind.CarriageSpeed);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataCarriageSpeed>(ControlDataKind.CarriageSpeed);
                             // A row value whose Contains() is true is skipped, so only row values
                             // that fail that test and have a non-zero key are copied.
                             if(oldValue.IsEmpty) {
@@ -473,7 +473,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.StitchLengthFront: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -484,7 +484,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.StitchLengthRear: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -495,7 +495,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.Cycles: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -506,7 +506,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.RackingCorrection: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -517,7 +517,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.ReclaimingFront: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataReclaimingFront>(ControlDataKind.ReclaimingFront);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataReclaimingFront>(ControlDataKind.ReclaimingFront);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -528,7 +528,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.ReclaimingRear: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -539,7 +539,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.SintralFunction: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataSintralFunction>(ControlDataKind.SintralFunction);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataSintralFunction>(ControlDataKind.SintralFunction);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -550,7 +550,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.SintralPrint: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataSintralPrint>(ControlDataKind.SintralPrint);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataSintralPrint>(ControlDataKind.SintralPrint);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -561,7 +561,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.StitchLengthSecondFront: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -572,7 +572,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.StitchLengthSecondRear: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthSecondRear>(ControlDataKind.StitchLengthSecondRear);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataStitchLengthSecondRear>(ControlDataKind.StitchLengthSecondRear);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -583,7 +583,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.TakeDownAuxiliary: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -594,7 +594,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.TakeDownMain: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataTakeDownMain>(ControlDataKind.TakeDownMain);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataTakeDownMain>(ControlDataKind.TakeDownMain);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -605,7 +605,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.Yci: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataYci>(ControlDataKind.Yci);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataYci>(ControlDataKind.Yci);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -616,7 +616,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.Ydi: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataYdi>(ControlDataKind.Ydi);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataYdi>(ControlDataKind.Ydi);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -627,7 +627,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             continue;
                         }
                     case ControlDataKind.Ypi: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataYpi>(ControlDataKind.Ypi);
+                            var oldValue = oldNeedleData.GetOrDefault<IControlDataYpi>(ControlDataKind.Ypi);
                             if(oldValue.IsEmpty) {
                                 continue;
                             }
@@ -705,7 +705,7 @@ internal sealed class Delocalizer : IDelocalizer {
                         // Jacquard items are matched by key path. The list is materialised with
                         // ToArray before adding, so the loop does not enumerate the table it is
                         // growing.
-                        var items = ((IEnumerable<ITableItemJacquard>)jacquardElement).Where(x => x.IdJacquardKe == (UnionKeyOrId)oldKey).ToArray();
+                        var items = jacquardElement.Where(x => x.IdJacquardKe == (UnionKeyOrId)oldKey).ToArray();
                         foreach(var item in items) {
                             // Each matching item is copied under the new key path and the old item
                             // is left in place. The table then holds both paths for the same
@@ -727,7 +727,7 @@ internal sealed class Delocalizer : IDelocalizer {
                    || knittingElementType == KnittingElementTypes.Macro) {
                     foreach(var needleData in patternElement.StateData.Rows) {
                         if(!needleData.IsDefault(NeedleDataKind.FormModuleKey)) {
-                            var formModuleKeys = ((ISimpleRowData)needleData).GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey);
+                            var formModuleKeys = needleData.GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey);
                             foreach(var region in sourceRegions) {
                                 var oldMergeKey = new FKey16((UInt16)(oldKey.Key | (UInt16)region));
                                 if(formModuleKeys.Contains(oldMergeKey)) {
@@ -749,7 +749,7 @@ internal sealed class Delocalizer : IDelocalizer {
                 // type the element has.
                 foreach(var needleData in patternElement.StateData.Rows) {
                     if(!needleData.IsDefault(NeedleDataKind.KeKeys)) {
-                        var keKeys = ((ISimpleRowData)needleData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
+                        var keKeys = needleData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
                         foreach(var region in sourceRegions) {
                             var oldMergeKey = new FKey16((UInt16)(oldKey.Key | (UInt16)region));
                             if(keKeys.Contains(oldMergeKey)) {
