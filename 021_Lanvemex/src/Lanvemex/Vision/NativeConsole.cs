@@ -75,7 +75,7 @@ namespace Lanvemex.Vision
             {
                 s_stdInField.SetValue(null, null);
             }
-            object[] parameters = { (int)0x31, false, System.IO.FileAccess.Write };
+            object[] parameters = { 0x31, false, System.IO.FileAccess.Write };
             var retVal = InternalSetMethodInfo != null ? InternalSetMethodInfo.Invoke(null, parameters) : null;
         }
 

@@ -412,7 +412,7 @@ namespace Lanvemex.Components.Native
 						// key is found, so untouched rows keep their data.
 						if (symbolData == null)
 						{
-							symbolData = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.PatternShapeLineId).ToWritable();
+							symbolData = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.PatternShapeLineId).ToWritable();
 						}
 						// Ids for the same cell all go to the same needleIndex, so a later border
 						// overwrites an earlier one.
@@ -422,7 +422,7 @@ namespace Lanvemex.Components.Native
 					{
 						if (symbolData == null)
 						{
-							symbolData = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.PatternShapeLineId).ToWritable();
+							symbolData = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.PatternShapeLineId).ToWritable();
 						}
 						symbolData.SetAt(needleIndex, (SymbolId)2);
 					}
@@ -430,7 +430,7 @@ namespace Lanvemex.Components.Native
 					{
 						if (symbolData == null)
 						{
-							symbolData = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.PatternShapeLineId).ToWritable();
+							symbolData = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.PatternShapeLineId).ToWritable();
 						}
 						symbolData.SetAt(needleIndex, (SymbolId)3);
 					}
@@ -438,7 +438,7 @@ namespace Lanvemex.Components.Native
 					{
 						if (symbolData == null)
 						{
-							symbolData = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.PatternShapeLineId).ToWritable();
+							symbolData = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.PatternShapeLineId).ToWritable();
 						}
 						symbolData.SetAt(needleIndex, (SymbolId)4);
 					}

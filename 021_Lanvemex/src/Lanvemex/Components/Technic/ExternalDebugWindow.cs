@@ -52,11 +52,11 @@ namespace Lanvemex.Components.Technic
         /// </summary>
         public ExternalDebugWindow()
         {
-            ptrClearDebug = new IntPtr((int)AutoTestConstants.ID_clearDebug);
-            ptrDebugText = new IntPtr((int)AutoTestConstants.ID_DEBUG_STRING);
+            ptrClearDebug = new IntPtr(AutoTestConstants.ID_clearDebug);
+            ptrDebugText = new IntPtr(AutoTestConstants.ID_DEBUG_STRING);
 
             enableOutput = true;
-            const int c_maxWaitTime = (int)AutoTestConstants.MAX_WAIT;
+            const int c_maxWaitTime = AutoTestConstants.MAX_WAIT;
 
             var debugWindowProcess = Process.Start(AutoTestConstants.DEBUG_WINDOW_PATH);
             int waitTime = 0;
@@ -67,8 +67,8 @@ namespace Lanvemex.Components.Technic
                 ptrHandle = FindWindow(null, AutoTestConstants.DEBUG_WINDOW_NAME);
                 // The wait is counted in fixed steps rather than measured time, so the real wait
                 // can run longer than the maximum.
-                waitTime += (int)AutoTestConstants.REL_WAIT;
-                Thread.Sleep((int)AutoTestConstants.REL_WAIT);
+                waitTime += AutoTestConstants.REL_WAIT;
+                Thread.Sleep(AutoTestConstants.REL_WAIT);
                 // The loop leaves only after a sleep, so even a window that is found at once costs
                 // one wait step.
                 if (ptrHandle != IntPtr.Zero)
@@ -100,7 +100,7 @@ namespace Lanvemex.Components.Technic
             if (enableOutput)
             {
                 short ps;
-                var builder = new System.Text.StringBuilder((int)AutoTestConstants.MAX_DEBUG_MESSAGE_LENGTH);
+                var builder = new System.Text.StringBuilder(AutoTestConstants.MAX_DEBUG_MESSAGE_LENGTH);
                 for (int i = 0; i < message.Length; ++i)
                 {
                     // Characters past the maximum message length are dropped so the string fits
@@ -133,7 +133,7 @@ namespace Lanvemex.Components.Technic
         {
             // A clear request carries no atom, only the configured empty value in place of the
             // text pointer.
-            int i1 = SendMessage(ptrHandle, WM_SETDEBUGTEXT, ptrClearDebug, new IntPtr((int)AutoTestConstants.EMPTY));
+            int i1 = SendMessage(ptrHandle, WM_SETDEBUGTEXT, ptrClearDebug, new IntPtr(AutoTestConstants.EMPTY));
         }
 
         /// <summary>

@@ -247,8 +247,8 @@ namespace Lanvemex.Infrastructure.Algorithms
 
             public int Side(TaggedIntLineSegment2d<int> a, IntVector2d b)
             {
-                long c = (long)a.Dy * (long)(a.X1 - b.X);
-                long d = (long)a.Dx * (long)(a.Y1 - b.Y);
+                long c = a.Dy * (long)(a.X1 - b.X);
+                long d = a.Dx * (long)(a.Y1 - b.Y);
 
                 if (c < d)
                 {
@@ -284,8 +284,8 @@ namespace Lanvemex.Infrastructure.Algorithms
 
             public int CompareSlopes(TaggedIntLineSegment2d<int> a, TaggedIntLineSegment2d<int> b)
             {
-                long c = checked((long)a.Dy * (long)b.Dx);
-                long d = checked((long)b.Dy * (long)a.Dx);
+                long c = checked(a.Dy * (long)b.Dx);
+                long d = checked(b.Dy * (long)a.Dx);
 
                 if (c < d)
                 {

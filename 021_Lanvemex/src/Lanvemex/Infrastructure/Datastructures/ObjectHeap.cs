@@ -32,7 +32,7 @@ namespace Lanvemex.Infrastructure.Datastructures
             _vertices = new IHeapElement[maxSize];
             _vertexToHeap = new int[maxSize];
             // 0 means "not in the heap", so every stored position is offset by one.
-            MarshalUtility.SetMemory(_vertexToHeap, (int)0);
+            MarshalUtility.SetMemory(_vertexToHeap, 0);
             _comp = comp;
         }
 

@@ -97,7 +97,7 @@ namespace Lanvemex.Infrastructure.Graphics
     {
       // Cross product of the directions in long so the products cannot overflow int. Zero means
       // parallel or collinear lines, and this segment's start point is reported.
-      long det = (long)dpq.X * (long)s1.dpq.Y - (long)dpq.Y * (long)s1.dpq.X;
+      long det = dpq.X * (long)s1.dpq.Y - dpq.Y * (long)s1.dpq.X;
       Rational interx = default(Rational), intery = default(Rational);
       if (det == 0) { inter = new RatVector2d(this.p); return true; }
       // A shared endpoint is returned exactly, without the general formula.
@@ -116,9 +116,9 @@ namespace Lanvemex.Infrastructure.Graphics
       // capa they give the crossing as exact fractions. Example: (0,0)-(2,2) and (0,2)-(2,0) give
       // capa -8, captheta 0, capalpha 4, so x = -8/-8 = 1 and y = 1. checked makes overflow throw
       // OverflowException.
-      long capa = checked((long)dpq.X * (long)s1.dpq.Y - (long)dpq.Y * (long)s1.dpq.X);
-      long captheta = checked(-((long)X1 * (long)Y2) + (long)X2 * (long)Y1);
-      long capalpha = checked(-((long)s1.X1 * (long)s1.Y2) + (long)s1.X2 * (long)s1.Y1);
+      long capa = checked(dpq.X * (long)s1.dpq.Y - dpq.Y * (long)s1.dpq.X);
+      long captheta = checked(-(X1 * (long)Y2) + X2 * (long)Y1);
+      long capalpha = checked(-(s1.X1 * (long)s1.Y2) + s1.X2 * (long)s1.Y1);
 
       // For a vertical segment x is known exactly.
       if (Vertical()) { interx = new Rational(X1); }

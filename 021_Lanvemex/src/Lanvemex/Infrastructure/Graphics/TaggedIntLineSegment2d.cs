@@ -190,8 +190,8 @@ namespace Lanvemex.Infrastructure.Graphics
 					xr.Div(xrnum , denominator_nonzero);
 				}
 					
-				long num1 = thato * (long)s1.d.Y; 
-				long num2 = this1 * (long) d.Y; 
+				long num1 = thato * s1.d.Y; 
+				long num2 = this1 * d.Y; 
 				
 				yr.Div(num1 - num2, denominator_nonzero);
 				

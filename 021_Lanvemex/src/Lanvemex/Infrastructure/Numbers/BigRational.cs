@@ -560,8 +560,8 @@ namespace Lanvemex.Infrastructure.Numbers
         /// </summary>
         private static int Cmp(BigRational a, int b)
         {
-            int ma = (int)a.m_numerator.Sign;
-            int mb = (int)Math.Sign(b);
+            int ma = a.m_numerator.Sign;
+            int mb = Math.Sign(b);
             if (ma == 0)
                 return -mb;
             if (mb == 0)
@@ -596,7 +596,7 @@ namespace Lanvemex.Infrastructure.Numbers
             long bits = BitConverter.DoubleToInt64Bits(d);
             // Biased exponent field. Subtracting 1022 instead of 1023 matches a mantissa scaled to
             // [0.5, 1) rather than [1, 2).
-            exponent = (int)((bits >> 52) & unchecked((long)0x7FF));
+            exponent = (int)((bits >> 52) & unchecked(0x7FF));
             long exponentBits = bits & 0x7FF0000000000000;
             exponent -= 1022;
             if (exponentBits == 0)

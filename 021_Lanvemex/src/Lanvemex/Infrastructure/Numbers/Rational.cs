@@ -46,7 +46,7 @@ namespace Lanvemex.Infrastructure.Numbers
         /// </summary>
         public double Num
         {
-            get { return (double)m_numerator / (double)m_denominator; }
+            get { return m_numerator / (double)m_denominator; }
         }
 
         /// <summary>
@@ -126,12 +126,12 @@ namespace Lanvemex.Infrastructure.Numbers
 
         public Int32 ToInt32(IFormatProvider provider)
         {
-            return (Int32)((double)m_numerator / (double)m_denominator);
+            return (Int32)(m_numerator / (double)m_denominator);
         }
 
         public override string ToString()
         {
-            double r = (double)m_numerator / (double)m_denominator;
+            double r = m_numerator / (double)m_denominator;
             return r.ToString();
         }
 

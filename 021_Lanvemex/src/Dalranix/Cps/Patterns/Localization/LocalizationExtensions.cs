@@ -52,7 +52,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 		private static FKey16? AsKey(UnionKeyOrId reference)
 		{
-			return reference.IsKey ? reference.Key : (FKey16?)null;
+			return reference.IsKey ? reference.Key : null;
 		}
 
 		private static FKey16? AsKey(UnionKeyOrId? reference)

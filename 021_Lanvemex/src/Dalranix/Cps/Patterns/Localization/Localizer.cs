@@ -151,7 +151,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						// corrected by another process once all V shape elements exist.
 						if (patternElementTable.Kind != TableKind.Jacquard)
 						{
-							this.LocalizeTable((ITableDataPresenter)patternElement, (IStateDataPresenter)patternElement, presenterTables.GetTable(patternElementTable.Kind)); //-- Localized tables are updated by LocalizeTable
+							this.LocalizeTable(patternElement, patternElement, presenterTables.GetTable(patternElementTable.Kind)); //-- Localized tables are updated by LocalizeTable
 						}
 					}
 				}
@@ -871,7 +871,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									// in the target table. This way it never takes over the key of
 									// an existing entry, and the old→new key pair is recorded for
 									// the rows.
-									defaultRefItemValue.SortIndex = (ushort)0;
+									defaultRefItemValue.SortIndex = 0;
 									defaultRefItemValue.Key = targetParameterTableRef.GetNextFreeKey();
 									bool added = targetParameterTableRef.Add(defaultRefItemValue);
 									parameterUpdate[sourceItemTableRef.Key] = defaultRefItemValue.Key;
@@ -883,7 +883,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									var targetSintralPrintTableRef = (ITableRefSintralPrint)targetTableRef;
 									var defaultRefItemValue = targetSintralPrintTableRef.CreateItem();
 									sourceItemTableRef.CopyTo(defaultRefItemValue, false);
-									defaultRefItemValue.SortIndex = (ushort)0;
+									defaultRefItemValue.SortIndex = 0;
 									defaultRefItemValue.Key = targetSintralPrintTableRef.GetNextFreeKey();
 									bool added = targetSintralPrintTableRef.Add(defaultRefItemValue);
 									parameterUpdate[sourceItemTableRef.Key] = defaultRefItemValue.Key;
@@ -895,7 +895,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									var targetSintralFunctionCallTableRef = (ITableRefRowSintralFunctionCall)targetTableRef;
 									var defaultRefItemValue = targetSintralFunctionCallTableRef.CreateItem();
 									sourceItemTableRef.CopyTo(defaultRefItemValue, false);
-									defaultRefItemValue.SortIndex = (ushort)0;
+									defaultRefItemValue.SortIndex = 0;
 									defaultRefItemValue.Key = targetSintralFunctionCallTableRef.GetNextFreeKey();
 									bool added = targetSintralFunctionCallTableRef.Add(defaultRefItemValue);
 									parameterUpdate[sourceItemTableRef.Key] = defaultRefItemValue.Key;

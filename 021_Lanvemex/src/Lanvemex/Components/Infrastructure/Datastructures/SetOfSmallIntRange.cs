@@ -65,7 +65,7 @@ namespace Lanvemex.Components.Infrastructure.Datastructures
                 // Values outside the range can never be members, so there is nothing to remove.
                 if (item < smallestValue) continue;
                 if (item > largestValue) continue;
-                this.mask &= (ulong)~((ulong)1 << ((item - smallestValue) & 63));
+                this.mask &= ~((ulong)1 << ((item - smallestValue) & 63));
             }
         }
 
@@ -301,7 +301,7 @@ namespace Lanvemex.Components.Infrastructure.Datastructures
             if (item > largestValue) throw new InvalidOperationException("Set only supports values in its range");
             if ((this.mask & ((ulong)1 << ((item - smallestValue) & 63))) != 0)
             {
-                this.mask &= (ulong)~((ulong)1 << ((item - smallestValue) & 63));
+                this.mask &= ~((ulong)1 << ((item - smallestValue) & 63));
                 return true;
             }
             return false;
@@ -318,7 +318,7 @@ namespace Lanvemex.Components.Infrastructure.Datastructures
             // so it does not always walk all 64 positions.
             while (i != 0)
             {
-                if ((i & (UInt64)1) != 0)
+                if ((i & 1) != 0)
                 {
                     yield return value + this.smallestValue;
                 }

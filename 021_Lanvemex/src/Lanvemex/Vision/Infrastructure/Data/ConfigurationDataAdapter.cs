@@ -393,7 +393,7 @@ namespace Lanvemex.Vision.Infrastructure.Data
         {
             // Stored under the read-only interface, so GetValue<ICombAndClampData> in the getter
             // can cast it back.
-            SetValue(ConfigurationProperties.CombAndClampData, (ICombAndClampData)(ICombAndClampDataRw) combAndClampDataRw);
+            SetValue(ConfigurationProperties.CombAndClampData, (ICombAndClampData)combAndClampDataRw);
         }
 
         public Key16 SintralPrintKeyRs17

@@ -110,7 +110,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines {
             if (Math.Abs(xDifference) > 0) {
               yMap[y] = (float)x0 + (y - (float)y0) * (float)yDifference / (float)xDifference;
             } else {
-              yMap[y] = (float)x0;
+              yMap[y] = x0;
             }
           }
         }
@@ -134,7 +134,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines {
             if (Math.Abs(yDifference) > 0) {
               xMap[x] = (float)y0 + (x - (float)x0) * (float)xDifference / (float)yDifference;
             } else {
-              xMap[x] = (float)y0;
+              xMap[x] = y0;
             }
           }
         }
@@ -489,13 +489,13 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines {
               node = priorityQueue.Allocate();
               cell.nodes[k] = node;
 
-              node.y = (ushort)trueY;
-              node.x = (ushort)trueX;
+              node.y = trueY;
+              node.x = trueX;
               node.lineIndex = k;
               if (k == j) {
                 node.stepCount = (ushort)(currentLineIndex + 1);
               } else {
-                node.stepCount = (ushort)1;
+                node.stepCount = 1;
               }
               priorityQueue.Enqueue(node);
             } else {
@@ -504,7 +504,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines {
               if (k == j) {
                 node.stepCount = (ushort)(currentLineIndex + 1);
               } else {
-                node.stepCount = (ushort)1;
+                node.stepCount = 1;
               }
               priorityQueue.Enqueue(node);
             }

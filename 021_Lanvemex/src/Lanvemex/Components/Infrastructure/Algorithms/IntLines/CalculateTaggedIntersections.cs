@@ -440,8 +440,8 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
             {
                 // This is the sign of a cross product: the side of segment a's line on which b
                 // lies. The long casts keep the products from overflowing int.
-                long c = (long)DeltaY(a) * (long)(a.Start.X - b.X);
-                long d = (long)DeltaX(a) * (long)(a.Start.Y - b.Y);
+                long c = DeltaY(a) * (long)(a.Start.X - b.X);
+                long d = DeltaX(a) * (long)(a.Start.Y - b.Y);
                 if (c < d)
                 {
                     return -1;
