@@ -11,7 +11,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		private const string MessageText = "Das ausgewählte Strickelement für Abketteln enthält keine Variante für die Stricktechnik '1x1'!\nWählen Sie die gewünschte Variante aus und starten Sie die Technikbearbeitung erneut";
 
 		public EmptyCarriageConvertKnitRow()
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (ControlUnitKnitterWpfAdapterEvidenceMessages)ControlUnitKnitterWpfAdapterEvidenceMessages.EmptyCarriageConvertKnitRow, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", ControlUnitKnitterWpfAdapterEvidenceMessages.EmptyCarriageConvertKnitRow, null)
 		{
 			// An empty argument array still goes to the base, matching the text, which has no
 			// format placeholders.
@@ -33,7 +33,7 @@ Wählen Sie die gewünschte Variante aus und starten Sie die Technikbearbeitung 
 		private const string MessageText = "Das ausgewählte Strickelement für Abketteln enthält keine Variante für die Stricktechnik 'alle Nadeln'!\nWählen Sie die gewünschte Variante aus und starten Sie die Technikbearbeitung erneut";
 
 		public EmptyCarriageConvertPitchRow()
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (ControlUnitKnitterWpfAdapterEvidenceMessages)ControlUnitKnitterWpfAdapterEvidenceMessages.EmptyCarriageConvertPitchRow, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", ControlUnitKnitterWpfAdapterEvidenceMessages.EmptyCarriageConvertPitchRow, null)
 		{
 			this.AddArgumentsObject(new object[0]);
 			this.Message = @"Das ausgewählte Strickelement für Abketteln enthält keine Variante für die Stricktechnik 'alle Nadeln'!
@@ -51,7 +51,7 @@ Wählen Sie die gewünschte Variante aus und starten Sie die Technikbearbeitung 
 		private const string MessageText = "Der Breite des Bereichs für Abketteln passt nicht zu der Breite der Wiederholungsbereiche im Modul";
 
 		public CarriageConvertWidthMustAlignWithModuleWdith(object sender, string result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (ControlUnitKnitterWpfAdapterEvidenceMessages)ControlUnitKnitterWpfAdapterEvidenceMessages.CarriageConvertWidthMustAlignWithModuleWdith, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", ControlUnitKnitterWpfAdapterEvidenceMessages.CarriageConvertWidthMustAlignWithModuleWdith, null)
 		{
 			// No width values are passed as arguments, so the text cannot show the widths that
 			// clashed.
@@ -67,7 +67,7 @@ Wählen Sie die gewünschte Variante aus und starten Sie die Technikbearbeitung 
 		/// query runs here; a null sequence throws ArgumentNullException before any result is set.
 		/// </summary>
 		public CarriageConvertWidthMustAlignWithModuleWdith(object sender, System.Collections.Generic.IEnumerable<string> result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (ControlUnitKnitterWpfAdapterEvidenceMessages)ControlUnitKnitterWpfAdapterEvidenceMessages.CarriageConvertWidthMustAlignWithModuleWdith, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", ControlUnitKnitterWpfAdapterEvidenceMessages.CarriageConvertWidthMustAlignWithModuleWdith, null)
 		{
 			this.AddArgumentsObject(new object[0]);
 			this.Message = @"Der Breite des Bereichs für Abketteln passt nicht zu der Breite der Wiederholungsbereiche im Modul";

@@ -16,7 +16,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>The carriage direction does not confirm with the evaluated carriage direction for the pattern color {0}</para>
 		/// </summary>
 		public CarriageDirectionMismatch(ushort mainColor, object sender, string result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.CarriageDirectionMismatch, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.CarriageDirectionMismatch, null)
 		{
 			// The argument order must follow the placeholders: {0} here is mainColor.
 			this.AddArgumentsObject(new object[1]
@@ -38,7 +38,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>The carriage direction does not confirm with the evaluated carriage direction for the pattern color {0}</para>
 		/// </summary>
 		public CarriageDirectionMismatch(ushort mainColor, object sender, System.Collections.Generic.IEnumerable<string> result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.CarriageDirectionMismatch, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.CarriageDirectionMismatch, null)
 		{
 			this.AddArgumentsObject(new object[1]
 			{
@@ -82,7 +82,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>The carriage direction of the knitting element in row {0} at needle position {1} does not confirm with the evaluated carriage direction for the pattern color {2}</para>
 		/// </summary>
 		public CarriageDirectionMismatchInElement(int rowNumber, int errorPos, ushort patternColor)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.CarriageDirectionMismatchInElement, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.CarriageDirectionMismatchInElement, null)
 		{
 			// Order is row, needle position, color to fill {0}, {1}, {2}; changing the order
 			// changes the text shown.
@@ -150,7 +150,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Yarn carrier color {0} is not defined in the yarn carrier table</para>
 		/// </summary>
 		public YarnCarrierColorIsNotDefinedInTable(ushort mainColor, object sender, string result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.YarnCarrierColorIsNotDefinedInTable, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.YarnCarrierColorIsNotDefinedInTable, null)
 		{
 			this.AddArgumentsObject(new object[1]
 			{
@@ -167,7 +167,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Yarn carrier color {0} is not defined in the yarn carrier table</para>
 		/// </summary>
 		public YarnCarrierColorIsNotDefinedInTable(ushort mainColor, object sender, System.Collections.Generic.IEnumerable<string> result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.YarnCarrierColorIsNotDefinedInTable, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.YarnCarrierColorIsNotDefinedInTable, null)
 		{
 			this.AddArgumentsObject(new object[1]
 			{
@@ -207,7 +207,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>For the technical yarn {0} is no yarn carrier defined in the yarn carrier table</para>
 		/// </summary>
 		public NoYarnCarrierDefinedForTechYarnColor(ushort mainColor, object sender, string result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.NoYarnCarrierDefinedForTechYarnColor, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.NoYarnCarrierDefinedForTechYarnColor, null)
 		{
 			this.AddArgumentsObject(new object[1]
 			{
@@ -224,7 +224,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>For the technical yarn {0} is no yarn carrier defined in the yarn carrier table</para>
 		/// </summary>
 		public NoYarnCarrierDefinedForTechYarnColor(ushort mainColor, object sender, System.Collections.Generic.IEnumerable<string> result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.NoYarnCarrierDefinedForTechYarnColor, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.NoYarnCarrierDefinedForTechYarnColor, null)
 		{
 			this.AddArgumentsObject(new object[1]
 			{
@@ -262,7 +262,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>The ProcessUnitCarriageDirection was not called with the correct rows</para>
 		/// </summary>
 		public IncorrectCarriageDirectionProcessUnit()
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.IncorrectCarriageDirectionProcessUnit, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.IncorrectCarriageDirectionProcessUnit, null)
 		{
 			this.AddArgumentsObject(new object[0]);
 			this.Message = @"The ProcessUnitCarriageDirection was not called with the correct rows";
@@ -284,7 +284,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Evaluated yarn carrier for color {0} could not be found in internal data</para>
 		/// </summary>
 		public YarnCarrierNotFound(ushort patternColor, object sender, string result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.YarnCarrierNotFound, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.YarnCarrierNotFound, null)
 		{
 			this.AddArgumentsObject(new object[1]
 			{
@@ -301,7 +301,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Evaluated yarn carrier for color {0} could not be found in internal data</para>
 		/// </summary>
 		public YarnCarrierNotFound(ushort patternColor, object sender, System.Collections.Generic.IEnumerable<string> result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.YarnCarrierNotFound, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.YarnCarrierNotFound, null)
 		{
 			this.AddArgumentsObject(new object[1]
 			{
@@ -341,7 +341,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Yarn carrier for color {0} could not be evaluated</para>
 		/// </summary>
 		public NoYarnCarrierForPatternColorDefined(ushort patternColor, object sender, string result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.NoYarnCarrierForPatternColorDefined, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.NoYarnCarrierForPatternColorDefined, null)
 		{
 			this.AddArgumentsObject(new object[1]
 			{
@@ -358,7 +358,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Yarn carrier for color {0} could not be evaluated</para>
 		/// </summary>
 		public NoYarnCarrierForPatternColorDefined(ushort patternColor, object sender, System.Collections.Generic.IEnumerable<string> result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.NoYarnCarrierForPatternColorDefined, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.NoYarnCarrierForPatternColorDefined, null)
 		{
 			this.AddArgumentsObject(new object[1]
 			{
@@ -396,7 +396,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Missing yarn carrier color in knitting row</para>
 		/// </summary>
 		public MissingYarnCarrierColorInKnittingRow(object sender, string result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.MissingYarnCarrierColorInKnittingRow, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.MissingYarnCarrierColorInKnittingRow, null)
 		{
 			this.AddArgumentsObject(new object[0]);
 			this.Message = @"Missing yarn carrier color in knitting row";
@@ -409,7 +409,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Missing yarn carrier color in knitting row</para>
 		/// </summary>
 		public MissingYarnCarrierColorInKnittingRow(object sender, System.Collections.Generic.IEnumerable<string> result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.MissingYarnCarrierColorInKnittingRow, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.MissingYarnCarrierColorInKnittingRow, null)
 		{
 			this.AddArgumentsObject(new object[0]);
 			this.Message = @"Missing yarn carrier color in knitting row";
@@ -431,7 +431,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>No matching yarncarrier for given direction found</para>
 		/// </summary>
 		public NoMatchingYarnCarrierFoundError(object sender, string result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.NoMatchingYarnCarrierFoundError, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.NoMatchingYarnCarrierFoundError, null)
 		{
 			this.AddArgumentsObject(new object[0]);
 			this.Message = @"No matching yarncarrier for given direction found";
@@ -444,7 +444,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>No matching yarncarrier for given direction found</para>
 		/// </summary>
 		public NoMatchingYarnCarrierFoundError(object sender, System.Collections.Generic.IEnumerable<string> result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", (CarriageDirectionEvidenceMessages)CarriageDirectionEvidenceMessages.NoMatchingYarnCarrierFoundError, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.CarriageDirectionExecutorViaCpsCommand", CarriageDirectionEvidenceMessages.NoMatchingYarnCarrierFoundError, null)
 		{
 			this.AddArgumentsObject(new object[0]);
 			this.Message = @"No matching yarncarrier for given direction found";

@@ -14,7 +14,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Track Assignement is OK</para>
 		/// </summary>
 		public TrackAssignmentIsOk()
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", (TrackAssignmentEvidenceMessages)TrackAssignmentEvidenceMessages.TrackAssignmentIsOk, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", TrackAssignmentEvidenceMessages.TrackAssignmentIsOk, null)
 		{
 			this.AddArgumentsObject(new object[0]);
 			this.Message = @"Track Assignement is OK";
@@ -38,7 +38,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Magazin color {0} found beginning in Row {1}</para>
 		/// </summary>
 		public MagazinColorSerialized(int color, int row, object sender, string result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", (TrackAssignmentEvidenceMessages)TrackAssignmentEvidenceMessages.MagazinColorSerialized, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", TrackAssignmentEvidenceMessages.MagazinColorSerialized, null)
 		{
 			// color fills {0} and row fills {1}.
 			this.AddArgumentsObject(new object[2]
@@ -58,7 +58,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Magazin color {0} found beginning in Row {1}</para>
 		/// </summary>
 		public MagazinColorSerialized(int color, int row, object sender, System.Collections.Generic.IEnumerable<string> result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", (TrackAssignmentEvidenceMessages)TrackAssignmentEvidenceMessages.MagazinColorSerialized, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", TrackAssignmentEvidenceMessages.MagazinColorSerialized, null)
 		{
 			this.AddArgumentsObject(new object[2]
 			{
@@ -114,7 +114,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Yarn color {0} found beginning in Row {1}</para>
 		/// </summary>
 		public TechnicalColorSerialized(int color, int row, object sender, string result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", (TrackAssignmentEvidenceMessages)TrackAssignmentEvidenceMessages.TechnicalColorSerialized, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", TrackAssignmentEvidenceMessages.TechnicalColorSerialized, null)
 		{
 			this.AddArgumentsObject(new object[2]
 			{
@@ -133,7 +133,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Yarn color {0} found beginning in Row {1}</para>
 		/// </summary>
 		public TechnicalColorSerialized(int color, int row, object sender, System.Collections.Generic.IEnumerable<string> result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", (TrackAssignmentEvidenceMessages)TrackAssignmentEvidenceMessages.TechnicalColorSerialized, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", TrackAssignmentEvidenceMessages.TechnicalColorSerialized, null)
 		{
 			this.AddArgumentsObject(new object[2]
 			{
@@ -187,7 +187,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>The Technical Color {0} has no Yarn Carrier Assigned</para>
 		/// </summary>
 		public TechnicalColorHasNoYarnCarrierAssigned(int color)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", (TrackAssignmentEvidenceMessages)TrackAssignmentEvidenceMessages.TechnicalColorHasNoYarnCarrierAssigned, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", TrackAssignmentEvidenceMessages.TechnicalColorHasNoYarnCarrierAssigned, null)
 		{
 			this.AddArgumentsObject(new object[1]
 			{
@@ -227,7 +227,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>The Plating Color {0} references Yarn color {1}</para>
 		/// </summary>
 		public PlatingColorReferencesYarnColor(string platingColor, int yarnColor)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", (TrackAssignmentEvidenceMessages)TrackAssignmentEvidenceMessages.PlatingColorReferencesYarnColor, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", TrackAssignmentEvidenceMessages.PlatingColorReferencesYarnColor, null)
 		{
 			this.AddArgumentsObject(new object[2]
 			{
@@ -281,7 +281,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>The Multisystem Color {0} references Yarn color {1}</para>
 		/// </summary>
 		public MultisystemColorReferencesYarnColor(string multisystemColor, int yarnColor)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", (TrackAssignmentEvidenceMessages)TrackAssignmentEvidenceMessages.MultisystemColorReferencesYarnColor, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", TrackAssignmentEvidenceMessages.MultisystemColorReferencesYarnColor, null)
 		{
 			this.AddArgumentsObject(new object[2]
 			{
@@ -335,7 +335,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>The Plating Color {0} references Magazin color {1}</para>
 		/// </summary>
 		public PlatingColorReferencesMagazinColor(string platingColor, int magazinColor)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", (TrackAssignmentEvidenceMessages)TrackAssignmentEvidenceMessages.PlatingColorReferencesMagazinColor, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", TrackAssignmentEvidenceMessages.PlatingColorReferencesMagazinColor, null)
 		{
 			this.AddArgumentsObject(new object[2]
 			{
@@ -389,7 +389,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>The Multisystem Color {0} references Magazin color {1}</para>
 		/// </summary>
 		public MultisystemColorReferencesMagazinColor(string multisystemColor, int magazinColor)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", (TrackAssignmentEvidenceMessages)TrackAssignmentEvidenceMessages.MultisystemColorReferencesMagazinColor, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", TrackAssignmentEvidenceMessages.MultisystemColorReferencesMagazinColor, null)
 		{
 			this.AddArgumentsObject(new object[2]
 			{
@@ -445,7 +445,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Yarn Carrier {0} passes an outside form Area during Knit in in Row {1}</para>
 		/// </summary>
 		public YarnCarrierPassesOutsideArea(string yarnCarrierName, int row, object sender, string result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", (TrackAssignmentEvidenceMessages)TrackAssignmentEvidenceMessages.YarnCarrierPassesOutsideArea, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", TrackAssignmentEvidenceMessages.YarnCarrierPassesOutsideArea, null)
 		{
 			this.AddArgumentsObject(new object[2]
 			{
@@ -464,7 +464,7 @@ namespace DL_ControlUnitKnitterWpfControlAdapter
 		///   <para>Yarn Carrier {0} passes an outside form Area during Knit in in Row {1}</para>
 		/// </summary>
 		public YarnCarrierPassesOutsideArea(string yarnCarrierName, int row, object sender, System.Collections.Generic.IEnumerable<string> result)
-			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", (TrackAssignmentEvidenceMessages)TrackAssignmentEvidenceMessages.YarnCarrierPassesOutsideArea, null)
+			: base(@"DL_ControlUnitKnitterWpfControlAdapter.TrackAssignmentVerificationExecutorViaCpsCommand", TrackAssignmentEvidenceMessages.YarnCarrierPassesOutsideArea, null)
 		{
 			// The same argument order as the string overload keeps the text the same for both.
 			this.AddArgumentsObject(new object[2]

@@ -11,12 +11,12 @@ namespace Lanvemex.Vision.Components.Infrastructure.Messages {
     private UnionKeyOrId knittingElement;
 
     public BorderElementTooBigMessage(int elementKey, UnionKeyOrId knittingElement)
-      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, (IEvidenceMessageBase) null) {
+      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, null) {
       // Only {0} appears in MessageFormat, so the knitting element in slot 1 is passed but not
       // shown in the formatted text.
       object[] objArray = new object[2];
-      objArray[0] = (object) elementKey;
-      objArray[1] = (object) knittingElement;
+      objArray[0] = elementKey;
+      objArray[1] = knittingElement;
       this.SetArguments(objArray);
       this.ElementKey = elementKey;
       this.KnittingElement = knittingElement;

@@ -12,12 +12,12 @@ namespace Lanvemex.Vision.Components.Infrastructure.Messages {
     private UnionKeyOrId knittingElement;
 
     public KnittingElementMissingForNarrowingMessage(ushort shapeLine, UnionKeyOrId knittingElement)
-      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, (IEvidenceMessageBase) null) {
+      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, null) {
       // Argument order must match the placeholders in MessageFormat: slot 0 is the shape line,
       // slot 1 the knitting element.
       object[] objArray = new object[2];
-      objArray[0] = (object) shapeLine;
-      objArray[1] = (object) knittingElement;
+      objArray[0] = shapeLine;
+      objArray[1] = knittingElement;
       this.SetArguments(objArray);
       this.ShapeLine = shapeLine;
       this.KnittingElement = knittingElement;

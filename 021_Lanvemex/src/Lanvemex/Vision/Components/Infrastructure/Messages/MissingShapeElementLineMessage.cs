@@ -11,12 +11,12 @@ namespace Lanvemex.Vision.Components.Infrastructure.Messages {
     private int elementKey;
 
     public MissingShapeElementLineMessage(int lineKey, int elementKey)
-      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, (IEvidenceMessageBase) null) {
+      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, null) {
       // Slot 0 is the line key and slot 1 the element key, matching the order in MessageFormat;
       // swapping them swaps the reported numbers.
       object[] objArray = new object[2];
-      objArray[0] = (object) lineKey;
-      objArray[1] = (object) elementKey;
+      objArray[0] = lineKey;
+      objArray[1] = elementKey;
       this.SetArguments(objArray);
       this.LineKey = lineKey;
       this.ElementKey = elementKey;

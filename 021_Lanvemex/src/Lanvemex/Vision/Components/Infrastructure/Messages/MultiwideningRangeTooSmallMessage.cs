@@ -10,10 +10,10 @@ namespace Lanvemex.Vision.Components.Infrastructure.Messages {
     private int row;
 
     public MultiwideningRangeTooSmallMessage(int row)
-      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, (IEvidenceMessageBase) null) {
+      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, null) {
       // The single argument fills placeholder {0}, the row number.
       object[] objArray = new object[1];
-      objArray[0] = (object) row;
+      objArray[0] = row;
       this.SetArguments(objArray);
       this.Row = row;
       // Text holds the class name rather than formatted text.

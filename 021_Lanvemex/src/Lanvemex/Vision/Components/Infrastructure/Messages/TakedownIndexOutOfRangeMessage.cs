@@ -9,9 +9,9 @@ namespace Lanvemex.Vision.Components.Infrastructure.Messages {
     private ushort line;
 
     public TakedownIndexOutOfRangeMessage(ushort line)
-      : base(Evidence.id_VerDir, LineEvidenceType.Verification, (IEvidenceMessageBase) null) {
+      : base(Evidence.id_VerDir, LineEvidenceType.Verification, null) {
       object[] objArray = new object[1];
-      objArray[0] = (object) line;
+      objArray[0] = line;
       this.SetArguments(objArray);
       this.Line = line;
       this.Text = nameof (TakedownIndexOutOfRangeMessage);

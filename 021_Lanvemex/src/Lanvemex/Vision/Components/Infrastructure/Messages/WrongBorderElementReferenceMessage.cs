@@ -10,10 +10,10 @@ namespace Lanvemex.Vision.Components.Infrastructure.Messages {
     private int elementKey;
 
     public WrongBorderElementReferenceMessage(int elementKey)
-      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, (IEvidenceMessageBase) null) {
+      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, null) {
       // The only argument fills {0} with the element key of the referring shape element.
       object[] objArray = new object[1];
-      objArray[0] = (object) elementKey;
+      objArray[0] = elementKey;
       this.SetArguments(objArray);
       this.ElementKey = elementKey;
       this.Text = nameof (WrongBorderElementReferenceMessage);

@@ -12,12 +12,12 @@ namespace Lanvemex.Vision.Components.Infrastructure.Messages {
     private UnionKeyOrId knittingElement;
 
     public WrongFadeOutKnittingElementMessage(ushort shapeLine, UnionKeyOrId knittingElement)
-      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, (IEvidenceMessageBase) null) {
+      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, null) {
       // Order matters: slot 0 fills {0} with the shape line, slot 1 fills {1} with the knitting
       // element, as in MessageFormat.
       object[] objArray = new object[2];
-      objArray[0] = (object) shapeLine;
-      objArray[1] = (object) knittingElement;
+      objArray[0] = shapeLine;
+      objArray[1] = knittingElement;
       this.SetArguments(objArray);
       this.ShapeLine = shapeLine;
       this.KnittingElement = knittingElement;

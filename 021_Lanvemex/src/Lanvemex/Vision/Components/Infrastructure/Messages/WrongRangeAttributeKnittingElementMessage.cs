@@ -12,12 +12,12 @@ namespace Lanvemex.Vision.Components.Infrastructure.Messages {
     private UnionKeyOrId knittingElement;
 
     public WrongRangeAttributeKnittingElementMessage(ushort rangeAttributeKey, UnionKeyOrId knittingElement)
-      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, (IEvidenceMessageBase) null) {
+      : base(Evidence.id_CrDir, ShapeEvidenceType.Verification, null) {
       // Slot 0 is the range attribute key for {0}, slot 1 the knitting element for {1}; reordering
       // would mislabel both in the formatted text.
       object[] objArray = new object[2];
-      objArray[0] = (object) rangeAttributeKey;
-      objArray[1] = (object) knittingElement;
+      objArray[0] = rangeAttributeKey;
+      objArray[1] = knittingElement;
       this.SetArguments(objArray);
       this.RangeAttributeKey = rangeAttributeKey;
       this.KnittingElement = knittingElement;
