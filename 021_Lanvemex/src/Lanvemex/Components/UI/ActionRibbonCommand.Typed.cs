@@ -435,9 +435,9 @@ namespace Lanvemex.Components.UI
                 // does not wait for it.
                 ApplicationSettings
                         .UIDispatcher
-                        .BeginInvoke(DispatcherPriority.Send /*wichtig!!*/, (Action)(() => {
+                        .BeginInvoke(DispatcherPriority.Send /*wichtig!!*/, () => {
                             OnPropertyChanged(((MemberExpression)propertyExtension.Body).Member.Name);
-                        }));
+                        });
             }
         }
 
@@ -457,9 +457,9 @@ namespace Lanvemex.Components.UI
                 }
                 ApplicationSettings
                         .UIDispatcher
-                        .BeginInvoke(DispatcherPriority.Background, (Action)(() => {
+                        .BeginInvoke(DispatcherPriority.Background, () => {
                             PropertyChangedHandler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-                        }));
+                        });
             }
         }
 
@@ -481,9 +481,9 @@ namespace Lanvemex.Components.UI
                 }
                 ApplicationSettings
                         .UIDispatcher
-                        .BeginInvoke(DispatcherPriority.SystemIdle, (Action)(() => {
+                        .BeginInvoke(DispatcherPriority.SystemIdle, () => {
                             PropertyChangedHandler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-                        }));
+                        });
             }
         }
         #endregion

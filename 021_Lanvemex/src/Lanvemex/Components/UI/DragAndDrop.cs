@@ -63,7 +63,7 @@ namespace Lanvemex.Components.UI
 			FrameworkElement sourceFrameworkElement = sender as FrameworkElement;
 			if (sourceFrameworkElement != null && e.LeftButton == MouseButtonState.Pressed)
 			{
-				Point endPoint = e.GetPosition((IInputElement)null);
+				Point endPoint = e.GetPosition(null);
 				if (Math.Abs(endPoint.X - _startPoint.X) > SystemParameters.MinimumHorizontalDragDistance || Math.Abs(endPoint.Y - _startPoint.Y) > SystemParameters.MinimumVerticalDragDistance)
 				{
 					if (!_currentDataFormat.IsNullOrEmpty() && _currentDraggedData != null)

@@ -64,7 +64,7 @@ namespace Lanvemex.Components.UI
 			NotifyCollectionChangedEventHandler customCollectionChanged = _customCollectionChanged;
 			if (customCollectionChanged != null)
 			{
-				customCollectionChanged((object)this, args);
+				customCollectionChanged(this, args);
 			}
 		}
 	}

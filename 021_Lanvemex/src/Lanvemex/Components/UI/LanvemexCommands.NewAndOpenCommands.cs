@@ -159,8 +159,8 @@ namespace Lanvemex.Components.UI
                 () => CreateCommand(
                     "Paste",
                     typeof(LanvemexCommands),
-                    ("HasModelEditableCopyBuffer", true, "Normal", null as State, TranslationCommandIds.PasteEditable, () => TranslationProvider.Instance.GetCommand(TranslationCommandIds.PasteEditableDescription)), 
-                    ("!HasModelEditableCopyBuffer", false, "Hidden", null as State, TranslationCommandIds.PasteEditable, () => TranslationProvider.Instance.GetCommand(TranslationCommandIds.PasteEditableDescription))));
+                    ("HasModelEditableCopyBuffer", true, "Normal", null, TranslationCommandIds.PasteEditable, () => TranslationProvider.Instance.GetCommand(TranslationCommandIds.PasteEditableDescription)), 
+                    ("!HasModelEditableCopyBuffer", false, "Hidden", null, TranslationCommandIds.PasteEditable, () => TranslationProvider.Instance.GetCommand(TranslationCommandIds.PasteEditableDescription))));
 
         /// <summary>Pattern configuration command.</summary>
         public static CommandTranslationReference PatternConfiguration =>
@@ -171,7 +171,7 @@ namespace Lanvemex.Components.UI
                     "PatternConfiguration",
                     typeof(LanvemexCommands),
                     ("HasModelEditablePattern", true, "Normal", PatternState.Editable, TranslationCommandIds.PatternConfigurationEditable, () => TranslationProvider.Instance.GetCommand(TranslationCommandIds.PatternConfigurationEditableDescription)), 
-                    ("!HasModelEditablePattern", false, "Hidden", null as State, TranslationCommandIds.PatternConfigurationNonEditable, () => TranslationProvider.Instance.GetCommand(TranslationCommandIds.PatternConfigurationNonEditableDescription))));
+                    ("!HasModelEditablePattern", false, "Hidden", null, TranslationCommandIds.PatternConfigurationNonEditable, () => TranslationProvider.Instance.GetCommand(TranslationCommandIds.PatternConfigurationNonEditableDescription))));
 
         /// <summary>Print grading command.</summary>
         public static CommandTranslationReference PrintGradingShape =>
@@ -198,7 +198,7 @@ namespace Lanvemex.Components.UI
                     ("HasModelRectangularSelection", true, "Normal", DrawingState.Editable, TranslationCommandIds.ProtectSelectionRectangular,
                      () => TranslationProvider
                         .Instance.GetCommand(TranslationCommandIds.ProtectSelectionRectangularDescription)),
-                    ("!HasModelEditableSelection && !HasModelRectangularSelection", false, "Hidden", null as State, TranslationCommandIds.ProtectSelectionNothing,
+                    ("!HasModelEditableSelection && !HasModelRectangularSelection", false, "Hidden", null, TranslationCommandIds.ProtectSelectionNothing,
                      () => TranslationProvider
                         .Instance.GetCommand(TranslationCommandIds.ProtectSelectionNothingDescription))));
 

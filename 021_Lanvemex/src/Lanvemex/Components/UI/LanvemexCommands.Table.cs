@@ -146,7 +146,7 @@ namespace Lanvemex.Components.UI
                     // The command gets its own 16 by 16 bitmap from this assembly. The help entry
                     // keeps the question-mark icon set above. Here the two icons differ, unlike
                     // the entries that copy IconSource.
-                    command.ImageSourceSmall = (ImageSource)ResourceDictionaryManager.RetrieveResourceBitmapSource(typeof(LanvemexCommands).Assembly, new Size(16.0, 16.0), new[] { "Assets/ColorizeColorsInRegion.png" });
+                    command.ImageSourceSmall = ResourceDictionaryManager.RetrieveResourceBitmapSource(typeof(LanvemexCommands).Assembly, new Size(16.0, 16.0), new[] { "Assets/ColorizeColorsInRegion.png" });
                     result2.AddRelatedCommand(command);
                     return result2;
                 });

@@ -42,7 +42,7 @@ namespace Lanvemex.Components.UI
 		{
 			// Reference comparison: boxed value types never compare equal, so Set always returns
 			// true for them.
-			if (_propretyValues.ContainsKey(name) && ((object)_propretyValues[name] == (object)value))
+			if (_propretyValues.ContainsKey(name) && (_propretyValues[name] == (object)value))
 			{
 				return false;
 			}

@@ -106,7 +106,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // The handler is copied to a local first so a listener detaching on another thread
             // between the null check and the call cannot cause a null invocation; with no
             // listeners nothing is raised.
-            eve((object)this, e);
+            eve(this, e);
         }
     }
 }

@@ -87,7 +87,7 @@ namespace Lanvemex.Components.UI.Services {
                      var firstRow = patternData.DesignStateData.GetRowByUid(designRegionData.AssociatedStartRowId);
                      var rowCount = patternData.DesignStateData.FindIndexOfRow(patternData.DesignStateData.GetRowByUid(designRegionData.AssociatedEndRowId)) - patternData.DesignStateData.FindIndexOfRow(firstRow) + 1;
                      for (var i = 0; i < rowCount; i++) {
-                        var ydi = ((ISimpleRowData)patternData.DesignStateData.GetRowByIndex(patternData.DesignStateData.FindIndexOfRow(firstRow) + i)).GetOrDefault<IControlDataYdi>(ControlDataKind.Ydi);
+                        var ydi = patternData.DesignStateData.GetRowByIndex(patternData.DesignStateData.FindIndexOfRow(firstRow) + i).GetOrDefault<IControlDataYdi>(ControlDataKind.Ydi);
                         if (ydiKeys.Contains(ydi.Key)) {
                            inValidDesignRegions.Add(designRegionData);
                            break;
@@ -221,7 +221,7 @@ namespace Lanvemex.Components.UI.Services {
             var lastRow = patternData.DesignStateData.GetRowByUid(regionData.AssociatedEndRowId);
             var jacKeys = new HashSet<Key16>();
             for (var dcRow = patternData.DesignStateData.FindIndexOfRow(firstRow); dcRow <= patternData.DesignStateData.FindIndexOfRow(lastRow); dcRow++) {
-               ((ISimpleRowData)patternData.DesignStateData.GetRowByIndex(dcRow)).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).Occurrences.ForEach(a => jacKeys.Add(new Key16(a.Key)));
+               patternData.DesignStateData.GetRowByIndex(dcRow).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).Occurrences.ForEach(a => jacKeys.Add(new Key16(a.Key)));
                // Removing the empty key after each row keeps it out of the set handed to
                // CheckAndUpdateJacquards, so only real jacquard keys found in the region's rows
                // are checked.

@@ -103,7 +103,7 @@ namespace Lanvemex.Components.UI.Services
             //get the filename
             var dlg = new CommonOpenFileDialog();
             dlg.Multiselect = false;
-            dlg.AddPlace((ShellContainer)KnownFolders.Desktop, FileDialogAddPlaceLocation.Bottom);
+            dlg.AddPlace(KnownFolders.Desktop, FileDialogAddPlaceLocation.Bottom);
             dlg.InitialDirectory = Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().GetLastDirectory();
 
             dlg.Filters.Add(new CommonFileDialogFilter("Import files (*.shp, *.dxf)", Constants.ExtensionShp + ";" + Constants.ExtensionDxf));
