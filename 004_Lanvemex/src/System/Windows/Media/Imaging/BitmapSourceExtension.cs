@@ -143,7 +143,7 @@ namespace System.Windows.Media.Imaging
 
             // The overlay is wrapped in a DrawingBrush and painted into targetRect, so it is
             // stretched to fill that rectangle.
-            return (BitmapSource)OverlayImage(baseImage, brush, targetRect);
+            return OverlayImage(baseImage, brush, targetRect);
         }
 
         public static BitmapSource OverlayImage(this BitmapSource baseImage, DrawingBrush overlayBrush, Rect targetRect)
