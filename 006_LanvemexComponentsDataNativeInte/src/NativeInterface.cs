@@ -69,7 +69,7 @@ namespace Lanvemex.Components.Data.NativeInterface
                 // The proxy is cast straight to a critical section, so the section must sit at the
                 // start of the proxy and be deleted before the memory is freed.
                 Module1.DeleteCriticalSection((_RTL_CRITICAL_SECTION*)proxy);
-                Module1.delete((void*)proxy);
+                Module1.delete(proxy);
             }
             // The instance count is shared by every instance; only the release that brings it to
             // zero closes the shared native handles and frees the global pins.
@@ -206,12 +206,12 @@ namespace Lanvemex.Components.Data.NativeInterface
         private void InsertRows(int line, ushort count, [MarshalAs(UnmanagedType.U1)] bool insertAbove, [MarshalAs(UnmanagedType.U1)] bool copyNeedleData, [MarshalAs(UnmanagedType.U1)] bool copyControlData)
         {
             // The ushort count widens to int without loss, so it is always 0..65535.
-            this.m_state.InsertRows(line, (int)count, insertAbove, copyNeedleData, copyControlData);
+            this.m_state.InsertRows(line, count, insertAbove, copyNeedleData, copyControlData);
         }
 
         private void RemoveRows(int line, ushort count)
         {
-            this.m_state.RemoveRows(line, (int)count);
+            this.m_state.RemoveRows(line, count);
         }
 
         private static unsafe void FreeGlobalGCHandle(void* pKey)
