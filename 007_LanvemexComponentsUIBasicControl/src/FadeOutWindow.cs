@@ -146,7 +146,7 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
                 if (position.Y > controlRangeY.Max())
                     difference = (int)System.Math.Max(difference, position.Y - controlRangeY.Max());
                     
-                return (1 - (double)difference / (double)PixelRangeFading);
+                return (1 - difference / (double)PixelRangeFading);
             }
             else
             {

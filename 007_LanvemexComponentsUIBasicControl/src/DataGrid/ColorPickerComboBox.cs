@@ -35,7 +35,7 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
             // Shared brushes are built once for all instances; the outline brush is frozen so it
             // can be shared safely across threads and renders.
             IsUsedBrush = ImageLibrary.LoadVectorGraphic("DataGridColorPickerIsUsed6", false);
-            OutLineBrush = new SolidColorBrush(Color.FromRgb((byte)70, (byte)70, (byte)70));
+            OutLineBrush = new SolidColorBrush(Color.FromRgb(70, 70, 70));
             OutLineBrush.Freeze();
         }
 

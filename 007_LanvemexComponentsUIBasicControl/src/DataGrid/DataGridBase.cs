@@ -2128,9 +2128,9 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
                 case Key.C:
                     if (Keyboard.Modifiers == ModifierKeys.Control)
                     {
-                        if (((ActionCommand)this.CopyCommand).CanExecute())
+                        if (this.CopyCommand.CanExecute())
                         {
-                            ((ActionCommand)this.CopyCommand).Execute();
+                            this.CopyCommand.Execute();
                         }
 
                         e.Handled = true;
@@ -2140,9 +2140,9 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
                 case Key.X:
                     if (Keyboard.Modifiers == ModifierKeys.Control)
                     {
-                        if (((ActionCommand)this.CutCommand).CanExecute())
+                        if (this.CutCommand.CanExecute())
                         {
-                            ((ActionCommand)this.CutCommand).Execute();
+                            this.CutCommand.Execute();
                         }
 
                         e.Handled = true;
@@ -2152,9 +2152,9 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
                 case Key.P:
                     if (Keyboard.Modifiers == ModifierKeys.Control)
                     {
-                        if (((ActionCommand)this.PasteCommand).CanExecute())
+                        if (this.PasteCommand.CanExecute())
                         {
-                            ((ActionCommand)this.PasteCommand).Execute();
+                            this.PasteCommand.Execute();
                         }
 
                         e.Handled = true;

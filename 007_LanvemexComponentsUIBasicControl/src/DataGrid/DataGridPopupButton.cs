@@ -37,14 +37,14 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
         /// </summary>
         public static readonly DependencyProperty PopupContentProperty =
             DependencyProperty.Register("PopupContent", typeof(object), typeof(DataGridPopupButton),
-            new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+            new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="PopupTemplate"/> dependency property.
         /// </summary>
         public static readonly DependencyProperty PopupTemplateProperty =
             DependencyProperty.Register("PopupTemplate", typeof(DataTemplate), typeof(DataGridPopupButton),
-            new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+            new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DefaultBackground"/> dependency property.
@@ -654,7 +654,7 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
         private void OnPopupOpened(object sender, EventArgs e)
         {
             // find the border holding the popup content
-            this.popupContent = VisualHelperClass.FindChild<Border>((DependencyObject)this.popup.Child, PopupContentTemplateName, null);
+            this.popupContent = VisualHelperClass.FindChild<Border>(this.popup.Child, PopupContentTemplateName, null);
         }
 
         /// <summary>
