@@ -11,7 +11,7 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value is bool ? (object)!(bool)value : value;
+            return value is bool ? !(bool)value : value;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -28,7 +28,7 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
             var maxCount = values[0] is int valueCount ? valueCount * paramIndex : values.Length;
             // This instance state is reused by ConvertBack, so a shared instance mixes up
             // bindings.
-            ConvertedValuesCount = values[0] is int ? maxCount : (int?)null;
+            ConvertedValuesCount = values[0] is int ? maxCount : null;
 
             // The first bool, at index 0 or 1, is the reference. Any disagreeing bool yields null,
             // which is the indeterminate state.
