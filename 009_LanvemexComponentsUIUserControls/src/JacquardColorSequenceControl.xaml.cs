@@ -148,7 +148,7 @@ namespace Lanvemex.Components.UI.UserControls
             if (dndIndicator.ActualWidth - relativePosition.X > 0 && dndIndicator.ActualHeight - relativePosition.Y > 0)
             {
               // get the dragged item
-              this.dragItem = container.ViewModel as JacquardColorSequenceContainerItemViewModel;
+              this.dragItem = container.ViewModel;
 
               if (this.dragItem != null && this.dragItem.CanDrag)
               {

@@ -176,7 +176,7 @@ namespace Lanvemex.Components.UI.UserControls
 				if (attributeValueShape != null)
 				{
 					// set knittind element state
-					return ((IDrawingAttributeKnittingElement)attributeValueShape).KnittingElementHost;
+					return attributeValueShape.KnittingElementHost;
 				}
 
 				// query the knitting element state, because it is not present in knitting element state, or create it
@@ -187,7 +187,7 @@ namespace Lanvemex.Components.UI.UserControls
 				if (attributeValueJacquard != null)
 				{
 					// set knittind element state
-					return ((IDrawingAttributeKnittingElement)attributeValueJacquard).KnittingElementHost;
+					return attributeValueJacquard.KnittingElementHost;
 				}
 
 				// Null when none of the three entries is set. Callers in this class check for null
@@ -206,7 +206,7 @@ namespace Lanvemex.Components.UI.UserControls
 				// Only when an item view model is selected. The element is cast to
 				// ITableDataPresenter, so every selected element must implement it. True when at
 				// least one color assignment table exists.
-				return KnittingElementItemViewModel != null && ((ITableDataPresenter)KnittingElementItemViewModel.KnittingElement).Tables.Tables.OfType<ITableColorAssignment>().Any();
+				return KnittingElementItemViewModel != null && KnittingElementItemViewModel.KnittingElement.Tables.Tables.OfType<ITableColorAssignment>().Any();
 			}
 		}
 
@@ -410,7 +410,7 @@ namespace Lanvemex.Components.UI.UserControls
 			}
 
 			// change the active region
-			((IRegionizedKnittingElementData)GsKnittingElementHost.KnittingElement).MetaData.ActiveRegionId = regionGuid;
+			GsKnittingElementHost.KnittingElement.MetaData.ActiveRegionId = regionGuid;
 
 			// set the changed element to GS
 			if (GsDrawingAttributeJacquard != null)
@@ -446,10 +446,10 @@ namespace Lanvemex.Components.UI.UserControls
 				// get KnittingElementItemViewModel
 				var kevm = ViewModel.Factory.GetKnittingElementViewModel();
 
-				KnittingElementItemViewModel = kevm.GetKnittingElementViewModel(((IRegionizedKnittingElementData)GsKnittingElementHost.KnittingElement).MetaData.Key);
+				KnittingElementItemViewModel = kevm.GetKnittingElementViewModel(GsKnittingElementHost.KnittingElement.MetaData.Key);
 				if (KnittingElementItemViewModel == null)
 				{
-					KnittingElementItemViewModel = kevm.GetKnittingElementViewModel(((IRegionizedKnittingElementData)GsKnittingElementHost.KnittingElement).MetaData.Id);
+					KnittingElementItemViewModel = kevm.GetKnittingElementViewModel(GsKnittingElementHost.KnittingElement.MetaData.Id);
 				}
 
 				if (KnittingElementItemViewModel != null)

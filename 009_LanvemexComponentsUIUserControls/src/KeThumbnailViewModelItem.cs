@@ -149,7 +149,7 @@ namespace Lanvemex.Components.UI.UserControls
                     this.knittingElementDisplayerControl.Size = new Size(250, 500);
                     // KnittingElement must be an IRegionizedKnittingElementData; the cast throws
                     // otherwise.
-                    this.knittingElementDisplayerControl.KeData = (IRegionizedKnittingElementData)this.knittingElementItemViewModel.KnittingElement;
+                    this.knittingElementDisplayerControl.KeData = this.knittingElementItemViewModel.KnittingElement;
                 }
 
                 return this.knittingElementDisplayerControl as UserControl;
@@ -192,7 +192,7 @@ namespace Lanvemex.Components.UI.UserControls
                 // Local elements must have at least one modification history entry, because Last
                 // throws on an empty sequence.
                 return
-                    ((IRegionizedKnittingElementData)this.knittingElementItemViewModel.KnittingElement).MetaData.ModificationHistory.Last()
+                    this.knittingElementItemViewModel.KnittingElement.MetaData.ModificationHistory.Last()
                                                                                          .Timestamp;
             }
         }

@@ -29,7 +29,7 @@ namespace Lanvemex.Components.UI.UserControls
 
                 // The value must implement IRegionizedKnittingElementData, or this cast throws
                 // InvalidCastException.
-                foreach (var item in ((IRegionizedKnittingElementData) value).MetaData.ModificationHistory)
+                foreach (var item in value.MetaData.ModificationHistory)
                 {
                     ModificationControl.AddHistory(item);
                 }

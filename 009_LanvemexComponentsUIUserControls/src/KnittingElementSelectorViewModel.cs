@@ -188,7 +188,7 @@ namespace Lanvemex.Components.UI.UserControls
        {
         // A firmware element moves the breadcrumb to the folder given by its metadata id; for
         // other keys the breadcrumb stays where it is.
-        this.knittingElementBreadcrumbViewModel.DisplayFolder((UnionKeyOrId)((IRegionizedKnittingElementData)vm.KnittingElement).MetaData.Id);
+        this.knittingElementBreadcrumbViewModel.DisplayFolder((UnionKeyOrId)vm.KnittingElement.MetaData.Id);
        }
       }
      }

@@ -381,15 +381,15 @@ namespace Lanvemex.Components.UI.UserControls
         
         private void InitCommands()
         {
-            this.insertMultiStepNarrowingAfterCommand = new ActionCommand((Action)this.InsertMultiStepNarrowingAfterCommand_Execute);
-            this.insertMultiStepNarrowingBeforeCommand = new ActionCommand((Action)this.InsertMultiStepNarrowingBeforeCommand_Execute, this.InsertMultiStepNarrowingBeforeCommand_CanExecute);
-            this.insertMultiStepNarrowingLastCommand = new ActionCommand((Action)this.InsertMultiStepNarrowingLastCommand_Execute);
-            this.removeMultiStepNarrowingsCommand = new ActionCommand((Action)this.RemoveMultiStepNarrowingsCommand_Execute);
+            this.insertMultiStepNarrowingAfterCommand = new ActionCommand(this.InsertMultiStepNarrowingAfterCommand_Execute);
+            this.insertMultiStepNarrowingBeforeCommand = new ActionCommand(this.InsertMultiStepNarrowingBeforeCommand_Execute, this.InsertMultiStepNarrowingBeforeCommand_CanExecute);
+            this.insertMultiStepNarrowingLastCommand = new ActionCommand(this.InsertMultiStepNarrowingLastCommand_Execute);
+            this.removeMultiStepNarrowingsCommand = new ActionCommand(this.RemoveMultiStepNarrowingsCommand_Execute);
             this.copyMultiStepNarrowingItemCommand = new ActionCommand<object>(CopyMultiStepNarrowingItem_Executed, CopyMultiStepNarrowingItem_CanExecute);
             this.pasteMultiStepNarrowingItemCommand = new ActionCommand<object>(PasteMultiStepNarrowingItem_Executed, PasteMultiStepNarrowingItem_CanExecute);
-            this.initPositionsOfCurrentStep = new ActionCommand((Action)this.InitPositionsOfCurrentStep_Execute);
-            this.initPositionsOfAllSteps = new ActionCommand((Action)this.InitPositionsOfAllSteps_Execute);
-            this.PasteCommand = new ActionRibbonCommand((Action)this.Paste_Execute, this.Paste_CanExecute);
+            this.initPositionsOfCurrentStep = new ActionCommand(this.InitPositionsOfCurrentStep_Execute);
+            this.initPositionsOfAllSteps = new ActionCommand(this.InitPositionsOfAllSteps_Execute);
+            this.PasteCommand = new ActionRibbonCommand(this.Paste_Execute, this.Paste_CanExecute);
         }
 
         #endregion Construction and Initialization

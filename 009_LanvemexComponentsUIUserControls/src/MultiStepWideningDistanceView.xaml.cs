@@ -63,7 +63,7 @@ namespace Lanvemex.Components.UI.UserControls
                     break;
 
                 case HotkeyActions.Copy:
-                    if (((UIElement)ViewModel.Table).IsKeyboardFocusWithin && ViewModel.SelectedMultiStepWideningItems.Count > 0)
+                    if (ViewModel.Table.IsKeyboardFocusWithin && ViewModel.SelectedMultiStepWideningItems.Count > 0)
                     {
                         if (ViewModel.CopyMultiStepWideningItemCommand.CanExecute(ViewModel
                             .SelectedMultiStepWideningItems))
@@ -80,7 +80,7 @@ namespace Lanvemex.Components.UI.UserControls
                     break;
 
                 case HotkeyActions.Paste:
-                    if (((UIElement)ViewModel.Table).IsKeyboardFocusWithin && ViewModel.SelectedMultiStepWideningItems.Count > 0)
+                    if (ViewModel.Table.IsKeyboardFocusWithin && ViewModel.SelectedMultiStepWideningItems.Count > 0)
                     {
                         if (ViewModel.PasteMultiStepWideningItemCommand.CanExecute(ViewModel
                             .SelectedMultiStepWideningItems))
@@ -95,7 +95,7 @@ namespace Lanvemex.Components.UI.UserControls
                     break;
 
                 case HotkeyActions.Remove:
-                    if (((UIElement)ViewModel.Table).IsKeyboardFocusWithin && ViewModel.SelectedMultiStepWideningItems.Count > 0)
+                    if (ViewModel.Table.IsKeyboardFocusWithin && ViewModel.SelectedMultiStepWideningItems.Count > 0)
                     {
                         if (ViewModel.RemoveMultiStepWideningsCommand.CanExecute(ViewModel
                             .SelectedMultiStepWideningItems))

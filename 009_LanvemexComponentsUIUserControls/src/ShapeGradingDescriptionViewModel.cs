@@ -91,7 +91,7 @@ namespace Lanvemex.Components.UI.UserControls
                 // matches no entry in Gauges, every assignment is ignored.
                 if (Gauge != null)
                 {
-                    ShapeDataViewModel.GradingDataViewModel.GradingDefinitionViewModel.GradingDefinition.GaugeId = (int)value.Id;
+                    ShapeDataViewModel.GradingDataViewModel.GradingDefinitionViewModel.GradingDefinition.GaugeId = value.Id;
                     OnAutoPropertyChanged();
                 }
             }

@@ -498,7 +498,7 @@ namespace Lanvemex.Components.UI.UserControls
                 this.UpdateViewModels();
             }
 
-            ((ICleanup)dialog).Cleanup();
+            dialog.Cleanup();
         }
 
         public override void Cleanup()

@@ -1379,7 +1379,7 @@ namespace Lanvemex.Components.UI.UserControls
 
 								rowRangeGrouper = DependencyInjectionFactory.GetInstance<IRowRangeGrouper>();
 								rowRangeGrouper.CreateRowRangeGroups(regionizedKnittingElement);
-								RowRangeMarkTable = ((ITableDataPresenter)knittingElementHost.KnittingElement).Tables.TableOfRef<ITableRefRowRangeMark>(TableKind.RowRangeMark);
+								RowRangeMarkTable = knittingElementHost.KnittingElement.Tables.TableOfRef<ITableRefRowRangeMark>(TableKind.RowRangeMark);
 							}
 						}
 					}

@@ -315,7 +315,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
     protected void OnApplyToSource(object sender, EventArgs<Key16> eventArgs)
     {
       if (sender is ITableItemBaseRw tableItem) {
-        switch ((TableKind)tableItem.Kind) {
+        switch (tableItem.Kind) {
         case TableKind.Color:
           OnApplyToSourceColorTable(tableItem, eventArgs);
           break;

@@ -220,7 +220,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
                         if (iColorItemViewModel != null)
                         {
                             var newColorItem =
-                                (ITableItemColorRw) iColorItemViewModel.Item.GetWriteable();
+                                iColorItemViewModel.Item.GetWriteable();
                             newColorItem.ItemColor = DataColor.GetRgbColorForSubColor(iColorItemViewModel.Item.ItemColor.Color, i);
                             dummyItem.Item = newColorItem as ITableItemColor;
                         }

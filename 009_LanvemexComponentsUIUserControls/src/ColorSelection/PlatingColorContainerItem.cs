@@ -42,7 +42,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             if (platingColorItemViewModel != null)
             {
                 mainItem = platingColorItemViewModel;
-                ((INotifyPropertyChanged)mainItem).PropertyChanged += OnPlaitingItemPropertyChanged;
+                mainItem.PropertyChanged += OnPlaitingItemPropertyChanged;
             }
 
             // Must run after the main item is stored, because the slot colors come from it.
@@ -198,7 +198,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             // handler was attached.
             if (MainItem != null)
             {
-                ((INotifyPropertyChanged)MainItem).PropertyChanged -= OnPlaitingItemPropertyChanged;
+                MainItem.PropertyChanged -= OnPlaitingItemPropertyChanged;
                 MainColorItem.Cleanup();
             }
 

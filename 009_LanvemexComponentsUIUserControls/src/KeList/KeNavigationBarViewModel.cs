@@ -935,7 +935,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
         }
       }
 
-      ((ICleanup)dialog).Cleanup();
+      dialog.Cleanup();
     }
 
     /// <summary>Handles the copy command.</summary>
@@ -1213,7 +1213,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
       elemToPaste.MetaData.IsValid = true;
       this.LocalizeKeAndSwitchGroup(elemToPaste);
       dialog.Closed -= this.OnNewKnittingElementDialog_Closed;
-      ((ICleanup)dialog).Cleanup();
+      dialog.Cleanup();
 
       /*
        * Check whether the filter dialog should be opened initially when opening the
