@@ -67,7 +67,7 @@ namespace Lanvemex.Components.UI.Dialogs
           machineData.Attrib.Gauges.NeedleHookGaugeId,
           machineData.Attrib.Setup.Type,
           machineData.Attrib.Tandem.IsEnabled,
-          (double)machineData.Attrib.Tandem.CouplingWidth,
+          machineData.Attrib.Tandem.CouplingWidth,
           machineData.Attrib.Comb.IsEnabled);
       } else
       {
@@ -407,7 +407,7 @@ namespace Lanvemex.Components.UI.Dialogs
       machineData.Load(machineDataToBind.Save(storageSchema, new XElement("MachineData")));
       machineSelectionDialog.MachineData = machineData;
 
-      machineSelectionDialog.DoModal((Window)Dialog);
+      machineSelectionDialog.DoModal(Dialog);
 
       if (machineSelectionDialog.ExitState == DialogExitState.OK)
       {

@@ -48,7 +48,7 @@ namespace Lanvemex.Components.UI.Dialogs
         /// </summary>
         public override void Cleanup()
         {
-            ((ICleanup) this.jacquardColorSelectionController).Cleanup();
+            this.jacquardColorSelectionController.Cleanup();
 
             base.Cleanup();
         }

@@ -454,7 +454,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 IsDimensioningHorizontal = IsHorizontal,
                 DimensioningFactor = Factor,
 
-                DimensioningCorrectionInStitches = CorrectionValue == 0 ? (short?)null : CorrectionValue,
+                DimensioningCorrectionInStitches = CorrectionValue == 0 ? null : CorrectionValue,
                 DeleteExistingDimensioning = CanDeleteExistingDimensioning,
                 TableItemMeasurementOrFormulaViewModel = newMeasurement
             };

@@ -588,7 +588,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 this.ElementHeight,
                 this.KnittingElementType,
                 technology);
-            ((IRegionizedKnittingElementData)this.knittingElementData).KnittingElementSubType =
+            this.knittingElementData.KnittingElementSubType =
                 this.knittingElementSubType;
 
             // Templates are loaded after creation and before filling, so the fill and the default
@@ -597,12 +597,12 @@ namespace Lanvemex.Components.UI.Dialogs
 
             IFatElementBase? fillKe = this.InsertFillingElement();
 
-            ((IRegionizedKnittingElementData)this.knittingElementData).StateData.DefaultNeedleData
+            this.knittingElementData.StateData.DefaultNeedleData
              .DefaultColorIndexFrontValue =
                 this.allColorTypesColorSelectionController.SelectedColor.Key;
-            ((IRegionizedKnittingElementData)this.knittingElementData).StateData.DefaultNeedleData
+            this.knittingElementData.StateData.DefaultNeedleData
              .DefaultColorIndexRearValue =
-                ((IRegionizedKnittingElementData)this.knittingElementData).StateData.DefaultNeedleData
+                this.knittingElementData.StateData.DefaultNeedleData
                  .DefaultColorIndexFrontValue;
 
             // The chosen default color is marked used in the element's color table.
@@ -610,9 +610,9 @@ namespace Lanvemex.Components.UI.Dialogs
                 this.allColorTypesColorSelectionController.SelectedColor.Key,
                 true);
 
-            ((IRegionizedKnittingElementData)this.knittingElementData).StateData.DefaultNeedleData.Update();
+            this.knittingElementData.StateData.DefaultNeedleData.Update();
 
-            ((IRegionizedKnittingElementData)this.knittingElementData).MetaData.Name =
+            this.knittingElementData.MetaData.Name =
                 "Noname" + NewPatternDialog.InterProcessData.GetIncreasedNextKnittingElementNumber();
 
             // Modification tracking is reset after all defaults and the name are set, so a freshly
@@ -625,7 +625,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 this.KnittingElementType == KnittingElementTypes.DrawingModule)
             {
                 IDetermineDesignSymbols ds = DependencyInjectionFactory.GetInstance<IDetermineDesignSymbols>()!;
-                ds.KnittingElement = ((IRegionizedKnittingElementData)this.knittingElementData!).StateData.Presenter;
+                ds.KnittingElement = this.knittingElementData!.StateData.Presenter;
                 ds.Determine(false);
             }
 
@@ -677,16 +677,16 @@ namespace Lanvemex.Components.UI.Dialogs
                         NeedleActionId frontNa = fatSelectedNa.FrontNeedleAction;
                         NeedleActionId rearNa = fatSelectedNa.RearNeedleAction;
 
-                        ((IRegionizedKnittingElementData)this.knittingElementData!).StateData.DefaultNeedleData
+                        this.knittingElementData!.StateData.DefaultNeedleData
                             .DefaultNeedleActionFrontValue = frontNa;
-                        ((IRegionizedKnittingElementData)this.knittingElementData).StateData.DefaultNeedleData
+                        this.knittingElementData.StateData.DefaultNeedleData
                             .DefaultNeedleActionRearValue = rearNa;
 
                         if (this.IsFullyFashion1x1 || this.IsKw1x1)
                         {
                             // Only technical rows are rewritten, and ToList takes a snapshot of
                             // them before their needle data is replaced.
-                            foreach (IRowData row in ((IRegionizedKnittingElementData)this.knittingElementData!)
+                            foreach (IRowData row in this.knittingElementData!
                                                         .StateData.Rows
                                                         .Where(d => d.IsTechnicalRow)
                                                         .ToList())
@@ -727,7 +727,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
                     // The first region of the new element is the default when the stored key has
                     // no knitting technology.
-                    Guid destRegion = ((IRegionizedKnittingElementData)this.knittingElementData!)
+                    Guid destRegion = this.knittingElementData!
                                       .StateData.Regions.First().Id;
 
                     // The source region comes from the stored technology and mirror kind. N1x1
@@ -757,7 +757,7 @@ namespace Lanvemex.Components.UI.Dialogs
                     // its regions are taken for insertion.
                     DependencyInjectionFactory.GetInstance<ILocalizer>()!.LocalizeKnittingElement(
                         host.KnittingElement,
-                        ((IRegionizedKnittingElementData)this.KnittingElementData!).Presenter);
+                        this.KnittingElementData!.Presenter);
 
                     IRegionizedKnittingElementData keSource =
                         host.GetRegionizedKnittingElement(destRegion)!;
@@ -768,7 +768,7 @@ namespace Lanvemex.Components.UI.Dialogs
                     insert.UseTransparency = false;
 
                     var info = DependencyInjectionFactory.GetInstance<IKEIStruct>()!;
-                    info.DestStateData = ((IRegionizedKnittingElementData)this.KnittingElementData!).StateData;
+                    info.DestStateData = this.KnittingElementData!.StateData;
                     info.KEStateData = keSource.StateData;
                     // The filling element is tiled: y moves up one source design height per pass
                     // until the element height is covered.

@@ -88,7 +88,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 // Missing entries are skipped, and a missing pattern gives an empty list.
                 for (ushort colorIndex = 1; colorIndex < 12; colorIndex++)
                 {
-                    var key = ColorTableKeyExtension.CreateColorKey(Key16.Empty, colorIndex, (UInt16)0);
+                    var key = ColorTableKeyExtension.CreateColorKey(Key16.Empty, colorIndex, 0);
                     var color = patternData?.Tables.TableOf<ITableColor>(TableKind.Color).Get(key);
                     if (color != null)
                     {

@@ -62,7 +62,7 @@ namespace Lanvemex.Components.UI.Dialogs
             // needless writes to the shared settings.
             if (interProcess.GetDefaultColorModuleFrontier() != ModuleBorderColorOption.DataColor)
             {
-                interProcess.SetDefaultColorModuleFrontier((DataColor)ModuleBorderColorOption.DataColor);
+                interProcess.SetDefaultColorModuleFrontier(ModuleBorderColorOption.DataColor);
             }
             if (interProcess.GetGridVisible() != IsGridVisible)
             {

@@ -178,7 +178,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
          patternData.DesignStateData.UpdateTransactionClient();
          // Stores the dialog height, so Dialog must still be a FrameworkElement here.
-         LanvemexServices.GetInstance<IInterProcessData>().SetReplaceStartDialogHeight(((FrameworkElement) Dialog).ActualHeight);
+         LanvemexServices.GetInstance<IInterProcessData>().SetReplaceStartDialogHeight(Dialog.ActualHeight);
 
          var dependencies = LanvemexServices.GetInstance<IYarnCarrierDependencies>();
          dependencies.UpdateYcTableMachineDependentData(patternData.Tables, patternData.MachineData, patternData.MetaData.FabricType, false);
@@ -217,14 +217,14 @@ namespace Lanvemex.Components.UI.Dialogs
          if (this.startConfigControl.StartDataRef.UseDoubling)
          {
             // The excess widths are cast to int, so any fractional part is dropped.
-            replaceStart.DoublingExceedsLeft = (int) this.startConfigControl.StartDataRef.DoublingExcessWidthLeft;
-            replaceStart.DoublingExceedsRight = (int) this.startConfigControl.StartDataRef.DoublingExcessWidthRight;
+            replaceStart.DoublingExceedsLeft = this.startConfigControl.StartDataRef.DoublingExcessWidthLeft;
+            replaceStart.DoublingExceedsRight = this.startConfigControl.StartDataRef.DoublingExcessWidthRight;
             replaceStart.DoublingKeId = this.startConfigControl.StartDataRef.DoublingElementKeyOrId;
          }
          else if (this.startConfigControl.StartDataRef.UseInverseDoubling)
          {
-            replaceStart.DoublingExceedsLeft = (int) this.startConfigControl.StartDataRef.DoublingExcessWidthLeft;
-            replaceStart.DoublingExceedsRight = (int) this.startConfigControl.StartDataRef.DoublingExcessWidthRight;
+            replaceStart.DoublingExceedsLeft = this.startConfigControl.StartDataRef.DoublingExcessWidthLeft;
+            replaceStart.DoublingExceedsRight = this.startConfigControl.StartDataRef.DoublingExcessWidthRight;
             replaceStart.DoublingKeId = this.startConfigControl.StartDataRef.InverseDoublingElementKeyOrId;
          }
 

@@ -33,7 +33,7 @@ namespace Lanvemex.Components.UI.Dialogs
         /// </summary>
         public override void Cleanup()
         {
-            ((ICleanup)this.ShapeElementPropertiesController).Cleanup();
+            this.ShapeElementPropertiesController.Cleanup();
 
             base.Cleanup();
         }

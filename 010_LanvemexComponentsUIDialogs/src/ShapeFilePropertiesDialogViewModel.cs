@@ -195,7 +195,7 @@ namespace Lanvemex.Components.UI.Dialogs
         }
         public override void Cleanup()
         {
-            ((ICleanup)control).Cleanup();
+            control.Cleanup();
             base.Cleanup();
         }
         public void OnThumbnailBrowse()
