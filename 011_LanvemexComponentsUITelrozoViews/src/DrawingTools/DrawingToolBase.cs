@@ -198,7 +198,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 			if (!drawingVisualBase.DrawingVisualState.IsDrawingEcho)
 			{
 				drawingVisualBase.InitScreenTip(telrozoSingleShapeVisualHost.DrawingVisualToolTip);
-				((ToolTip)telrozoSingleShapeVisualHost.DrawingVisualToolTip).IsOpen = true;
+				telrozoSingleShapeVisualHost.DrawingVisualToolTip.IsOpen = true;
 			}
 
 			// The pointer tool highlights every part, other tools only parts marked as targets;

@@ -223,8 +223,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
                     }
                     else
                     {
-                        ((ActionCommand)this.TelrozoViewViewModelBase.DeleteFabricPieceCommand).ActionHandler();
-                        ((ActionCommand)this.TelrozoViewViewModelBase.DeleteReferenceImageCommand).ActionHandler();
+                        this.TelrozoViewViewModelBase.DeleteFabricPieceCommand.ActionHandler();
+                        this.TelrozoViewViewModelBase.DeleteReferenceImageCommand.ActionHandler();
                     }
 
                     break;

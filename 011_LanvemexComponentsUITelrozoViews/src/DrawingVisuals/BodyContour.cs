@@ -35,7 +35,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
         {
             // The shape kind's numeric value is used as an index, so the item list must follow the
             // enum's order.
-            var shapeKind  = ((IRepository<ISingleShapeKindItemViewModel>)DependencyInjectionFactory.GetInstance<IFactory>().GetSingleShapeKindViewModel()).Items[(int)this.ShapeKindForTooltip].DisplayText;
+            var shapeKind  = DependencyInjectionFactory.GetInstance<IFactory>().GetSingleShapeKindViewModel().Items[(int)this.ShapeKindForTooltip].DisplayText;
             ToolTipHelper.InitScreenTipOfBodyContour(screenTip, shapeKind);
         }
    }

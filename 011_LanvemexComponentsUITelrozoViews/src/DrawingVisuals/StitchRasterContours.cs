@@ -17,7 +17,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
 
         internal override void InitScreenTip(ScreenTipWithErrorState screenTip)
         { 
-            ((System.Windows.Controls.ToolTip)screenTip).IsOpen = false;
+            screenTip.IsOpen = false;
         }
      }
 }

@@ -18,7 +18,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
             // The match is made by comparing the table item key with each rasterized entry's shape
             // line key. If no entry matches, PositionInCm keeps its default point at (0,0).
             var telrozoPosition =
-                mainShapeLineViewModel.RasterizedInfos.FirstOrDefault(c => c.TableItemShapeLineKey.Equals(((ITableItemRefBaseViewModel)tableItemShapeLineViewModel).Key));
+                mainShapeLineViewModel.RasterizedInfos.FirstOrDefault(c => c.TableItemShapeLineKey.Equals(tableItemShapeLineViewModel.Key));
             if (telrozoPosition != null)
                 PositionInCm = telrozoPosition.Position;
         }
