@@ -49,7 +49,7 @@ namespace Lanvemex.Components.UI.MainWindow
             // Listeners are notified before the view is cleaned up, so they can still read View.
             OnCloseDocumentWindowEvent();
 
-            ((ICleanup)View).Cleanup();
+            View.Cleanup();
             // After this View is null, so nothing may call OnCloseWindow twice.
             View = null;
 
