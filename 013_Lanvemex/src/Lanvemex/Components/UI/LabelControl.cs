@@ -803,7 +803,7 @@ namespace Lanvemex.Components.UI
                 }
                 if ((FrameworkElement)control.Content is Canvas)
                 {
-                    control.controlContainer.Opacity = (control.IsCollisionControl((LabelControl)this)) ? 1.0f : 0.0f;
+                    control.controlContainer.Opacity = (control.IsCollisionControl(this)) ? 1.0f : 0.0f;
                     continue;
                 }
             }

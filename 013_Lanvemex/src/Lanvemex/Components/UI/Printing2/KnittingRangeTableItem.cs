@@ -38,7 +38,7 @@ namespace Lanvemex.Components.UI.Printing2
 
         public Color? YarnColor
         {
-            get { return item.YarnColorViewModel == null ? (Color?)null : item.YarnColorViewModel.Color; }
+            get { return item.YarnColorViewModel == null ? null : item.YarnColorViewModel.Color; }
         }
 
         public string KeName

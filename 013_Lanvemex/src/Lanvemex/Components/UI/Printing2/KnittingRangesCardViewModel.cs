@@ -85,7 +85,7 @@ namespace Lanvemex.Components.UI.Printing2
                         // as text.
                         table.Add(new PrintableTableRow
                         {
-                            TableCellValue = (Brush)Lanvemex.ImageLibrary.LoadVectorGraphic("YarnColorHeaderImage", false),
+                            TableCellValue = Lanvemex.ImageLibrary.LoadVectorGraphic("YarnColorHeaderImage", false),
                             TableCellWidth = this.shape.AdditionalColumnWidth(additionalColumn),
                             TableCellHorizontalAlignment = HorizontalAlignment.Center,
                             BindingPath = Property.NameOf(() => dummy.YarnColor)
@@ -105,7 +105,7 @@ namespace Lanvemex.Components.UI.Printing2
                     case ShapeItemKnittingRangesViewModel.AdditionalColumnKind.RoundedOnTours:
                         table.Add(new PrintableTableRow
                         {
-                            TableCellValue = (Brush)Lanvemex.ImageLibrary.LoadVectorGraphic("RoundedOnToursHeaderImage", false),
+                            TableCellValue = Lanvemex.ImageLibrary.LoadVectorGraphic("RoundedOnToursHeaderImage", false),
                             TableCellWidth = this.shape.AdditionalColumnWidth(additionalColumn),
                             TableCellHorizontalAlignment = HorizontalAlignment.Center,
                             BindingPath = Property.NameOf(() => dummy.RoundedOnTours)
@@ -128,7 +128,7 @@ namespace Lanvemex.Components.UI.Printing2
                         // fixed "(cm)" for the other.
                         table.Add(new PrintableTableRow
                         {
-                            TableCellValue = (Brush)Lanvemex.ImageLibrary.LoadVectorGraphic("HeightHeaderImage", false),
+                            TableCellValue = Lanvemex.ImageLibrary.LoadVectorGraphic("HeightHeaderImage", false),
                             TableCellValueUnit = string.Format("({0})", this.UnitNameOfShape),
                             TableCellWidth = this.shape.AdditionalColumnWidth(additionalColumn),
                             TableCellHorizontalAlignment = HorizontalAlignment.Center,
@@ -139,7 +139,7 @@ namespace Lanvemex.Components.UI.Printing2
                     case ShapeItemKnittingRangesViewModel.AdditionalColumnKind.Cm:
                         table.Add(new PrintableTableRow
                         {
-                            TableCellValue = (Brush)Lanvemex.ImageLibrary.LoadVectorGraphic("HeightHeaderImage", false),
+                            TableCellValue = Lanvemex.ImageLibrary.LoadVectorGraphic("HeightHeaderImage", false),
                             TableCellValueUnit = "(cm)",
                             TableCellWidth = this.shape.AdditionalColumnWidth(additionalColumn),
                             TableCellHorizontalAlignment = HorizontalAlignment.Center,
@@ -150,7 +150,7 @@ namespace Lanvemex.Components.UI.Printing2
                     case ShapeItemKnittingRangesViewModel.AdditionalColumnKind.Measure:
                         table.Add(new PrintableTableRow
                         {
-                            TableCellValue = (Brush)Lanvemex.ImageLibrary.LoadVectorGraphic("MeasureHeaderImage", false),
+                            TableCellValue = Lanvemex.ImageLibrary.LoadVectorGraphic("MeasureHeaderImage", false),
                             TableCellWidth = this.shape.AdditionalColumnWidth(additionalColumn),
                             TableCellHorizontalAlignment = HorizontalAlignment.Center,
                             BindingPath = Property.NameOf(() => dummy.Measurement)
@@ -170,7 +170,7 @@ namespace Lanvemex.Components.UI.Printing2
                     case ShapeItemKnittingRangesViewModel.AdditionalColumnKind.Density:
                         table.Add(new PrintableTableRow
                         {
-                            TableCellValue = (Brush)Lanvemex.ImageLibrary.LoadVectorGraphic("DensityHeaderImage", false),
+                            TableCellValue = Lanvemex.ImageLibrary.LoadVectorGraphic("DensityHeaderImage", false),
                             TableCellWidth = this.shape.AdditionalColumnWidth(additionalColumn),
                             TableCellHorizontalAlignment = HorizontalAlignment.Center,
                             BindingPath = Property.NameOf(() => dummy.StitchDensity)
@@ -180,7 +180,7 @@ namespace Lanvemex.Components.UI.Printing2
                     case ShapeItemKnittingRangesViewModel.AdditionalColumnKind.SLFront:
                         table.Add(new PrintableTableRow
                         {
-                            TableCellValue = (Brush)Lanvemex.ImageLibrary.LoadVectorGraphic("StitchLengthFrontHeaderImage", false),
+                            TableCellValue = Lanvemex.ImageLibrary.LoadVectorGraphic("StitchLengthFrontHeaderImage", false),
                             TableCellWidth = this.shape.AdditionalColumnWidth(additionalColumn),
                             TableCellHorizontalAlignment = HorizontalAlignment.Center,
                             BindingPath = Property.NameOf(() => dummy.StitchLengthFront)
@@ -190,7 +190,7 @@ namespace Lanvemex.Components.UI.Printing2
                     case ShapeItemKnittingRangesViewModel.AdditionalColumnKind.SLRear:
                         table.Add(new PrintableTableRow
                         {
-                            TableCellValue = (Brush)Lanvemex.ImageLibrary.LoadVectorGraphic("StitchLengthRearHeaderImage", false),
+                            TableCellValue = Lanvemex.ImageLibrary.LoadVectorGraphic("StitchLengthRearHeaderImage", false),
                             TableCellWidth = this.shape.AdditionalColumnWidth(additionalColumn),
                             TableCellHorizontalAlignment = HorizontalAlignment.Center,
                             BindingPath = Property.NameOf(() => dummy.StitchLengthRear)

@@ -1462,7 +1462,7 @@ namespace Lanvemex.Components.UI.Printing2
             this.printSettings = settings;
             this.InitializePrinter();
             // Starts the status poll. It ends only when Cleanup cancels the token.
-            Task task = Task.Factory.StartNew(new Action<object>(this.PollPrinterStatus), (object)this.cancellationTokenSource.Token);
+            Task task = Task.Factory.StartNew(new Action<object>(this.PollPrinterStatus), this.cancellationTokenSource.Token);
             if (this.printMode == PrintMode.PrintPreview)
             {
                 this.LoadLayout();

@@ -47,7 +47,7 @@ namespace Lanvemex.Components.UI.Printing2
                 this.Alternative = new PopupConfigRowContainerItem();
                 var popupConfigPartTextBlock = new PopupConfigPartTextBlock(Name);
                 this.Parts.Add(popupConfigPartTextBlock);
-                var part = new PopupConfigPartImage((Brush)ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false));
+                var part = new PopupConfigPartImage(ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false));
                 this.AlternativeParts.Add(part);
                 popupConfigPartTextBlock = new PopupConfigPartTextBlock(Name);
                 this.AlternativeParts.Add(popupConfigPartTextBlock);
@@ -138,7 +138,7 @@ namespace Lanvemex.Components.UI.Printing2
                 this.Alternative = new PopupConfigRowContainerItem();
                 var popupConfigPartTextBlock = new PopupConfigPartTextBlock(this.Name);
                 this.Parts.Add(popupConfigPartTextBlock);
-                var popupConfigPartImage = new PopupConfigPartImage((Brush)ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false));
+                var popupConfigPartImage = new PopupConfigPartImage(ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false));
                 this.AlternativeParts.Add(popupConfigPartImage);
                 popupConfigPartTextBlock = new PopupConfigPartTextBlock(this.Name);
                 this.AlternativeParts.Add(popupConfigPartTextBlock);
@@ -152,7 +152,7 @@ namespace Lanvemex.Components.UI.Printing2
                 this.Alternative = new PopupConfigRowContainerItem();
                 var popupConfigPartTextBlock = new PopupConfigPartTextBlock(this.Name);
                 this.Parts.Add(popupConfigPartTextBlock);
-                var popupConfigPartImage = new PopupConfigPartImage((Brush)ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false));
+                var popupConfigPartImage = new PopupConfigPartImage(ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false));
                 this.AlternativeParts.Add(popupConfigPartImage);
                 popupConfigPartTextBlock = new PopupConfigPartTextBlock(this.Name);
                 this.AlternativeParts.Add(popupConfigPartTextBlock);
@@ -241,7 +241,7 @@ namespace Lanvemex.Components.UI.Printing2
                 this.Alternative = new PopupConfigRowContainerItem();
                 var popupConfigPartTextBlock = new PopupConfigPartTextBlock(this.Name);
                 this.Parts.Add(popupConfigPartTextBlock);
-                var popupConfigPartImage = new PopupConfigPartImage((Brush)ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false));
+                var popupConfigPartImage = new PopupConfigPartImage(ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false));
                 this.AlternativeParts.Add(popupConfigPartImage);
                 popupConfigPartTextBlock = new PopupConfigPartTextBlock(this.Name);
                 this.AlternativeParts.Add(popupConfigPartTextBlock);
