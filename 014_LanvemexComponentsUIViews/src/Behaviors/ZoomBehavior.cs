@@ -183,7 +183,7 @@ namespace Lanvemex.Components.UI.Views.Behaviors
 			if (!isTriggered)
 			{
 				isTriggered = true;
-				JobEngine.Add((Action) (() => { ChangeZoom(e.Delta > 0); }));
+				JobEngine.Add(() => { ChangeZoom(e.Delta > 0); });
 			}
 
 			// Marks the event as handled even when a step is already pending, so the ScrollViewer
