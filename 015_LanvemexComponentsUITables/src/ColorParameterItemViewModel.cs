@@ -549,7 +549,7 @@ namespace Lanvemex.Components.UI.Tables
             get
             {
                 var value = ItemRw.CountColumnsUsedForKnitIn;
-                return value == null ? (double?)null : value.Value;
+                return value == null ? null : value.Value;
             }
 
             set
@@ -558,7 +558,7 @@ namespace Lanvemex.Components.UI.Tables
                 {
                     // The double from the UI is cast to ushort. For example, 3.7 is stored as 3.
                     // Validation limits input to whole numbers in range.
-                    ItemRw.CountColumnsUsedForKnitIn = value == null ? (ushort?)null : (ushort)value.Value;
+                    ItemRw.CountColumnsUsedForKnitIn = value == null ? null : (ushort)value.Value;
                     ApplyItemToSource();
                     OnAutoPropertyChanged();
                 }
@@ -778,14 +778,14 @@ namespace Lanvemex.Components.UI.Tables
             get
             {
                 var value = ItemRw.CountRowsNotUsedForKnitOut;
-                return value == null ? (double?)null : value.Value;
+                return value == null ? null : value.Value;
             }
 
             set
             {
                 if (CountRowsNotUsedForKnitOut != value)
                 {
-                    ItemRw.CountRowsNotUsedForKnitOut = value == null ? (ushort?)null : (ushort)value.Value;
+                    ItemRw.CountRowsNotUsedForKnitOut = value == null ? null : (ushort)value.Value;
                     ApplyItemToSource();
                     OnAutoPropertyChanged();
                 }
@@ -1023,7 +1023,7 @@ namespace Lanvemex.Components.UI.Tables
 
                 if (SelectedItemClampOpen != null)
                 {
-                    SelectedItemClampOpen.Value = ItemRw.ClampOpenRowOffset == null ? (short?)null : (short)ItemRw.ClampOpenRowOffset.Value;
+                    SelectedItemClampOpen.Value = ItemRw.ClampOpenRowOffset == null ? null : (short)ItemRw.ClampOpenRowOffset.Value;
                 }
 
                 // Every property reads through ItemRw, so all bindings are raised at once.
@@ -1489,7 +1489,7 @@ namespace Lanvemex.Components.UI.Tables
             get
             {
                 var value = ItemRw.KnittingElementKnitInRepetionWidth;
-                return value == null ? (short?)null : (short?)value.Value;
+                return value == null ? null : value.Value;
             }
 
             set
@@ -1548,7 +1548,7 @@ namespace Lanvemex.Components.UI.Tables
             get
             {
                 var value = ItemRw.KnittingElementKnitOutRepetionWidth;
-                return value == null ? (short?)null : (short?)value.Value;
+                return value == null ? null : value.Value;
             }
 
             set
@@ -1570,7 +1570,7 @@ namespace Lanvemex.Components.UI.Tables
             get
             {
                 var value = ItemRw.KnotColumnOffsetKnitIn;
-                return value == null ? (double?)null : value.Value;
+                return value == null ? null : value.Value;
             }
 
             set
@@ -1579,7 +1579,7 @@ namespace Lanvemex.Components.UI.Tables
                 {
                     // The cast to short truncates any fraction. Validation keeps the value whole
                     // and within range.
-                    ItemRw.KnotColumnOffsetKnitIn = value == null ? (short?)null : (short)value.Value;
+                    ItemRw.KnotColumnOffsetKnitIn = value == null ? null : (short)value.Value;
                     ApplyItemToSource();
                     OnAutoPropertyChanged();
                 }
@@ -1608,14 +1608,14 @@ namespace Lanvemex.Components.UI.Tables
             get
             {
                 var value = ItemRw.KnotColumnOffsetKnitOut;
-                return value == null ? (double?)null : value.Value;
+                return value == null ? null : value.Value;
             }
 
             set
             {
                 if (KnotColumnOffsetKnitOut != value)
                 {
-                    ItemRw.KnotColumnOffsetKnitOut = value == null ? (short?)null : (short)value.Value;
+                    ItemRw.KnotColumnOffsetKnitOut = value == null ? null : (short)value.Value;
                     ApplyItemToSource();
                     OnAutoPropertyChanged();
                 }
@@ -1760,7 +1760,7 @@ namespace Lanvemex.Components.UI.Tables
             get
             {
                 var value = ItemRw.PriorityKnitIn;
-                return value == null ? (double?)null : value.Value;
+                return value == null ? null : value.Value;
             }
 
             set
@@ -1769,7 +1769,7 @@ namespace Lanvemex.Components.UI.Tables
                 {
                     // The cast to byte means values above 255 wrap. The allowed range comes only
                     // from validation on the view.
-                    ItemRw.PriorityKnitIn = value == null ? (byte?)null : (byte)value.Value;
+                    ItemRw.PriorityKnitIn = value == null ? null : (byte)value.Value;
                     ApplyItemToSource();
                     OnAutoPropertyChanged();
                 }
@@ -1784,14 +1784,14 @@ namespace Lanvemex.Components.UI.Tables
             get
             {
                 var value = ItemRw.PriorityKnitOut;
-                return value == null ? (double?)null : value.Value;
+                return value == null ? null : value.Value;
             }
 
             set
             {
                 if (PriorityKnitOut != value)
                 {
-                    ItemRw.PriorityKnitOut = value == null ? (byte?)null : (byte)value.Value;
+                    ItemRw.PriorityKnitOut = value == null ? null : (byte)value.Value;
                     ApplyItemToSource();
                     OnAutoPropertyChanged();
                 }
@@ -1932,7 +1932,7 @@ namespace Lanvemex.Components.UI.Tables
 
                 // The entry holds a short and the item a ushort. A negative entry value would wrap
                 // when cast.
-                CopyPasteClampOpen = new Tuple<ClampOpen?, ushort?>((ClampOpen?)value.EnumValue, value.Value == null ? (ushort?)null : (ushort)value.Value);
+                CopyPasteClampOpen = new Tuple<ClampOpen?, ushort?>((ClampOpen?)value.EnumValue, value.Value == null ? null : (ushort)value.Value);
                 value.PropertyChanged -= OnClampOpenSelectedItemChanged;
                 value.PropertyChanged += OnClampOpenSelectedItemChanged;
                 OnAutoPropertyChanged();
@@ -2287,14 +2287,14 @@ namespace Lanvemex.Components.UI.Tables
             get
             {
                 var value = ItemRw.StepBorderLeft;
-                return value == null ? (double?)null : value.Value;
+                return value == null ? null : value.Value;
             }
 
             set
             {
                 if (StepBorderLeft != value)
                 {
-                    ItemRw.StepBorderLeft = value == null ? (byte?)null : (byte)value.Value;
+                    ItemRw.StepBorderLeft = value == null ? null : (byte)value.Value;
                     ApplyItemToSource();
                     OnAutoPropertyChanged();
                 }
@@ -2322,14 +2322,14 @@ namespace Lanvemex.Components.UI.Tables
             get
             {
                 var value = ItemRw.StepBorderRight;
-                return value == null ? (double?)null : value.Value;
+                return value == null ? null : value.Value;
             }
 
             set
             {
                 if (StepBorderRight != value)
                 {
-                    ItemRw.StepBorderRight = value == null ? (byte?)null : (byte)value.Value;
+                    ItemRw.StepBorderRight = value == null ? null : (byte)value.Value;
                     ApplyItemToSource();
                     OnAutoPropertyChanged();
                 }
@@ -3027,7 +3027,7 @@ namespace Lanvemex.Components.UI.Tables
             {
                 // ClampOpenRowOffset is ushort but the entry value is short, so it is narrowed
                 // here. Values above 32767 would wrap.
-                SelectedItemClampOpen.Value = ItemRw.ClampOpenRowOffset == null ? (short?)null : (short)ItemRw.ClampOpenRowOffset.Value;
+                SelectedItemClampOpen.Value = ItemRw.ClampOpenRowOffset == null ? null : (short)ItemRw.ClampOpenRowOffset.Value;
             }
         }
 
@@ -3121,7 +3121,7 @@ namespace Lanvemex.Components.UI.Tables
 
         private void InitColorItem()
         {
-            ColorItem = ((IRepository<IColorItemViewModel>)this.colorViewModel).Items.FirstOrDefault(itm => itm.Key.Equals(Key16));
+            ColorItem = this.colorViewModel.Items.FirstOrDefault(itm => itm.Key.Equals(Key16));
 
             if (ColorItem != null)
             {
@@ -3646,17 +3646,17 @@ namespace Lanvemex.Components.UI.Tables
             // by MainIndex. The first match wins.
             if (YcItem == null)
             {
-                YcItem = ((IRepository<IYcItemViewModel>)ycViewModel).Items.FirstOrDefault(itm => itm.AssignedTechnicColor.Equals(Key16));
+                YcItem = ycViewModel.Items.FirstOrDefault(itm => itm.AssignedTechnicColor.Equals(Key16));
             }
 
             if (YcItem == null)
             {
-                YcItem = ((IRepository<IYcItemViewModel>)ycViewModel).Items.FirstOrDefault(itm => itm.AssignedYarnColor.Equals(Key16));
+                YcItem = ycViewModel.Items.FirstOrDefault(itm => itm.AssignedYarnColor.Equals(Key16));
             }
 
             if (YcItem == null)
             {
-                YcItem = ((IRepository<IYcItemViewModel>)ycViewModel).Items.FirstOrDefault(itm => itm.MainIndex == MainIndex);
+                YcItem = ycViewModel.Items.FirstOrDefault(itm => itm.MainIndex == MainIndex);
             }
 
             // The subscription is undone in Cleanup.
@@ -3732,7 +3732,7 @@ namespace Lanvemex.Components.UI.Tables
             {
                 CopyPasteClampOpen = new Tuple<ClampOpen?, ushort?>(
                     (ClampOpen?)SelectedItemClampOpen.EnumValue,
-                    SelectedItemClampOpen.Value == null ? (ushort?)null : (ushort)SelectedItemClampOpen.Value);
+                    SelectedItemClampOpen.Value == null ? null : (ushort)SelectedItemClampOpen.Value);
             }
         }
 
@@ -3969,7 +3969,7 @@ namespace Lanvemex.Components.UI.Tables
                             // A newly chosen element that supports a separate row starts with a
                             // row offset of 1. This is inside the valid range 1..9 enforced by the
                             // move-row-offset validation.
-                            KnittingElementKnitInMoveRowOffset = (byte)1;
+                            KnittingElementKnitInMoveRowOffset = 1;
                         }
 
                         if (CanDefineKnitInRepetionWidth && elementKnitInOutInfoViewModel.RepetitionsWidth != null)
@@ -4068,7 +4068,7 @@ namespace Lanvemex.Components.UI.Tables
                 {
                     if (CanDefineKnitOutMoveRowOffset)
                     {
-                        KnittingElementKnitOutMoveRowOffset = (byte)1;
+                        KnittingElementKnitOutMoveRowOffset = 1;
                     }
 
                     if (CanDefineKnitOutRepetionWidth)

@@ -64,7 +64,7 @@ namespace Lanvemex.Components.UI.Tables
                     return;
 
                 InternalItems = new ObservableCollection<ColorItemVM>();
-                foreach (var patternColor in (ITableColor)value)
+                foreach (var patternColor in value)
                 {
                     var item = new ColorItemVM(patternColor);
                     item.Apply += ItemApplyToSourceHandler;

@@ -36,7 +36,7 @@ namespace Lanvemex.Components.UI.Tables
 
                     // A row that fails to load stops the loop and returns false, but rows already
                     // added stay in Items.
-                    if (!((IDataContract)tableItem).Load(item))
+                    if (!tableItem.Load(item))
                     {
                         return false;
                     }

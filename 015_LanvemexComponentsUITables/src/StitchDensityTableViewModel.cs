@@ -67,7 +67,7 @@ namespace Lanvemex.Components.UI.Tables
 			TableStitchDensityViewModel.Items.AddCollectionChanged(OnTableStitchDensityItemCollectionChanged);
 			// Replays the items already in the data table as one Add event, so every existing row
 			// gets a wrapper before the grid binds.
-			OnTableStitchDensityItemCollectionChanged(null, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (IList)TableStitchDensityViewModel.Items));
+			OnTableStitchDensityItemCollectionChanged(null, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, TableStitchDensityViewModel.Items));
 			// This is subscribed only after the initial fill. The wrappers created above therefore
 			// never reach OnItemsCollectionChanged.
 			StitchDensityItems.CollectionChanged += OnItemsCollectionChanged;

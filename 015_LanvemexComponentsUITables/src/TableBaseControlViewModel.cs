@@ -288,13 +288,13 @@ namespace Lanvemex.Components.UI.Tables
 			// Adds through the dictionary interface; whether an existing entry for this kind is
 			// replaced depends on the status implementation.
 			DrawingAttributeKind attributeKind = this.GlobalStatus.GetDrawingAttributeKind(this.GetTableKind());
-			((IDictionary<DrawingAttributeKind, object>)this.GlobalStatus.DrawingAttributes).Add(attributeKind, DependencyInjectionFactory.GetInstance<IDrawingAttributeDefault>());
+			this.GlobalStatus.DrawingAttributes.Add(attributeKind, DependencyInjectionFactory.GetInstance<IDrawingAttributeDefault>());
 		}
 
 		private void OnGlobalStateDeleteCommandExecute()
 		{
 			DrawingAttributeKind attributeKind = this.GlobalStatus.GetDrawingAttributeKind(this.GetTableKind());
-			((IDictionary<DrawingAttributeKind, object>)this.GlobalStatus.DrawingAttributes).Add(attributeKind, DependencyInjectionFactory.GetInstance<IDrawingAttributeDelete>());
+			this.GlobalStatus.DrawingAttributes.Add(attributeKind, DependencyInjectionFactory.GetInstance<IDrawingAttributeDelete>());
 		}
 
 		private void OnGlobalStateRearDefaultCommandExecute()
@@ -302,13 +302,13 @@ namespace Lanvemex.Components.UI.Tables
 			// Same as the front default command but aimed at the rear kind; for tables without a
 			// rear kind this equals the front kind.
 			DrawingAttributeKind attributeKind = this.GetDrawingAttributeRearKind();
-			((IDictionary<DrawingAttributeKind, object>)this.GlobalStatus.DrawingAttributes).Add(attributeKind, DependencyInjectionFactory.GetInstance<IDrawingAttributeDefault>());
+			this.GlobalStatus.DrawingAttributes.Add(attributeKind, DependencyInjectionFactory.GetInstance<IDrawingAttributeDefault>());
 		}
 
 		private void OnGlobalStateRearDeleteCommandExecute()
 		{
 			DrawingAttributeKind attributeKind = this.GetDrawingAttributeRearKind();
-			((IDictionary<DrawingAttributeKind, object>)this.GlobalStatus.DrawingAttributes).Add(attributeKind, DependencyInjectionFactory.GetInstance<IDrawingAttributeDelete>());
+			this.GlobalStatus.DrawingAttributes.Add(attributeKind, DependencyInjectionFactory.GetInstance<IDrawingAttributeDelete>());
 		}
 	}
 }

@@ -283,7 +283,7 @@ namespace Lanvemex.Components.UI.Tables
 					return this.ItemViewModel.NarrowingViewModel.DefaultWidth;
 				}
 
-				return this.IsWidening ? this.ItemViewModel.WideningViewModel.DefaultWidth : (ushort?)null;
+				return this.IsWidening ? this.ItemViewModel.WideningViewModel.DefaultWidth : null;
 			}
 		}
 

@@ -36,7 +36,7 @@ namespace Lanvemex.Components.UI.Tables
             this.TableKnittingRangeViewModel.Items.AddCollectionChanged(this.OnTableKnittingRangeItemCollectionChanged);
             // Replays the items already in the table as one Add event, so every existing row gets
             // a wrapper before the grid binds.
-            this.OnTableKnittingRangeItemCollectionChanged(null, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (IList)this.TableKnittingRangeViewModel.Items));
+            this.OnTableKnittingRangeItemCollectionChanged(null, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, this.TableKnittingRangeViewModel.Items));
 
             this.AddItemCommand = new ActionRibbonCommand(this.OnAddItemCommandExecute) { LabelTranslationKey = "AddMainRowTableControlContextMenu" };
             this.CopyItemCommand = new ActionCommand(this.OnCopyItemCommandExecute, obj => this.DataGrid != null && this.DataGrid.SelectedItems.Count > 0);

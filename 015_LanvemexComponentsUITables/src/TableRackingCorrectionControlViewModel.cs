@@ -973,7 +973,7 @@ namespace Lanvemex.Components.UI.Tables
         {
             // The result follows the same rule as the active filter, visible and of the selected
             // type, but it is in InternalItems order rather than the view's sort order.
-            return (IList<TableItemRackingCorrectionsWrapperViewModel>)InternalItems
+            return InternalItems
                 .Where(itm => itm.IsVisible &&
                 itm.ItemViewModel.ItemType == this.SelectedItemType).ToList();
         }
@@ -1110,7 +1110,7 @@ namespace Lanvemex.Components.UI.Tables
                 // the current position is set.
                 if (this.DataGridControl != null && this.ListCollectionView.CurrentItem != null)
                 {
-                    ((DataGrid)this.DataGridControl).ScrollIntoView(this.ListCollectionView.CurrentItem);
+                    this.DataGridControl.ScrollIntoView(this.ListCollectionView.CurrentItem);
                 }
             }
         }

@@ -63,7 +63,7 @@ namespace Lanvemex.Components.UI.Tables {
             this.AddGroupItemCommand = new ActionCommand(this.OnAddGroupItemCommandExecute, this.OnAddGroupItemCommandCanExecute);
             // Items present before this view model existed are passed in as one Add change, so
             // they get wrappers the same way later additions do.
-            this.OnTableBaseItemsChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (IList)this.TableBaseViewModel.Items));
+            this.OnTableBaseItemsChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, this.TableBaseViewModel.Items));
             this.CreateColumns();
         }
 

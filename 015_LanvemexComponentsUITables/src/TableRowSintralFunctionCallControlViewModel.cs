@@ -93,7 +93,7 @@ namespace Lanvemex.Components.UI.Tables
 
             // Items that already exist are passed through the add handler so each gets a wrapper
             // before the columns bind to them.
-            OnTableBaseItemsChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (IList)TableBaseViewModel.Items));
+            OnTableBaseItemsChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, TableBaseViewModel.Items));
             CreateColumns();
         }
 

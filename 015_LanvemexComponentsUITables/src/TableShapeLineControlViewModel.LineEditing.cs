@@ -53,8 +53,8 @@ namespace Lanvemex.Components.UI.Tables
 					{
 						foreach (XElement item2 in root.Elements())
 						{
-							ITableItemRefShapeLine item = ((ITableRefBase<ITableItemRefShapeLine>)((ITableDataPresenter)this.SingleShapeViewModel.SingleShape).Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine)).CreateItem();
-							((IDataContract)item).Load(item2);
+							ITableItemRefShapeLine item = this.SingleShapeViewModel.SingleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine).CreateItem();
+							item.Load(item2);
 							list.Add(item);
 						}
 						return list;
@@ -108,7 +108,7 @@ namespace Lanvemex.Components.UI.Tables
 				bool flag = this.OnlyOneLineSelected.ItemViewModel.ShapeLineMirroredKey.Key != Key16.Empty.Key;
 				ISingleShape singleShape = this.OnlyOneLineSelected.ItemViewModel.SingleShapeViewModel.SingleShape;
 				IShapeElement shapeElement = this.OnlyOneLineSelected.ItemViewModel.ShapeElementViewModel.ShapeElement;
-				ITableRefShapeLine itemRef = ((ITableDataPresenter)singleShape).Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
+				ITableRefShapeLine itemRef = singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 				// Right side whenever the filter has the RightSide flag, even if the left flag is
 				// also set; otherwise left.
 				LineLocation location = this.SideFilter.HasFlag(LineSideFilter.RightSide) ? LineLocation.RightHalf : LineLocation.LeftHalf;
@@ -125,7 +125,7 @@ namespace Lanvemex.Components.UI.Tables
 			bool isMirrored = this.IsMirrored;
 			ISingleShape singleShape2 = this.SingleShapeViewModel.SingleShape;
 			IShapeElement shapeElement2 = this.ShapeElementViewModel.ShapeElement;
-			ITableRefShapeLine tableRefShapeLine = ((ITableDataPresenter)singleShape2).Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
+			ITableRefShapeLine tableRefShapeLine = singleShape2.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 			LineLocation lineLocation = this.SideFilter.HasFlag(LineSideFilter.RightSide) ? LineLocation.RightHalf : LineLocation.LeftHalf;
 			using (new TransactionUnit(TransactionId.Table_ShapeLine_AddMainLine, true))
 			{
@@ -144,7 +144,7 @@ namespace Lanvemex.Components.UI.Tables
 				bool flag = this.OnlyOneLineSelected.ItemViewModel.ShapeLineMirroredKey.Key != Key16.Empty.Key;
 				ISingleShape singleShape = this.OnlyOneLineSelected.ItemViewModel.SingleShapeViewModel.SingleShape;
 				IShapeElement shapeElement = this.OnlyOneLineSelected.ItemViewModel.ShapeElementViewModel.ShapeElement;
-				ITableRefShapeLine itemRef = ((ITableDataPresenter)singleShape).Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
+				ITableRefShapeLine itemRef = singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 				IShapeLines instance = DependencyInjectionFactory.GetInstance<IShapeLines>();
 				using (new TransactionUnit(TransactionId.Table_ShapeLine_AddSubLine, true))
 				{

@@ -298,7 +298,7 @@ namespace Lanvemex.Components.UI.Tables
 
 			List<Key16> keys = e.OldItems.OfType<TableItemShapeLineWrapperViewModel>().Select(itm => itm.ItemViewModel.Key).ToList();
 			ISingleShape singleShape = this.SingleShapeViewModel.SingleShape;
-			ITableRefShapeLine tableRefShapeLine = ((ITableDataPresenter)singleShape).Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
+			ITableRefShapeLine tableRefShapeLine = singleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 			using (new TransactionUnit(TransactionId.Table_ShapeLine_ItemsRemoved, true))
 			{
 				this.ShapeLinesBusiness.RemoveLines(singleShape, this.ShapeElementViewModel.ShapeElement, tableRefShapeLine, keys);

@@ -448,7 +448,7 @@ namespace Lanvemex.Components.UI.Tables
             wrapperItem.ItemViewModel.Color = clipboardItem.ItemColor.Color;
             wrapperItem.CurrentNodeViewModel.Description = clipboardItem.MainNode.Description;
             // A missing value stays null instead of becoming 0.
-            wrapperItem.CurrentNodeViewModel.Value = clipboardItem.MainNode.Value == null ? (double?)null : clipboardItem.MainNode.Value.Value;
+            wrapperItem.CurrentNodeViewModel.Value = clipboardItem.MainNode.Value == null ? null : clipboardItem.MainNode.Value.Value;
             wrapperItem.ItemViewModel.IsFavorite = clipboardItem.IsFavorite;
             wrapperItem.ItemViewModel.IsOverwritable = clipboardItem.IsOverwritable;
             wrapperItem.ItemViewModel.IsInSetup = clipboardItem.IsInSetup;
@@ -463,7 +463,7 @@ namespace Lanvemex.Components.UI.Tables
                 clipboardItem.Nodes.First(itm => itm.RegionKey.Key == regionKey);
 
             wrapperItem.CurrentNodeViewModel.Description = offsetNode.Description;
-            wrapperItem.CurrentNodeViewModel.Value = offsetNode.Value == null ? (double?)null : offsetNode.Value.Value;
+            wrapperItem.CurrentNodeViewModel.Value = offsetNode.Value == null ? null : offsetNode.Value.Value;
         }
 
         /// <summary>

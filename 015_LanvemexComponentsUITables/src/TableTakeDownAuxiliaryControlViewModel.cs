@@ -573,7 +573,7 @@ namespace Lanvemex.Components.UI.Tables
                 // once a grid is attached and a row is current.
                 if (this.DataGridControl != null && this.ListCollectionView.CurrentItem != null)
                 {
-                    ((DataGrid)this.DataGridControl).ScrollIntoView(this.ListCollectionView.CurrentItem);
+                    this.DataGridControl.ScrollIntoView(this.ListCollectionView.CurrentItem);
                 }
             }
         }

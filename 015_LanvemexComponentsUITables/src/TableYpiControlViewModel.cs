@@ -130,7 +130,7 @@ namespace Lanvemex.Components.UI.Tables
             }
 
             // Anzahl Command CanExecuteChanged feuern
-            this.OnTableBaseItemsChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (IList)this.TableBaseViewModel.Items));
+            this.OnTableBaseItemsChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, this.TableBaseViewModel.Items));
 
             // CreateColumns runs after both views exist. It is declared sealed, so calling it from
             // the constructor cannot reach an override in a derived class.

@@ -5,7 +5,7 @@ namespace Lanvemex.Components.UI.Tables
         public YarnCarrierTableControl()
         {
             InitializeComponent();
-            this.DataContext = new YarnCarrierTableViewModel() as IYarnCarrierTableViewModel ;
+            this.DataContext = new YarnCarrierTableViewModel() ;
         }
 
         /// <summary>

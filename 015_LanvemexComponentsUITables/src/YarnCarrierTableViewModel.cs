@@ -206,7 +206,7 @@ namespace Lanvemex.Components.UI.Tables
             get
             {
                 // Throws when DataSource is null.
-                return ((ITable)this.DataSource).Keys;
+                return this.DataSource.Keys;
             }
         }
 

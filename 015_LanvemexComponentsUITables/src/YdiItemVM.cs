@@ -30,7 +30,7 @@ namespace Lanvemex.Components.UI.Tables
         /// </summary>
         public override DataColor ItemColor
         {
-            get => IsMainItem ? base.ItemColor : (DataColor)null;
+            get => IsMainItem ? base.ItemColor : null;
             set
             {
                 if (IsMainItem)
@@ -50,7 +50,7 @@ namespace Lanvemex.Components.UI.Tables
         public double? PositionLeft
         {
             // Stored in tenths, so 125 shows as 12.5. Main rows never show a position.
-            get => IsMainItem ? (double?)null : Item.PositionLeft.HasValue ? Item.PositionLeft.Value / 10.0 : (double?)null;
+            get => IsMainItem ? null : Item.PositionLeft.HasValue ? Item.PositionLeft.Value / 10.0 : null;
             set
             {
                 // The cast truncates, so 12.34 becomes 123 and reads back as 12.3.
@@ -67,7 +67,7 @@ namespace Lanvemex.Components.UI.Tables
 
         public double? PositionRight
         {
-            get => IsMainItem ? (double?)null : Item.PositionRight.HasValue ? Item.PositionRight.Value / 10.0 : (double?)null;
+            get => IsMainItem ? null : Item.PositionRight.HasValue ? Item.PositionRight.Value / 10.0 : null;
             set
             {
                 // Same tenths conversion and truncation as PositionLeft.
