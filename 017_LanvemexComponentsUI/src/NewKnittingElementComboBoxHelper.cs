@@ -293,7 +293,7 @@ namespace Lanvemex.Components.UI
                             // IRegionizedKnittingElementData.
                             if (value1 != null && value1.IsFirmware)
                             {
-                                value1 = this.GetKnittingElement(new UnionKeyOrId(((IRegionizedKnittingElementData)value1.KnittingElement).MetaData.Id));
+                                value1 = this.GetKnittingElement(new UnionKeyOrId(value1.KnittingElement.MetaData.Id));
                                 if (value1 != null)
                                 {
                                     this.FolderId = value1.ParentFolder.Id;
@@ -528,7 +528,7 @@ namespace Lanvemex.Components.UI
             }
 
             // Casts every item to IRepositoryItem, so each selection item must implement it.
-            this.KnittingElementItems.ForEach(itm => ((IRepositoryItem)itm).OnLanguageChanged());
+            this.KnittingElementItems.ForEach(itm => itm.OnLanguageChanged());
 
             base.OnLanguageChanged();
         }
