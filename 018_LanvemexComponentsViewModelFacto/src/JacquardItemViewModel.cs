@@ -814,7 +814,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
         public IEnumerable<IJacquardColorSequenceItemViewModel> GetColorSequence(JacquardColorSequenceNumber sequenceNumber)
         {
-            return sequenceNumber == JacquardColorSequenceNumber.First ? firstColorSequence : (IEnumerable<IJacquardColorSequenceItemViewModel>)secondColorSequence;
+            return sequenceNumber == JacquardColorSequenceNumber.First ? firstColorSequence : secondColorSequence;
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace Lanvemex.Components.ViewModelFactory
             this.patternElementsDataPresenter.PatternElementsCollectionChanged -= this.OnPatternElementsCollectionChanged;
             // Each item unsubscribes from its element's metadata before the list is cleared, so no
             // handler stays attached to element data.
-            this.InternalItems.ForEach(d => ((ICleanup)d).Cleanup());
+            this.InternalItems.ForEach(d => d.Cleanup());
             Factory.ClearSyncToUiThread(this.InternalItems);
         }
         
@@ -69,7 +69,7 @@ namespace Lanvemex.Components.ViewModelFactory
                         // The item is taken out of the list first and cleaned up after; Cleanup
                         // sets its element to null.
                         Factory.RemoveSyncToUiThread(this.InternalItems, toRemove);
-                        ((ICleanup)toRemove).Cleanup();
+                        toRemove.Cleanup();
                     }
                     break;
             }

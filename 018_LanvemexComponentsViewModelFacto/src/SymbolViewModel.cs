@@ -39,7 +39,7 @@ namespace Lanvemex.Components.ViewModelFactory {
           SymbolId newSymbol = symbolItemViewModel.Value;
           // The counterpart value is the source value plus 800, for example 1000 becomes 1800 and
           // 1499 becomes 2299.
-          newSymbol = (SymbolId)(newSymbol + 800);
+          newSymbol = newSymbol + 800;
           // The enum name is passed as the translation key for the new symbol.
           this.automaticAuxSymbols.Add(new SymbolItemViewModel(this, newSymbol, newSymbol.ToString()));
         }

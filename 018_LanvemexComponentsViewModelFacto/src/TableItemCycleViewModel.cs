@@ -160,7 +160,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 // Cast to int? so null equals null and null differs from any index; a write
                 // happens only on a real change.
-                if (!((int?)RSIndex == (int?)value))
+                if (!(RSIndex == value))
                 {
                     TransactionManagerHelper.UseTransaction(TransactionId.TableItemRefNodeCyclePropertiesViewModelProcessor, () => DataItem.RSIndex = value);
                 }

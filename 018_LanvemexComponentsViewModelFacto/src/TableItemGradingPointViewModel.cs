@@ -325,7 +325,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         public string ReferenceMeasureToString()
         {
-            return (int)this.Sp == 0 ? "0" : "0." + new string('0', (int)this.Sp);
+            return this.Sp == 0 ? "0" : "0." + new string('0', (int)this.Sp);
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace Lanvemex.Components.ViewModelFactory {
       get {
         ushort? value = this.NodeItem.Speed;
         // Stored in hundredths as ushort, for example 1234 is shown as 12.34; null stays null.
-        return value == null ? (double?)null : value.GetValueOrDefault() / 100d;
+        return value == null ? null : value.GetValueOrDefault() / 100d;
       }
 
       set {

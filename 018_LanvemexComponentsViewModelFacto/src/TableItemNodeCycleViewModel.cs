@@ -29,7 +29,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 // Cast to int? so two nulls compare equal and a null against a value differs; an
                 // unchanged value opens no transaction.
-                if (!((int?)Value == (int?)value))
+                if (!(Value == value))
                 {
                     TransactionManagerHelper.UseTransaction(TransactionId.TableItemRefNodeCyclePropertiesViewModelProcessor, () => NodeItem.Value = value);
                 }

@@ -44,7 +44,7 @@ namespace Lanvemex.Components.ViewModelFactory
             get
             {
                 short? result = NodeItem.Value;
-                return result.HasValue ? result.Value / 10d : (double?)null;
+                return result.HasValue ? result.Value / 10d : null;
             }
             set
             {

@@ -101,7 +101,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 columnName = Convert.ToChar(65 + modulo).ToString() + columnName;
                 // For 27: (27 - 0) / 26 = 1, so one more round adds a leading "A", giving "AA"...
                 // 28 gives "AB".
-                dividend = (int)((dividend - modulo) / alphabetSize);
+                dividend = (dividend - modulo) / alphabetSize;
             }
 
             return columnName;

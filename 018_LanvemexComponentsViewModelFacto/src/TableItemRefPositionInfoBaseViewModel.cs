@@ -169,7 +169,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             get
             {
-                return (TDataTableItem) base.DataItem;
+                return base.DataItem;
             }
             set
             {

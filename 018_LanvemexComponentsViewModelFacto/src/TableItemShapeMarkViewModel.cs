@@ -445,7 +445,7 @@ namespace Lanvemex.Components.ViewModelFactory
 			// The cast to object forces the reference or override Equals of this instance, so the
 			// interface type of the items plays no part in the match. An empty selection deselects
 			// this mark.
-			IsSelected = e.Argument.Any(d => ((object)d).Equals(this));
+			IsSelected = e.Argument.Any(d => d.Equals(this));
 		}
 
 		private void OnTableItemChanged(object sender, EventArgs<TableItemRefShapeMarkProperties> eventArgs)

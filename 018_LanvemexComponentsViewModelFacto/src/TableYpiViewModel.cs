@@ -63,7 +63,7 @@ namespace Lanvemex.Components.ViewModelFactory
 		{
 			// The item's notice is sent on with the item attached, so table listeners can tell
 			// which entry changed.
-			this.itemChangedUiWeakEvent.FireEvent(this, new EventArgs<ITableItemYpiViewModel, TableItemRefYpiProperties>((ITableItemYpiViewModel)tableItemYpiViewModel, e.Argument));
+			this.itemChangedUiWeakEvent.FireEvent(this, new EventArgs<ITableItemYpiViewModel, TableItemRefYpiProperties>(tableItemYpiViewModel, e.Argument));
 		}
 
 		/// <inheritdoc />
