@@ -53,7 +53,7 @@ namespace A
         {
             if (this.IsWriteable)
             {
-                return (IControlDataKwNarrowingSequenceRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
+                return (IControlDataKwNarrowingSequenceRw) this.LanvemexClone();
             }
             return this;
         }

@@ -53,7 +53,7 @@ namespace A
         {
             if (this.IsWriteable)
             {
-                return (IControlDataKwStructureTransferSequenceRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
+                return (IControlDataKwStructureTransferSequenceRw) this.LanvemexClone();
             }
             return this;
         }

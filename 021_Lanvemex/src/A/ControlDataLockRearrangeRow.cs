@@ -42,7 +42,7 @@ namespace A
         {
             if (this.IsWriteable)
             {
-                return (IControlDataLockRearrangeRowRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
+                return (IControlDataLockRearrangeRowRw) this.LanvemexClone();
             }
             return this;
         }

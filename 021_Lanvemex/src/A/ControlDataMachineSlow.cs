@@ -47,7 +47,7 @@ namespace A
         {
             if (this.IsWriteable)
             {
-                return (IControlDataMachineSlowRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
+                return (IControlDataMachineSlowRw) this.LanvemexClone();
             }
             return this;
         }

@@ -51,7 +51,7 @@ namespace A
         {
             if (this.IsWriteable)
             {
-                return (IControlDataMachineStopRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
+                return (IControlDataMachineStopRw) this.LanvemexClone();
             }
             return this;
         }

@@ -70,18 +70,18 @@ namespace A
             {
                 return false;
             }
-            BIsPrintOut = node.Attribute(TableRefMeasurement.JZD.Is.ToString()) != null ? flag : (bool?)null;
+            BIsPrintOut = node.Attribute(TableRefMeasurement.JZD.Is.ToString()) != null ? flag : null;
             if (!TryRead(node, TableRefMeasurement.JZD.H, s => bool.TryParse(s, out flag)))
             {
                 return false;
             }
-            BIsVisible = node.Attribute(TableRefMeasurement.JZD.H.ToString()) != null ? flag : (bool?)null;
+            BIsVisible = node.Attribute(TableRefMeasurement.JZD.H.ToString()) != null ? flag : null;
             double value = 0.0;
             if (!TryRead(node, TableRefMeasurement.JZD.D, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value)))
             {
                 return false;
             }
-            BDefinedMeasurement = node.Attribute(TableRefMeasurement.JZD.D.ToString()) != null ? value : (double?)null;
+            BDefinedMeasurement = node.Attribute(TableRefMeasurement.JZD.D.ToString()) != null ? value : null;
             ushort blended = 0;
             if (!TryRead(node, TableRefMeasurement.JZD.b, s => ushort.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out blended)))
             {
@@ -105,7 +105,7 @@ namespace A
                 {
                     return false;
                 }
-                double? valueTop = node.Attribute(TableRefMeasurement.JZD.Fa.ToString()) != null ? top : (double?)null;
+                double? valueTop = node.Attribute(TableRefMeasurement.JZD.Fa.ToString()) != null ? top : null;
                 sizeCorrections.Add(new SingleShapeCorrection(new KeyValuePair<MeasurementSizeValue<double>, DimensioningCorrection>(
                     new MeasurementSizeValue<double>(sizeId, sizeValue, valueTop), new DimensioningCorrection(correction, correctionOperator))));
             }

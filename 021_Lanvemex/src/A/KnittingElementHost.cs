@@ -160,7 +160,7 @@ namespace A
 						updateThumbnail = this.knittingElement.Generation != Generation.One && this.knittingElement.Generation != Generation.Two;
 					}
 					// The region copy is the element's shadow on the region's state, kept for reuse.
-					pRegionizedKnittingElement = (IRegionizedKnittingElementData)this.knittingElement.CreateShadow(region, true);
+					pRegionizedKnittingElement = this.knittingElement.CreateShadow(region, true);
 					if (updateThumbnail)
 					{
 						pRegionizedKnittingElement.UpdateThumbnail();
@@ -171,8 +171,8 @@ namespace A
 						for (ushort rowIndex = 0; rowIndex < stateData.NrOfRows; rowIndex++)
 						{
 							IRowData rowData = stateData.GetRowByIndex(rowIndex);
-							INeedleDataKeOffsetXRw offsetX = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetWriteable();
-							INeedleDataKeOffsetYRw offsetY = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetWriteable();
+							INeedleDataKeOffsetXRw offsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetWriteable();
+							INeedleDataKeOffsetYRw offsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetWriteable();
 							for (ushort needle = 0; needle < stateData.NrOfNeedles; needle++)
 							{
 								// X offset equals the needle's own index, so each needle records
@@ -181,7 +181,7 @@ namespace A
 								// Offsets are written only when no row already has them. Y takes
 								// the visual row number minus one when the row has one, else the
 								// row index; a visual number of 5 gives offset 4.
-								offsetY.SetAt(needle, (ushort)(rowData.UsedControlData.Contains(ControlDataKind.RowNumberVisual) ? ((ISimpleRowData)rowData).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number - 1 : rowIndex));
+								offsetY.SetAt(needle, (ushort)(rowData.UsedControlData.Contains(ControlDataKind.RowNumberVisual) ? rowData.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number - 1 : rowIndex));
 							}
 							rowData.Set(NeedleDataKind.KeOffsetsX, offsetX);
 							rowData.Set(NeedleDataKind.KeOffsetsY, offsetY);
@@ -268,7 +268,7 @@ namespace A
 						updateThumbnail = this.knittingElement.Generation != Generation.One && this.knittingElement.Generation != Generation.Two;
 					}
 					// The region copy is the element's shadow on the region's state, kept for reuse.
-					pRegionizedKnittingElement = (IRegionizedKnittingElementData)this.knittingElement.CreateShadow(region, true);
+					pRegionizedKnittingElement = this.knittingElement.CreateShadow(region, true);
 					if (updateThumbnail)
 					{
 						pRegionizedKnittingElement.UpdateThumbnail();
@@ -346,7 +346,7 @@ namespace A
 				{
 					foreach (IRowData row in stateData.Rows.Where(r => r.RowIndex >= range.FromRow && r.RowIndex <= range.ToRow))
 					{
-						IControlDataRowNumberVisualRw rowNumber = ((ISimpleRowData)row).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisualStandardRight).GetWriteable();
+						IControlDataRowNumberVisualRw rowNumber = row.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisualStandardRight).GetWriteable();
 						rowNumber.Number = num;
 						row.Set(ControlDataKind.RowNumberVisualStandardRight, rowNumber);
 					}
@@ -366,7 +366,7 @@ namespace A
 				{
 					foreach (IRowData row2 in stateData2.Rows.Where(r => r.RowIndex >= range2.FromRow && r.RowIndex <= range2.ToRow))
 					{
-						IControlDataRowNumberVisualRw rowNumber2 = ((ISimpleRowData)row2).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual1x1L1Left).GetWriteable();
+						IControlDataRowNumberVisualRw rowNumber2 = row2.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual1x1L1Left).GetWriteable();
 						rowNumber2.Number = num2;
 						row2.Set(ControlDataKind.RowNumberVisual1x1L1Left, rowNumber2);
 					}
@@ -386,7 +386,7 @@ namespace A
 				{
 					foreach (IRowData row3 in stateData3.Rows.Where(r => r.RowIndex >= range3.FromRow && r.RowIndex <= range3.ToRow))
 					{
-						IControlDataRowNumberVisualRw rowNumber3 = ((ISimpleRowData)row3).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual1x1L1Right).GetWriteable();
+						IControlDataRowNumberVisualRw rowNumber3 = row3.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual1x1L1Right).GetWriteable();
 						rowNumber3.Number = num3;
 						row3.Set(ControlDataKind.RowNumberVisual1x1L1Right, rowNumber3);
 					}
@@ -403,7 +403,7 @@ namespace A
 		/// </summary>
 		public void Handle(InfoModifiedMessage<IKnittingElementData> message)
 		{
-			if ((object)message.DataObject == knittingElement)
+			if (message.DataObject == knittingElement)
 			{
 				regionIdToRegionizedKnittingElements.RemoveControlDataDependentCacheData();
 				regionIdToRegionizedDesignKnittingElements.RemoveControlDataDependentCacheData();
@@ -418,7 +418,7 @@ namespace A
 		{
 			if (knittingElement != null)
 			{
-				if ((object)message.StateData == ((IRegionizedKnittingElementData)knittingElement).StateData)
+				if (message.StateData == ((IRegionizedKnittingElementData)knittingElement).StateData)
 				{
 					regionIdToRegionizedKnittingElements.RemoveControlDataDependentCacheData();
 					regionIdToRegionizedDesignKnittingElements.RemoveControlDataDependentCacheData();

@@ -344,7 +344,7 @@ namespace A
         {
             if (needleActionFrontRw[rowIndex] == null)
             {
-                needleActionFrontRw[rowIndex] = LET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront));
+                needleActionFrontRw[rowIndex] = LET.J(rows[rowIndex].GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront));
             }
 
             return ZBZ.J(needleActionFrontRw[rowIndex]);
@@ -354,7 +354,7 @@ namespace A
         {
             if (needleActionRearRw[rowIndex] == null)
             {
-                needleActionRearRw[rowIndex] = SET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear));
+                needleActionRearRw[rowIndex] = SET.J(rows[rowIndex].GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear));
             }
 
             return ZBZ.J(needleActionRearRw[rowIndex]);
@@ -380,7 +380,7 @@ namespace A
         {
             if (keKeyRw[rowIndex] == null)
             {
-                keKeyRw[rowIndex] = KET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys));
+                keKeyRw[rowIndex] = KET.J(rows[rowIndex].GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys));
             }
 
             return EBZ.J(keKeyRw[rowIndex]);
@@ -393,7 +393,7 @@ namespace A
         {
             if (keOffsetXRw[rowIndex] == null)
             {
-                keOffsetXRw[rowIndex] = MET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX));
+                keOffsetXRw[rowIndex] = MET.J(rows[rowIndex].GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX));
             }
 
             return FBZ.J(keOffsetXRw[rowIndex]);
@@ -403,7 +403,7 @@ namespace A
         {
             if (keOffsetYRw[rowIndex] == null)
             {
-                keOffsetYRw[rowIndex] = QET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY));
+                keOffsetYRw[rowIndex] = QET.J(rows[rowIndex].GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY));
             }
 
             return FBZ.J(keOffsetYRw[rowIndex]);
@@ -416,7 +416,7 @@ namespace A
         {
             if (colorIndexFrontRw[rowIndex] == null)
             {
-                colorIndexFrontRw[rowIndex] = ZUT.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront));
+                colorIndexFrontRw[rowIndex] = ZUT.J(rows[rowIndex].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront));
             }
 
             return DYX.J(colorIndexFrontRw[rowIndex]);
@@ -426,7 +426,7 @@ namespace A
         {
             if (colorIndexRearRw[rowIndex] == null)
             {
-                colorIndexRearRw[rowIndex] = NUT.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear));
+                colorIndexRearRw[rowIndex] = NUT.J(rows[rowIndex].GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear));
             }
 
             return DYX.J(colorIndexRearRw[rowIndex]);
@@ -499,7 +499,7 @@ namespace A
         {
             if (rasterReferenceKeyRw[rowIndex] == null)
             {
-                rasterReferenceKeyRw[rowIndex] = QBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataRasterReferenceKey>(NeedleDataKind.RasterReferenceKeys));
+                rasterReferenceKeyRw[rowIndex] = QBZ.J(rows[rowIndex].GetOrDefault<INeedleDataRasterReferenceKey>(NeedleDataKind.RasterReferenceKeys));
             }
 
             return DYX.J(rasterReferenceKeyRw[rowIndex]);
@@ -513,7 +513,7 @@ namespace A
         {
             if (stitchLengthIndexFrontRw[rowIndex] == null)
             {
-                stitchLengthIndexFrontRw[rowIndex] = SMT.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront));
+                stitchLengthIndexFrontRw[rowIndex] = SMT.J(rows[rowIndex].GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront));
             }
 
             return DYX.J(stitchLengthIndexFrontRw[rowIndex]);
@@ -523,7 +523,7 @@ namespace A
         {
             if (stitchLengthIndexRearRw[rowIndex] == null)
             {
-                stitchLengthIndexRearRw[rowIndex] = FMT.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear));
+                stitchLengthIndexRearRw[rowIndex] = FMT.J(rows[rowIndex].GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear));
             }
 
             return DYX.J(stitchLengthIndexRearRw[rowIndex]);

@@ -486,7 +486,7 @@ namespace A
                                     }
                                     else
                                     {
-                                        RemoveNode((ITableItemRefNodeStitchLengthSecond)((IDataTaskRef<TableItemRefNodeStitchLengthSecond>)dataTaskRef).NewValue);
+                                        RemoveNode(((IDataTaskRef<TableItemRefNodeStitchLengthSecond>)dataTaskRef).NewValue);
                                     }
                                 }
                                 break;
@@ -499,7 +499,7 @@ namespace A
                                 {
                                     if (processType == ProcessType.Redo)
                                     {
-                                        RemoveNode((ITableItemRefNodeStitchLengthSecond)((IDataTaskRef<TableItemRefNodeStitchLengthSecond>)dataTaskRef).OldValue);
+                                        RemoveNode(((IDataTaskRef<TableItemRefNodeStitchLengthSecond>)dataTaskRef).OldValue);
                                     }
                                     else
                                     {
@@ -945,7 +945,7 @@ namespace A
         private bool _IsMainNode(Key16 key)
         {
             return key.Key >= Key16.Empty.Key &&
-                   key.Key < (((ushort)Key16.Empty.Key) >> 12) + 1;
+                   key.Key < (Key16.Empty.Key >> 12) + 1;
         }
 
         /// <summary>

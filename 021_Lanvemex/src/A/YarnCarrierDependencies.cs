@@ -186,17 +186,17 @@ namespace A
                         // A stepper track number or baseposition of 0 means "not set", so the
                         // carrier's own track number or type byte stands in for it.
                         num = ((item.BackwardStepperYgTrackNo != 0) ? item.BackwardStepperYgTrackNo : item.Track) << num2;
-                        num |= (byte)((item.BackwardStepperBaseposition != 0) ? (byte)item.BackwardStepperBaseposition : (byte) item.YarnCarrierType);
+                        num |= (item.BackwardStepperBaseposition != 0) ? (byte)item.BackwardStepperBaseposition : (byte) item.YarnCarrierType;
                         break;
 
                     case 1:
                         num = ((item.ForwardStepperYgTrackNo != 0) ? item.ForwardStepperYgTrackNo : item.Track) << num2;
-                        num |= (byte)((item.ForwardStepperBaseposition != 0) ? (byte)item.ForwardStepperBaseposition : (byte) item.YarnCarrierType);
+                        num |= (item.ForwardStepperBaseposition != 0) ? (byte)item.ForwardStepperBaseposition : (byte) item.YarnCarrierType;
                         break;
 
                     case 2:
                         num = ((item.TailStepperYgTrackNo != 0) ? item.TailStepperYgTrackNo : item.Track) << num2;
-                        num |= (byte)((item.TailStepperBaseposition != 0) ? (byte)item.TailStepperBaseposition : (byte) item.YarnCarrierType);
+                        num |= (item.TailStepperBaseposition != 0) ? (byte)item.TailStepperBaseposition : (byte) item.YarnCarrierType;
                         break;
                 }
                 if (set.Contains(num))
