@@ -38,7 +38,7 @@ namespace A
             }
             if (a.structureTransferSequence == b.structureTransferSequence)
             {
-                return (a as IControlDataBase).IsEmpty == (b as IControlDataBase).IsEmpty;
+                return a.IsEmpty == b.IsEmpty;
             }
             return false;
         }
@@ -82,7 +82,7 @@ namespace A
                 {
                     // An empty setting writes no attributes, so the node is returned only if it
                     // already carried attributes.
-                    if (!(this as IControlDataBase).IsEmpty)
+                    if (!this.IsEmpty)
                     {
                         base.SaveTemplateAttributes(num, targetNode);
                         targetNode.SetAttributeValue("Pus_KwStructureTransferSequence", this.structureTransferSequence);
@@ -114,7 +114,7 @@ namespace A
                         this.LoadTemplateAttributes(nullable.Value, node);
                         // HC runs first so the empty flag read back from the node decides whether
                         // the value attribute is read at all.
-                        if ((this as IControlDataBase).IsEmpty)
+                        if (this.IsEmpty)
                         {
                             return false;
                         }
@@ -195,7 +195,7 @@ namespace A
         {
             // Every empty instance hashes to 0, which keeps the hash consistent with ==, where
             // empty state takes part.
-            if ((this as IControlDataBase).IsEmpty)
+            if (this.IsEmpty)
             {
                 return 0;
             }

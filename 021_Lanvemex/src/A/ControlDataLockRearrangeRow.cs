@@ -31,7 +31,7 @@ namespace A
             }
             if (a.isLockRearrangeRow == b.isLockRearrangeRow)
             {
-                return (a as IControlDataBase).IsEmpty == (b as IControlDataBase).IsEmpty;
+                return a.IsEmpty == b.IsEmpty;
             }
             return false;
         }
@@ -77,7 +77,7 @@ namespace A
                 if (num == StorageSchemaType.MachineBuild)
                 {
                     base.SaveTemplateAttributes(num, targetNode);
-                    if(!(this as IControlDataBase).IsEmpty)
+                    if(!this.IsEmpty)
                     {
                         targetNode.SetAttribute(YUD.lockrearrangerow, this.isLockRearrangeRow);
                     }
@@ -101,7 +101,7 @@ namespace A
                 {
                     case StorageSchemaType.MachineBuild:
                         this.LoadTemplateAttributes(nullable.Value, node);
-                        if ((this as IControlDataBase).IsEmpty)
+                        if (this.IsEmpty)
                         {
                             return false;
                         }
@@ -192,7 +192,7 @@ namespace A
         /// </summary>
         public override int GetHashCode()
         {
-            if((this as IControlDataBase).IsEmpty)
+            if(this.IsEmpty)
             {
                 return 0;
             }

@@ -32,7 +32,7 @@ namespace A
             }
             if (a.isSlow == b.isSlow)
             {
-                return (a as IControlDataBase).IsEmpty == (b as IControlDataBase).IsEmpty;
+                return a.IsEmpty == b.IsEmpty;
             }
             return false;
         }
@@ -74,7 +74,7 @@ namespace A
             {
                 if (num == StorageSchemaType.MachineBuild)
                 {
-                    if (!(this as IControlDataBase).IsEmpty)
+                    if (!this.IsEmpty)
                     {
                         base.SaveTemplateAttributes(num, targetNode);
                         targetNode.SetAttributeValue("Pus_IsSlow", this.isSlow);
@@ -106,7 +106,7 @@ namespace A
                         // HC runs first so the empty flag read back from the node decides whether
                         // Pus_IsSlow is read at all.
                         this.LoadTemplateAttributes(nullable.Value, node);
-                        if ((this as IControlDataBase).IsEmpty)
+                        if (this.IsEmpty)
                         {
                             return false;
                         }
@@ -191,7 +191,7 @@ namespace A
         /// </summary>
         public override int GetHashCode()
         {
-            if ((this as IControlDataBase).IsEmpty)
+            if (this.IsEmpty)
             {
                 return 0;
             }

@@ -36,7 +36,7 @@ namespace A
             // empty 0 never equals a set 0.
             if (a.mcStopDeziSec == b.mcStopDeziSec)
             {
-                return (a as IControlDataBase).IsEmpty == (b as IControlDataBase).IsEmpty;
+                return a.IsEmpty == b.IsEmpty;
             }
             return false;
         }
@@ -80,7 +80,7 @@ namespace A
                 if (num == StorageSchemaType.MachineBuild)
                 {
                     base.SaveTemplateAttributes(num, targetNode);
-                    if(!(this as IControlDataBase).IsEmpty)
+                    if(!this.IsEmpty)
                     {
                         targetNode.SetAttribute(XUD.mcstopdezisec, this.mcStopDeziSec);
                     }
@@ -104,7 +104,7 @@ namespace A
                 {
                     case StorageSchemaType.MachineBuild:
                         this.LoadTemplateAttributes(nullable.Value, node);
-                        if ((this as IControlDataBase).IsEmpty)
+                        if (this.IsEmpty)
                         {
                             return false;
                         }
@@ -191,7 +191,7 @@ namespace A
         /// </summary>
         public override int GetHashCode()
         {
-            if((this as IControlDataBase).IsEmpty)
+            if(this.IsEmpty)
             {
                 return 0;
             }

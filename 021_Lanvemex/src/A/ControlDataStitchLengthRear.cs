@@ -38,7 +38,7 @@ namespace A
 		/// </summary>
 		public static bool operator ==(ControlDataStitchLengthRear left, ControlDataStitchLengthRear right)
 		{
-			if ((object)left == (object)right)
+			if (left == (object)right)
 			{
 				return true;
 			}

@@ -34,7 +34,7 @@ namespace A
 
 		public static bool operator ==(ControlDataStroke left, ControlDataStroke right)
 		{
-			if ((object)left == (object)right)
+			if (left == (object)right)
 			{
 				return true;
 			}

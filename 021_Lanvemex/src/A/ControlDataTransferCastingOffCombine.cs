@@ -47,7 +47,7 @@ namespace A
         public static bool operator ==(ControlDataTransferCastingOffCombine a,ControlDataTransferCastingOffCombine b)
         {
             // Checking for the same reference first also makes two null operands equal.
-            if(((object)a==((object)b)))
+            if((a==((object)b)))
             {
                 return true;
             }
@@ -236,7 +236,7 @@ namespace A
         {
             // The instruction is cut to a byte before comparing, so enum values above 255 wrap
             // around.
-            return ((int)(((byte)(this._instruction)))==a);
+            return (((byte)(this._instruction))==a);
         }
 
         public override int GetHashCode()
@@ -248,7 +248,7 @@ namespace A
                 return (97);
             }
 
-            return ((int)(((byte)(this._instruction))));
+            return ((byte)(this._instruction));
         }
         #endregion
     }

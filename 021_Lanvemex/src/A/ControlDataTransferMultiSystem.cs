@@ -59,7 +59,7 @@ namespace A
 
         public static bool operator ==(ControlDataTransferMultiSystem a,ControlDataTransferMultiSystem b)
         {
-            if(((object)a==((object)b)))
+            if((a==((object)b)))
             {
                 return true;
             }
@@ -297,7 +297,7 @@ namespace A
                                         {
                                             // Example: "007" is kept as "007", while "0" becomes
                                             // empty.
-                                            _freeDefinedOrderValueLeft=((HtHash>((uint)(0)))?VAttribute.Value:string.Empty);
+                                            _freeDefinedOrderValueLeft=((HtHash>0)?VAttribute.Value:string.Empty);
                                         }
                                         else
                                         {
@@ -312,7 +312,7 @@ namespace A
                                     {
                                         if(uint.TryParse(VAttribute.Value,out VlHash))
                                         {
-                                            _freeDefinedOrderValueRight=((VlHash>((uint)(0)))?VAttribute.Value:string.Empty);
+                                            _freeDefinedOrderValueRight=((VlHash>0)?VAttribute.Value:string.Empty);
                                         }
                                         else
                                         {
@@ -328,7 +328,7 @@ namespace A
                                         // Distances have to fit in a byte (0 to 255). With a null
                                         // provider the current culture is used. On failure the
                                         // field is set to 0.
-                                        if(!byte.TryParse(VAttribute.Value,System.Globalization.NumberStyles.Integer,((System.IFormatProvider)(null)),out _maxDistance))
+                                        if(!byte.TryParse(VAttribute.Value,System.Globalization.NumberStyles.Integer,null,out _maxDistance))
                                         {
                                             FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
@@ -339,7 +339,7 @@ namespace A
                                 case AttributeName.c5:
                                 case AttributeName.distancefromracking:
                                     {
-                                        if(!byte.TryParse(VAttribute.Value,System.Globalization.NumberStyles.Integer,((System.IFormatProvider)(null)),out _distanceFromRacking))
+                                        if(!byte.TryParse(VAttribute.Value,System.Globalization.NumberStyles.Integer,null,out _distanceFromRacking))
                                         {
                                             FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
@@ -413,7 +413,7 @@ namespace A
                                 case AttributeName.c4:
                                 case AttributeName.maxdistance:
                                     {
-                                        if(!byte.TryParse(VAttribute.Value,System.Globalization.NumberStyles.Integer,((System.IFormatProvider)(null)),out _maxDistance))
+                                        if(!byte.TryParse(VAttribute.Value,System.Globalization.NumberStyles.Integer,null,out _maxDistance))
                                         {
                                             FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
@@ -424,7 +424,7 @@ namespace A
                                 case AttributeName.c5:
                                 case AttributeName.distancefromracking:
                                     {
-                                        if(!byte.TryParse(VAttribute.Value,System.Globalization.NumberStyles.Integer,((System.IFormatProvider)(null)),out _distanceFromRacking))
+                                        if(!byte.TryParse(VAttribute.Value,System.Globalization.NumberStyles.Integer,null,out _distanceFromRacking))
                                         {
                                             FileReport.AddError(node.Name.ToString(),VAttribute.Name.ToString(),ErrorType.InvalidValue,false);
                                         }
@@ -487,7 +487,7 @@ namespace A
             // and keeps its current value.
             if(VValues.Length>4)
             {
-                if(!byte.TryParse(VValues[4],NumberStyles.Integer,((System.IFormatProvider)(null)),out _distanceFromRacking))
+                if(!byte.TryParse(VValues[4],NumberStyles.Integer,null,out _distanceFromRacking))
                 {
                     return false;
                 }
@@ -520,7 +520,7 @@ namespace A
 
         public override bool EqualsValue(int a)
         {
-            return ((int)(((byte)(this._instruction)))==a);
+            return (((byte)(this._instruction))==a);
         }
 
         public override int GetHashCode()

@@ -38,7 +38,7 @@ namespace A
 
         public static bool operator ==(ControlDataTransferSeparateKw a,ControlDataTransferSeparateKw b)
         {
-            if(((object)a==((object)b)))
+            if((a==((object)b)))
             {
                 return true;
             }
@@ -219,7 +219,7 @@ namespace A
         public override bool EqualsValue(int a)
         {
             // The instruction is compared as a byte against a boxed int or a raw value.
-            return ((int)(((byte)(this._instruction)))==a);
+            return (((byte)(this._instruction))==a);
         }
 
         public override int GetHashCode()
@@ -231,7 +231,7 @@ namespace A
                 return (49);
             }
 
-            return ((int)(((byte)(this._instruction))));
+            return ((byte)(this._instruction));
         }
         #endregion
     }

@@ -54,7 +54,7 @@ namespace A {
                             case DefaultShapeLineValuesProperties.FadeOutWidth:
                                 // FadeOutWidth is not copied when the shape's value equals
                                 // AXV.ask; the element gets ushort.MaxValue instead.
-                                if ((int)SHX.J(OBT.J(singleShapeViewModel)) != A.AXV.ask) {
+                                if (SHX.J(OBT.J(singleShapeViewModel)) != A.AXV.ask) {
                                     IME.J(elementValues, JLZ.J(defaults));
                                 } else {
                                     IME.J(elementValues, ushort.MaxValue);

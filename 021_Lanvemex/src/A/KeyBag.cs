@@ -394,7 +394,7 @@ namespace A
 
         public override bool EqualsValue(int a)
         {
-            return (int)_value == a;
+            return _value == a;
         }
 
         public override int GetHashCode()
@@ -543,7 +543,7 @@ namespace A
 
         public override bool EqualsValue(int a)
         {
-            return (int)_value == a;
+            return _value == a;
         }
 
         public override int GetHashCode()

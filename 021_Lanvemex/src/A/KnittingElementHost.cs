@@ -30,7 +30,7 @@ namespace A
 			// region copies. Assigning null throws when the handler is attached.
 			set
 			{
-				if ((object)knittingElement != value)
+				if (knittingElement != value)
 				{
 					if (knittingElement != null)
 					{
@@ -197,10 +197,10 @@ namespace A
 					IEnumerable<INeedleDataSymbolId> rowsWithGuides = stateData.Rows
 						.Where(row =>
 						{
-							INeedleDataSymbolId symbols = ((ISimpleRowData)row).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
+							INeedleDataSymbolId symbols = row.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
 							return symbols != null && symbols.Contains(SymbolId.Guide);
 						})
-						.Select(row => ((ISimpleRowData)row).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId));
+						.Select(row => row.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId));
 					foreach (INeedleDataSymbolId item in rowsWithGuides)
 					{
 						for (int i = 0; i < item.Length; i++)

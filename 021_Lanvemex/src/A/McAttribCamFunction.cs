@@ -48,7 +48,7 @@ namespace A
                 Lanvemex.Components.Data.PatternData.State.IControlDataEnums.KnittingSystem knittingSystem = (Lanvemex.Components.Data.PatternData.State.IControlDataEnums.KnittingSystem)((byte)NHO.J(databaseRecord, "SystemNumber"));
                 Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed needleBed = (Lanvemex.Components.Data.PatternData.State.IControlDataEnums.NeedleBed)((byte)NHO.J(databaseRecord, "NeedleBed"));
                 Lanvemex.Components.Data.PatternData.Machine.SysFunction leftDirValidMask = (Lanvemex.Components.Data.PatternData.Machine.SysFunction)NHO.J(databaseRecord, "LeftDirValidMask");
-                Lanvemex.Components.Data.PatternData.Machine.SysFunction rightDirValidMask = (Lanvemex.Components.Data.PatternData.Machine.SysFunction)((int)YCO.J(databaseRecord, "RightDirValidMask"));
+                Lanvemex.Components.Data.PatternData.Machine.SysFunction rightDirValidMask = (Lanvemex.Components.Data.PatternData.Machine.SysFunction)YCO.J(databaseRecord, "RightDirValidMask");
                 int key = CamFunction.GetKey(knittingSystem, needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection.LeftToRight);
                 int key2 = CamFunction.GetKey(knittingSystem, needleBed, Lanvemex.Components.Data.PatternData.State.IControlDataEnums.CarriageDirection.RightToLeft);
                 CamFunction yFD;

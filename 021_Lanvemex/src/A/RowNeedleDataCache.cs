@@ -237,7 +237,7 @@ namespace A
         {
             if (shapeLineKeyLeftRw[rowIndex] == null)
             {
-                shapeLineKeyLeftRw[rowIndex] = YBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeft));
+                shapeLineKeyLeftRw[rowIndex] = YBZ.J(rows[rowIndex].GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeft));
             }
 
             return DYX.J(shapeLineKeyLeftRw[rowIndex]);
@@ -251,7 +251,7 @@ namespace A
         {
             if (shapeLineKeyLeftRw[rowIndex] == null)
             {
-                shapeLineKeyLeftRw[rowIndex] = YBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeft));
+                shapeLineKeyLeftRw[rowIndex] = YBZ.J(rows[rowIndex].GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeft));
             }
 
             var Keys = DYX.J(shapeLineKeyLeftRw[rowIndex]);
@@ -266,7 +266,7 @@ namespace A
         {
             if (shapeLineKeyRightRw[rowIndex] == null)
             {
-                shapeLineKeyRightRw[rowIndex] = RBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRight));
+                shapeLineKeyRightRw[rowIndex] = RBZ.J(rows[rowIndex].GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRight));
             }
 
             return DYX.J(shapeLineKeyRightRw[rowIndex]);
@@ -276,7 +276,7 @@ namespace A
         {
             if (shapeLineKeyRightRw[rowIndex] == null)
             {
-                shapeLineKeyRightRw[rowIndex] = RBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRight));
+                shapeLineKeyRightRw[rowIndex] = RBZ.J(rows[rowIndex].GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRight));
             }
 
             var Keys = DYX.J(shapeLineKeyRightRw[rowIndex]);
@@ -292,7 +292,7 @@ namespace A
         {
             if (shapeLineKeyTopRw[rowIndex] == null)
             {
-                shapeLineKeyTopRw[rowIndex] = TBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataShapeLineKeyTop>(NeedleDataKind.ShapeLineKeyTop));
+                shapeLineKeyTopRw[rowIndex] = TBZ.J(rows[rowIndex].GetOrDefault<INeedleDataShapeLineKeyTop>(NeedleDataKind.ShapeLineKeyTop));
             }
 
             return DYX.J(shapeLineKeyTopRw[rowIndex]);
@@ -305,7 +305,7 @@ namespace A
         {
             if (shapeLineKeyBottomRw[rowIndex] == null)
             {
-                shapeLineKeyBottomRw[rowIndex] = XBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataShapeLineKeyBottom>(NeedleDataKind.ShapeLineKeyBottom));
+                shapeLineKeyBottomRw[rowIndex] = XBZ.J(rows[rowIndex].GetOrDefault<INeedleDataShapeLineKeyBottom>(NeedleDataKind.ShapeLineKeyBottom));
             }
 
             return DYX.J(shapeLineKeyBottomRw[rowIndex]);
@@ -315,7 +315,7 @@ namespace A
         {
             if (shapeLineKeyBottomRw[rowIndex] == null)
             {
-                shapeLineKeyBottomRw[rowIndex] = XBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataShapeLineKeyBottom>(NeedleDataKind.ShapeLineKeyBottom));
+                shapeLineKeyBottomRw[rowIndex] = XBZ.J(rows[rowIndex].GetOrDefault<INeedleDataShapeLineKeyBottom>(NeedleDataKind.ShapeLineKeyBottom));
             }
 
             var Keys = DYX.J(shapeLineKeyBottomRw[rowIndex]);
@@ -330,7 +330,7 @@ namespace A
         {
             if (symbolIdRw[rowIndex] == null)
             {
-                symbolIdRw[rowIndex] = GET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId));
+                symbolIdRw[rowIndex] = GET.J(rows[rowIndex].GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId));
             }
 
             return NBZ.J(symbolIdRw[rowIndex]);
@@ -452,7 +452,7 @@ namespace A
         {
             if (shapeFlagsRw[rowIndex] == null)
             {
-                shapeFlagsRw[rowIndex] = XMZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataShapeFlags>(NeedleDataKind.ShapeFlags));
+                shapeFlagsRw[rowIndex] = XMZ.J(rows[rowIndex].GetOrDefault<INeedleDataShapeFlags>(NeedleDataKind.ShapeFlags));
             }
 
             return SBZ.J(shapeFlagsRw[rowIndex]);
@@ -466,7 +466,7 @@ namespace A
         {
             if (formModuleKeyRw[rowIndex] == null)
             {
-                formModuleKeyRw[rowIndex] = OGX.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey));
+                formModuleKeyRw[rowIndex] = OGX.J(rows[rowIndex].GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey));
             }
 
             return EBZ.J(formModuleKeyRw[rowIndex]);
@@ -476,7 +476,7 @@ namespace A
         {
             if (shapeFlagsL1Rw[rowIndex] == null)
             {
-                shapeFlagsL1Rw[rowIndex] = LBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataShapeFlagsL1>(NeedleDataKind.ShapeFlagsL1));
+                shapeFlagsL1Rw[rowIndex] = LBZ.J(rows[rowIndex].GetOrDefault<INeedleDataShapeFlagsL1>(NeedleDataKind.ShapeFlagsL1));
             }
 
             return SBZ.J(shapeFlagsL1Rw[rowIndex]);
@@ -486,7 +486,7 @@ namespace A
         {
             if (formModuleKeyL1Rw[rowIndex] == null)
             {
-                formModuleKeyL1Rw[rowIndex] = IBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataFormModuleKeyL1>(NeedleDataKind.FormModuleKeyL1));
+                formModuleKeyL1Rw[rowIndex] = IBZ.J(rows[rowIndex].GetOrDefault<INeedleDataFormModuleKeyL1>(NeedleDataKind.FormModuleKeyL1));
             }
 
             return EBZ.J(formModuleKeyL1Rw[rowIndex]);
@@ -548,7 +548,7 @@ namespace A
         {
             if (stitchLengthSecondFrontRw[rowIndex] == null)
             {
-                stitchLengthSecondFrontRw[rowIndex] = KBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataStitchLengthSecondFront>(NeedleDataKind.StitchLengthSecondFront));
+                stitchLengthSecondFrontRw[rowIndex] = KBZ.J(rows[rowIndex].GetOrDefault<INeedleDataStitchLengthSecondFront>(NeedleDataKind.StitchLengthSecondFront));
             }
 
             return MBZ.J(stitchLengthSecondFrontRw[rowIndex]);
@@ -558,7 +558,7 @@ namespace A
         {
             if (stitchLengthSecondRearRw[rowIndex] == null)
             {
-                stitchLengthSecondRearRw[rowIndex] = GBZ.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataStitchLengthSecondRear>(NeedleDataKind.StitchLengthSecondRear));
+                stitchLengthSecondRearRw[rowIndex] = GBZ.J(rows[rowIndex].GetOrDefault<INeedleDataStitchLengthSecondRear>(NeedleDataKind.StitchLengthSecondRear));
             }
 
             return MBZ.J(stitchLengthSecondRearRw[rowIndex]);
@@ -571,7 +571,7 @@ namespace A
         {
             if (jacquardKeyRw[rowIndex] == null)
             {
-                jacquardKeyRw[rowIndex] = IET.J(((ISimpleRowData)rows[rowIndex]).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey));
+                jacquardKeyRw[rowIndex] = IET.J(rows[rowIndex].GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey));
             }
 
             return EBZ.J(jacquardKeyRw[rowIndex]);

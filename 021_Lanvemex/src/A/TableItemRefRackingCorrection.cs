@@ -39,11 +39,11 @@ namespace A
 			nodesCollectionChanged = new WeakEvent();
 			regionNodes = new Dictionary<Lanvemex.Components.Data.Key16, TableItemRefNodeRackingCorrection>();
 			TableItemRefNodeRackingCorrection node = new TableItemRefNodeRackingCorrection(this, RPT.J());
-			EYK.J(node, (sbyte)68);
-			ZYK.J(node, (sbyte)100);
-			NYK.J(node, (sbyte)100);
-			XYK.J(node, (sbyte)100);
-			TYK.J(node, (sbyte)100);
+			EYK.J(node, 68);
+			ZYK.J(node, 100);
+			NYK.J(node, 100);
+			XYK.J(node, 100);
+			TYK.J(node, 100);
 			RYK.J(node, DirectionType.Front);
 			YYK.J(node, DirectionType.Front);
 			JYK.J(node, DirectionType.Front);
@@ -980,25 +980,25 @@ namespace A
 		/// </summary>
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int num = ZZQ.J(schema, (Enum)UOV.TableItemRefRackingCorrection);
+			int num = ZZQ.J(schema, UOV.TableItemRefRackingCorrection);
 			if (num == 0)
 			{
 				return null;
 			}
 			if (num != 1)
 			{
-				throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), "Storage version is not supported.", (object)num));
+				throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), "Storage version is not supported.", num));
 			}
-			EIA.J(targetNode, StorageName.v, (object)num);
+			EIA.J(targetNode, StorageName.v, num);
 			// A zero item type is left out, which works because LoadCurrent leaves the field at
 			// its default when t0 is missing.
 			if (itemType != 0)
 			{
-				EIA.J(targetNode, StorageName.t0, (object)itemType);
+				EIA.J(targetNode, StorageName.t0, itemType);
 			}
 			if (WHN.J(ref vciIndex))
 			{
-				EIA.J(targetNode, StorageName.t1, (object)vciIndex);
+				EIA.J(targetNode, StorageName.t1, vciIndex);
 			}
 			// The main node is always written as n0, then one n1 per region node, then the base
 			// data as pb; LoadCurrent reads them back by name, so the order is not what decides

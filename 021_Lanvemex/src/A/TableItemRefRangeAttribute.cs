@@ -30,7 +30,7 @@ namespace A
         private Key16 knittingRangeTypeKey;
         private int zIndex;
         private ushort firstSpecificRow = 1;
-        private ushort lastSpecificRow = (ushort) 0xffff;
+        private ushort lastSpecificRow = 0xffff;
 
         public TableItemRefRangeAttribute(TableRefCollectionBase a) : base(a)
         {

@@ -614,7 +614,7 @@ namespace A
             // keeps the field's existing value.
             if (this.itemType != default(TableItemStitchLengthType))
             {
-                targetNode.Add(new XAttribute(XmlNames.t0.ToString(), (object)this.itemType));
+                targetNode.Add(new XAttribute(XmlNames.t0.ToString(), this.itemType));
             }
             if (this.npIndex.HasValue)
             {
@@ -988,7 +988,7 @@ namespace A
         private void SplitKey(Key16 key, out ushort index, out ushort range)
         {
             range = 49;
-            index = (ushort)key.Key;
+            index = key.Key;
             if (key.Key > 615)
             {
                 throw new ArgumentOutOfRangeException("npMmDataPairIndex", "NP or MM range error.");

@@ -20,7 +20,7 @@ namespace A
 				{
 					return;
 				}
-				ISimpleRowData rowData = (ISimpleRowData)row;
+				ISimpleRowData rowData = row;
 				foreach (ControlDataKind kind in kinds)
 				{
 					switch (kind)
@@ -373,7 +373,7 @@ namespace A
 			/// </summary>
 			internal void J(IRowData row)
 			{
-				ISimpleRowData rowData = (ISimpleRowData)row;
+				ISimpleRowData rowData = row;
 				IEnumerable<Key16> source = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).Occurrences.Union(rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).Occurrences);
 				foreach (Key16 current in source.Where(cc.fdr.YH))
 				{

@@ -195,7 +195,7 @@ namespace A
         {
             // No readable version means the node cannot be read at all, so the load fails before
             // any field changes.
-            int? version = EIA.J(node, (Enum)null);
+            int? version = EIA.J(node, null);
             if (!version.HasValue)
                 return false;
             if (version.Value == 1)
