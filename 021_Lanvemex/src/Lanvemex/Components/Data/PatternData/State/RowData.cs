@@ -199,8 +199,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
                 if (m_owner.PendingChanges != null)
                 {
-                    StateDataChangedMessage x = m_owner.PendingChanges;
-                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataChanged;
+                    m_owner.PendingChanges.Kind |= StateDataChangedMessage.ChangeKind.ControlDataChanged;
                     m_owner.PendingChanges.ChangedControlData.Add(kind);
                     m_owner.PendingChanges.ChangedRows.Add(RowIndex);
                 }
@@ -390,8 +389,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
                 if (m_owner.PendingChanges != null)
                 {
-                    StateDataChangedMessage x = m_owner.PendingChanges;
-                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelectionChanged;
+                    m_owner.PendingChanges.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelectionChanged;
                     m_owner.PendingChanges.ChangedRows.Add(RowIndex);
                 }
             }
@@ -423,8 +421,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
                 if (m_owner.PendingChanges != null)
                 {
-                    StateDataChangedMessage x = m_owner.PendingChanges;
-                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelectionChanged;
+                    m_owner.PendingChanges.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelectionChanged;
                     m_owner.PendingChanges.ChangedRows.Add(RowIndex);
                 }
             }
@@ -1340,8 +1337,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 {
                     lock (stateChanged)
                     {
-                        StateDataChangedMessage message = m_owner.PendingChanges;
-                        message.Kind |= StateDataChangedMessage.ChangeKind.NeedleDataChanged;
+                        m_owner.PendingChanges.Kind |= StateDataChangedMessage.ChangeKind.NeedleDataChanged;
                         m_owner.PendingChanges.ChangedNeedleData.Add(needleDataKind);
                         m_owner.PendingChanges.ChangedRows.Add(RowNumber - 1);
                     }

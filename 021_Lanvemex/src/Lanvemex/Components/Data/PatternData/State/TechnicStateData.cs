@@ -277,12 +277,10 @@ namespace Lanvemex.Components.Data.PatternData.State
             data.SwapWith(obj3);
             if (this.PendingChanges != null)
             {
-                StateDataChangedMessage messageObj = this.PendingChanges;
                 // A swap counts both as a geometry change and as a change to completeness, so both
                 // kinds are added to the pending message.
-                messageObj.Kind |= StateDataChangedMessage.ChangeKind.GeometryRelevantChange;
-                StateDataChangedMessage message2 = this.PendingChanges;
-                message2.Kind |= StateDataChangedMessage.ChangeKind.IncompleteRowsOrTablesRemoved;
+                this.PendingChanges.Kind |= StateDataChangedMessage.ChangeKind.GeometryRelevantChange;
+                this.PendingChanges.Kind |= StateDataChangedMessage.ChangeKind.IncompleteRowsOrTablesRemoved;
                 bool mustUpdClearingStitchsCount = this.PendingChanges.ChangedRows.Contains(firstRowIndex);
                 bool flag = this.PendingChanges.ChangedRows.Contains(secondRowIndex);
                 ((((ControlDataKind[]) Enum.GetValues(typeof(ControlDataKind))).Where<ControlDataKind>(delegate (ControlDataKind m) {
