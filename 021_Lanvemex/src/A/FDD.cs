@@ -38,8 +38,7 @@ internal sealed class SizeSpecificControlDimensioningData : ISizeSpecificControl
             {
                 UndoMechanismForValueType(shapeSizeId, value, Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.ShapeSizeId);
                 shapeSizeId = value;
-                TableRefCollectionBase parent2 = parent;
-                parent2?.SetModified();
+                parent?.SetModified();
                 OnPropertyChanged(Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.ShapeSizeId);
             }
         }
@@ -55,8 +54,7 @@ internal sealed class SizeSpecificControlDimensioningData : ISizeSpecificControl
             {
                 UndoMechanismForValueType(lengthInStitches, value, Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.LengthInStitches);
                 lengthInStitches = value;
-                TableRefCollectionBase parent2 = parent;
-                parent2?.SetModified();
+                parent?.SetModified();
                 OnPropertyChanged(Lanvemex.Components.Data.PatternData.Tables.SizeSpecificControlDimensioningDataProperties.LengthInStitches);
             }
         }

@@ -89,8 +89,7 @@ namespace Lanvemex.Components.Data
                 case TableKind.TakeDownMain:
                     IControlDataTakeDownMainRw dataFront5 = (IControlDataTakeDownMainRw)instanceControlData;
                     dataFront5.TakeDownMainInstruction = IControlDataEnums.TakeDownMain.Tubular;
-                    Key16 key2 = tableItem.Key;
-                    dataFront5.Value = key2.Key;
+                    dataFront5.Value = tableItem.Key.Key;
                     return instanceControlData;
 
                 case TableKind.Yci:
@@ -200,8 +199,7 @@ namespace Lanvemex.Components.Data
                 case TableKind.TakeDownMain:
                     IControlDataTakeDownMainRw dataFront5 = (IControlDataTakeDownMainRw)instanceControlData;
                     dataFront5.TakeDownMainInstruction = IControlDataEnums.TakeDownMain.Rim;
-                    Key16 key2 = tableItem.Key;
-                    dataFront5.Value = key2.Key;
+                    dataFront5.Value = tableItem.Key.Key;
                     return instanceControlData;
 
                 case TableKind.Yci:
