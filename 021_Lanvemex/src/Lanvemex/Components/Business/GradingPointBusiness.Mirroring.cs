@@ -353,8 +353,7 @@ namespace Lanvemex.Components.Business
                     }
                     else
                     {
-                        var dependencyLineViewModel = this.asi.SingleShapeBusiness.GetMirroredOverOriginShapeLine(connection);
-                        var additionalLine = dependencyLineViewModel;
+                        var additionalLine = this.asi.SingleShapeBusiness.GetMirroredOverOriginShapeLine(connection);
 
                         var align = Key16.Invalid;
                         if (additionalLine != null)
