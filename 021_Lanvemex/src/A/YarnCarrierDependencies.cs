@@ -339,8 +339,7 @@ namespace A
             // The invalid keys are copied into an array before the loop, because moving a carrier
             // modifies the table that is being queried.
             Key16[] invalidKeys = tableYc.Where(t => t.IsUsed && !t.IsValidForCurrentMachine).Select(t => t.Key).ToArray();
-            ITableDataPresenter tableData = tableYc.Presenter;
-            ITableDataPresenter parentTable = tableData;
+            ITableDataPresenter parentTable = tableYc.Presenter;
             Dictionary<Key16, SintralFunctionParser> sintralFunctionCalls = new Dictionary<Key16, SintralFunctionParser>();
             ITableRefGlobalSintralFunctionCall functionCallTable = parentTable.Tables.TableOfRef<ITableRefGlobalSintralFunctionCall>(TableKind.GlobalSintralFunctionCall);
             if (functionCallTable != null)
