@@ -421,7 +421,7 @@ namespace A
         private bool IsDoNotMoveByDefault(IMachineData machineData, long leftClampCount, long rightClampCount, ITableItemYc ycItem)
         {
             bool flag = machineData.YcTypes.UserDefinedYgType.IsHeadOrTailStripeOnYg();
-            if (flag && ((ycItem.YarnCarrierType == (YcType) 5) || (ycItem.YarnCarrierType == (YcType) 6)))
+            if (flag && ((ycItem.YarnCarrierType == YcType.PlatingDoubleEylet) || (ycItem.YarnCarrierType == YcType.UPlusMinus)))
             {
                 return false;
             }
