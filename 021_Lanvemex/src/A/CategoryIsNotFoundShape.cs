@@ -5,8 +5,8 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A message of the shape rasterizer's action shape piece (EVV's Unfold): no section has the
-	/// shape key. The text is this tree's own.
+	/// A message of the shape rasterizer's action shape piece (RasterizeShapeElement's Unfold): no section has the
+	/// shape key.
 	/// </summary>
 	internal sealed class CategoryIsNotFoundShape : EvidenceMessage
 	{

@@ -1,8 +1,8 @@
 namespace A
 {
 	/// <summary>
-	/// The shape rasterizer's limits and corrections of an element's cut edge offset (A.EVV). The
-	/// values are this tree's own plain ones: the half centre line at the right half's usual origin,
+	/// The shape rasterizer's limits and corrections of an element's cut edge offset (RasterizeShapeElement.CutEdgeAndFill). The
+	/// values are plain ones: the half centre line at the right half's usual origin,
 	/// corrections of one stitch, limits that a line's distance or width in stitches rarely reaches.
 	/// </summary>
 	internal static class Constant

@@ -4,8 +4,8 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A row that no narrowing step of the shape reaches (EVV.2's fallback reports each remaining row, its
-	/// number, XEZ). The text is this tree's own.
+	/// A row that no narrowing step of the shape reaches (RasterizeShapeElement.Steppings's fallback reports each remaining row, its
+	/// number, XEZ).
 	/// </summary>
 	internal sealed class DMJ : EvidenceMessage
 	{

@@ -4,8 +4,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RBJ.J(table) is table.Items. PXV.cs rescales each
-	/// ITableItemStitchDensityViewModel of it, Lanvemex.Vision006747.cs takes the first that
+	/// Call proxy of the obfuscator: RBJ.J(table) is table.Items. GradingPropertiesBusiness.cs rescales each
+	/// ITableItemStitchDensityViewModel of it, SingleShapeBusiness.KnittingRangePass.cs takes the first that
 	/// matches.
 	/// </summary>
 	internal static class RBJ

@@ -1,9 +1,8 @@
 namespace A
 {
 	/// <summary>
-	/// The default end line of a shape element's right side (A.EVV's AdjustRightLine: its offset from
-	/// the side's origin and its width). The values are this tree's own (the five stitches the
-	/// adjustment moves by).
+	/// The default end line of a shape element's right side (RasterizeShapeElement.CutEdgeAndFill's AdjustRightLine: its offset from
+	/// the side's origin and its width): the five stitches the adjustment moves by.
 	/// </summary>
 	internal static class ShapeElementDefault
 	{

@@ -205,7 +205,7 @@ namespace Lanvemex.Vision
             // The source is inserted at the target's old index after it has been removed from the
             // list. Moving downward therefore places it after the target, and moving upward places
             // it before the target.
-            tableItems.Insert((int)target.Index, source);
+            tableItems.Insert(target.Index, source);
             var counter = (ushort)0;
             while (counter < tableItems.Count)
             {
@@ -286,7 +286,7 @@ namespace Lanvemex.Vision
         /// </summary>
         public void RecalculateBodyItem(IKnittingRangePlacementDataViewModel knittingRangePlacementDataViewModel, bool withUpdate)
         {
-            ((A.FXV)this.asm.KnittingRangePlacementBusiness).UpdateKnittingRangePlacementSize(knittingRangePlacementDataViewModel, withUpdate);
+            ((A.KnittingRangePlacementBusiness)this.asm.KnittingRangePlacementBusiness).UpdateKnittingRangePlacementSize(knittingRangePlacementDataViewModel, withUpdate);
         }
 
         #region Sub item calculation and helper methods
@@ -401,7 +401,7 @@ namespace Lanvemex.Vision
                     // Ignore is set for each placement update and reset to None after it, so the
                     // knitting range placement is not processed again during its own update.
                     this.asm.IgnoreMode = Ignore.KnittingRangePlacement;
-                    ((A.FXV)this.asm.KnittingRangePlacementBusiness).UpdateKnittingRangePlacementSize(placementData, true);
+                    ((A.KnittingRangePlacementBusiness)this.asm.KnittingRangePlacementBusiness).UpdateKnittingRangePlacementSize(placementData, true);
                     this.asm.IgnoreMode = Ignore.None;
                 }
 

@@ -12,13 +12,13 @@ namespace Lanvemex.Components.Business
     {
 
         /// <summary>
-        /// Constructor defaults. Properties not set here keep the BRASAREL defaults: 0 for numbers,
+        /// Constructor defaults. Properties not set here keep the CLR defaults: 0 for numbers,
         /// false for flags, null for PredefinedStepsBasePoints.
         /// </summary>
         public LineObjectCurveParameter ()
         {
             // first value in dropdown list
-            this.HeightCalculationKind = ( HeightCalculationKind ) 0;
+            this.HeightCalculationKind = 0;
             // HeightFactor and HeightOffset are bytes, so each holds 0 to 255 only.
             this.HeightFactor = 0;
             this.CountStepsFairIsle = 0;

@@ -16,11 +16,11 @@ namespace Lanvemex.Components.Business
             ShapeMarkBusiness = new Lanvemex.Vision.Business.Shape.ShapeMarkBusiness(this);
             StitchDensityBusiness = new Lanvemex.Vision.Business.StitchDensity.StitchDensityBusiness(this);
             MeasurementBusiness = new Lanvemex.Vision.Business.MeasurementBusiness(this);
-            KnittingRangePlacementBusiness = new A.FXV(this);
+            KnittingRangePlacementBusiness = new A.KnittingRangePlacementBusiness(this);
             KnittingRangeBusiness = new Lanvemex.Vision.KnittingRangeBusiness(this);
             YarnManager = new YarnManager();
             ControlDimensioningBusiness = new ControlDimensioningBusiness(this);
-            GradingPropertiesBusiness = new A.PXV(this);
+            GradingPropertiesBusiness = new A.GradingPropertiesBusiness(this);
             SteppingInfoBusiness = new SteppingInfoBusiness();
             GradingPointGroupingBusiness = new global::ViewModelFactory.Business.GradingPointGroupingBusiness(this);
             GradingPointBusiness = new GradingPointBusiness(this);
@@ -46,10 +46,10 @@ namespace Lanvemex.Components.Business
         public IShapeMarkBusiness ShapeMarkBusiness { get; }
 
         /// <summary>
-        /// Gets the single shape business (A's CFV), made on first use: its fields are keyed by
+        /// Gets the single shape business (A's SingleShapeBusiness), made on first use: its fields are keyed by
         /// Key16, so making it with the hub would stop the hub where Key16 doesn't load.
         /// </summary>
-        public ISingleShapeBusiness SingleShapeBusiness => singleShapeBusiness ?? (singleShapeBusiness = new A.CFV(this));
+        public ISingleShapeBusiness SingleShapeBusiness => singleShapeBusiness ?? (singleShapeBusiness = new A.SingleShapeBusiness(this));
 
         private ISingleShapeBusiness singleShapeBusiness;
 

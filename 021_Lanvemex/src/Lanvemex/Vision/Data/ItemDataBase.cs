@@ -250,7 +250,7 @@ namespace Lanvemex.Vision.Data
             get
             {
                 // Kinds without a packed key report sub index 0.
-                ushort index = (ushort)0;
+                ushort index = 0;
                 ushort num;
                 switch (Kind)
                 {
@@ -323,7 +323,7 @@ namespace Lanvemex.Vision.Data
             {
                 // True whenever the key's main part is non-zero; for the default kind that is any
                 // non-zero key.
-                if (MainIndex > (ushort)0)
+                if (MainIndex > 0)
                     return true;
                 return false;
             }
@@ -679,14 +679,14 @@ namespace Lanvemex.Vision.Data
         protected const int GroupIterator = 1;
 
         /// <summary>
-        /// The most changes one item's change set holds (the tree sets no limit).
+        /// The most changes one item's change set holds (no limit).
         /// </summary>
         protected const int MaxChangeSetCount = int.MaxValue;
 
         /// <summary>
         /// The change set of this item against the copy given (the base properties that changed),
         /// null where nothing changed; items with properties of their own override it (A's
-        /// RegionData). Nothing of the tree asks for it yet.
+        /// RegionData). Nothing asks for it.
         /// </summary>
         internal virtual ChangeSetTableItem HP(ItemDataBase otherItem)
         {

@@ -31,7 +31,7 @@ using ShapeDataModel = Lanvemex.Components.Data.PatternData.Shape.ShapeData;
 using DesignStateModel = Lanvemex.Components.Data.PatternData.State.RegionsMainData;
 using PatternMetaDataModel = A.PatternMetaData;
 using ConfigurationDataModel = Lanvemex.Vision.Infrastructure.Data.ConfigurationDataAdapter;
-using KnittingElementHost = A.QHD;
+using KnittingElementHost = A.KnittingElementHost;
 using PatternElementData = Lanvemex.Vision.Data.PatternData.PatternElement;
 using KnittingElementData = Lanvemex.Vision.KnittingElementData;
 
@@ -495,14 +495,14 @@ namespace Lanvemex.Vision.PatternModel
                     Task task = Task.Factory.StartNew(() =>
                     {
                         Thread.Sleep(100);
-                        DispatcherHelper.UIDispatcher.BeginInvoke(new Action(((IRegionizedKnittingElementData)element).UpdateThumbnail), Array.Empty<object>());
+                        DispatcherHelper.UIDispatcher.BeginInvoke(new Action(element.UpdateThumbnail), Array.Empty<object>());
                     });
                 }
                 else
                 {
                     // On the UI thread, only Form and Shape elements refresh their preview here.
                     if (((KnittingElementData)element).KnittingElementType == KnittingElementTypes.Form || ((KnittingElementData)element).KnittingElementType == KnittingElementTypes.Shape)
-                        ((IRegionizedKnittingElementData)element).UpdateThumbnail();
+                        element.UpdateThumbnail();
                 }
                 SetModified();
                 if (EventAggregator.HasHandlers)

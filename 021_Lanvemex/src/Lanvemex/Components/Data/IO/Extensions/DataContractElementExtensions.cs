@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Data.IO.Extensions
 {
     /// <summary>
     /// The stored-value helpers that the narrowing and stepping preset parts (A/NarrowingRef.cs,
-    /// A/SteppingPresetRef.cs) call in the form of another build: each hands on to the XML and schema
+    /// A/SteppingPresetRef.cs) call in this form: each hands on to the XML and schema
     /// members of the same meaning.
     /// </summary>
     internal static class DataContractElementExtensions
@@ -47,7 +47,7 @@ namespace Lanvemex.Components.Data.IO.Extensions
         public static UnionKeyOrId? GetAllocatedId(this IKnittingElementAllocationTable table, UnionKeyOrId element)
         {
             IFatElementBase allocated = element.IsId ? table.GetFatElement(element.Id) : null;
-            return allocated != null ? new UnionKeyOrId(allocated.Id) : (UnionKeyOrId?)null;
+            return allocated != null ? new UnionKeyOrId(allocated.Id) : null;
         }
     }
 }

@@ -1,8 +1,7 @@
 namespace Lanvemex.Components.Data.IO.KnittingElements
 {
-    // Declares the types that the well-known table of DependencyInjectionFactory names and the tree
-    // doesn't hold: they belong to the larger program. Only what the table uses is written, so that
-    // the table builds.
+    // Stand-in declarations of the types that the well-known table of DependencyInjectionFactory names
+    // and that belong to the larger program: only what the table uses.
     using System.Runtime.InteropServices;
 
     [Guid("EBE03BF5-335A-4C80-8596-443BA9D457FF")]
@@ -63,8 +62,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
     public class KnittingSequence : IKnittingSequence { }
 
-    // Pieces of the types the table names that the tree's own files declare: plain pieces (the
-    // interface's GUID, the substitute's well-known interface), joined by the tree's pieces.
+    // Pieces of the types the table names whose members their own files declare: the interface's
+    // GUID and the substitute's well-known interface.
 
     [Guid("EC207B9D-6781-4411-8421-F6DE8771CAF7")]
     public partial interface IKnittingElementAllocationTable { }

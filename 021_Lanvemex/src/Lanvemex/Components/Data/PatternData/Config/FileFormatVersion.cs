@@ -16,7 +16,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
     }
 
     /// <summary>
-    /// Written for CombAndClampData.Load, which checks its version attribute with it.
+    /// Used by CombAndClampData.Load, which checks its version attribute with it.
     /// </summary>
     internal static class FileFormatVersionExtensions
     {
@@ -31,7 +31,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
             {
                 return null;
             }
-            return version >= lowest && version <= current ? version : (int?)null;
+            return version >= lowest && version <= current ? version : null;
         }
     }
 }

@@ -5,7 +5,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
     /// <summary>
     /// The asset references that a shape's gradient file collects (ShapeData.SaveGradientFile):
     /// substitutes of the allocation table that the shape's lines, marks, elements, fabric pieces,
-    /// knitting ranges, grading configuration and default line values refer to by id. The tree's
+    /// knitting ranges, grading configuration and default line values refer to by id. The
     /// lines and tables hold no asset ids, so these hold what is set and are empty otherwise.
     /// </summary>
     public interface IShapeLineReferenceSet
@@ -129,9 +129,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape
     {
         None,
         Reference,
-        // A construction line, which the DXF export walks without its sub lines (added at the end).
+        // A construction line, which the DXF export walks without its sub lines.
         Cline,
-        // The outline and spline lines whose sub lines the single shape business copies with their references (added at the end).
+        // The outline and spline lines whose sub lines the single shape business copies with their references.
         Contour,
         Spline
     }

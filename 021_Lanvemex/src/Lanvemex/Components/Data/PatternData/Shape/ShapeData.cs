@@ -57,7 +57,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             _tableData = new TableData(this);
             _measurementFreeText = new MeasurementFreeText(this);
             _currentAppImages = new ImagePool(this);
-            _metaData = new WAD { Presenter = this };
+            _metaData = new ShapeMetaData { Presenter = this };
             _metaData.Changed += OnMetaDataValuesChanged;
         }
         #endregion
@@ -82,17 +82,17 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         private static readonly String GradientFileName = String.Concat(GradientFileBaseName, XmlFileExtension);
 
         private readonly ImagePool _currentAppImages;
-        private readonly WAD _metaData;
+        private readonly ShapeMetaData _metaData;
         private readonly TableData _tableData;
         private readonly MeasurementFreeText _measurementFreeText;
         private readonly List<ShapeSize> _shapeSizes = [];
         private readonly Dictionary<Key16, IPatternElementData> _patternElements = [];
-        private readonly Dictionary<FKey16, QHD> _knittingElementHosts = [];
+        private readonly Dictionary<FKey16, KnittingElementHost> _knittingElementHosts = [];
         private readonly WeakEvent _patternElementsCollectionChangeEvent = new();
         private readonly WeakEvent _knittingElementsCollectionChangeEvent = new();
         private readonly WeakEvent _shapeSizesCollectionChangeEvent = new();
         private readonly HashSet<Key16> _singleShapeIndexes = [];
-        private readonly List<A.KBV> _printLayouts = [];
+        private readonly List<A.DefaultLayout> _printLayouts = [];
         private bool _isTelrozoImport;
         private bool _isModified;
         private GradingData _gradingData;
@@ -443,7 +443,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                 DataObjectInterlinker.SetObjectListener(element, this);
 
-                QHD host = new();
+                KnittingElementHost host = new();
                 host.KnittingElement = element;
                 _knittingElementHosts[((KnittingElementData)element).Index] = host;
             }
@@ -477,7 +477,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             if (!_knittingElementHosts.Any(pair => pair.Key.Key == ((KnittingElementData)element).Index.Key)) { return false; }
 
             DataObjectInterlinker.SetObjectListener(element, this);
-            QHD host = new();
+            KnittingElementHost host = new();
             host.KnittingElement = element;
 
             _ = _knittingElementHosts.Remove(((KnittingElementData)element).Index);
@@ -657,7 +657,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         /// <returns></returns>
         public IDefaultLayout CreatePrintLayout()
         {
-            var result = new A.KBV(this);
+            var result = new A.DefaultLayout(this);
             _printLayouts.Add(result);
             return result;
         }
@@ -1636,7 +1636,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                         case TagNames.s5:
                         {
-                            var printLayout = new A.KBV(this);
+                            var printLayout = new A.DefaultLayout(this);
                             if (!printLayout.Load(subNode)) { _isLoading = wasLoading; return false; }
                             _printLayouts.Add(printLayout);
                             continue;

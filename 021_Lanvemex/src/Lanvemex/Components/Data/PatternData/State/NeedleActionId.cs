@@ -107,8 +107,8 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>A miss-and-knit needle, counted for the hotspot offset of a pattern element (free id below the size).</summary>
     MissAndKnit = 0x03,
     /// <summary>
-    /// The ids and masks of another build that the needle action checks (ExtensionClassNeedleActionId)
-    /// test, at free values (0x23 on); their bit and range tests follow that build's numbering.
+    /// The ids and masks that the needle action checks (ExtensionClassNeedleActionId)
+    /// test, at free values (0x23 on).
     /// </summary>
     Transfer = 0x23,
     Knitting = 0x24,
@@ -129,8 +129,8 @@ namespace Lanvemex.Components.Data.PatternData.State
     CastOffDontCare = 0x33,
     SK2 = 0x34,
     /// <summary>
-    /// The insert actions of another build that the needle action insert commands (LanvemexCommands.17.cs) name, at
-    /// free values below the size; nothing of this tree reads them.
+    /// The insert actions that the needle action insert commands (LanvemexCommands.DeliverAndFloatInsertCommands.cs) name, at
+    /// free values below the size; nothing reads them.
     /// </summary>
     NER_Insert = 0x35,
     Insert_5 = 0x36,
@@ -151,7 +151,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     KickBack = 0x4C,
     Welt = 0x4D,
     DropStitch = 0x4E,
-    // the front and rear actions of the needle action insert ribbon commands of another build (piece 16)
+    // the front and rear actions of the needle action insert ribbon commands (LanvemexCommands.ShapeToolAndCastOffCommands.cs)
     CastOffFront = 0x5E,
     CastOffBack = 0x5F,
     CastOffCastOffFront = 0x60,
@@ -214,7 +214,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     // half action its shadow pass stops at (RasterizeShape), at the next free values.
     Heel = 0x9A,
     Half = 0x9B,
-    // A needle raised on its bed, which the shape rasterizer's action shape rows get (EVV's Unfold),
+    // A needle raised on its bed, which the shape rasterizer's action shape rows get (RasterizeShapeElement's Unfold),
     // at the next free value.
     NeedleUp = 0x9C
   }
@@ -364,7 +364,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>Which border of its cell a shape line runs along (as the shape manager writes it): the
     /// four shape line key bits together (the free bits went to the row data's kinds)</summary>
     PatternShapeLineId       = ShapeLineKeyLeft | ShapeLineKeyRight | ShapeLineKeyTop | ShapeLineKeyBottom,
-    // The kinds that the state data's paste, fill and reset (its pieces YGD.2, .3, .5) and the pattern element mirroring name and that no kind here
+    // The kinds that the state data's paste, fill and reset (its pieces StateDataBase.SelectionCopy, .SelectionAndStorage, .RowFilling) and the pattern element mirroring name and that no kind here
     // means: no single bit is free, so each holds a running number under the top bit, a value no other member holds.
     SelectionKe              = unchecked((long)0x8000000000000000) | 0x1,
     SelectionStitchLengthSecondFront= unchecked((long)0x8000000000000000) | 0x2,
@@ -427,7 +427,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     // The two kinds whose change the design state's yarn feed warnings follow.
     YarnFed                  = unchecked((long)0x8000000000000000) | 0x3B,
     IntermediateStitch       = unchecked((long)0x8000000000000000) | 0x3C,
-    // The drawing pattern kinds Vision's extensions map drawing attributes to (another build's names).
+    // The drawing pattern kinds Vision's extensions map drawing attributes to.
     KNITAREA                 = unchecked((long)0x8000000000000000) | 0x3D,
     BACKGROUNDPATTERN        = unchecked((long)0x8000000000000000) | 0x3E,
     DRAWINGSTRUCKPATTERN     = unchecked((long)0x8000000000000000) | 0x3F,
@@ -686,7 +686,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     Lower = 0x0007,
     Upper = 0x0008,
     /// <summary>
-    /// The body, start and end regions of a knitting element of another build (SMD shades its
+    /// The body, start and end regions of a knitting element (KnittingElementRegionData shades its
     /// colour per region: Body, Start, End); values outside the region field.
     /// </summary>
     Body  = 0x0009,
@@ -695,7 +695,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// The source regions of a fill element that the floating form updater picks by technology and
     /// mirror (none, the whole element, its mirrored and its double form); values outside the
-    /// region field (added at the end).
+    /// region field.
     /// </summary>
     Undefined = 0x000C,
     Full  = 0x000D,
@@ -717,10 +717,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>Down.</summary>
     Down,
     Rows,
-    // The global status's initial insert direction (added at the end).
+    // The global status's initial insert direction.
     Forward,
     // A range removed or inserted to the left or right with the rest of each row moved along in
-    // parallel (the state data's RemoveRange/InsertRange; added at the end).
+    // parallel (the state data's RemoveRange/InsertRange).
     LeftParallel,
     RightParallel
   }

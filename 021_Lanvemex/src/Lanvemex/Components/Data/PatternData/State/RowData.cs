@@ -199,8 +199,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
                 if (m_owner.PendingChanges != null)
                 {
-                    StateDataChangedMessage x = m_owner.PendingChanges;
-                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataChanged;
+                    m_owner.PendingChanges.Kind |= StateDataChangedMessage.ChangeKind.ControlDataChanged;
                     m_owner.PendingChanges.ChangedControlData.Add(kind);
                     m_owner.PendingChanges.ChangedRows.Add(RowIndex);
                 }
@@ -390,8 +389,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
                 if (m_owner.PendingChanges != null)
                 {
-                    StateDataChangedMessage x = m_owner.PendingChanges;
-                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelectionChanged;
+                    m_owner.PendingChanges.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelectionChanged;
                     m_owner.PendingChanges.ChangedRows.Add(RowIndex);
                 }
             }
@@ -423,8 +421,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
                 if (m_owner.PendingChanges != null)
                 {
-                    StateDataChangedMessage x = m_owner.PendingChanges;
-                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelectionChanged;
+                    m_owner.PendingChanges.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelectionChanged;
                     m_owner.PendingChanges.ChangedRows.Add(RowIndex);
                 }
             }
@@ -975,7 +972,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public INeedleDataBaseRw Create(NeedleDataKind kind)
         {
-            return (INeedleDataBaseRw)Pattern.GetDefaultNeedleData(kind).GetWriteable();
+            return Pattern.GetDefaultNeedleData(kind).GetWriteable();
         }
 
         public bool IsDefault(NeedleDataKind kind)
@@ -1340,8 +1337,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 {
                     lock (stateChanged)
                     {
-                        StateDataChangedMessage message = m_owner.PendingChanges;
-                        message.Kind |= StateDataChangedMessage.ChangeKind.NeedleDataChanged;
+                        m_owner.PendingChanges.Kind |= StateDataChangedMessage.ChangeKind.NeedleDataChanged;
                         m_owner.PendingChanges.ChangedNeedleData.Add(needleDataKind);
                         m_owner.PendingChanges.ChangedRows.Add(RowNumber - 1);
                     }
@@ -2669,7 +2665,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                     return false;
                                 }
 
-                                Set(controlData.Kind, (IControlDataBaseRw)controlData, false);
+                                Set(controlData.Kind, controlData, false);
                                 if (controlData.Kind == ControlDataKind.RackingRearValue)
                                 {
                                     // Racking is captured while control data is read, so rear

@@ -106,15 +106,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     UnitChart,
     Other,
     // Table kinds the table base view models name for tables that keep a list of items in the
-    // global status; no table of this tree has them
+    // global status; no table has them
     UpperCorrugation,
     PeriodTable,
     PeriodTableItem,
-    // The prefeeder table the yarn carrier table view model names; no table of this tree has it
+    // The prefeeder table the yarn carrier table view model names; no table has it
     Prefeeder,
     // The macro, Sintral and outstation table kinds whose keys ItemDataBase unpacks into a main and
-    // a sub index, and the vocabulary and station kinds it counts direct values of; no table of
-    // this tree has them
+    // a sub index, and the vocabulary and station kinds it counts direct values of; no table has
+    // them
     Actions,
     MacroActions,
     SintralActions,
@@ -129,10 +129,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Vocabulary,
     Stations,
     ExternalStations,
-    // The label table's kind, as the label table names it; no other table of this tree has it
+    // The label table's kind, as the label table names it; no other table has it
     kLabels,
     // The template tables the template manager (VisionLogic) loads by their template file names and
-    // that no table of this tree has: loop lengths, stitch length limits and additions, take-down
+    // that no table has: loop lengths, stitch length limits and additions, take-down
     // and yarn carrier base positions, the grading and segment templates, backing and rotation
     SCHLAUFENLAENGE,
     SCHLAUFENLAENGE2,
@@ -161,7 +161,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     BACKING,
     CONTROL_SPEED2,
     STITCHLENGTHSEC2,
-    // The table kinds the global status's drawing attribute mappings name (another data model's tables); no table of this tree has them
+    // The table kinds the global status's drawing attribute mappings name; no table has them
     ApiControlData,
     ApiInterpolationParameter,
     Design,
@@ -191,13 +191,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Table3DGrade,
     TableLegacyReport,
     Table3Ddraw,
-    // Tables a shape may create beside its own (ShapeData.CanCreateTable), added at the end.
+    // Tables a shape may create beside its own (ShapeData.CanCreateTable).
     MachineConfig,
     YarnTension,
     PreSetting,
     TranslationMemory,
     // The grading tables that the table set (TableData) creates for its presenter and reads
-    // back from a file's table elements, added at the end.
+    // back from a file's table elements.
     KnittingInstructions,
     Cam,
     CutAndSew,
@@ -226,10 +226,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     StichFrequenzGeschwindigkeit,
     GradingDefinition_Stichlaenge_FIL,
     GradingDefinition_Stichlaenge_GRA,
-    // The first of the global Sintral group kinds of another build, from which the global function
-    // call item counts its group; no table of this tree has it.
+    // The first of the global Sintral group kinds, from which the global function
+    // call item counts its group; no table has it.
     GlobalSintralGroupOutputCommandsCr4,
-    // The table kinds a knitting element of another build can create (its CanCreateTable); no table of this tree has them.
+    // The table kinds a knitting element can create (its CanCreateTable); no table has them.
     FadingOut,
     ColorMatrix,
     Ypicular,
@@ -266,7 +266,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Program,
     Operands,
     // The shape lines a shape's offset or grading creates beside the drawn ones (the control
-    // dimensioning reads their transformed lengths), added at the end.
+    // dimensioning reads their transformed lengths).
     TransformedLine,
     // The edit table, which a knitting element state always takes from the element itself (StateData.FindTableData).
     Edit,
@@ -276,7 +276,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Structure,
     NeedleSystem,
     // The reference tables a pattern document (PatternDocument.CanCreateTable) creates beside the
-    // tree's kinds, added at the end.
+    // other kinds.
     RefServo,
     RefBoostTable,
     RefYarnSettingsTable,
@@ -287,7 +287,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     RefCarriageSelection,
     RefSourceTest,
     // The base tables of knitting elements, pattern elements and shapes, which the delocalizer
-    // never copies as table entries (added at the end; no table of the tree is of these kinds).
+    // never copies as table entries (no table is of these kinds).
     KnittingElementsBase,
     PatternElementsBase,
     ShapesBase

@@ -1,0 +1,8 @@
+using Lanvemex.Components.Business;
+
+namespace A
+{
+    internal sealed partial class SingleShapeBusiness
+    {
+    }
+}

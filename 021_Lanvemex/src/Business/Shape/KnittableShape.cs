@@ -1,8 +1,0 @@
-using Lanvemex.Components.Business;
-
-namespace A
-{
-    internal sealed partial class CFV
-    {
-    }
-}
