@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ADB.J(region, value) is region.AssociatedStartRowId = value: the region data
-	/// base's Process (A.OMD.cs) replays an undo step of that property through its setter.
+	/// base's Process (RegionDataBase.cs) replays an undo step of that property through its setter.
 	/// </summary>
 	internal static class ADB
 	{

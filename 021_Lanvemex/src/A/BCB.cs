@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: BCB.J(region) is region.LanvemexClone(): the simple and the knitting
-	/// element region data (A.WKD.cs, KnittingElementRegionData) implement their own interface's LanvemexClone by it, cast to that
+	/// element region data (SimpleRegionData.cs, KnittingElementRegionData) implement their own interface's LanvemexClone by it, cast to that
 	/// interface.
 	/// </summary>
 	internal static class BCB

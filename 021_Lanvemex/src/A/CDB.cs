@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: CDB.J(task) is task.OldValue, the row id the region data base's Process
-	/// (A.OMD.cs) applies on undo (PDB.J, the new value, otherwise).
+	/// (RegionDataBase.cs) applies on undo (PDB.J, the new value, otherwise).
 	/// </summary>
 	internal static class CDB
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DAB.J(data, combAndClamp) is data.CombAndClampDataRw = combAndClamp.
-	/// The new region data's constructor (NewRegionData, A/XMD.cs) gives itself a fresh comb and clamp data with it, before it
+	/// The new region data's constructor (NewRegionData, A/NewRegionData.cs) gives itself a fresh comb and clamp data with it, before it
 	/// makes its start data.
 	/// </summary>
 	internal static class DAB

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DDB.J(ref property) is property.GetValueOrDefault(), the property the
-	/// region data base's Process (A.OMD.cs) switches on once JDB.J has found it set.
+	/// region data base's Process (RegionDataBase.cs) switches on once JDB.J has found it set.
 	/// </summary>
 	internal static class DDB
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: EKE.J(a, b) is a != b. The new region data (NewRegionData, A/XMD.cs) calls it in the
+	/// Call proxy of the obfuscator: EKE.J(a, b) is a != b. The new region data (NewRegionData, A/NewRegionData.cs) calls it in the
 	/// FillingKnittingElement setter, where its other setters compare the current and the new value
 	/// and store and raise Changed only where they differ.
 	/// </summary>

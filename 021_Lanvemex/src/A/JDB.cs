@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JDB.J(ref property) is property.HasValue: the region data base's Process
-	/// (A.OMD.cs) replays a step only where the task carries one of its properties.
+	/// (RegionDataBase.cs) replays a step only where the task carries one of its properties.
 	/// </summary>
 	internal static class JDB
 	{

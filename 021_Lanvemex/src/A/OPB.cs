@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: OPB.WH(state, rowId) is state.GetRowByUid(rowId): the region data base
-	/// (A.OMD.cs) finds the rows of its associated start and end row ids with it to count its rows ("null where
+	/// (RegionDataBase.cs) finds the rows of its associated start and end row ids with it to count its rows ("null where
 	/// the state holds no such row").
 	/// </summary>
 	internal static class OPB

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: PDB.J(task) is task.NewValue, the row id the region data base's Process
-	/// (A.OMD.cs) applies on redo (CDB.J, the old value, on undo).
+	/// (RegionDataBase.cs) applies on redo (CDB.J, the old value, on undo).
 	/// </summary>
 	internal static class PDB
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VCT.J(startData) is startData.StartElementKeyOrId, the one
-	/// UnionKeyOrId of a start data: the new region data (NewRegionData, A/XMD.cs) writes its start data only where that key
+	/// UnionKeyOrId of a start data: the new region data (NewRegionData, A/NewRegionData.cs) writes its start data only where that key
 	/// is set.
 	/// </summary>
 	internal static class VCT

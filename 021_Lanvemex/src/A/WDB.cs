@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WDB.J(region, value) is region.Index = value: the region data
-	/// base's Process (A.OMD.cs) replays an undo step of that property through its setter.
+	/// base's Process (RegionDataBase.cs) replays an undo step of that property through its setter.
 	/// </summary>
 	internal static class WDB
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YDB.J(text, out key) is Key32.TryParse(text, out key): the region data
-	/// base (A.OMD.cs) reads its associated start and end row ids with it, reporting a value it can't parse.
+	/// base (RegionDataBase.cs) reads its associated start and end row ids with it, reporting a value it can't parse.
 	/// </summary>
 	internal static class YDB
 	{

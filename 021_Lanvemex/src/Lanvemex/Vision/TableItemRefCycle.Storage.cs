@@ -7,7 +7,7 @@ namespace Lanvemex.Vision
 {
 	/// <summary>
 	/// The storage names and versions of the cycle item's Save and Load, and its container of
-	/// dynamic nodes (as EVD.Data.cs calls them).
+	/// dynamic nodes (as TableItemRefCycle.Data.cs calls them).
 	/// </summary>
 	internal sealed partial class TableItemRefCycle
 	{
