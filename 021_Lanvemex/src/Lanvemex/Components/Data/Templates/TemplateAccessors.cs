@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace Lanvemex.Components.Data.Templates
 {
-    // The accessors through which the pooled templates (SOX.cs: setters 14 to 17, TW.cs: setters 18
+    // The accessors through which the pooled templates (TelrozoTemplateSetter14To17.cs: setters 14 to 17, TelrozoTemplateSetter18And19.cs: setters 18
     // and 19) read their values and write a shape's measurements, formulas and dimensionings.
     // The values come from the hidden pools (A.StringTable, A.CUJ); the rest hands on to the shape's
     // grading tables and their items, as the same steps of the pooled setters 132 and 133 do.
