@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: AKX.J(shape) is shape.AllShapeElements: WDV.LoadElements builds the shape "from every shape element" (its constructor's summary), one rasterizer element each.
+	/// Call proxy of the obfuscator: AKX.J(shape) is shape.AllShapeElements: RasterizeSingleShape.LoadElements builds the shape "from every shape element" (its constructor's summary), one rasterizer element each.
 	/// </summary>
 	internal static class AKX
 	{

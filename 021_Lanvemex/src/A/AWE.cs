@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: AWE.J(metaData) is the state metadata's StartData, the one start data member, which WDV.Commit hands to PWE.
+	/// Call proxy of the obfuscator: AWE.J(metaData) is the state metadata's StartData, the one start data member, which RasterizeSingleShape.Commit hands to PWE.
 	/// </summary>
 	internal static class AWE
 	{

@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: CWE.J(owner, rasterizer) is owner.CurrentRasterizeSingleShape =
-	/// rasterizer: the single shape's rasterizer (WDV's constructors) hands itself to the form creation
+	/// rasterizer: the single shape's rasterizer (RasterizeSingleShape's constructors) hands itself to the form creation
 	/// state, from which the RasterizeShapeElement pieces read it again (CEZ).
 	/// </summary>
 	internal static class CWE

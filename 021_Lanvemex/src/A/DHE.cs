@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DHE.J(mark, position) sets a mark's position (TDV.LinePosition), as WDV.MoveMarks and PlaceMarks place it.
+	/// Call proxy of the obfuscator: DHE.J(mark, position) sets a mark's position (TDV.LinePosition), as RasterizeSingleShape.MoveMarks and PlaceMarks place it.
 	/// </summary>
 	internal static class DHE
 	{

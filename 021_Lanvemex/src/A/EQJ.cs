@@ -4,7 +4,7 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A shape element of a kind the single shape's rasterizer (WDV.AddElement) doesn't take, which it
+	/// A shape element of a kind the single shape's rasterizer (RasterizeSingleShape.AddElement) doesn't take, which it
 	/// drops.
 	/// </summary>
 	internal sealed class EQJ : EvidenceMessage

@@ -13,7 +13,7 @@ namespace A
 	/// <c>ShapeGroup</c> as <c>new ShapeLine(ams, this, lineItem, mainKey)</c>), sets its StartPoint
 	/// and reads its EndPoint, Width right of the start and Height above it (rows grow upward), as
 	/// RasterizeShapeLine's EndPosition and steppings go; its Width is moved by whole stitches
-	/// (AdjustRightLine), RasterizeShapeElement.ClosuresAndIterators matches a line by its main key (<c>WH</c>), WDV by its own key.
+	/// (AdjustRightLine), RasterizeShapeElement.ClosuresAndIterators matches a line by its main key (<c>WH</c>), RasterizeSingleShape by its own key.
 	/// </summary>
 	internal sealed class FVV : IRasterizeShapeLine
 	{

@@ -5,8 +5,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: IHX.J(messages, message) is messages.Add(message): the RasterizeShapeElement pieces
-	/// and WDV record each evidence message in the form creation state's list (OVV.EvidenceMessages);
-	/// WDV.OnMessage hands on a message it is given that way.
+	/// and RasterizeSingleShape record each evidence message in the form creation state's list (OVV.EvidenceMessages);
+	/// RasterizeSingleShape.OnMessage hands on a message it is given that way.
 	/// </summary>
 	internal static class IHX
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JHE.J(mark) is a mark's position (TDV.LinePosition), which WDV.MoveMarks reads and moves by an offset.
+	/// Call proxy of the obfuscator: JHE.J(mark) is a mark's position (TDV.LinePosition), which RasterizeSingleShape.MoveMarks reads and moves by an offset.
 	/// </summary>
 	internal static class JHE
 	{

@@ -13,7 +13,7 @@ namespace A
 	/// index) that wrote the needle data and the colour (RasterizeShapeElement.ClosuresAndIterators's OAV writes a cell only over a layer no
 	/// higher). Each member takes a row and gives that row's array, one a column of the state's width,
 	/// made when first asked for. <c>J</c>, <c>WH</c>, <c>HH</c> and <c>CH</c> are the four further key
-	/// arrays WDV.RoundKeys rounds.
+	/// arrays RasterizeSingleShape.RoundKeys rounds.
 	/// </summary>
 	internal sealed class KVV
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LGZ.J() is new ShapeBoundingBox(): WDV.GetBoundingBox starts from an empty box and adds its elements' boxes.
+	/// Call proxy of the obfuscator: LGZ.J() is new ShapeBoundingBox(): RasterizeSingleShape.GetBoundingBox starts from an empty box and adds its elements' boxes.
 	/// </summary>
 	internal static class LGZ
 	{

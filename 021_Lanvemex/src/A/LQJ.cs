@@ -4,7 +4,7 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A shape mark the single shape's rasterizer (WDV.PlaceMarks) doesn't place, as its offset from
+	/// A shape mark the single shape's rasterizer (RasterizeSingleShape.PlaceMarks) doesn't place, as its offset from
 	/// the anchor line is zero: two keys and the offset's column and row.
 	/// </summary>
 	internal sealed class LQJ : EvidenceMessage

@@ -3,7 +3,7 @@ using System.Diagnostics;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MOZ.J() is Trace.Indent(), called by WDV.Render before its elements draw, QOZ after them.
+	/// Call proxy of the obfuscator: MOZ.J() is Trace.Indent(), called by RasterizeSingleShape.Render before its elements draw, QOZ after them.
 	/// </summary>
 	internal static class MOZ
 	{

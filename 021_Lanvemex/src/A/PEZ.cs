@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PEZ.J(ams) gives the state's raster (KVV), whose row arrays the RasterizeShapeElement pieces and WDV.RoundKeys write and read.
+	/// Call proxy of the obfuscator: PEZ.J(ams) gives the state's raster (KVV), whose row arrays the RasterizeShapeElement pieces and RasterizeSingleShape.RoundKeys write and read.
 	/// </summary>
 	internal static class PEZ
 	{

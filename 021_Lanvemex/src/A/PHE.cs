@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PHE.J() is new HashSet<ushort>(): WDV.UpdateRangeAttributes gives it to the set of used keys that YST then looks up.
+	/// Call proxy of the obfuscator: PHE.J() is new HashSet<ushort>(): RasterizeSingleShape.UpdateRangeAttributes gives it to the set of used keys that YST then looks up.
 	/// </summary>
 	internal static class PHE
 	{

@@ -59,7 +59,7 @@ namespace A
 
 		/// <summary>
 		/// Whether the element is the shape's base element, the reference the other elements are
-		/// placed by (WDV's <c>IsReference</c>; WDV takes the start row from the element of type 0).
+		/// placed by (RasterizeSingleShape's <c>IsReference</c>; RasterizeSingleShape takes the start row from the element of type 0).
 		/// </summary>
 		internal bool get_PH()
 		{
@@ -75,7 +75,7 @@ namespace A
 
 		/// <summary>
 		/// The element's lines, the left side's and then the right side's (RasterizeShapeElement.ClosuresAndIterators's ZVV, the iterator
-		/// the compiler made of this member): WDV walks them to find a line by key and to place marks.
+		/// the compiler made of this member): RasterizeSingleShape walks them to find a line by key and to place marks.
 		/// </summary>
 		internal IEnumerable<FVV> Lines
 		{
@@ -112,13 +112,13 @@ namespace A
 			return FindLine(key);
 		}
 
-		// The single shape rasterizer's (WDV's) calls of each element, declared by no piece: the
+		// The single shape rasterizer's (RasterizeSingleShape's) calls of each element, declared by no piece: the
 		// pieces' steps, which nothing else calls, in the order their names and comments give.
 
-		/// <summary>The element's kind that WDV keeps (not mirrored, or the one mirror it takes): its mirror type.</summary>
+		/// <summary>The element's kind that RasterizeSingleShape keeps (not mirrored, or the one mirror it takes): its mirror type.</summary>
 		internal ShapeMirrorType Kind => MirrorType;
 
-		/// <summary>Prepares the element before the marks are placed (WDV.Refresh): its sides arranged, its cut edge offset applied.</summary>
+		/// <summary>Prepares the element before the marks are placed (RasterizeSingleShape.Refresh): its sides arranged, its cut edge offset applied.</summary>
 		internal void TH()
 		{
 			ArrangeSides();
@@ -126,7 +126,7 @@ namespace A
 		}
 
 		/// <summary>
-		/// Writes the element into the raster (WDV.Write): its outline, where its bounds allow it,
+		/// Writes the element into the raster (RasterizeSingleShape.Write): its outline, where its bounds allow it,
 		/// then the fill, the steppings, the raster rows, the narrowings, the shadow sides, the range
 		/// attributes and the knitting elements.
 		/// </summary>
@@ -150,7 +150,7 @@ namespace A
 			ApplyFadeOutRegionOnBoundaries();
 		}
 
-		/// <summary>Resets what a writing gathered (WDV.Reset): the edge counter, the stretch tables and the rows left out.</summary>
+		/// <summary>Resets what a writing gathered (RasterizeSingleShape.Reset): the edge counter, the stretch tables and the rows left out.</summary>
 		internal void XH()
 		{
 			amq.Clear();
@@ -158,13 +158,13 @@ namespace A
 			amo.Clear();
 		}
 
-		/// <summary>Draws the element (WDV.Render, inside the trace's indent): its raster traced.</summary>
+		/// <summary>Draws the element (RasterizeSingleShape.Render, inside the trace's indent): its raster traced.</summary>
 		internal void ZH()
 		{
 			TraceRaster();
 		}
 
-		/// <summary>Adds the range attribute keys of the element's lines to the used keys (WDV.UpdateRangeAttributes).</summary>
+		/// <summary>Adds the range attribute keys of the element's lines to the used keys (RasterizeSingleShape.UpdateRangeAttributes).</summary>
 		internal void WH(HashSet<ushort> usedKeys)
 		{
 			foreach (FVV line in Lines)

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VWE.J(stateData) is the pattern element state data's MetaData, whose start data WDV.Commit writes (AWE, PWE).
+	/// Call proxy of the obfuscator: VWE.J(stateData) is the pattern element state data's MetaData, whose start data RasterizeSingleShape.Commit writes (AWE, PWE).
 	/// </summary>
 	internal static class VWE
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XGZ.J(shape) is shape.UseStart: WDV.Commit writes the start (read through ZKX, StartDataRef) only where the shape uses one.
+	/// Call proxy of the obfuscator: XGZ.J(shape) is shape.UseStart: RasterizeSingleShape.Commit writes the start (read through ZKX, StartDataRef) only where the shape uses one.
 	/// </summary>
 	internal static class XGZ
 	{

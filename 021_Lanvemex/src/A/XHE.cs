@@ -3,7 +3,7 @@ using System.Diagnostics;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XHE.J(level) sets Trace.IndentLevel, as WDV.Render starts the elements' drawing.
+	/// Call proxy of the obfuscator: XHE.J(level) sets Trace.IndentLevel, as RasterizeSingleShape.Render starts the elements' drawing.
 	/// </summary>
 	internal static class XHE
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XST.J(keys, column) is keys.GetAt(column): WDV.CopyNeedleData reads the knitting element key of a row at a column and compares the rows' keys.
+	/// Call proxy of the obfuscator: XST.J(keys, column) is keys.GetAt(column): RasterizeSingleShape.CopyNeedleData reads the knitting element key of a row at a column and compares the rows' keys.
 	/// </summary>
 	internal static class XST
 	{

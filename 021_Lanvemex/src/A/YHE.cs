@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YHE.J(item) is the shape mark item's Hidden flag, its one bool but PermitOFlag; WDV leaves a mark that it excludes where it is (MoveMarks, PlaceMarks).
+	/// Call proxy of the obfuscator: YHE.J(item) is the shape mark item's Hidden flag, its one bool but PermitOFlag; RasterizeSingleShape leaves a mark that it excludes where it is (MoveMarks, PlaceMarks).
 	/// </summary>
 	internal static class YHE
 	{

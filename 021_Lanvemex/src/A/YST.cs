@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YST.J(set, key) is set.Contains(key): WDV.UpdateRangeAttributes asks whether an attribute's key is among the used keys.
+	/// Call proxy of the obfuscator: YST.J(set, key) is set.Contains(key): RasterizeSingleShape.UpdateRangeAttributes asks whether an attribute's key is among the used keys.
 	/// </summary>
 	internal static class YST
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZGZ.J(line) is line.StartPoint, the position of a rasterizer line
-	/// (FVV): WDV.PlaceMarks places each mark at the anchor line's position plus the mark's offset.
+	/// (FVV): RasterizeSingleShape.PlaceMarks places each mark at the anchor line's position plus the mark's offset.
 	/// </summary>
 	internal static class ZGZ
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Start;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZKX.J(shape) is shape.StartDataRef: WDV.Commit reads the start's key from it (VCT, an IStartDataRef) and hands it on with the state's pattern.
+	/// Call proxy of the obfuscator: ZKX.J(shape) is shape.StartDataRef: RasterizeSingleShape.Commit reads the start's key from it (VCT, an IStartDataRef) and hands it on with the state's pattern.
 	/// </summary>
 	internal static class ZKX
 	{
