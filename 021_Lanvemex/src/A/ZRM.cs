@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZRM.J(list, value) is list.Add(value), a value appended to an
-	/// undo record's parameter list (AXI), as the column data's Remove (A.CKD) records the kind and
+	/// undo record's parameter list (AXI), as the column data's Remove (ColumnData) records the kind and
 	/// the removed value.
 	/// </summary>
 	internal static class ZRM
