@@ -13,7 +13,7 @@ namespace A
 	{
 		private const string Format = "Not all valid positions of a knitting element with connection points could be found in the pattern";
 
-		public ConnectionPointsNotFoundMessage(object source, string location) : base(HUJ.J(249847), (Enum)(VisionEvidenceType)CUJ.J(434472), null)
+		public ConnectionPointsNotFoundMessage(object source, string location) : base(HUJ.J(249847), (VisionEvidenceType)CUJ.J(434472), null)
 		{
 			// No placeholders, so the argument array carries no values.
 			WNWH.J(this, new object[CUJ.J(434476)]);
@@ -28,7 +28,7 @@ namespace A
 		/// <summary>
 		/// Multi-location overload. ToArray snapshots the sequence, and a null sequence throws.
 		/// </summary>
-		public ConnectionPointsNotFoundMessage(object source, IEnumerable<string> locations) : base(HUJ.J(249847), (Enum)(VisionEvidenceType)CUJ.J(434484), null)
+		public ConnectionPointsNotFoundMessage(object source, IEnumerable<string> locations) : base(HUJ.J(249847), (VisionEvidenceType)CUJ.J(434484), null)
 		{
 			WNWH.J(this, new object[CUJ.J(434488)]);
 			GXWH.J(this, HUJ.J(240252));

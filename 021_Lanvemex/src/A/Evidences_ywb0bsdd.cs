@@ -16,7 +16,7 @@ namespace A
         private const String DefaultText = "The clamp setting in configuration is not allowed, because this machine is not able to clamp";
         
         public ClampSettingNotAllowedEvidence(): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430528))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430528), null)
         {
             WNWH.J(this, new Object[CUJ.J(430532)]);
             GXWH.J(this, HUJ.J(223186));
@@ -38,7 +38,7 @@ namespace A
         /// Single-line form. The message string is passed through unchanged.
         /// </summary>
         public AutarkicCarriageDirectionWithoutAutarkicMachineEvidence(Object movementActionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430540))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430540), null)
         {
             WNWH.J(this, new Object[CUJ.J(430544)]);
             GXWH.J(this, HUJ.J(223372));
@@ -56,7 +56,7 @@ namespace A
         /// before the message is complete.
         /// </summary>
         public AutarkicCarriageDirectionWithoutAutarkicMachineEvidence(Object movementActionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430552))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430552), null)
         {
             WNWH.J(this, new Object[CUJ.J(430556)]);
             GXWH.J(this, HUJ.J(223372));
@@ -78,7 +78,7 @@ namespace A
         private const String DefaultText = "Autarkic system found, but no autarkic machine used";
         
         public AutarkicSystemWithoutAutarkicMachineEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430564))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430564), null)
         {
             WNWH.J(this, new Object[CUJ.J(430568)]);
             GXWH.J(this, HUJ.J(223499));
@@ -88,7 +88,7 @@ namespace A
         }
         
         public AutarkicSystemWithoutAutarkicMachineEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430576))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430576), null)
         {
             WNWH.J(this, new Object[CUJ.J(430580)]);
             GXWH.J(this, HUJ.J(223499));
@@ -107,7 +107,7 @@ namespace A
         private const String DefaultText = "System not available";
         
         public SystemNotAvailableEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430588))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430588), null)
         {
             WNWH.J(this, new Object[CUJ.J(430592)]);
             GXWH.J(this, HUJ.J(223602));
@@ -117,7 +117,7 @@ namespace A
         }
         
         public SystemNotAvailableEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430600))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430600), null)
         {
             WNWH.J(this, new Object[CUJ.J(430604)]);
             GXWH.J(this, HUJ.J(223602));
@@ -138,7 +138,7 @@ namespace A
         private const String DefaultText = "System function for stitch not available";
         
         public StitchSystemFunctionNotAvailableEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430612))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430612), null)
         {
             WNWH.J(this, new Object[CUJ.J(430616)]);
             GXWH.J(this, HUJ.J(223643));
@@ -148,7 +148,7 @@ namespace A
         }
         
         public StitchSystemFunctionNotAvailableEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430624))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430624), null)
         {
             WNWH.J(this, new Object[CUJ.J(430628)]);
             GXWH.J(this, HUJ.J(223643));
@@ -164,7 +164,7 @@ namespace A
         private const String DefaultText = "System function for tuck not available";
         
         public TuckSystemFunctionNotAvailableEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430636))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430636), null)
         {
             WNWH.J(this, new Object[CUJ.J(430640)]);
             GXWH.J(this, HUJ.J(223724));
@@ -174,7 +174,7 @@ namespace A
         }
         
         public TuckSystemFunctionNotAvailableEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430648))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430648), null)
         {
             WNWH.J(this, new Object[CUJ.J(430652)]);
             GXWH.J(this, HUJ.J(223724));
@@ -190,7 +190,7 @@ namespace A
         private const String DefaultText = "System function for loopsinking not available";
         
         public LoopsinkingSystemFunctionNotAvailableEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430660))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430660), null)
         {
             WNWH.J(this, new Object[CUJ.J(430664)]);
             GXWH.J(this, HUJ.J(223801));
@@ -200,7 +200,7 @@ namespace A
         }
         
         public LoopsinkingSystemFunctionNotAvailableEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430672))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430672), null)
         {
             WNWH.J(this, new Object[CUJ.J(430676)]);
             GXWH.J(this, HUJ.J(223801));
@@ -216,7 +216,7 @@ namespace A
         private const String DefaultText = "System function for split not available";
         
         public SplitSystemFunctionNotAvailableEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430684))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430684), null)
         {
             WNWH.J(this, new Object[CUJ.J(430688)]);
             GXWH.J(this, HUJ.J(223892));
@@ -226,7 +226,7 @@ namespace A
         }
         
         public SplitSystemFunctionNotAvailableEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430696))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430696), null)
         {
             WNWH.J(this, new Object[CUJ.J(430700)]);
             GXWH.J(this, HUJ.J(223892));
@@ -242,7 +242,7 @@ namespace A
         private const String DefaultText = "System function for give to needle bed not available";
         
         public GiveToNeedleBedSystemFunctionNotAvailableEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430708))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430708), null)
         {
             WNWH.J(this, new Object[CUJ.J(430712)]);
             GXWH.J(this, HUJ.J(223971));
@@ -252,7 +252,7 @@ namespace A
         }
         
         public GiveToNeedleBedSystemFunctionNotAvailableEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430720))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430720), null)
         {
             WNWH.J(this, new Object[CUJ.J(430724)]);
             GXWH.J(this, HUJ.J(223971));
@@ -271,7 +271,7 @@ namespace A
         private const String DefaultText = "Needle actions for additional needle beds found, but additional needle beds are not available";
         
         public AdditionalNeedleBedsNotAvailableEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430732))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430732), null)
         {
             WNWH.J(this, new Object[CUJ.J(430736)]);
             GXWH.J(this, HUJ.J(224076));
@@ -281,7 +281,7 @@ namespace A
         }
         
         public AdditionalNeedleBedsNotAvailableEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430744))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430744), null)
         {
             WNWH.J(this, new Object[CUJ.J(430748)]);
             GXWH.J(this, HUJ.J(224076));
@@ -297,7 +297,7 @@ namespace A
         private const String DefaultText = "System function for give from additional needle bed not available";
         
         public GiveFromAdditionalNeedleBedNotAvailableEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430756))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430756), null)
         {
             WNWH.J(this, new Object[CUJ.J(430760)]);
             GXWH.J(this, HUJ.J(224264));
@@ -307,7 +307,7 @@ namespace A
         }
         
         public GiveFromAdditionalNeedleBedNotAvailableEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430768))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430768), null)
         {
             WNWH.J(this, new Object[CUJ.J(430772)]);
             GXWH.J(this, HUJ.J(224264));
@@ -323,7 +323,7 @@ namespace A
         private const String DefaultText = "System function for give to additional needle bed not available";
         
         public GiveToAdditionalNeedleBedNotAvailableEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430780))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430780), null)
         {
             WNWH.J(this, new Object[CUJ.J(430784)]);
             GXWH.J(this, HUJ.J(224396));
@@ -333,7 +333,7 @@ namespace A
         }
         
         public GiveToAdditionalNeedleBedNotAvailableEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430792))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430792), null)
         {
             WNWH.J(this, new Object[CUJ.J(430796)]);
             GXWH.J(this, HUJ.J(224396));
@@ -352,7 +352,7 @@ namespace A
         private const String DefaultText = "Second stitch length found, but second stitch length is not available";
         
         public SecondStitchLengthNotAvailableEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430804))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430804), null)
         {
             WNWH.J(this, new Object[CUJ.J(430808)]);
             GXWH.J(this, HUJ.J(224523));
@@ -362,7 +362,7 @@ namespace A
         }
         
         public SecondStitchLengthNotAvailableEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430816))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430816), null)
         {
             WNWH.J(this, new Object[CUJ.J(430820)]);
             GXWH.J(this, HUJ.J(224523));
@@ -381,7 +381,7 @@ namespace A
         private const String DefaultText = "Reclaiming found, but reclaiming is not available";
         
         public ReclaimingNotAvailableEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430828))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430828), null)
         {
             WNWH.J(this, new Object[CUJ.J(430832)]);
             GXWH.J(this, HUJ.J(224663));
@@ -391,7 +391,7 @@ namespace A
         }
         
         public ReclaimingNotAvailableEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430840))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430840), null)
         {
             WNWH.J(this, new Object[CUJ.J(430844)]);
             GXWH.J(this, HUJ.J(224663));
@@ -411,7 +411,7 @@ namespace A
         private const String DefaultText = "Design symbol found";
         
         public DesignSymbolFoundEvidence(Object nadelAktionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430852))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430852), null)
         {
             WNWH.J(this, new Object[CUJ.J(430856)]);
             GXWH.J(this, HUJ.J(224762));
@@ -421,7 +421,7 @@ namespace A
         }
         
         public DesignSymbolFoundEvidence(Object nadelAktionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430864))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430864), null)
         {
             WNWH.J(this, new Object[CUJ.J(430868)]);
             GXWH.J(this, HUJ.J(224762));
@@ -440,7 +440,7 @@ namespace A
         private const String DefaultText = "Pro Fadenführer ist in einer Reihe nur eine Haupt- oder Unterfarbe erlaubt";
         
         public OneColorPerYarnCarrierEvidence(Object movementActionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430876))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430876), null)
         {
             WNWH.J(this, new Object[CUJ.J(430880)]);
             GXWH.J(this, HUJ.J(224801));
@@ -450,7 +450,7 @@ namespace A
         }
         
         public OneColorPerYarnCarrierEvidence(Object movementActionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430888))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430888), null)
         {
             WNWH.J(this, new Object[CUJ.J(430892)]);
             GXWH.J(this, HUJ.J(224801));
@@ -469,7 +469,7 @@ namespace A
         private const String DefaultText = "A color must have knitting needles assigned";
         
         public ColorWithoutKnittingNeedlesEvidence(Object movementActionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430900))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430900), null)
         {
             WNWH.J(this, new Object[CUJ.J(430904)]);
             GXWH.J(this, HUJ.J(224951));
@@ -479,7 +479,7 @@ namespace A
         }
         
         public ColorWithoutKnittingNeedlesEvidence(Object movementActionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430912))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430912), null)
         {
             WNWH.J(this, new Object[CUJ.J(430916)]);
             GXWH.J(this, HUJ.J(224951));
@@ -503,7 +503,7 @@ namespace A
         private String ycTypes;
         
         public IncompatibleYarnCarrierTypesOnTrackEvidence(Int32 trackCount, String ycTypes): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430924))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430924), null)
         {
             // The argument array is built before the values are stored, so the formatting
             // arguments and the exposed properties both come from the same constructor inputs.
@@ -560,7 +560,7 @@ namespace A
         private String ycTypes;
         
         public YarnCarrierTypesNotAllowedEvidence(String ycTypes): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430944))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430944), null)
         {
             Object[] arguments = new Object[CUJ.J(430948)];
             arguments[CUJ.J(430952)] = ycTypes;
@@ -595,7 +595,7 @@ namespace A
         private const String DefaultText = "Nadelaktionen \'Schussfaden / Umhängen nach hinten/vorne mit Flottung\' nur bei ADF-Maschinen erlaubt";
         
         public WeftYarnActionsRequireAdfMachineEvidence(Object movementActionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430960))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430960), null)
         {
             WNWH.J(this, new Object[CUJ.J(430964)]);
             GXWH.J(this, HUJ.J(225330));
@@ -605,7 +605,7 @@ namespace A
         }
         
         public WeftYarnActionsRequireAdfMachineEvidence(Object movementActionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430972))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430972), null)
         {
             WNWH.J(this, new Object[CUJ.J(430976)]);
             GXWH.J(this, HUJ.J(225330));
@@ -625,7 +625,7 @@ namespace A
         private const String DefaultText = "Die Nadelauswahl beinhaltet ungültige Kombinationen (z.B. Umhängen und Stricken in einer Reihe)";
         
         public InvalidNeedleSelectionCombinationEvidence(Object movementActionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430984))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430984), null)
         {
             WNWH.J(this, new Object[CUJ.J(430988)]);
             GXWH.J(this, HUJ.J(225530));
@@ -635,7 +635,7 @@ namespace A
         }
         
         public InvalidNeedleSelectionCombinationEvidence(Object movementActionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(430996))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(430996), null)
         {
             WNWH.J(this, new Object[CUJ.J(431000)]);
             GXWH.J(this, HUJ.J(225530));
@@ -654,7 +654,7 @@ namespace A
         private const String DefaultText = "Nadelaktionen für Zusatznadelbetten gefunden, obwohl die ausgewählte Maschine nur 2 Nadelbetten hat";
         
         public AdditionalNeedleBedActionsOnTwoBedMachineEvidence(Object movementActionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(431008))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(431008), null)
         {
             WNWH.J(this, new Object[CUJ.J(431012)]);
             GXWH.J(this, HUJ.J(225722));
@@ -664,7 +664,7 @@ namespace A
         }
         
         public AdditionalNeedleBedActionsOnTwoBedMachineEvidence(Object movementActionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(431020))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(431020), null)
         {
             WNWH.J(this, new Object[CUJ.J(431024)]);
             GXWH.J(this, HUJ.J(225722));
@@ -683,7 +683,7 @@ namespace A
         private const String DefaultText = "Maximale Anzahl der Systemfunktionen pro Reihe überschritten";
         
         public MaxSystemFunctionsPerRowExceededEvidence(Object movementActionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(431032))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(431032), null)
         {
             WNWH.J(this, new Object[CUJ.J(431036)]);
             GXWH.J(this, HUJ.J(225922));
@@ -693,7 +693,7 @@ namespace A
         }
         
         public MaxSystemFunctionsPerRowExceededEvidence(Object movementActionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(431044))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(431044), null)
         {
             WNWH.J(this, new Object[CUJ.J(431048)]);
             GXWH.J(this, HUJ.J(225922));
@@ -713,7 +713,7 @@ namespace A
         private const String DefaultText = "Konfiguration: Falsches Modul für \'Einstricken vor Anfang\' zugewiesen. Bei deaktivierter Einstellung \'Klemmen nach Einstricken der Fadenführer deaktivieren\' darf das Einstrickmodul folgende Sintralbefehle nicht enthalten: Y-CR0L Y-CR0R.";
         
         public KnitInModuleMustNotContainClampCommandsEvidence(): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(431056))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(431056), null)
         {
             WNWH.J(this, new Object[CUJ.J(431060)]);
             GXWH.J(this, HUJ.J(226043));
@@ -731,7 +731,7 @@ namespace A
         private const String DefaultText = "Konfiguration: Falsches Modul für \'Einstricken vor Anfang\' zugewiesen. Bei der Einstellung \'Klemmen nach Einstricken der Fadenführer deaktivieren\' muss das Einstrickmodul folgende Sintralbefehle enthalten: Y-CR0L Y-CR0R.";
         
         public KnitInModuleMustContainClampCommandsEvidence(): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(431068))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(431068), null)
         {
             WNWH.J(this, new Object[CUJ.J(431072)]);
             GXWH.J(this, HUJ.J(226517));
@@ -748,7 +748,7 @@ namespace A
         private const String DefaultText = "Fadenführer fährt in die Klemme obwohl Klemmen deaktiviert ist.";
         
         public YarnCarrierEntersDisabledClampEvidence(Object movementActionObject, String message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(431080))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(431080), null)
         {
             WNWH.J(this, new Object[CUJ.J(431084)]);
             GXWH.J(this, HUJ.J(226959));
@@ -758,7 +758,7 @@ namespace A
         }
         
         public YarnCarrierEntersDisabledClampEvidence(Object movementActionObject, IEnumerable<String> message): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(431092))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(431092), null)
         {
             WNWH.J(this, new Object[CUJ.J(431096)]);
             GXWH.J(this, HUJ.J(226959));
@@ -782,7 +782,7 @@ namespace A
         private System.UInt16 index;
         
         public DuplicateTableIndexEvidence(String tableName, System.UInt16 index): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(431104))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(431104), null)
         {
             // The array is filled in the same order as the placeholders in DefaultText.
             Object[] arguments = new Object[CUJ.J(431108)];
@@ -838,7 +838,7 @@ namespace A
         private String counter;
         
         public DuplicateTableCounterEvidence(String tableName): 
-                base(HUJ.J(221054), ((Enum)((MAJ)CUJ.J(431124))), ((IEvidenceMessageBase)(null)))
+                base(HUJ.J(221054), (MAJ)CUJ.J(431124), null)
         {
             Object[] arguments = new Object[CUJ.J(431128)];
             arguments[CUJ.J(431132)] = tableName;

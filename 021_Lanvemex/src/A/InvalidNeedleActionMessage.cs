@@ -34,7 +34,7 @@ namespace A
 			}
 		}
 
-		public InvalidNeedleActionMessage(int rowNumber, object source, string location) : base(HUJ.J(249854), (Enum)(PEJ)CUJ.J(434528), null)
+		public InvalidNeedleActionMessage(int rowNumber, object source, string location) : base(HUJ.J(249854), (PEJ)CUJ.J(434528), null)
 		{
 			InvalidNeedleActionMessage message = this;
 			// The array still carries the row number even though Format does not display it.
@@ -54,7 +54,7 @@ namespace A
 		/// Multi-location overload. The sequence is copied once with ToArray, so later changes are
 		/// not seen, and a null sequence throws.
 		/// </summary>
-		public InvalidNeedleActionMessage(int rowNumber, object source, IEnumerable<string> locations) : base(HUJ.J(249854), (Enum)(PEJ)CUJ.J(434544), null)
+		public InvalidNeedleActionMessage(int rowNumber, object source, IEnumerable<string> locations) : base(HUJ.J(249854), (PEJ)CUJ.J(434544), null)
 		{
 			InvalidNeedleActionMessage message = this;
 			object[] array = new object[CUJ.J(434548)];

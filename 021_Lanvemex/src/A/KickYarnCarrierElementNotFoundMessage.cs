@@ -10,7 +10,7 @@ namespace A
 	{
 		private const string Format = "Strickelement für Fadenführer kicken nicht gefunden!";
 
-		public KickYarnCarrierElementNotFoundMessage() : base(HUJ.J(247249), (Enum)(HZJ)CUJ.J(434288), null)
+		public KickYarnCarrierElementNotFoundMessage() : base(HUJ.J(247249), (HZJ)CUJ.J(434288), null)
 		{
 			// Format has no placeholders, so no values are passed.
 			WNWH.J(this, new object[CUJ.J(434292)]);

@@ -31,7 +31,7 @@ namespace A
 			}
 		}
 
-		public KnitInOutElementNotFoundMessage(Guid id) : base(HUJ.J(247249), (Enum)(HZJ)CUJ.J(434184), null)
+		public KnitInOutElementNotFoundMessage(Guid id) : base(HUJ.J(247249), (HZJ)CUJ.J(434184), null)
 		{
 			KnitInOutElementNotFoundMessage message = this;
 			// The id is the only format argument and fills {0}.

@@ -11,7 +11,7 @@ namespace A
 	{
 		private const string Format = "Das ausgewählte Strickelement für Ein/Ausstrickreihen enthält keine Variante für die Stricktechnik '1x1'!\nWählen Sie die gewünschte Variante aus und starten Sie die Technikbearbeitung erneut";
 
-		public KnitInOutMissing1x1VariantMessage() : base(HUJ.J(247249), (Enum)(HZJ)CUJ.J(434200), null)
+		public KnitInOutMissing1x1VariantMessage() : base(HUJ.J(247249), (HZJ)CUJ.J(434200), null)
 		{
 			// Format has no placeholders, so no values are passed.
 			WNWH.J(this, new object[CUJ.J(434204)]);

@@ -11,7 +11,7 @@ namespace A
 	{
 		private const string Format = "Das ausgewählte Strickelement für Ein/Ausstrickreihen enthält keine Variante für die Stricktechnik 'alle Nadeln'!\nWählen Sie die gewünschte Variante aus und starten Sie die Technikbearbeitung erneut";
 
-		public KnitInOutMissingAllNeedlesVariantMessage() : base(HUJ.J(247249), (Enum)(HZJ)CUJ.J(434212), null)
+		public KnitInOutMissingAllNeedlesVariantMessage() : base(HUJ.J(247249), (HZJ)CUJ.J(434212), null)
 		{
 			// No placeholders, so the argument array carries no values.
 			WNWH.J(this, new object[CUJ.J(434216)]);

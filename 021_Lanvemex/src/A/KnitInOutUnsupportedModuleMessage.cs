@@ -32,7 +32,7 @@ namespace A
 			}
 		}
 
-		public KnitInOutUnsupportedModuleMessage(Guid substitude) : base(HUJ.J(247249), (Enum)(HZJ)CUJ.J(434224), null)
+		public KnitInOutUnsupportedModuleMessage(Guid substitude) : base(HUJ.J(247249), (HZJ)CUJ.J(434224), null)
 		{
 			KnitInOutUnsupportedModuleMessage message = this;
 			// The Guid is boxed into the slot used for {0}.

@@ -31,7 +31,7 @@ namespace A
 			}
 		}
 
-		public KnittingElementNotFoundMessage(Guid id) : base(HUJ.J(248657), (Enum)(Lanvemex.Vision.Components.Pattern.KnittingElements.PatternErrorCodes)CUJ.J(434300), null)
+		public KnittingElementNotFoundMessage(Guid id) : base(HUJ.J(248657), (Lanvemex.Vision.Components.Pattern.KnittingElements.PatternErrorCodes)CUJ.J(434300), null)
 		{
 			KnittingElementNotFoundMessage message = this;
 			// The Guid is the only argument and fills {0}.

@@ -11,7 +11,7 @@ namespace A
 	{
 		private const string Format = "Kein Reihenwiederholungssymbol für Einstricken links der inneren Gruppe im Strickelement für Einstricken vor Anfang gefunden.";
 
-		public MissingKnitInLeftInnerRepeatMessage() : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434072), null)
+		public MissingKnitInLeftInnerRepeatMessage() : base(HUJ.J(243180), (TNJ)CUJ.J(434072), null)
 		{
 			// No placeholders in Format, so the argument array carries no values.
 			WNWH.J(this, new object[CUJ.J(434076)]);

@@ -10,7 +10,7 @@ namespace A
 	{
 		private const string Format = "Kein Reihenwiederholungssymbol für Einstricken links der äusseren Gruppe im Strickelement für Einstricken vor Anfang gefunden.";
 
-		public MissingKnitInLeftOuterRepeatMessage() : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434084), null)
+		public MissingKnitInLeftOuterRepeatMessage() : base(HUJ.J(243180), (TNJ)CUJ.J(434084), null)
 		{
 			// Format has no placeholders; the argument array stays empty of values.
 			WNWH.J(this, new object[CUJ.J(434088)]);

@@ -10,7 +10,7 @@ namespace A
 	{
 		private const string Format = "Kein Reihenwiederholungssymbol für Einstricken rechts der inneren Gruppe im Strickelement für Einstricken vor Anfang gefunden.";
 
-		public MissingKnitInRightInnerRepeatMessage() : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434120), null)
+		public MissingKnitInRightInnerRepeatMessage() : base(HUJ.J(243180), (TNJ)CUJ.J(434120), null)
 		{
 			// No format arguments are needed because Format has no placeholders.
 			WNWH.J(this, new object[CUJ.J(434124)]);

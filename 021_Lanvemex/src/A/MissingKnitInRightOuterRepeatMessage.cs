@@ -10,7 +10,7 @@ namespace A
 	{
 		private const string Format = "Kein Reihenwiederholungssymbol für Einstricken rechts der äusseren Gruppe im Strickelement für Einstricken vor Anfang gefunden.";
 
-		public MissingKnitInRightOuterRepeatMessage() : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434132), null)
+		public MissingKnitInRightOuterRepeatMessage() : base(HUJ.J(243180), (TNJ)CUJ.J(434132), null)
 		{
 			// Format has no placeholders, so the array holds no values.
 			WNWH.J(this, new object[CUJ.J(434136)]);

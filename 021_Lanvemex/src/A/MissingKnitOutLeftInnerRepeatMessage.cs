@@ -10,7 +10,7 @@ namespace A
 	{
 		private const string Format = "Kein Reihenwiederholungssymbol für Ausstricken links der inneren Gruppe im Strickelement für Einstricken vor Anfang gefunden.";
 
-		public MissingKnitOutLeftInnerRepeatMessage() : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434096), null)
+		public MissingKnitOutLeftInnerRepeatMessage() : base(HUJ.J(243180), (TNJ)CUJ.J(434096), null)
 		{
 			// Nothing to substitute, since Format holds no placeholders.
 			WNWH.J(this, new object[CUJ.J(434100)]);

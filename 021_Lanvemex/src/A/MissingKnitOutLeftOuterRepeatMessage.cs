@@ -10,7 +10,7 @@ namespace A
 	{
 		private const string Format = "Kein Reihenwiederholungssymbol für Ausstricken links der äusseren Gruppe im Strickelement für Einstricken vor Anfang gefunden.";
 
-		public MissingKnitOutLeftOuterRepeatMessage() : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434108), null)
+		public MissingKnitOutLeftOuterRepeatMessage() : base(HUJ.J(243180), (TNJ)CUJ.J(434108), null)
 		{
 			// Format has no placeholders, so no values are supplied.
 			WNWH.J(this, new object[CUJ.J(434112)]);

@@ -10,7 +10,7 @@ namespace A
 	{
 		private const string Format = "Kein Reihenwiederholungssymbol für Ausstricken rechts der inneren Gruppe im Strickelement für Einstricken vor Anfang gefunden.";
 
-		public MissingKnitOutRightInnerRepeatMessage() : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434144), null)
+		public MissingKnitOutRightInnerRepeatMessage() : base(HUJ.J(243180), (TNJ)CUJ.J(434144), null)
 		{
 			// No placeholders in Format, so nothing is substituted.
 			WNWH.J(this, new object[CUJ.J(434148)]);

@@ -10,7 +10,7 @@ namespace A
 	{
 		private const string Format = "Kein Reihenwiederholungssymbol für Ausstricken rechts der äusseren Gruppe im Strickelement für Einstricken vor Anfang gefunden.";
 
-		public MissingKnitOutRightOuterRepeatMessage() : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434156), null)
+		public MissingKnitOutRightOuterRepeatMessage() : base(HUJ.J(243180), (TNJ)CUJ.J(434156), null)
 		{
 			// Format carries no placeholders; no arguments are passed.
 			WNWH.J(this, new object[CUJ.J(434160)]);

@@ -10,7 +10,7 @@ namespace A
 	{
 		private const string Format = "Keine Kachel gefunden";
 
-		public NoTileFoundMessage() : base(HUJ.J(247249), (Enum)(HZJ)CUJ.J(434276), null)
+		public NoTileFoundMessage() : base(HUJ.J(247249), (HZJ)CUJ.J(434276), null)
 		{
 			// Nothing to substitute.
 			WNWH.J(this, new object[CUJ.J(434280)]);

@@ -10,7 +10,7 @@ namespace A
 	{
 		private const string Format = "Keine Kachel mit benötigter Schlittenrichtung und Seite gefunden";
 
-		public NoTileWithDirectionAndSideMessage() : base(HUJ.J(247249), (Enum)(HZJ)CUJ.J(434264), null)
+		public NoTileWithDirectionAndSideMessage() : base(HUJ.J(247249), (HZJ)CUJ.J(434264), null)
 		{
 			// Format has no placeholders, so the argument array holds no values.
 			WNWH.J(this, new object[CUJ.J(434268)]);

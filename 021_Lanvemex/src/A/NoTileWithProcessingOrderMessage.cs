@@ -10,7 +10,7 @@ namespace A
 	{
 		private const string Format = "Keine Kachel mit ausgewählter Verarbeitungsreihenfolge gefunden";
 
-		public NoTileWithProcessingOrderMessage() : base(HUJ.J(247249), (Enum)(HZJ)CUJ.J(434252), null)
+		public NoTileWithProcessingOrderMessage() : base(HUJ.J(247249), (HZJ)CUJ.J(434252), null)
 		{
 			// No values to substitute, since Format has no placeholders.
 			WNWH.J(this, new object[CUJ.J(434256)]);

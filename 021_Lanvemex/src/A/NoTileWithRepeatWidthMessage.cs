@@ -10,7 +10,7 @@ namespace A
 	{
 		private const string Format = "Keine Kachel mit ausgewählter Wiederholungsbreite gefunden";
 
-		public NoTileWithRepeatWidthMessage() : base(HUJ.J(247249), (Enum)(HZJ)CUJ.J(434240), null)
+		public NoTileWithRepeatWidthMessage() : base(HUJ.J(247249), (HZJ)CUJ.J(434240), null)
 		{
 			// Format has no placeholders, so no arguments are supplied.
 			WNWH.J(this, new object[CUJ.J(434244)]);

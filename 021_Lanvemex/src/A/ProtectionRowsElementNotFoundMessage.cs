@@ -31,7 +31,7 @@ namespace A
 			}
 		}
 
-		public ProtectionRowsElementNotFoundMessage(Guid id) : base(HUJ.J(249088), (Enum)(MZJ)CUJ.J(434392), null)
+		public ProtectionRowsElementNotFoundMessage(Guid id) : base(HUJ.J(249088), (MZJ)CUJ.J(434392), null)
 		{
 			ProtectionRowsElementNotFoundMessage message = this;
 			// The id is the only format argument and fills {0}.

@@ -11,7 +11,7 @@ namespace A
 	{
 		private const string Format = "Das ausgewählte Strickelement für Schutzreihen enthält keine Variante für die Stricktechnik '1x1'!\nWählen Sie die gewünschte Variante aus und starten Sie die Technikbearbeitung erneut";
 
-		public ProtectionRowsMissing1x1VariantMessage() : base(HUJ.J(249088), (Enum)(MZJ)CUJ.J(434408), null)
+		public ProtectionRowsMissing1x1VariantMessage() : base(HUJ.J(249088), (MZJ)CUJ.J(434408), null)
 		{
 			// Format has no placeholders, so no values are passed.
 			WNWH.J(this, new object[CUJ.J(434412)]);

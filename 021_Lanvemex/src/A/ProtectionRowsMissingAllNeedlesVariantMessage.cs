@@ -11,7 +11,7 @@ namespace A
 	{
 		private const string Format = "Das ausgewählte Strickelement für Schutzreihen enthält keine Variante für die Stricktechnik 'alle Nadeln'!\nWählen Sie die gewünschte Variante aus und starten Sie die Technikbearbeitung erneut";
 
-		public ProtectionRowsMissingAllNeedlesVariantMessage() : base(HUJ.J(249088), (Enum)(MZJ)CUJ.J(434420), null)
+		public ProtectionRowsMissingAllNeedlesVariantMessage() : base(HUJ.J(249088), (MZJ)CUJ.J(434420), null)
 		{
 			// No placeholders, so the argument array carries no values.
 			WNWH.J(this, new object[CUJ.J(434424)]);

@@ -32,7 +32,7 @@ namespace A
 			}
 		}
 
-		public ProtectionRowsUnsupportedModuleMessage(Guid substitude) : base(HUJ.J(249088), (Enum)(MZJ)CUJ.J(434432), null)
+		public ProtectionRowsUnsupportedModuleMessage(Guid substitude) : base(HUJ.J(249088), (MZJ)CUJ.J(434432), null)
 		{
 			ProtectionRowsUnsupportedModuleMessage message = this;
 			// The Guid is boxed into the slot used for {0}.

@@ -34,7 +34,7 @@ namespace A
 			}
 		}
 
-		public ReverseRunTooShortMessage(int rowNumber, object source, string location) : base(HUJ.J(249854), (Enum)(PEJ)CUJ.J(434496), null)
+		public ReverseRunTooShortMessage(int rowNumber, object source, string location) : base(HUJ.J(249854), (PEJ)CUJ.J(434496), null)
 		{
 			ReverseRunTooShortMessage message = this;
 			// The array holds the row number even though Format has no placeholder to display it.
@@ -54,7 +54,7 @@ namespace A
 		/// Multi-location overload. It matches the single-location version except that the
 		/// locations are copied with ToArray, which throws on a null sequence.
 		/// </summary>
-		public ReverseRunTooShortMessage(int rowNumber, object source, IEnumerable<string> locations) : base(HUJ.J(249854), (Enum)(PEJ)CUJ.J(434512), null)
+		public ReverseRunTooShortMessage(int rowNumber, object source, IEnumerable<string> locations) : base(HUJ.J(249854), (PEJ)CUJ.J(434512), null)
 		{
 			ReverseRunTooShortMessage message = this;
 			object[] array = new object[CUJ.J(434516)];

@@ -32,7 +32,7 @@ namespace A
 			}
 		}
 
-		public SinglePartElementInTwoPartPatternMessage(string elementName) : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434024), null)
+		public SinglePartElementInTwoPartPatternMessage(string elementName) : base(HUJ.J(243180), (TNJ)CUJ.J(434024), null)
 		{
 			SinglePartElementInTwoPartPatternMessage message = this;
 			// The argument array lines up with Format: the element name goes to the position read

@@ -32,7 +32,7 @@ namespace A
 			}
 		}
 
-		public StartUnsupportedModuleMessage(Guid substitude) : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434168), null)
+		public StartUnsupportedModuleMessage(Guid substitude) : base(HUJ.J(243180), (TNJ)CUJ.J(434168), null)
 		{
 			StartUnsupportedModuleMessage message = this;
 			// The Guid is boxed into the argument array as the value for {0}.

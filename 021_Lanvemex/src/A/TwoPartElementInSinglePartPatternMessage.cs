@@ -31,7 +31,7 @@ namespace A
 			}
 		}
 
-		public TwoPartElementInSinglePartPatternMessage(string elementName) : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434040), null)
+		public TwoPartElementInSinglePartPatternMessage(string elementName) : base(HUJ.J(243180), (TNJ)CUJ.J(434040), null)
 		{
 			TwoPartElementInSinglePartPatternMessage message = this;
 			// Argument order follows Format, so the element name must stay in the slot used for

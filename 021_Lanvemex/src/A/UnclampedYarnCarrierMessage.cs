@@ -49,7 +49,7 @@ namespace A
 			}
 		}
 
-		public UnclampedYarnCarrierMessage(string yarnCarrier, int rowNumber, object source, string location) : base(HUJ.J(248883), (Enum)(SZJ)CUJ.J(434352), null)
+		public UnclampedYarnCarrierMessage(string yarnCarrier, int rowNumber, object source, string location) : base(HUJ.J(248883), (SZJ)CUJ.J(434352), null)
 		{
 			UnclampedYarnCarrierMessage message = this;
 			// Carrier and row fill {0} and {1} in that order. The int row number is boxed into the
@@ -72,7 +72,7 @@ namespace A
 		/// Overload for several locations. Apart from how locations are stored, it builds the same
 		/// arguments as the single-location overload.
 		/// </summary>
-		public UnclampedYarnCarrierMessage(string yarnCarrier, int rowNumber, object source, IEnumerable<string> locations) : base(HUJ.J(248883), (Enum)(SZJ)CUJ.J(434372), null)
+		public UnclampedYarnCarrierMessage(string yarnCarrier, int rowNumber, object source, IEnumerable<string> locations) : base(HUJ.J(248883), (SZJ)CUJ.J(434372), null)
 		{
 			UnclampedYarnCarrierMessage message = this;
 			object[] array = new object[CUJ.J(434376)];

@@ -32,7 +32,7 @@ namespace A
 			}
 		}
 
-		public UnsuitableForLeftStartYarnCarrierMessage(string elementName) : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434008), null)
+		public UnsuitableForLeftStartYarnCarrierMessage(string elementName) : base(HUJ.J(243180), (TNJ)CUJ.J(434008), null)
 		{
 			UnsuitableForLeftStartYarnCarrierMessage message = this;
 			// Slot order must match the placeholders in Format; the element name fills {0}.

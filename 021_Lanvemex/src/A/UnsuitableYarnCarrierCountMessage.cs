@@ -32,7 +32,7 @@ namespace A
 			}
 		}
 
-		public UnsuitableYarnCarrierCountMessage(string elementName) : base(HUJ.J(243180), (Enum)(TNJ)CUJ.J(434056), null)
+		public UnsuitableYarnCarrierCountMessage(string elementName) : base(HUJ.J(243180), (TNJ)CUJ.J(434056), null)
 		{
 			UnsuitableYarnCarrierCountMessage message = this;
 			// The element name is the only format argument and fills {0}.

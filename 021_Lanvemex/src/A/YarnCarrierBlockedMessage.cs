@@ -48,7 +48,7 @@ namespace A
 			}
 		}
 
-		public YarnCarrierBlockedMessage(string yarnCarrier1, string yarnCarrier2) : base(HUJ.J(248657), (Enum)(Lanvemex.Vision.Components.Pattern.KnittingElements.PatternErrorCodes)CUJ.J(434316), null)
+		public YarnCarrierBlockedMessage(string yarnCarrier1, string yarnCarrier2) : base(HUJ.J(248657), (Lanvemex.Vision.Components.Pattern.KnittingElements.PatternErrorCodes)CUJ.J(434316), null)
 		{
 			YarnCarrierBlockedMessage message = this;
 			// Two slots are needed, one for each placeholder.

@@ -32,7 +32,7 @@ namespace A
 			}
 		}
 
-		public YarnCarrierUnsupportedModuleMessage(Guid substitude) : base(HUJ.J(248657), (Enum)(Lanvemex.Vision.Components.Pattern.KnittingElements.PatternErrorCodes)CUJ.J(434336), null)
+		public YarnCarrierUnsupportedModuleMessage(Guid substitude) : base(HUJ.J(248657), (Lanvemex.Vision.Components.Pattern.KnittingElements.PatternErrorCodes)CUJ.J(434336), null)
 		{
 			YarnCarrierUnsupportedModuleMessage message = this;
 			// The Guid is boxed into the slot used for {0}.
