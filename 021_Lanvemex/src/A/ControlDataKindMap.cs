@@ -86,7 +86,7 @@ namespace A
                     return default(TValue);
                 }
 
-                return items[(int)slotIndices[index]];
+                return items[slotIndices[index]];
             }
 
             set
@@ -110,11 +110,11 @@ namespace A
                     // from zero.
                     slotIndices[index] = itemCount;
                     itemCount = (sbyte)(itemCount + CUJ.J(331560));
-                    items[(int)slotIndices[index]] = value;
+                    items[slotIndices[index]] = value;
                     return;
                 }
 
-                items[(int)slotIndices[index]] = value;
+                items[slotIndices[index]] = value;
             }
         }
 
@@ -128,7 +128,7 @@ namespace A
                 return CUJ.J(331572) != 0;
             }
 
-            retValue = items[(int)slotIndices[index]];
+            retValue = items[slotIndices[index]];
             return CUJ.J(331576) != 0;
         }
 
@@ -160,7 +160,7 @@ namespace A
                 if (slotIndices[i] != CUJ.J(449248))
                 {
                     // Yields kinds in enum order, not insertion order.
-                    yield return new KeyValuePair<ControlDataKind, TValue>((ControlDataKind)i, items[(int)slotIndices[i]]);
+                    yield return new KeyValuePair<ControlDataKind, TValue>((ControlDataKind)i, items[slotIndices[i]]);
                 }
             }
         }
@@ -171,7 +171,7 @@ namespace A
             {
                 if (slotIndices[i] != CUJ.J(449288))
                 {
-                    yield return new KeyValuePair<ControlDataKind, TValue>((ControlDataKind)i, items[(int)slotIndices[i]]);
+                    yield return new KeyValuePair<ControlDataKind, TValue>((ControlDataKind)i, items[slotIndices[i]]);
                 }
             }
         }
@@ -239,7 +239,7 @@ namespace A
             {
                 // Only the first itemCount entries are live; the rest of the array may hold stale
                 // references.
-                IEnumerable<TValue> enumerable = items.Take((int)itemCount);
+                IEnumerable<TValue> enumerable = items.Take(itemCount);
                 IEnumerable<TValue> source = enumerable;
                 TValue[] array = source.ToArray();
                 return array;
@@ -284,7 +284,7 @@ namespace A
                 {
                     KeyValuePair<ControlDataKind, TValue> current = enumerator.Current;
                     array[i] = current;
-                    i += (int)CUJ.J(331660);
+                    i += CUJ.J(331660);
                 }
             }
             finally
@@ -331,7 +331,7 @@ namespace A
             StringBuilder stringBuilder = SOJ.J();
             for (int i = CUJ.J(331672); i < CUJ.J(331680); i += CUJ.J(331676))
             {
-                FUJ.J(stringBuilder, OVY.J((object)i, HUJ.J(187364), (object)ControlDataKindMap<TValue>.accessCounts[i]));
+                FUJ.J(stringBuilder, OVY.J(i, HUJ.J(187364), ControlDataKindMap<TValue>.accessCounts[i]));
             }
 
             return ZUJ.J(stringBuilder);

@@ -29,7 +29,7 @@ namespace A
 
 		public static bool operator ==(ControlDataStitchLengthSecondFront left, ControlDataStitchLengthSecondFront right)
 		{
-			if ((object)left == (object)right)
+			if (left == (object)right)
 			{
 				return true;
 			}
@@ -118,7 +118,7 @@ namespace A
 		{
 			// The version is read without an attribute name, so the lookup depends entirely on
 			// what EIA.J does with a null name.
-			int? version = EIA.J(node, (Enum)null);
+			int? version = EIA.J(node, null);
 			if (!NMY.J(ref version))
 			{
 				return false;

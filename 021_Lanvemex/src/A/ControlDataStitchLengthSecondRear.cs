@@ -28,7 +28,7 @@ namespace A
 
 		public static bool operator ==(ControlDataStitchLengthSecondRear left, ControlDataStitchLengthSecondRear right)
 		{
-			if ((object)left == (object)right)
+			if (left == (object)right)
 			{
 				return true;
 			}
@@ -114,7 +114,7 @@ namespace A
 		{
 			// The version is read without an attribute name, in the same way as the other entries
 			// that use "Key".
-			int? version = EIA.J(node, (Enum)null);
+			int? version = EIA.J(node, null);
 			if (!NMY.J(ref version))
 			{
 				return false;

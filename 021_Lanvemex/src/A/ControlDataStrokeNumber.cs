@@ -28,7 +28,7 @@ namespace A
 
 		public static bool operator ==(ControlDataStrokeNumber left, ControlDataStrokeNumber right)
 		{
-			if ((object)left == (object)right)
+			if (left == (object)right)
 			{
 				return true;
 			}
@@ -103,7 +103,7 @@ namespace A
 
 		public override bool Load(XElement node)
 		{
-			int? version = EIA.J(node, (Enum)null);
+			int? version = EIA.J(node, null);
 			if (!NMY.J(ref version))
 			{
 				return false;

@@ -61,7 +61,7 @@ namespace A {
         }
 
         public static bool operator ==(ControlDataYdi left, ControlDataYdi right) {
-            if ((Object) left == (Object) right) {
+            if (left == (Object) right) {
                 return CUJ.J(419292) != 0;
             }
 

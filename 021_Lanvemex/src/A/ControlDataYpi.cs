@@ -59,7 +59,7 @@ namespace A {
         }
 
         public static bool operator ==(ControlDataYpi left, ControlDataYpi right) {
-            if ((Object) left == (Object) right) {
+            if (left == (Object) right) {
                 return CUJ.J(419396) != 0;
             }
 
@@ -107,7 +107,7 @@ namespace A {
         public override bool Load(XElement node) {
             // The version is read without an attribute key here, unlike the YDI control, which
             // passes its own key.
-            var version = EIA.J(node, (Enum) null);
+            var version = EIA.J(node, null);
             if (version.HasValue) {
                 if (version.Value == CUJ.J(419424)) {
                     LoadTemplateAttributes(version.Value, node);

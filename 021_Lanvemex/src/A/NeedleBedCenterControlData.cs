@@ -57,7 +57,7 @@ namespace A
 
 		public static bool operator ==(NeedleBedCenterControlData a, NeedleBedCenterControlData b)
 		{
-			if ((object)a == (object)b)
+			if (a == (object)b)
 			{
 				return true;
 			}

@@ -51,7 +51,7 @@ namespace A
 
 		public static bool operator ==(RackingAdditionalLeftValueControlData a, RackingAdditionalLeftValueControlData b)
 		{
-			if ((object)a == (object)b)
+			if (a == (object)b)
 			{
 				return true;
 			}
@@ -116,7 +116,7 @@ namespace A
 		{
 			// A missing version makes Load return false. An unsupported version is reported, and
 			// Load still returns true.
-			int? version = EIA.J(node, (Enum)null);
+			int? version = EIA.J(node, null);
 			if (!NMY.J(ref version))
 			{
 				return false;

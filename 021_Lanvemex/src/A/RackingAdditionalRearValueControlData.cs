@@ -84,7 +84,7 @@ namespace A
 
 		public static bool operator ==(RackingAdditionalRearValueControlData a, RackingAdditionalRearValueControlData b)
 		{
-			if ((object)a == (object)b)
+			if (a == (object)b)
 			{
 				return true;
 			}
@@ -149,7 +149,7 @@ namespace A
 		{
 			// A missing version makes Load return false. An unsupported version is reported, and
 			// Load still returns true.
-			int? version = EIA.J(node, (Enum)null);
+			int? version = EIA.J(node, null);
 			if (!NMY.J(ref version))
 			{
 				return false;
