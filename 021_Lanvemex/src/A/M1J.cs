@@ -125,7 +125,7 @@ namespace A
         {
             if (FRQ.J(metaData, key))
             {
-                RecordTransaction<object>(ERQ.J(metaData, key), (object)null, key);
+                RecordTransaction<object>(ERQ.J(metaData, key), null, key);
                 bool removed = ZRQ.J(metaData, key);
                 OnMetaDataChanged(key);
                 return CUJ.J(330968) != 0;
@@ -176,7 +176,7 @@ namespace A
                 SPY.J(lockObject, ref lockTaken);
                 if (MWI.WH(FOJ.J(typeof(T).TypeHandle)))
                 {
-                    if ((object)value == null)
+                    if (value == null)
                     {
                         bool removed = QRQ.J(this, key);
                         return;
@@ -186,7 +186,7 @@ namespace A
 
                 if (FRQ.J(metaData, key))
                 {
-                    if (HSY.J(ERQ.J(metaData, key), (object)value))
+                    if (HSY.J(ERQ.J(metaData, key), value))
                     {
                         return;
                     }
@@ -195,9 +195,9 @@ namespace A
 
                 if (recordTransaction)
                 {
-                    RecordTransaction<object>(FRQ.J(metaData, key) ? ERQ.J(metaData, key) : (object)null, (object)value, key);
+                    RecordTransaction<object>(FRQ.J(metaData, key) ? ERQ.J(metaData, key) : null, value, key);
                 }
-                IRQ.J(metaData, key, (object)value);
+                IRQ.J(metaData, key, value);
                 OnMetaDataChanged(key);
             }
             finally
@@ -329,7 +329,7 @@ namespace A
                             KeyValuePair<string, CustomMetaData> entry = HTQ.J(ref enumerator);
                             if (TRQ.WH(WTQ.J(ref entry)))
                             {
-                                if ((object)WTQ.J(ref entry) is IDataContract)
+                                if (WTQ.J(ref entry) is IDataContract)
                                 {
                                     return CUJ.J(331000) != 0;
                                 }
@@ -373,7 +373,7 @@ namespace A
                         KeyValuePair<string, CustomMetaData> entry = HTQ.J(ref enumerator);
                         if (TRQ.WH(WTQ.J(ref entry)))
                         {
-                            if ((object)WTQ.J(ref entry) is IDataContract)
+                            if (WTQ.J(ref entry) is IDataContract)
                             {
                                 XElement element = OQR.J(JCY.J(CTQ.J(ref entry)));
                                 DCY.J(element, JCY.J(HUJ.J(10041)), HUY.J(LWY.J(WTQ.J(ref entry))));
@@ -492,7 +492,7 @@ namespace A
         /// <param name="processType">The requested process type.</param>
         public virtual void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            if ((object)JTI.J(dataTaskRef) == (object)this)
+            if (JTI.J(dataTaskRef) == this)
             {
                 object oldValue = ITQ.J((IDataTaskRef<object>)(object)dataTaskRef);
                 object newValue = LTQ.J((IDataTaskRef<object>)(object)dataTaskRef);
@@ -545,7 +545,7 @@ namespace A
 
         static EnumLookup()
         {
-            EnumLookup<T>.valuesByName = System.Linq.Enumerable.ToDictionary<T, string>((IEnumerable<T>)(T[])(object)SAX.J(FOJ.J(typeof(T).TypeHandle)), entry => entry.ToString());
+            EnumLookup<T>.valuesByName = System.Linq.Enumerable.ToDictionary<T, string>((T[])(object)SAX.J(FOJ.J(typeof(T).TypeHandle)), entry => entry.ToString());
         }
 
         /// <summary>

@@ -96,20 +96,20 @@ namespace A
         public string Name
         {
             // An unset field reads as an empty string, never null.
-            get { return this.ZA((Enum)MetaDataElement.Name) ? this.ZA<string>((Enum)MetaDataElement.Name) : string.Empty; }
+            get { return this.ZA(MetaDataElement.Name) ? this.ZA<string>(MetaDataElement.Name) : string.Empty; }
             set
             {
                 // A set call with a value equal to the stored one returns early, so nothing is
                 // written to the store.
-                if (this.ZA((Enum)(MetaDataElement.Name)))
+                if (this.ZA(MetaDataElement.Name))
                 {
-                    if (YVY.J(this.ZA<string>((Enum)MetaDataElement.Name), value))
+                    if (YVY.J(this.ZA<string>(MetaDataElement.Name), value))
                     {
                         return;
                     }
                 }
 
-                this.ZA<string>((Enum)MetaDataElement.Name, value, CUJ.J(335732) != 0, HUJ.J(16999));
+                this.ZA<string>(MetaDataElement.Name, value, CUJ.J(335732) != 0, HUJ.J(16999));
             }
         }
 
@@ -117,61 +117,61 @@ namespace A
         {
             // This getter and setter use the same slot that Load fills from
             // PatternModificationHistoryItem elements.
-            get { return this.ZA((Enum)MetaDataElement.m5) ? this.ZA<string>((Enum)MetaDataElement.m5) : string.Empty; }
-            set { this.ZA<string>((Enum)MetaDataElement.m5, value, CUJ.J(335748) != 0, HUJ.J(17042)); }
+            get { return this.ZA(MetaDataElement.m5) ? this.ZA<string>(MetaDataElement.m5) : string.Empty; }
+            set { this.ZA<string>(MetaDataElement.m5, value, CUJ.J(335748) != 0, HUJ.J(17042)); }
         }
 
         public string LoadedSchemaVersion
         {
             // This getter and setter use the TechnicalProcessingWorkflow slot, which Load skips,
             // so this value is never filled in from a file.
-            get { return this.ZA((Enum)MetaDataElement.TechnicalProcessingWorkflow) ? this.ZA<string>((Enum)MetaDataElement.TechnicalProcessingWorkflow) : string.Empty; }
-            set { this.ZA<string>((Enum)MetaDataElement.TechnicalProcessingWorkflow, value, CUJ.J(335764) != 0, HUJ.J(188470)); }
+            get { return this.ZA(MetaDataElement.TechnicalProcessingWorkflow) ? this.ZA<string>(MetaDataElement.TechnicalProcessingWorkflow) : string.Empty; }
+            set { this.ZA<string>(MetaDataElement.TechnicalProcessingWorkflow, value, CUJ.J(335764) != 0, HUJ.J(188470)); }
         }
 
         public string OriginalFilePath
         {
-            get { return this.ZA((Enum)MetaDataElement.OriginalFilePath) ? this.ZA<string>((Enum)MetaDataElement.OriginalFilePath) : string.Empty; }
-            set { this.ZA<string>((Enum)MetaDataElement.OriginalFilePath, value, CUJ.J(335780) != 0, HUJ.J(188509)); }
+            get { return this.ZA(MetaDataElement.OriginalFilePath) ? this.ZA<string>(MetaDataElement.OriginalFilePath) : string.Empty; }
+            set { this.ZA<string>(MetaDataElement.OriginalFilePath, value, CUJ.J(335780) != 0, HUJ.J(188509)); }
         }
 
         public bool IsDesignMode
         {
-            get { return this.ZA((Enum)MetaDataElement.IsDesignMode) ? this.ZA<bool>((Enum)MetaDataElement.IsDesignMode) : CUJ.J(335792) != 0; }
-            set { this.ZA<bool>((Enum)MetaDataElement.IsDesignMode, value, CUJ.J(335800) != 0, HUJ.J(188542)); }
+            get { return this.ZA(MetaDataElement.IsDesignMode) ? this.ZA<bool>(MetaDataElement.IsDesignMode) : CUJ.J(335792) != 0; }
+            set { this.ZA<bool>(MetaDataElement.IsDesignMode, value, CUJ.J(335800) != 0, HUJ.J(188542)); }
         }
 
         public string OrderNumber
         {
-            get { return this.ZA((Enum)MetaDataElement.OrderNumber) ? this.ZA<string>((Enum)MetaDataElement.OrderNumber) : string.Empty; }
-            set { this.ZA<string>((Enum)MetaDataElement.OrderNumber, value, CUJ.J(335816) != 0, HUJ.J(188567)); }
+            get { return this.ZA(MetaDataElement.OrderNumber) ? this.ZA<string>(MetaDataElement.OrderNumber) : string.Empty; }
+            set { this.ZA<string>(MetaDataElement.OrderNumber, value, CUJ.J(335816) != 0, HUJ.J(188567)); }
         }
 
         public string Description
         {
-            get { return this.ZA((Enum)MetaDataElement.Description) ? this.ZA<string>((Enum)MetaDataElement.Description) : string.Empty; }
-            set { this.ZA<string>((Enum)MetaDataElement.Description, value, CUJ.J(335832) != 0, HUJ.J(17019)); }
+            get { return this.ZA(MetaDataElement.Description) ? this.ZA<string>(MetaDataElement.Description) : string.Empty; }
+            set { this.ZA<string>(MetaDataElement.Description, value, CUJ.J(335832) != 0, HUJ.J(17019)); }
         }
 
         public FabricType FabricType
         {
             // Without a stored value, the default comes from a constant cast to FabricType.
-            get { return this.ZA((Enum)MetaDataElement.m6) ? this.ZA<FabricType>((Enum)MetaDataElement.m6) : (FabricType)CUJ.J(335840); }
-            set { this.ZA<FabricType>((Enum)MetaDataElement.m6, value, CUJ.J(335852) != 0, HUJ.J(183576)); }
+            get { return this.ZA(MetaDataElement.m6) ? this.ZA<FabricType>(MetaDataElement.m6) : (FabricType)CUJ.J(335840); }
+            set { this.ZA<FabricType>(MetaDataElement.m6, value, CUJ.J(335852) != 0, HUJ.J(183576)); }
         }
 
         public string DocumentWindows
         {
-            get { return this.ZA((Enum)MetaDataElement.m8) ? this.ZA<string>((Enum)MetaDataElement.m8) : string.Empty; }
-            set { this.ZA<string>((Enum)MetaDataElement.m8, value, CUJ.J(335868) != 0, HUJ.J(188590)); }
+            get { return this.ZA(MetaDataElement.m8) ? this.ZA<string>(MetaDataElement.m8) : string.Empty; }
+            set { this.ZA<string>(MetaDataElement.m8, value, CUJ.J(335868) != 0, HUJ.J(188590)); }
         }
 
         #pragma warning disable CA1819 // Properties should not return arrays
         public string[] DocumentWindowsLayout
         {
             // An unset layout reads as a new empty array, never null.
-            get { return this.ZA((Enum)MetaDataElement.DocumentWindowsLayout) ? this.ZA<string[]>((Enum)MetaDataElement.DocumentWindowsLayout) : new string[0]; }
-            set { this.ZA<string[]>((Enum)MetaDataElement.DocumentWindowsLayout, value, CUJ.J(335888) != 0, HUJ.J(188621)); }
+            get { return this.ZA(MetaDataElement.DocumentWindowsLayout) ? this.ZA<string[]>(MetaDataElement.DocumentWindowsLayout) : new string[0]; }
+            set { this.ZA<string[]>(MetaDataElement.DocumentWindowsLayout, value, CUJ.J(335888) != 0, HUJ.J(188621)); }
         }
         #pragma warning restore CA1819
 
@@ -181,7 +181,7 @@ namespace A
         /// </summary>
         public bool IsCustomPatternThumbnail
         {
-            get { return this.ZA((Enum)MetaDataElement.CustomThumbnail) ? this.ZA<bool>((Enum)MetaDataElement.CustomThumbnail) : CUJ.J(335900) != 0; }
+            get { return this.ZA(MetaDataElement.CustomThumbnail) ? this.ZA<bool>(MetaDataElement.CustomThumbnail) : CUJ.J(335900) != 0; }
         }
 
         public BitmapSource PatternThumbnail
@@ -212,12 +212,12 @@ namespace A
                 // and removes the file, so the next read falls back to the generated image.
                 if (value != null)
                 {
-                    this.ZA<bool>((Enum)MetaDataElement.CustomThumbnail, CUJ.J(335928) != 0, CUJ.J(335932) != 0, HUJ.J(188664));
+                    this.ZA<bool>(MetaDataElement.CustomThumbnail, CUJ.J(335928) != 0, CUJ.J(335932) != 0, HUJ.J(188664));
                     UOQ.J(value, POJ.J(FUQ.WH(UHM.J(this)), HUJ.J(188151)));
                 }
                 else
                 {
-                    this.ZA<bool>((Enum)MetaDataElement.CustomThumbnail, CUJ.J(335940) != 0, CUJ.J(335944) != 0, HUJ.J(188664));
+                    this.ZA<bool>(MetaDataElement.CustomThumbnail, CUJ.J(335940) != 0, CUJ.J(335944) != 0, HUJ.J(188664));
                     UFQ.J(POJ.J(FUQ.WH(UHM.J(this)), HUJ.J(188151)));
                 }
             }
@@ -225,14 +225,14 @@ namespace A
 
         public bool IsRecolorSecureYarnInsertion
         {
-            get { return this.ZA((Enum)MetaDataElement.RecolorSecureYarnInsertion) ? this.ZA<bool>((Enum)MetaDataElement.RecolorSecureYarnInsertion) : CUJ.J(335956) != 0; }
-            set { this.ZA<bool>((Enum)MetaDataElement.RecolorSecureYarnInsertion, value, CUJ.J(335964) != 0, HUJ.J(188697)); }
+            get { return this.ZA(MetaDataElement.RecolorSecureYarnInsertion) ? this.ZA<bool>(MetaDataElement.RecolorSecureYarnInsertion) : CUJ.J(335956) != 0; }
+            set { this.ZA<bool>(MetaDataElement.RecolorSecureYarnInsertion, value, CUJ.J(335964) != 0, HUJ.J(188697)); }
         }
 
         public FancyStitchMode RecolorFancyMode
         {
-            get { return this.ZA((Enum)MetaDataElement.RecolorFancyMode) ? this.ZA<FancyStitchMode>((Enum)MetaDataElement.RecolorFancyMode) : (FancyStitchMode)CUJ.J(335972); }
-            set { this.ZA<FancyStitchMode>((Enum)MetaDataElement.RecolorFancyMode, value, CUJ.J(335984) != 0, HUJ.J(188754)); }
+            get { return this.ZA(MetaDataElement.RecolorFancyMode) ? this.ZA<FancyStitchMode>(MetaDataElement.RecolorFancyMode) : (FancyStitchMode)CUJ.J(335972); }
+            set { this.ZA<FancyStitchMode>(MetaDataElement.RecolorFancyMode, value, CUJ.J(335984) != 0, HUJ.J(188754)); }
         }
 
         /// <summary>
@@ -249,8 +249,8 @@ namespace A
         /// </summary>
         public string Comment
         {
-            get { return this.HasMetaData((Enum)MetaDataElement.Comment) ? this.GetMetaData<string>((Enum)MetaDataElement.Comment) : string.Empty; }
-            set { this.SetMetaData<string>((Enum)MetaDataElement.Comment, value, true, nameof(Comment)); }
+            get { return this.HasMetaData(MetaDataElement.Comment) ? this.GetMetaData<string>(MetaDataElement.Comment) : string.Empty; }
+            set { this.SetMetaData<string>(MetaDataElement.Comment, value, true, nameof(Comment)); }
         }
 
         public IPatternModificationHistoryItem[] ModificationHistory
@@ -270,7 +270,7 @@ namespace A
         {
             // A matching version constant means this element is not written for the schema, and
             // null is returned in place of a node.
-            int schemaVersion = ZZQ.J(schema, (Enum)(UOV)CUJ.J(335988));
+            int schemaVersion = ZZQ.J(schema, (UOV)CUJ.J(335988));
             if (schemaVersion == CUJ.J(335992))
             {
                 return null;
@@ -278,26 +278,26 @@ namespace A
 
             // The version is written onto the node before it is checked, so an unsupported version
             // throws after the node has already been marked.
-            EIA.J(targetNode, (Enum)(MetaDataElement)CUJ.J(335996), schemaVersion);
+            EIA.J(targetNode, (MetaDataElement)CUJ.J(335996), schemaVersion);
             if (schemaVersion != CUJ.J(336000))
             {
                 throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), schemaVersion));
             }
 
-            targetNode.Add(this.acxe((Enum)(MetaDataElement)CUJ.J(336004)));
-            targetNode.Add(this.acxe((Enum)(MetaDataElement)CUJ.J(336008)));
-            targetNode.Add(this.acxe((Enum)(MetaDataElement)CUJ.J(336012)));
-            targetNode.Add(this.acxe((Enum)(MetaDataElement)CUJ.J(336016)));
-            targetNode.Add(this.acxe((Enum)(MetaDataElement)CUJ.J(336020)));
-            targetNode.Add(this.acxe((Enum)(MetaDataElement)CUJ.J(336024)));
-            targetNode.Add(this.acxe((Enum)(MetaDataElement)CUJ.J(336028)));
-            targetNode.Add(this.acxe((Enum)(MetaDataElement)CUJ.J(336032)));
-            targetNode.Add(this.acxe((Enum)(MetaDataElement)CUJ.J(336036)));
-            targetNode.Add(this.acxe((Enum)(MetaDataElement)CUJ.J(336040)));
+            targetNode.Add(this.acxe((MetaDataElement)CUJ.J(336004)));
+            targetNode.Add(this.acxe((MetaDataElement)CUJ.J(336008)));
+            targetNode.Add(this.acxe((MetaDataElement)CUJ.J(336012)));
+            targetNode.Add(this.acxe((MetaDataElement)CUJ.J(336016)));
+            targetNode.Add(this.acxe((MetaDataElement)CUJ.J(336020)));
+            targetNode.Add(this.acxe((MetaDataElement)CUJ.J(336024)));
+            targetNode.Add(this.acxe((MetaDataElement)CUJ.J(336028)));
+            targetNode.Add(this.acxe((MetaDataElement)CUJ.J(336032)));
+            targetNode.Add(this.acxe((MetaDataElement)CUJ.J(336036)));
+            targetNode.Add(this.acxe((MetaDataElement)CUJ.J(336040)));
             // The layout is saved as one text value whose parts are joined by a separator, and
             // Load splits it again. It indexes three entries, so a layout array with fewer entries
             // throws here.
-            if (this.ZA((Enum)(MetaDataElement)CUJ.J(336044)))
+            if (this.ZA((MetaDataElement)CUJ.J(336044)))
             {
                 XElement xLayout = new XElement(((MetaDataElement)CUJ.J(336048)).ToString());
                 string[] layout = this.DocumentWindowsLayout;
@@ -336,7 +336,7 @@ namespace A
             // Clears first, so repeated loads replace the history rather than adding to it.
             this.modificationHistory.Clear();
 
-            int? schemaVersion = EIA.J(node, (Enum)(MetaDataElement)CUJ.J(336120));
+            int? schemaVersion = EIA.J(node, (MetaDataElement)CUJ.J(336120));
             // A missing or unsupported version reports an error but still returns true, leaving
             // the fields as they were and the history empty.
             if (schemaVersion != null && schemaVersion.Value == CUJ.J(336124))
@@ -426,7 +426,7 @@ namespace A
                                 {
                                     // Writes the flag straight into the store because the property
                                     // has no setter.
-                                    this.ZA<bool>((Enum)MetaDataElement.CustomThumbnail, thumbnail, true, HUJ.J(188790));
+                                    this.ZA<bool>(MetaDataElement.CustomThumbnail, thumbnail, true, HUJ.J(188790));
                                 }
                                 else
                                 {
@@ -440,7 +440,7 @@ namespace A
                                 bool recolorSecureYarnInsertion;
                                 if (bool.TryParse(child.Value, out recolorSecureYarnInsertion))
                                 {
-                                    this.ZA<bool>((Enum)MetaDataElement.RecolorSecureYarnInsertion, recolorSecureYarnInsertion, CUJ.J(336172) != 0, HUJ.J(188790));
+                                    this.ZA<bool>(MetaDataElement.RecolorSecureYarnInsertion, recolorSecureYarnInsertion, CUJ.J(336172) != 0, HUJ.J(188790));
                                 }
                                 else
                                 {
@@ -454,7 +454,7 @@ namespace A
                                 FancyStitchMode fancyStitchMode;
                                 if (Enum.TryParse<FancyStitchMode>(child.Value, out fancyStitchMode))
                                 {
-                                    this.ZA<FancyStitchMode>((Enum)MetaDataElement.RecolorFancyMode, fancyStitchMode, true, HUJ.J(188790));
+                                    this.ZA<FancyStitchMode>(MetaDataElement.RecolorFancyMode, fancyStitchMode, true, HUJ.J(188790));
                                 }
                                 else
                                 {

@@ -48,15 +48,15 @@ namespace A
 
         public string Processor
         {
-            get { return this.HasMetaData((Enum)HistoryItemElement.Processor) ? this.GetMetaData<string>((Enum)HistoryItemElement.Processor) : string.Empty; }
-            set { this.SetMetaData<string>((Enum)HistoryItemElement.Processor, value, CUJ.J(336240) != 0, HUJ.J(188799)); }
+            get { return this.HasMetaData(HistoryItemElement.Processor) ? this.GetMetaData<string>(HistoryItemElement.Processor) : string.Empty; }
+            set { this.SetMetaData<string>(HistoryItemElement.Processor, value, CUJ.J(336240) != 0, HUJ.J(188799)); }
         }
 
         public DateTime Timestamp
         {
             // An unset timestamp reads as DateTime.MinValue.
-            get { return this.HasMetaData((Enum)HistoryItemElement.Timestamp) ? this.GetMetaData<DateTime>((Enum)HistoryItemElement.Timestamp) : DateTime.MinValue; }
-            set { this.SetMetaData<DateTime>((Enum)HistoryItemElement.Timestamp, value, CUJ.J(336256) != 0, HUJ.J(188818)); }
+            get { return this.HasMetaData(HistoryItemElement.Timestamp) ? this.GetMetaData<DateTime>(HistoryItemElement.Timestamp) : DateTime.MinValue; }
+            set { this.SetMetaData<DateTime>(HistoryItemElement.Timestamp, value, CUJ.J(336256) != 0, HUJ.J(188818)); }
         }
 
         public string TimestampAsText
@@ -64,20 +64,20 @@ namespace A
             get
             {
                 // An unset timestamp gives an empty string, not the text of MinValue.
-                if (!this.HasMetaData((Enum)(HistoryItemElement)CUJ.J(336260)))
+                if (!this.HasMetaData((HistoryItemElement)CUJ.J(336260)))
                 {
                     return string.Empty;
                 }
 
                 // Invariant culture keeps the text the same on every machine locale.
-                return this.GetMetaData<DateTime>((Enum)(HistoryItemElement)CUJ.J(336264)).ToString(HUJ.J(188837), System.Globalization.CultureInfo.InvariantCulture);
+                return this.GetMetaData<DateTime>((HistoryItemElement)CUJ.J(336264)).ToString(HUJ.J(188837), System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 
         public string Version
         {
-            get { return this.HasMetaData((Enum)HistoryItemElement.Version) ? this.GetMetaData<string>((Enum)HistoryItemElement.Version) : string.Empty; }
-            set { this.SetMetaData<string>((Enum)HistoryItemElement.Version, value, true, HUJ.J(181130)); }
+            get { return this.HasMetaData(HistoryItemElement.Version) ? this.GetMetaData<string>(HistoryItemElement.Version) : string.Empty; }
+            set { this.SetMetaData<string>(HistoryItemElement.Version, value, true, HUJ.J(181130)); }
         }
 
         /// <summary>
@@ -85,40 +85,40 @@ namespace A
         /// </summary>
         public string Comment
         {
-            get { return this.HasMetaData((Enum)HistoryItemElement.Comment) ? this.GetMetaData<string>((Enum)HistoryItemElement.Comment) : string.Empty; }
-            set { this.SetMetaData<string>((Enum)HistoryItemElement.Comment, value, true, nameof(Comment)); }
+            get { return this.HasMetaData(HistoryItemElement.Comment) ? this.GetMetaData<string>(HistoryItemElement.Comment) : string.Empty; }
+            set { this.SetMetaData<string>(HistoryItemElement.Comment, value, true, nameof(Comment)); }
         }
 
         public HistoryClassification Modification
         {
-            get { return this.HasMetaData((Enum)HistoryItemElement.Modification) ? this.GetMetaData<HistoryClassification>((Enum)HistoryItemElement.Modification) : (HistoryClassification)CUJ.J(336288); }
-            set { this.SetMetaData<HistoryClassification>((Enum)HistoryItemElement.Modification, value, CUJ.J(336300) != 0, HUJ.J(188840)); }
+            get { return this.HasMetaData(HistoryItemElement.Modification) ? this.GetMetaData<HistoryClassification>(HistoryItemElement.Modification) : (HistoryClassification)CUJ.J(336288); }
+            set { this.SetMetaData<HistoryClassification>(HistoryItemElement.Modification, value, CUJ.J(336300) != 0, HUJ.J(188840)); }
         }
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int schemaVersion = ZZQ.J(schema, (Enum)(UOV)CUJ.J(336304));
+            int schemaVersion = ZZQ.J(schema, (UOV)CUJ.J(336304));
             // Same schema handling as the metadata: the matching constant skips writing this node.
             if (schemaVersion == CUJ.J(336308))
             {
                 return null;
             }
 
-            EIA.J(targetNode, (Enum)(HistoryItemElement)CUJ.J(336312), schemaVersion);
+            EIA.J(targetNode, (HistoryItemElement)CUJ.J(336312), schemaVersion);
             if (schemaVersion != CUJ.J(336316))
             {
                 throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), schemaVersion));
             }
 
             // Only set fields are written, so an unset field stays unset after a save and load.
-            if (this.HasMetaData((Enum)(HistoryItemElement)CUJ.J(336320)))
+            if (this.HasMetaData((HistoryItemElement)CUJ.J(336320)))
             {
                 XElement xProcessor = new XElement(((HistoryItemElement)CUJ.J(336324)).ToString());
                 xProcessor.Add(this.Processor);
                 targetNode.Add(xProcessor);
             }
 
-            if (this.HasMetaData((Enum)(HistoryItemElement)CUJ.J(336328)))
+            if (this.HasMetaData((HistoryItemElement)CUJ.J(336328)))
             {
                 XElement xTimestamp = new XElement(((HistoryItemElement)CUJ.J(336332)).ToString());
                 // Stored as ticks, with no time zone kind, so Load rebuilds it with an unspecified
@@ -127,14 +127,14 @@ namespace A
                 targetNode.Add(xTimestamp);
             }
 
-            if (this.HasMetaData((Enum)(HistoryItemElement)CUJ.J(336336)))
+            if (this.HasMetaData((HistoryItemElement)CUJ.J(336336)))
             {
                 XElement xTPVersion = new XElement(((HistoryItemElement)CUJ.J(336340)).ToString());
                 xTPVersion.Add(this.Version);
                 targetNode.Add(xTPVersion);
             }
 
-            if (this.HasMetaData((Enum)(HistoryItemElement)CUJ.J(336344)))
+            if (this.HasMetaData((HistoryItemElement)CUJ.J(336344)))
             {
                 XElement xHistoryClassification = new XElement(((HistoryItemElement)CUJ.J(336348)).ToString());
                 xHistoryClassification.Add(this.Modification.ToString());
@@ -146,7 +146,7 @@ namespace A
 
         public override bool Load(XElement node)
         {
-            int? schemaVersion = EIA.J(node, (Enum)(HistoryItemElement)CUJ.J(336352));
+            int? schemaVersion = EIA.J(node, (HistoryItemElement)CUJ.J(336352));
             // A missing version fails the load, and the caller then stops loading the whole
             // metadata.
             if (schemaVersion == null)
