@@ -166,7 +166,7 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 				modification = SRM.J(transaction, state);
 				FRM.J(modification, (TransactionModification)CUJ.J(407916));
 				ERM.J(modification, this);
-				ZRM.J(AXI.J(modification), (object)kind);
+				ZRM.J(AXI.J(modification), kind);
 				ZRM.J(AXI.J(modification), OUK.J(controlData, kind) ? (object)EDB.J(controlData, kind) : null);
 				ZRM.J(AXI.J(modification), null);
 			}
@@ -235,7 +235,7 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 		int num = ZZQ.J(schema, (UOV)CUJ.J(407980));
 		if (num != CUJ.J(407984))
 		{
-			EIA.J(targetNode, (Enum)(ColumnElement)CUJ.J(407988), (object)num);
+			EIA.J(targetNode, (ColumnElement)CUJ.J(407988), num);
 			if (num == CUJ.J(407992))
 			{
 				Dictionary<ControlDataKind, ControlDataBase>.Enumerator enumerator = RJB.J(controlData);
@@ -259,7 +259,7 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 
 	public bool Load(XElement node)
 	{
-		int? num = EIA.J(node, (Enum)(ColumnElement)CUJ.J(407996));
+		int? num = EIA.J(node, (ColumnElement)CUJ.J(407996));
 		if (!NMY.J(ref num))
 		{
 			return CUJ.J(408004) != 0;

@@ -94,12 +94,12 @@ internal sealed class CommentData : ICommentData, IDataContract
 		int num = ZZQ.J(schema, (UOV)CUJ.J(408040));
 		if (num != CUJ.J(408044))
 		{
-			EIA.J(targetNode, (Enum)(CommentElement)CUJ.J(408048), (object)num);
+			EIA.J(targetNode, (CommentElement)CUJ.J(408048), num);
 			if (num == CUJ.J(408052))
 			{
-				EIA.J(targetNode, (Enum)(CommentElement)CUJ.J(408056), (object)text);
-				EIA.J(targetNode, (Enum)(CommentElement)CUJ.J(408060), (object)ACI.J(color));
-				EIA.J(targetNode, (Enum)(CommentElement)CUJ.J(408064), (object)column);
+				EIA.J(targetNode, (CommentElement)CUJ.J(408056), text);
+				EIA.J(targetNode, (CommentElement)CUJ.J(408060), ACI.J(color));
+				EIA.J(targetNode, (CommentElement)CUJ.J(408064), column);
 			}
 			return targetNode;
 		}
@@ -109,7 +109,7 @@ internal sealed class CommentData : ICommentData, IDataContract
 	public bool Load(XElement node)
 	{
 		ushort result = default(ushort);
-		int? num = EIA.J(node, (Enum)(CommentElement)CUJ.J(408068));
+		int? num = EIA.J(node, (CommentElement)CUJ.J(408068));
 		if (!NMY.J(ref num))
 		{
 			return CUJ.J(408076) != 0;

@@ -672,10 +672,10 @@ namespace A
                     var rra = r.GetOrDefault<IControlDataRackingAdditionalRightValue>(ControlDataKind.RackingAdditionalRightValue);
                     var rfa = r.GetOrDefault<IControlDataRackingAdditionalFrontValue>(ControlDataKind.RackingAdditionalFrontValue);
                     var rrab = r.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.RackingAdditionalRearValue);
-                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(racking.Value));
-                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rra.Value));
-                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rfa.Value));
-                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rrab.Value));
+                    maxRacking = Math.Max(maxRacking, (byte)Math.Abs(racking.Value));
+                    maxRacking = Math.Max(maxRacking, (byte)Math.Abs(rra.Value));
+                    maxRacking = Math.Max(maxRacking, (byte)Math.Abs(rfa.Value));
+                    maxRacking = Math.Max(maxRacking, (byte)Math.Abs(rrab.Value));
                 }
             }
             return maxRacking;
@@ -694,10 +694,10 @@ namespace A
                     var rrab = r.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.RackingAdditionalRearValue);
                     // Only rightward racking is meant; a negative value cast to byte wraps to a
                     // large number instead of being ignored.
-                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)racking.Value);
-                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rra.Value);
-                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rfa.Value);
-                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rrab.Value);
+                    maxRackingRight = Math.Max(maxRackingRight, (byte)racking.Value);
+                    maxRackingRight = Math.Max(maxRackingRight, (byte)rra.Value);
+                    maxRackingRight = Math.Max(maxRackingRight, (byte)rfa.Value);
+                    maxRackingRight = Math.Max(maxRackingRight, (byte)rrab.Value);
                 }
             }
             return maxRackingRight;

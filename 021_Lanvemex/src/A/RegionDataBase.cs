@@ -216,16 +216,16 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 			switch (DDB.J(ref property))
 			{
 			case RegionDataBaseProperties.Id:
-				VDB.J(this, (int)processType == 0 ? PFQ.J((IDataTaskRef<Guid>)(object)dataTaskRef) : AFQ.J((IDataTaskRef<Guid>)(object)dataTaskRef));
+				VDB.J(this, processType == 0 ? PFQ.J((IDataTaskRef<Guid>)(object)dataTaskRef) : AFQ.J((IDataTaskRef<Guid>)(object)dataTaskRef));
 				break;
 			case RegionDataBaseProperties.AssociatedStartRowId:
-				ADB.J(this, (int)processType == 0 ? CDB.J((IDataTaskRef<Key32>)(object)dataTaskRef) : PDB.J((IDataTaskRef<Key32>)(object)dataTaskRef));
+				ADB.J(this, processType == 0 ? CDB.J((IDataTaskRef<Key32>)(object)dataTaskRef) : PDB.J((IDataTaskRef<Key32>)(object)dataTaskRef));
 				break;
 			case RegionDataBaseProperties.AssociatedEndRowId:
-				HDB.J(this, (int)processType == 0 ? CDB.J((IDataTaskRef<Key32>)(object)dataTaskRef) : PDB.J((IDataTaskRef<Key32>)(object)dataTaskRef));
+				HDB.J(this, processType == 0 ? CDB.J((IDataTaskRef<Key32>)(object)dataTaskRef) : PDB.J((IDataTaskRef<Key32>)(object)dataTaskRef));
 				break;
 			case RegionDataBaseProperties.Index:
-				WDB.J(this, (int)processType == 0 ? USQ.J((IDataTaskRef<int>)(object)dataTaskRef) : OSQ.J((IDataTaskRef<int>)(object)dataTaskRef));
+				WDB.J(this, processType == 0 ? USQ.J((IDataTaskRef<int>)(object)dataTaskRef) : OSQ.J((IDataTaskRef<int>)(object)dataTaskRef));
 				break;
 			default:
 				throw PYX.J();
@@ -245,12 +245,12 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 		// above it throws.
 		if ((uint)(schemaVersion - CUJ.J(407704)) <= (uint)CUJ.J(407708))
 		{
-			EIA.J(targetNode, (Enum)(RegionAttribute)CUJ.J(407712), (object)startRowId);
-			EIA.J(targetNode, (Enum)(RegionAttribute)CUJ.J(407716), (object)endRowId);
-			EIA.J(targetNode, (Enum)(RegionAttribute)CUJ.J(407720), (object)id);
+			EIA.J(targetNode, (RegionAttribute)CUJ.J(407712), startRowId);
+			EIA.J(targetNode, (RegionAttribute)CUJ.J(407716), endRowId);
+			EIA.J(targetNode, (RegionAttribute)CUJ.J(407720), id);
 			return;
 		}
-		throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), (object)schemaVersion));
+		throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), schemaVersion));
 	}
 
 	public bool LoadAttribute(XAttribute attribute, int schemaVersion)

@@ -48,14 +48,14 @@ internal sealed class SimpleRegionData : RegionDataBase, ISimpleRegionData, IReg
 		int num = ZZQ.J(schema, (UOV)CUJ.J(407836));
 		if (num != CUJ.J(407840))
 		{
-			EIA.J(targetNode, (Enum)(SimpleRegionElement)CUJ.J(407844), (object)num);
+			EIA.J(targetNode, (SimpleRegionElement)CUJ.J(407844), num);
 			if (num == CUJ.J(407848))
 			{
 				SaveAttributes(targetNode, num);
 			}
 			else
 			{
-				throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), (object)num));
+				throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), num));
 			}
 			return targetNode;
 		}
@@ -64,7 +64,7 @@ internal sealed class SimpleRegionData : RegionDataBase, ISimpleRegionData, IReg
 
 	public override bool Load(XElement node)
 	{
-		int? num = EIA.J(node, (Enum)(SimpleRegionElement)CUJ.J(407852));
+		int? num = EIA.J(node, (SimpleRegionElement)CUJ.J(407852));
 		if (!NMY.J(ref num))
 		{
 			return CUJ.J(407860) != 0;

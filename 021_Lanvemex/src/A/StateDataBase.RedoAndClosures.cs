@@ -108,7 +108,7 @@ namespace A
                                             for (int i = CUJ.J(412848); i < count_2; i = i + CUJ.J(412856))
                                             {
                                                 int column = i + (insertBeforeTarget ? index_4 + CUJ.J(412852) : index_4);
-                                                GZB.J(this.rows, (int)column, (RowData)(object)rows[i]);
+                                                GZB.J(this.rows, column, (RowData)(object)rows[i]);
                                             }
                                             // Row positions from index_4 onward have shifted, so
                                             // the rows are refreshed from there, not from zero.
@@ -130,7 +130,7 @@ namespace A
                                                 // at index_5, offset when inserting before the
                                                 // target.
                                                 int column_2 = ix + (insertBeforeTarget_2 ? index_5 + CUJ.J(412888) : index_5);
-                                                QZB.J(this.columns, (int)column_2, columns[ix]);
+                                                QZB.J(this.columns, column_2, columns[ix]);
                                             }
                                             // The column count is raised before the rows are told
                                             // about the insert, so defaultNeedleData and every row see the new
@@ -174,20 +174,20 @@ namespace A
                                                 {
                                                     // Rows inside the bounds that had no recorded
                                                     // selection, or no span in car_2, are skipped.
-                                                    if (WEB.J(originalCarveSelection, (Int32)i, ref list))
+                                                    if (WEB.J(originalCarveSelection, i, ref list))
                                                     {
-                                                        if (CEB.J(car_2, (Int32)i))
+                                                        if (CEB.J(car_2, i))
                                                         {
-                                                            Lanvemex.Components.Data.Span<Int32> adfz = HEB.J(car_2, (Int32)i);
+                                                            Lanvemex.Components.Data.Span<Int32> adfz = HEB.J(car_2, i);
                                                             int ke = adfz.Start;
-                                                            Lanvemex.Components.Data.Span<Int32> adga = HEB.J(car_2, (Int32)i);
+                                                            Lanvemex.Components.Data.Span<Int32> adga = HEB.J(car_2, i);
                                                             Int32 adgb = adga.Start;
-                                                            Lanvemex.Components.Data.Span<Int32> adgc = HEB.J(car_2, (Int32)i);
+                                                            Lanvemex.Components.Data.Span<Int32> adgc = HEB.J(car_2, i);
                                                             // kt is the last column of the span. For a span
                                                             // starting at 3 with count 4, kt is 3 + 4 - 1 = 6,
                                                             // assuming the subtracted constant is one.
                                                             Int32 kt = adgb + adgc.Count - CUJ.J(412916);
-                                                            Lanvemex.Components.Data.Span<Int32> adgd = HEB.J(car_2, (Int32)i);
+                                                            Lanvemex.Components.Data.Span<Int32> adgd = HEB.J(car_2, i);
                                                             Int32 kw = adgd.Count;
                                                             Int32 leftStart;
                                                             Int32 leftEnd;
@@ -211,7 +211,7 @@ namespace A
                                                                 // block, taken from the current column count.
                                                                 rightstart = AHM.WH(this) - leftEnd;
                                                             }
-                                                            AEB.J(VAB.J(rows, i), (Int32)leftStart, (Int32)leftEnd, (Int32)rightstart);
+                                                            AEB.J(VAB.J(rows, i), leftStart, leftEnd, rightstart);
                                                             // The order of leftStart and leftEnd tells the two
                                                             // directions apart: a growing pair copies forward
                                                             // from leftStart, otherwise the copy starts at
@@ -220,13 +220,13 @@ namespace A
                                                             {
                                                                 Int32 lcBtl = leftStart;
                                                                 Int32 lcBtr = leftEnd - leftStart;
-                                                                filRowDataInternal((Int32)lcBtl, (Int32)lcBtl, (Int32)lcBtr, (Boolean)(CUJ.J(412932) != 0), kHJ, VAB.J(rows, i), (Boolean)(CUJ.J(412936) != 0));
+                                                                filRowDataInternal(lcBtl, lcBtl, lcBtr, CUJ.J(412932) != 0, kHJ, VAB.J(rows, i), CUJ.J(412936) != 0);
                                                             }
                                                             else
                                                             {
                                                                 Int32 BtlLeft = leftStart - leftEnd;
                                                                 Int32 lcLeft = leftEnd + rightstart;
-                                                                filRowDataInternal((Int32)lcLeft, (Int32)lcLeft, (Int32)BtlLeft, (Boolean)(CUJ.J(412940) != 0), kHJ, VAB.J(rows, i), (Boolean)(CUJ.J(412944) != 0));
+                                                                filRowDataInternal(lcLeft, lcLeft, BtlLeft, CUJ.J(412940) != 0, kHJ, VAB.J(rows, i), CUJ.J(412944) != 0);
                                                             }
                                                         }
                                                     }
@@ -259,7 +259,7 @@ namespace A
                                     {
                                         foreach (var enumerator_8 in regions_2)
                                         {
-                                            Boolean releasedRow = LXB.J(lstRegionData, (IRegionDataBase)enumerator_8);
+                                            Boolean releasedRow = LXB.J(lstRegionData, enumerator_8);
                                         }
                                         this.UpdateRegionRowIndexesAndRowRegionIndexes();
                                         RDB.J(this);
@@ -268,7 +268,7 @@ namespace A
                                     }
                                     // Refresh starts at the value KQT.J picks from the removed row
                                     // indices, so only rows from that position on are refreshed.
-                                    this.UpdateVisualRowNumbers(KQT.J(rowIndices_2, (int)CUJ.J(412980)));
+                                    this.UpdateVisualRowNumbers(KQT.J(rowIndices_2, CUJ.J(412980)));
                                 }
                                 else if ((int)rearrangeType == CUJ.J(412960))
                                 {
@@ -299,7 +299,7 @@ namespace A
                                 regionid.regionId = (Guid)PXI.J(AXI.J(taskItemObject), CUJ.J(413000));
                                 // The region is matched by its Guid; if none matches, nothing is
                                 // changed but the change message is still flagged below.
-                                IRegionDataBase region_3 = System.Linq.Enumerable.FirstOrDefault((IEnumerable<IRegionDataBase>)lstRegionData, regionid.J);
+                                IRegionDataBase region_3 = System.Linq.Enumerable.FirstOrDefault(lstRegionData, regionid.J);
                                 SubNodeKind typeid = (SubNodeKind)PXI.J(AXI.J(taskItemObject), CUJ.J(413004));
                                 if (region_3 != null)
                                 {
@@ -314,7 +314,7 @@ namespace A
                                     else if ((int)typeid == CUJ.J(413016))
                                     {
                                         int columnOrder = (int)PXI.J(AXI.J(taskItemObject), CUJ.J(413028));
-                                        ZLB.J(this, region_3, (Int32)columnOrder);
+                                        ZLB.J(this, region_3, columnOrder);
                                         // Moving a region to another row changes its sort
                                         // position, so the list is re-sorted straight away to keep
                                         // regions ordered by row.
@@ -332,10 +332,10 @@ namespace A
                                 Guid newId = (Guid)PXI.J(AXI.J(taskItemObject), CUJ.J(413040));
                                 // The region is found by its old Guid and takes the new one; if
                                 // the old id is gone, only the change flag is set.
-                                IRegionDataBase region_4 = System.Linq.Enumerable.FirstOrDefault((IEnumerable<IRegionDataBase>)lstRegionData, oldId.J);
+                                IRegionDataBase region_4 = System.Linq.Enumerable.FirstOrDefault(lstRegionData, oldId.J);
                                 if (region_4 != null)
                                 {
-                                    PAM.J(region_4, (Guid)newId);
+                                    PAM.J(region_4, newId);
                                 }
                                 Pattern.StateDataChangedMessage radio = this.PendingChanges;
                                 NVB.J(radio, (Pattern.StateDataChangedMessage.ChangeKind)((int)ISN.J(radio) | CUJ.J(413044)));
@@ -457,7 +457,7 @@ namespace A
             LYB.J(lstRegionData);
             foreach (var region in System.Linq.Enumerable.OrderBy(regions, item => this.GetRegionRowIndex(item)))
             {
-                DVB.J(lstRegionData, (IRegionDataBase)region);
+                DVB.J(lstRegionData, region);
             }
             UpdateRegionRowIndexesAndRowRegionIndexes();
         }
@@ -479,11 +479,11 @@ namespace A
         /// </summary>
         private void RefreshRowNumber(int a)
         {
-            INeedleDataBaseRw needle = YYN.J(VAB.J(rows, (int)a).GetOrDefault<INeedleDataBase>((NeedleDataKind)(long)CUJ.J(413144)));
-            IControlDataRowNumberRw rowNumber = WJB.J(VAB.J(rows, (int)a).GetOrDefault<IControlDataRowNumber>((ControlDataKind)CUJ.J(413148)));
-            UFB.J(rowNumber, (Int32)(a + CUJ.J(413152)));
-            VAB.J(rows, (int)a).Set((ControlDataKind)CUJ.J(413156), (IControlDataBaseRw)rowNumber, (Boolean)(CUJ.J(413160) != 0));
-            LTB.J(VAB.J(rows, (int)a), (NeedleDataKind)(long)CUJ.J(413164), (INeedleDataBase)needle);
+            INeedleDataBaseRw needle = YYN.J(VAB.J(rows, a).GetOrDefault<INeedleDataBase>((NeedleDataKind)(long)CUJ.J(413144)));
+            IControlDataRowNumberRw rowNumber = WJB.J(VAB.J(rows, a).GetOrDefault<IControlDataRowNumber>((ControlDataKind)CUJ.J(413148)));
+            UFB.J(rowNumber, a + CUJ.J(413152));
+            VAB.J(rows, a).Set((ControlDataKind)CUJ.J(413156), rowNumber, CUJ.J(413160) != 0);
+            LTB.J(VAB.J(rows, a), (NeedleDataKind)(long)CUJ.J(413164), (INeedleDataBase)needle);
         }
 
         /// <summary>
@@ -565,7 +565,7 @@ namespace A
             /// </summary>
             internal Tuple<IRowData, IControlDataRowNumberVisual> J(IRowData ride)
             {
-                return new Tuple<IRowData, IControlDataRowNumberVisual>(ride, ((ISimpleRowData)ride).GetOrDefault<IControlDataRowNumberVisual>((ControlDataKind)CUJ.J(451280)));
+                return new Tuple<IRowData, IControlDataRowNumberVisual>(ride, ride.GetOrDefault<IControlDataRowNumberVisual>((ControlDataKind)CUJ.J(451280)));
             }
 
             internal IRowData WH(Tuple<IRowData, IControlDataRowNumberVisual> ride)

@@ -83,7 +83,7 @@ namespace A
         {
             get
             {
-                return (IStateDataBaseMetaData)this.metaData;
+                return this.metaData;
             }
         }
 
@@ -338,7 +338,7 @@ namespace A
                     var sd = r.GetOrDefault<IControlDataBase>(kind);
                     if (!(sd == null || sd.IsEmpty))
                     {
-                        var values = (kind == ControlDataKind.RowRangeMarks) ? ((IControlDataRowRangeMarks)r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.RowRangeMarks)).Keys : ((IControlDataCycles)r.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles)).Keys;
+                        var values = (kind == ControlDataKind.RowRangeMarks) ? r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.RowRangeMarks).Keys : r.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles).Keys;
 
                         for (int i = 0; i < values.Length; ++i)
                         {
@@ -528,7 +528,7 @@ namespace A
             var index = 0;
             foreach (var region in this.Regions.OfType<RegionDataBase>().Reverse())
             {
-                (region as RegionDataBase).Index = index++;
+                region.Index = index++;
             }
         }
 
@@ -710,7 +710,7 @@ namespace A
                     }
                 }
 
-                RegionDataBase newRegion = region as RegionDataBase;
+                RegionDataBase newRegion = region;
                 if (newRegion != null)
                 {
                     // The visual properties are copied only when the source has them. The comment,

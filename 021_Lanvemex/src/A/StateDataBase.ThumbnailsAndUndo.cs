@@ -35,7 +35,7 @@ namespace A
 					// The run state is seeded from needle 0 so that a row starting selected opens
 					// its span without a transition; the loop then re-reads needle 0 and counts it
 					// as the first element.
-					bool inSpan = (SelectionKind)selection[0] == SelectionKind.Selection;
+					bool inSpan = selection[0] == SelectionKind.Selection;
 					int spanStart = 0;
 					int spanLength = 0;
 					for (int i = 0; i < this.nrOfNeedles; i++)
@@ -45,7 +45,7 @@ namespace A
 							// A selected run ends at the first non-selected needle; the span is
 							// stored and its length reset, while spanStart is overwritten by the
 							// next run's start.
-							if (SelectionKind.Selection != (SelectionKind)selection[i])
+							if (SelectionKind.Selection != selection[i])
 							{
 								if (!result.ContainsKey(rowKey))
 								{
@@ -65,14 +65,14 @@ namespace A
 								spanLength++;
 							}
 						}
-						else if (SelectionKind.Selection == (SelectionKind)selection[i])
+						else if (SelectionKind.Selection == selection[i])
 						{
 							// Entering a run: spanLength is zero here because every closed span
 							// resets it, so a row "0 1 1 0 1" gives spans (1,2) and (4,1).
 							spanStart = i;
 							spanLength++;
 						}
-						inSpan = (SelectionKind.Selection == (SelectionKind)selection[i]);
+						inSpan = (SelectionKind.Selection == selection[i]);
 					}
 					// A run that reaches the last column has no closing transition inside the
 					// loop, so it is stored here.
@@ -106,8 +106,8 @@ namespace A
 			// Scale factors map a thumbnail pixel back to pattern coordinates, e.g. 400 rows into
 			// a 100-pixel-high thumbnail gives a step of 4.0, so pixel row 25 reads pattern row
 			// 100.
-			double rowStep = (double)this.NrOfRows / (double)thumbnailDimension.Height;
-			double columnStep = (double)this.nrOfNeedles / (double)thumbnailDimension.Width;
+			double rowStep = (double)this.NrOfRows / thumbnailDimension.Height;
+			double columnStep = (double)this.nrOfNeedles / thumbnailDimension.Width;
 			ITableColor tableColor = this.FindTableData().TableOf<ITableColor>(TableKind.Color);
 			if (tableColor == null || tableColor.Count <= 1)
 			{
@@ -121,10 +121,10 @@ namespace A
 			// sampled pattern row; the pattern appears flipped vertically.
 			for (int i = thumbnailDimension.Height - 1; i >= 0; i--)
 			{
-				INeedleDataColorIndexFront colorIndex = rows[(int)((double)i * rowStep)].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+				INeedleDataColorIndexFront colorIndex = rows[(int)(i * rowStep)].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 				for (int j = 0; j < thumbnailDimension.Width; j++)
 				{
-					Key16 key = colorIndex.GetAt((int)((double)j * columnStep));
+					Key16 key = colorIndex.GetAt((int)(j * columnStep));
 					// Key 0 is replaced by the None colour key before the table lookup.
 					if (key.Key == 0)
 					{
@@ -134,10 +134,10 @@ namespace A
 					// Four bytes are packed high to low as RA, kA, JA, PA; written as a
 					// little-endian int this lays them out in memory as PA, JA, kA, RA, which
 					// Bgra32 reads as blue, green, red, alpha.
-					int pixel = (int)dataColor.Alpha;
-					pixel = (pixel << 8 | (int)dataColor.Red);
-					pixel = (pixel << 8 | (int)dataColor.Green);
-					pixel = (pixel << 8 | (int)dataColor.Blue);
+					int pixel = dataColor.Alpha;
+					pixel = (pixel << 8 | dataColor.Red);
+					pixel = (pixel << 8 | dataColor.Green);
+					pixel = (pixel << 8 | dataColor.Blue);
 					*(int*)(void*)intPtr = pixel;
 					// Advancing four bytes per pixel with no per-line padding assumes the
 					// back-buffer stride equals Width * 4, which holds for Bgra32.
@@ -167,8 +167,8 @@ namespace A
 			// endRowIndex is exclusive for sampling but the form maps below also allocate it, so
 			// they cover one row past the region.
 			int endRowIndex = lastRow.RowIndex + 1;
-			double rowStep = (double)(endRowIndex - firstRowIndex) / (double)thumbnailDimension.Height;
-			double columnStep = (double)this.nrOfNeedles / (double)thumbnailDimension.Width;
+			double rowStep = (double)(endRowIndex - firstRowIndex) / thumbnailDimension.Height;
+			double columnStep = (double)this.nrOfNeedles / thumbnailDimension.Width;
 			ITableColor tableColor = this.FindTableData().TableOf<ITableColor>(TableKind.Color);
 			IRowData[] rows = this.Rows.ToArray<IRowData>();
 			Dictionary<int, bool[]> coveredPixels = null;
@@ -241,14 +241,14 @@ namespace A
 			IntPtr intPtr = bitmap.BackBuffer;
 			for (int l = thumbnailDimension.Height - 1; l >= 0; l--)
 			{
-				INeedleDataColorIndexFront colorIndex = rows[firstRowIndex + (int)((double)l * rowStep)].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+				INeedleDataColorIndexFront colorIndex = rows[firstRowIndex + (int)(l * rowStep)].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 				for (int m = 0; m < thumbnailDimension.Width; m++)
 				{
-					ITableItemColor cellColor = tableColor[colorIndex.GetAt((int)((double)m * columnStep))];
+					ITableItemColor cellColor = tableColor[colorIndex.GetAt((int)(m * columnStep))];
 					// A key with no table entry falls back to the empty colour instead of failing.
 					DataColor color = (cellColor != null) ? cellColor.ItemColor : DataColor.Empty;
-					int sourceRow = firstRowIndex + (int)((double)l * rowStep);
-					int sourceColumn = (int)((double)m * columnStep);
+					int sourceRow = firstRowIndex + (int)(l * rowStep);
+					int sourceColumn = (int)(m * columnStep);
 					if (coveredPixels != null)
 					{
 						// Any pixel not covered by a form is forced to the empty colour; a covered pixel with a
@@ -257,15 +257,15 @@ namespace A
 						{
 							color = DataColor.Empty;
 						}
-						else if (null != formColors[firstRowIndex + (int)((double)l * rowStep)][(int)((double)m * columnStep)])
+						else if (null != formColors[firstRowIndex + (int)(l * rowStep)][(int)(m * columnStep)])
 						{
-							color = formColors[firstRowIndex + (int)((double)l * rowStep)][(int)((double)m * columnStep)];
+							color = formColors[firstRowIndex + (int)(l * rowStep)][(int)(m * columnStep)];
 						}
 					}
-					int pixel = (int)color.Alpha;
-					pixel = (pixel << 8 | (int)color.Red);
-					pixel = (pixel << 8 | (int)color.Green);
-					pixel = (pixel << 8 | (int)color.Blue);
+					int pixel = color.Alpha;
+					pixel = (pixel << 8 | color.Red);
+					pixel = (pixel << 8 | color.Green);
+					pixel = (pixel << 8 | color.Blue);
 					*(int*)(void*)intPtr = pixel;
 					intPtr += 4;
 				}
@@ -388,8 +388,8 @@ namespace A
 						}
 						case SubNodeKind.Range:
 						{
-							StateDirection stateDirection = (StateDirection)((object)taskItemDataObject.Parameters[1]);
-							Dictionary<int, List<Span<int>>> dictionary = (Dictionary<int, List<Span<int>>>)((object)taskItemDataObject.Parameters[2]);
+							StateDirection stateDirection = (StateDirection)taskItemDataObject.Parameters[1];
+							Dictionary<int, List<Span<int>>> dictionary = (Dictionary<int, List<Span<int>>>)taskItemDataObject.Parameters[2];
 							Rect destinationRectangle;
 							Dictionary<int, Span<int>> src;
 							Dictionary<int, Span<int>> dst;
@@ -398,7 +398,7 @@ namespace A
 							int end = (int)destinationRectangle.Bottom;
 							if (stateDirection == StateDirection.Left || stateDirection == StateDirection.Right)
 							{
-								ushort shift = (ushort)((object)taskItemDataObject.Parameters[3]);
+								ushort shift = (ushort)taskItemDataObject.Parameters[3];
 								RowData limit = new RowData(this);
 								limit.CreateDefaultNeedleData();
 								for (int k = start; k <= end; k++)
@@ -454,9 +454,9 @@ namespace A
 						{
 						case SubNodeKind.Rows:
 						{
-							List<int> rowIndexes = (List<int>)((object)taskItemDataObject.Parameters[1]);
-							List<IRowData> rData = (List<IRowData>)((object)taskItemDataObject.Parameters[2]);
-							List<IRegionDataBase> list = (List<IRegionDataBase>)((object)taskItemDataObject.Parameters[3]);
+							List<int> rowIndexes = (List<int>)taskItemDataObject.Parameters[1];
+							List<IRowData> rData = (List<IRowData>)taskItemDataObject.Parameters[2];
+							List<IRegionDataBase> list = (List<IRegionDataBase>)taskItemDataObject.Parameters[3];
 							for (int l = 0; l < rowIndexes.Count; l++)
 							{
 								// Rows are reinserted at their recorded indexes in stored order,
@@ -485,10 +485,10 @@ namespace A
 						}
 						case SubNodeKind.Columns:
 						{
-							List<int> columnIndexes = (List<int>)((object)taskItemDataObject.Parameters[1]);
-							List<IColumnData> columns = (List<IColumnData>)((object)taskItemDataObject.Parameters[2]);
-							bool afterColumnId = (bool)((object)taskItemDataObject.Parameters[3]);
-							IPatternElementData pEData = (IPatternElementData)((object)taskItemDataObject.Parameters[4]);
+							List<int> columnIndexes = (List<int>)taskItemDataObject.Parameters[1];
+							List<IColumnData> columns = (List<IColumnData>)taskItemDataObject.Parameters[2];
+							bool afterColumnId = (bool)taskItemDataObject.Parameters[3];
+							IPatternElementData pEData = (IPatternElementData)taskItemDataObject.Parameters[4];
 							// Width grows before the columns and row cells are reinserted, the
 							// reverse of the removal path.
 							this.nrOfNeedles += columns.Count;
@@ -518,7 +518,7 @@ namespace A
 					case TransactionModification.RegionPositionChanged:
 					{
 						StateDataBase.AGD regionFilter = new StateDataBase.AGD();
-						regionFilter.regionId = (Guid)((object)taskItemDataObject.Parameters[1]);
+						regionFilter.regionId = (Guid)taskItemDataObject.Parameters[1];
 						// The region is looked up by its Guid; if it is gone, only the RegionData
 						// change flag is still raised.
 						IRegionDataBase regionDataBase = this.lstRegionData.FirstOrDefault(new Func<IRegionDataBase, bool>(regionFilter.J));
@@ -531,12 +531,12 @@ namespace A
 								{
 									if (changedKind == SubNodeKind.Columns)
 									{
-										regionDataBase.AssociatedEndRowId = (Key32)((object)taskItemDataObject.Parameters[2]);
+										regionDataBase.AssociatedEndRowId = (Key32)taskItemDataObject.Parameters[2];
 									}
 								}
 								else
 								{
-									regionDataBase.AssociatedStartRowId = (Key32)((object)taskItemDataObject.Parameters[2]);
+									regionDataBase.AssociatedStartRowId = (Key32)taskItemDataObject.Parameters[2];
 								}
 							}
 							else
@@ -553,8 +553,8 @@ namespace A
 					case TransactionModification.RegionIdChanged:
 					{
 						StateDataBase.VGD regionIdFilter = new StateDataBase.VGD();
-						Guid previousRegionId = (Guid)((object)taskItemDataObject.Parameters[0]);
-						regionIdFilter.newRegionId = (Guid)((object)taskItemDataObject.Parameters[1]);
+						Guid previousRegionId = (Guid)taskItemDataObject.Parameters[0];
+						regionIdFilter.newRegionId = (Guid)taskItemDataObject.Parameters[1];
 						IRegionDataBase regionDataBase2 = this.lstRegionData.FirstOrDefault(new Func<IRegionDataBase, bool>(regionIdFilter.J));
 						if (regionDataBase2 != null)
 						{
@@ -573,33 +573,33 @@ namespace A
 					switch (taskItemDataObject.Type)
 					{
 					case TransactionModification.Changed:
-						if (((object)taskItemDataObject.Parameters[0]) is NeedleDataKind)
+						if (taskItemDataObject.Parameters[0] is NeedleDataKind)
 						{
-							VisionApp.UserLibraries.NeedleDataBase stateDataBase = (VisionApp.UserLibraries.NeedleDataBase)((object)taskItemDataObject.Parameters[1]);
-							NeedleDataKind needleDataKind = (NeedleDataKind)((object)taskItemDataObject.Parameters[0]);
+							VisionApp.UserLibraries.NeedleDataBase stateDataBase = (VisionApp.UserLibraries.NeedleDataBase)taskItemDataObject.Parameters[1];
+							NeedleDataKind needleDataKind = (NeedleDataKind)taskItemDataObject.Parameters[0];
 							rowSource.Set(needleDataKind, stateDataBase);
 						}
 						else
 						{
-							rowSource.Set((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
+							rowSource.Set((ControlDataKind)taskItemDataObject.Parameters[0], (IControlDataBaseRw)taskItemDataObject.Parameters[1]);
 						}
 						break;
 					case TransactionModification.Removed:
-						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
+						if (taskItemDataObject.Parameters[0] is ControlDataKind)
 						{
-							rowSource.Set((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
+							rowSource.Set((ControlDataKind)taskItemDataObject.Parameters[0], (IControlDataBaseRw)taskItemDataObject.Parameters[1]);
 						}
 						break;
 					case TransactionModification.Select:
-						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
+						if (taskItemDataObject.Parameters[0] is ControlDataKind)
 						{
-							rowSource.DeselectCd((ControlDataKind)((object)taskItemDataObject.Parameters[0]), SelectionKind.Selection);
+							rowSource.DeselectCd((ControlDataKind)taskItemDataObject.Parameters[0], SelectionKind.Selection);
 						}
 						break;
 					case TransactionModification.Deselect:
-						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
+						if (taskItemDataObject.Parameters[0] is ControlDataKind)
 						{
-							rowSource.SelectCd((ControlDataKind)((object)taskItemDataObject.Parameters[0]), SelectionKind.Selection);
+							rowSource.SelectCd((ControlDataKind)taskItemDataObject.Parameters[0], SelectionKind.Selection);
 						}
 						break;
 					}
@@ -610,13 +610,13 @@ namespace A
 					TransactionModification columnModification = taskItemDataObject.Type;
 					if (columnModification == TransactionModification.Changed)
 					{
-						columnSource.Set((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
+						columnSource.Set((ControlDataKind)taskItemDataObject.Parameters[0], (IControlDataBaseRw)taskItemDataObject.Parameters[1]);
 					}
 					else if (columnModification == TransactionModification.Removed)
 					{
-						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
+						if (taskItemDataObject.Parameters[0] is ControlDataKind)
 						{
-							columnSource.Set((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
+							columnSource.Set((ControlDataKind)taskItemDataObject.Parameters[0], (IControlDataBaseRw)taskItemDataObject.Parameters[1]);
 						}
 					}
 				}
@@ -624,9 +624,9 @@ namespace A
 				if (controlSource != null)
 				{
 					TransactionModification controlModification = taskItemDataObject.Type;
-					if (controlModification == TransactionModification.Changed && ((object)taskItemDataObject.Parameters[0]) is ControlDataKind && ((object)taskItemDataObject.Parameters[1]) != null)
+					if (controlModification == TransactionModification.Changed && taskItemDataObject.Parameters[0] is ControlDataKind && taskItemDataObject.Parameters[1] != null)
 					{
-						this.DefaultControlData.Set((IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
+						this.DefaultControlData.Set((IControlDataBaseRw)taskItemDataObject.Parameters[1]);
 					}
 				}
 			}
