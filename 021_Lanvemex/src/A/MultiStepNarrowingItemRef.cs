@@ -217,32 +217,32 @@ namespace A
             int num = ZZQ.J(schema, (UOV)CUJ.J(364048));
             if (num != CUJ.J(364052))
             {
-                EIA.J(targetNode, (StorageKey)CUJ.J(364056), (object)num);
+                EIA.J(targetNode, (StorageKey)CUJ.J(364056), num);
                 if (num != CUJ.J(364060))
                 {
-                    throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), (object)num));
+                    throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), num));
                 }
                 if (this.distance != 0)
                 {
-                    EIA.J(targetNode, (StorageKey)CUJ.J(364064), (object)this.distance);
+                    EIA.J(targetNode, (StorageKey)CUJ.J(364064), this.distance);
                 }
                 if (this.shapeNarrowingLook != default(ShapeNarrowingLook))
                 {
-                    EIA.J(targetNode, (StorageKey)CUJ.J(364068), (object)this.shapeNarrowingLook);
+                    EIA.J(targetNode, (StorageKey)CUJ.J(364068), this.shapeNarrowingLook);
                 }
                 // The overlap width starts at a non-zero initial value, so it is compared against
                 // that value rather than against default.
                 if ((int)this.shapeOverlapWidthNarrowing != CUJ.J(364072))
                 {
-                    EIA.J(targetNode, (StorageKey)CUJ.J(364076), (object)this.shapeOverlapWidthNarrowing);
+                    EIA.J(targetNode, (StorageKey)CUJ.J(364076), this.shapeOverlapWidthNarrowing);
                 }
                 if (this.index != 0)
                 {
-                    EIA.J(targetNode, (StorageKey)CUJ.J(364080), (object)this.index);
+                    EIA.J(targetNode, (StorageKey)CUJ.J(364080), this.index);
                 }
                 if (this.side != default(MultiStepSide))
                 {
-                    EIA.J(targetNode, (StorageKey)CUJ.J(364084), (object)this.side);
+                    EIA.J(targetNode, (StorageKey)CUJ.J(364084), this.side);
                 }
                 // Returns null when the node has nothing worth keeping.
                 if (!CZL.J(targetNode))

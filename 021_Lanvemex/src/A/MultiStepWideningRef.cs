@@ -276,22 +276,22 @@ namespace A
             int num = ZZQ.J(schema, (UOV)CUJ.J(363908));
             if (num != CUJ.J(363912))
             {
-                EIA.J(targetNode, (StorageKey)CUJ.J(363916), (object)num);
+                EIA.J(targetNode, (StorageKey)CUJ.J(363916), num);
                 if (num != CUJ.J(363920))
                 {
-                    throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), (object)num));
+                    throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), num));
                 }
                 // The filling reference is written only when set. Its allocated key is written
                 // alongside it, but only if the allocation table is registered and maps the
                 // reference.
                 if (JMX.J(ref this.fillingUnionKeyOrId))
                 {
-                    EIA.J(targetNode, (StorageKey)CUJ.J(363924), (object)AMX.J(ref this.fillingUnionKeyOrId));
+                    EIA.J(targetNode, (StorageKey)CUJ.J(363924), AMX.J(ref this.fillingUnionKeyOrId));
                     IKnittingElementAllocationTable allocationTable = Lanvemex.DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
                     UnionKeyOrId? allocatedKey = (allocationTable == null) ? default(UnionKeyOrId?) : NZQ.J(allocationTable, AMX.J(ref this.fillingUnionKeyOrId));
                     if (JMX.J(ref allocatedKey))
                     {
-                        EIA.J(targetNode, (StorageKey)CUJ.J(363928), (object)AMX.J(ref allocatedKey));
+                        EIA.J(targetNode, (StorageKey)CUJ.J(363928), AMX.J(ref allocatedKey));
                     }
                 }
                 List<MultiStepWideningItemRef>.Enumerator enumerator = DZQ.J(this.items);

@@ -64,7 +64,7 @@ namespace A
 					: XKU.J(item) == itemType).ToList<Lanvemex.Components.Data.PatternData.Tables.ITableItemRefStitchLengthSecond>();
 				if (YKU.J(source) > CUJ.J(377388))
 				{
-					return (ushort)((int)source.Max((Lanvemex.Components.Data.PatternData.Tables.ITableItemRefStitchLengthSecond item) => NKU.J(item)) + CUJ.J(377392));
+					return (ushort)(source.Max((Lanvemex.Components.Data.PatternData.Tables.ITableItemRefStitchLengthSecond item) => NKU.J(item)) + CUJ.J(377392));
 				}
 			}
 			return (ushort)CUJ.J(377396);

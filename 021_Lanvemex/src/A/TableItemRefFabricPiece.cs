@@ -125,7 +125,7 @@ namespace A
 
 		public TableItemRefFabricPiece(TableRefCollectionBase owner) : base(owner)
 		{
-			startDataRef = new Lanvemex.Cms.Cofa.StartData((IModifyEnqueue)this);
+			startDataRef = new Lanvemex.Cms.Cofa.StartData(this);
 			protectionRowsRef = new ProtectionRowsRef(this);
 		}
 
@@ -138,105 +138,105 @@ namespace A
 		{
 			// The schema selects the version to write. One version value means this entry is not
 			// stored at all, and null is returned instead of the node.
-			int version = ZZQ.J(schema, (Enum)(UOV)CUJ.J(357504));
+			int version = ZZQ.J(schema, (UOV)CUJ.J(357504));
 			if (version == CUJ.J(357508))
 			{
 				return null;
 			}
 			// The version is written before the check below, so a failed save leaves a node that
 			// already carries the version attribute.
-			EIA.J(targetNode, (Enum)(XmlName)CUJ.J(357512), (object)version);
+			EIA.J(targetNode, (XmlName)CUJ.J(357512), version);
 			// Only the newest layout can be written. Asking for an older version throws rather
 			// than writing fields that old readers would misinterpret.
 			if (version != CUJ.J(357516))
 			{
-				throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), (object)version));
+				throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), version));
 			}
 			if (shapeKind != 0)
 			{
-				EIA.J(targetNode, (Enum)XmlName.t0, (object)shapeKind);
+				EIA.J(targetNode, XmlName.t0, shapeKind);
 			}
 			if (!JCT.J(ref fillElementId))
 			{
-				EIA.J(targetNode, (Enum)XmlName.t1, (object)fillElementId);
+				EIA.J(targetNode, XmlName.t1, fillElementId);
 			}
 			if (yarnPatternKey.Key != 0)
 			{
-				EIA.J(targetNode, (Enum)XmlName.t2, (object)yarnPatternKey);
+				EIA.J(targetNode, XmlName.t2, yarnPatternKey);
 			}
 			if (stitchDensityPatternKey.Key != 0)
 			{
-				EIA.J(targetNode, (Enum)XmlName.t3, (object)stitchDensityPatternKey);
+				EIA.J(targetNode, XmlName.t3, stitchDensityPatternKey);
 			}
 			if (stitchDensityStartKey.Key != 0)
 			{
-				EIA.J(targetNode, (Enum)XmlName.t4, (object)stitchDensityStartKey);
+				EIA.J(targetNode, XmlName.t4, stitchDensityStartKey);
 			}
 			if (shapeTypeControlId != Guid.Empty)
 			{
-				EIA.J(targetNode, (Enum)XmlName.t5, (object)shapeTypeControlId);
+				EIA.J(targetNode, XmlName.t5, shapeTypeControlId);
 			}
 			if (verticalReferenceGradingPointKey.Key != 0)
 			{
-				EIA.J(targetNode, (Enum)XmlName.t6, (object)verticalReferenceGradingPointKey);
+				EIA.J(targetNode, XmlName.t6, verticalReferenceGradingPointKey);
 			}
 			if (knittingTechnology != 0)
 			{
-				EIA.J(targetNode, (Enum)XmlName.t7, (object)knittingTechnology);
+				EIA.J(targetNode, XmlName.t7, knittingTechnology);
 			}
 			if (gaugeId != 0)
 			{
-				EIA.J(targetNode, (Enum)XmlName.t8, (object)gaugeId);
+				EIA.J(targetNode, XmlName.t8, gaugeId);
 			}
 			// The piece count has a non-zero default, so it is written only when it differs from
 			// that default.
 			if (countOfPiecesToKnit != CUJ.J(357556))
 			{
-				EIA.J(targetNode, (Enum)XmlName.t9, (object)countOfPiecesToKnit);
+				EIA.J(targetNode, XmlName.t9, countOfPiecesToKnit);
 			}
 			if (isShapeWithSeparation)
 			{
-				EIA.J(targetNode, (Enum)XmlName.u0, (object)isShapeWithSeparation);
+				EIA.J(targetNode, XmlName.u0, isShapeWithSeparation);
 			}
 			if (distanceLeftRight != 0)
 			{
-				EIA.J(targetNode, (Enum)XmlName.u1, (object)distanceLeftRight);
+				EIA.J(targetNode, XmlName.u1, distanceLeftRight);
 			}
 			// The two shape flags default to true. They are written only when false, and an absent
 			// attribute means the default applies.
 			if (!isShowAndUseShape)
 			{
-				EIA.J(targetNode, (Enum)XmlName.u2, (object)isShowAndUseShape);
+				EIA.J(targetNode, XmlName.u2, isShowAndUseShape);
 			}
 			if (!isPrintShape)
 			{
-				EIA.J(targetNode, (Enum)XmlName.u3, (object)isPrintShape);
+				EIA.J(targetNode, XmlName.u3, isPrintShape);
 			}
 			if (unevenNumberedWidth != 0)
 			{
-				EIA.J(targetNode, (Enum)XmlName.u4, (object)unevenNumberedWidth);
+				EIA.J(targetNode, XmlName.u4, unevenNumberedWidth);
 			}
 			if (linkingRowStitchLengthKey.Key != 0)
 			{
-				EIA.J(targetNode, (Enum)XmlName.u5, (object)linkingRowStitchLengthKey);
+				EIA.J(targetNode, XmlName.u5, linkingRowStitchLengthKey);
 			}
 			if (linkingRowPosition != 0)
 			{
-				EIA.J(targetNode, (Enum)XmlName.u6, (object)linkingRowPosition);
+				EIA.J(targetNode, XmlName.u6, linkingRowPosition);
 			}
 			if (rotationAngle != 0)
 			{
-				EIA.J(targetNode, (Enum)XmlName.u7, (object)rotationAngle);
+				EIA.J(targetNode, XmlName.u7, rotationAngle);
 			}
 			// The colour is skipped while it still holds the sentinel "unset" value. GC later
 			// replaces that sentinel with a colour derived from the key.
 			if (itemColor != EFK.J())
 			{
-				EIA.J(targetNode, (Enum)XmlName.u8, (object)ACI.J(itemColor));
+				EIA.J(targetNode, XmlName.u8, ACI.J(itemColor));
 			}
 			if (!string.IsNullOrWhiteSpace(description))
 			{
-				EIA.J(targetNode, (Enum)XmlName.u9, (object)description);
+				EIA.J(targetNode, XmlName.u9, description);
 			}
 			// The sub-elements are named after enum members, and Load finds them by these names.
 			// Renaming a member breaks reading files already written.
@@ -248,10 +248,10 @@ namespace A
 
 		public override bool Load(XElement node)
 		{
-			int? version = EIA.J(node, (Enum)(XmlName)CUJ.J(357616));
+			int? version = EIA.J(node, (XmlName)CUJ.J(357616));
 			if (!version.HasValue)
 			{
-				version = EIA.J(node, (Enum)(XmlName)CUJ.J(357620));
+				version = EIA.J(node, (XmlName)CUJ.J(357620));
 			}
 			if (!version.HasValue)
 			{
@@ -312,7 +312,7 @@ namespace A
 						case 10:
 							if (!Guid.TryParse(attribute.Value, out shapeTypeControlId))
 							{
-								MZQ.J(node.Name.LocalName, (Enum)name, (ErrorType)CUJ.J(357676), CUJ.J(357680) != 0);
+								MZQ.J(node.Name.LocalName, name, (ErrorType)CUJ.J(357676), CUJ.J(357680) != 0);
 							}
 							continue;
 						case 12:
@@ -484,7 +484,7 @@ namespace A
 									// field's current value.
 									if (!KZQ.J(attribute.Value, out Key16 elementId))
 									{
-										MZQ.J(node.Name.LocalName, (Enum)name, (ErrorType)CUJ.J(357808), CUJ.J(357812) != 0);
+										MZQ.J(node.Name.LocalName, name, (ErrorType)CUJ.J(357808), CUJ.J(357812) != 0);
 										return CUJ.J(357816) != 0;
 									}
 									KQM.J(this, elementId);
@@ -507,7 +507,7 @@ namespace A
 											" ",
 											XAY.J(ex)
 										};
-										YWG.J(node.Name.LocalName, (Enum)name, (ErrorType)CUJ.J(357820), string.Concat(array), CUJ.J(357848) != 0);
+										YWG.J(node.Name.LocalName, name, (ErrorType)CUJ.J(357820), string.Concat(array), CUJ.J(357848) != 0);
 									}
 									break;
 								// This goes through the Description setter, so a null never
@@ -518,7 +518,7 @@ namespace A
 								case "is":
 									if (!bool.TryParse(attribute.Value, out bool showAndUseShape))
 									{
-										MZQ.J(node.Name.LocalName, (Enum)name, (ErrorType)CUJ.J(357852), CUJ.J(357856) != 0);
+										MZQ.J(node.Name.LocalName, name, (ErrorType)CUJ.J(357852), CUJ.J(357856) != 0);
 										return CUJ.J(357860) != 0;
 									}
 									// This uses the property setter rather than the field, so the
@@ -529,7 +529,7 @@ namespace A
 							}
 							continue;
 						}
-						QZQ.J(node.Name.LocalName, (Enum)name, (WarningType)CUJ.J(357864));
+						QZQ.J(node.Name.LocalName, name, (WarningType)CUJ.J(357864));
 					}
 					break;
 				}
@@ -577,7 +577,7 @@ namespace A
 						case XmlName.t5:
 							if (!Guid.TryParse(attribute.Value, out shapeTypeControlId))
 							{
-								MZQ.J(node.Name.LocalName, (Enum)name, (ErrorType)CUJ.J(357896), CUJ.J(357900) != 0);
+								MZQ.J(node.Name.LocalName, name, (ErrorType)CUJ.J(357896), CUJ.J(357900) != 0);
 							}
 							continue;
 						case XmlName.t6:
@@ -713,7 +713,7 @@ namespace A
 								case "ptk":
 									if (!KZQ.J(attribute.Value, out Key16 elementId))
 									{
-										MZQ.J(node.Name.LocalName, (Enum)name, (ErrorType)CUJ.J(358020), CUJ.J(358024) != 0);
+										MZQ.J(node.Name.LocalName, name, (ErrorType)CUJ.J(358020), CUJ.J(358024) != 0);
 										return CUJ.J(358028) != 0;
 									}
 									KQM.J(this, elementId);
@@ -733,7 +733,7 @@ namespace A
 											" ",
 											XAY.J(ex)
 										};
-										YWG.J(node.Name.LocalName, (Enum)name, (ErrorType)CUJ.J(358032), string.Concat(array), CUJ.J(358060) != 0);
+										YWG.J(node.Name.LocalName, name, (ErrorType)CUJ.J(358032), string.Concat(array), CUJ.J(358060) != 0);
 									}
 									break;
 								case "pa":
@@ -742,7 +742,7 @@ namespace A
 								case "is":
 									if (!bool.TryParse(attribute.Value, out bool showAndUseShape))
 									{
-										MZQ.J(node.Name.LocalName, (Enum)name, (ErrorType)CUJ.J(358064), CUJ.J(358068) != 0);
+										MZQ.J(node.Name.LocalName, name, (ErrorType)CUJ.J(358064), CUJ.J(358068) != 0);
 										return CUJ.J(358072) != 0;
 									}
 									DNK.J(this, showAndUseShape);
@@ -751,7 +751,7 @@ namespace A
 							}
 							continue;
 						}
-						QZQ.J(node.Name.LocalName, (Enum)name, (WarningType)CUJ.J(358076));
+						QZQ.J(node.Name.LocalName, name, (WarningType)CUJ.J(358076));
 					}
 					break;
 				}
@@ -799,7 +799,7 @@ namespace A
 						case XmlName.t5:
 							if (!Guid.TryParse(attribute.Value, out shapeTypeControlId))
 							{
-								MZQ.J(node.Name.LocalName, (Enum)name, (ErrorType)CUJ.J(358108), CUJ.J(358112) != 0);
+								MZQ.J(node.Name.LocalName, name, (ErrorType)CUJ.J(358108), CUJ.J(358112) != 0);
 							}
 							continue;
 						case XmlName.t6:
@@ -889,7 +889,7 @@ namespace A
 									" ",
 									XAY.J(ex)
 								};
-								YWG.J(node.Name.LocalName, (Enum)name, (ErrorType)CUJ.J(358164), string.Concat(array), CUJ.J(358192) != 0);
+								YWG.J(node.Name.LocalName, name, (ErrorType)CUJ.J(358164), string.Concat(array), CUJ.J(358192) != 0);
 							}
 							continue;
 						case XmlName.u9:
@@ -961,7 +961,7 @@ namespace A
 							}
 							return CUJ.J(358224) != 0;
 						}
-						QZQ.J(node.Name.LocalName, (Enum)name, (WarningType)CUJ.J(358228));
+						QZQ.J(node.Name.LocalName, name, (WarningType)CUJ.J(358228));
 					}
 					break;
 				}
@@ -1015,7 +1015,7 @@ namespace A
 			{
 				if (itemColor != value)
 				{
-					this.ZA(itemColor, value, (Enum)TableItemRefFabricPieceProperties.ItemColor);
+					this.ZA(itemColor, value, TableItemRefFabricPieceProperties.ItemColor);
 					itemColor = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1044,7 +1044,7 @@ namespace A
 				}
 				if (description != value)
 				{
-					this.ZA(description, value, (Enum)TableItemRefFabricPieceProperties.Description);
+					this.ZA(description, value, TableItemRefFabricPieceProperties.Description);
 					description = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1066,7 +1066,7 @@ namespace A
 			{
 				if (shapeKind != value)
 				{
-					this.ZA(shapeKind, value, (Enum)TableItemRefFabricPieceProperties.ShapeKind);
+					this.ZA(shapeKind, value, TableItemRefFabricPieceProperties.ShapeKind);
 					shapeKind = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1088,7 +1088,7 @@ namespace A
 			{
 				if (fillElementId != value)
 				{
-					this.ZA(fillElementId, value, (Enum)TableItemRefFabricPieceProperties.FillElementId);
+					this.ZA(fillElementId, value, TableItemRefFabricPieceProperties.FillElementId);
 					fillElementId = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1112,7 +1112,7 @@ namespace A
 				// the same Key is treated as unchanged and is not stored.
 				if (yarnPatternKey.Key != value.Key)
 				{
-					this.ZA(yarnPatternKey, value, (Enum)TableItemRefFabricPieceProperties.YarnPatternKey);
+					this.ZA(yarnPatternKey, value, TableItemRefFabricPieceProperties.YarnPatternKey);
 					yarnPatternKey = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1134,7 +1134,7 @@ namespace A
 			{
 				if (stitchDensityPatternKey.Key != value.Key)
 				{
-					this.ZA(stitchDensityPatternKey, value, (Enum)TableItemRefFabricPieceProperties.StitchDensityPatternKey);
+					this.ZA(stitchDensityPatternKey, value, TableItemRefFabricPieceProperties.StitchDensityPatternKey);
 					stitchDensityPatternKey = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1176,7 +1176,7 @@ namespace A
 			{
 				if (stitchDensityStartKey.Key != value.Key)
 				{
-					this.ZA(stitchDensityStartKey, value, (Enum)TableItemRefFabricPieceProperties.StitchDensityStartKey);
+					this.ZA(stitchDensityStartKey, value, TableItemRefFabricPieceProperties.StitchDensityStartKey);
 					stitchDensityStartKey = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1198,7 +1198,7 @@ namespace A
 			{
 				if (shapeTypeControlId != value)
 				{
-					this.ZA(shapeTypeControlId, value, (Enum)TableItemRefFabricPieceProperties.ShapeTypeControlId);
+					this.ZA(shapeTypeControlId, value, TableItemRefFabricPieceProperties.ShapeTypeControlId);
 					shapeTypeControlId = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1220,7 +1220,7 @@ namespace A
 			{
 				if (knittingTechnology != value)
 				{
-					this.ZA(knittingTechnology, value, (Enum)TableItemRefFabricPieceProperties.KnittingTechnology);
+					this.ZA(knittingTechnology, value, TableItemRefFabricPieceProperties.KnittingTechnology);
 					knittingTechnology = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1242,7 +1242,7 @@ namespace A
 			{
 				if (gaugeId != value)
 				{
-					this.ZA(gaugeId, value, (Enum)TableItemRefFabricPieceProperties.GaugeId);
+					this.ZA(gaugeId, value, TableItemRefFabricPieceProperties.GaugeId);
 					gaugeId = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1264,7 +1264,7 @@ namespace A
 			{
 				if (countOfPiecesToKnit != value)
 				{
-					this.ZA(countOfPiecesToKnit, value, (Enum)TableItemRefFabricPieceProperties.CountOfPiecesToKnit);
+					this.ZA(countOfPiecesToKnit, value, TableItemRefFabricPieceProperties.CountOfPiecesToKnit);
 					countOfPiecesToKnit = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1286,7 +1286,7 @@ namespace A
 			{
 				if (isShapeWithSeparation != value)
 				{
-					this.ZA(isShapeWithSeparation, value, (Enum)TableItemRefFabricPieceProperties.IsShapeWithSeparation);
+					this.ZA(isShapeWithSeparation, value, TableItemRefFabricPieceProperties.IsShapeWithSeparation);
 					isShapeWithSeparation = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1308,7 +1308,7 @@ namespace A
 			{
 				if (distanceLeftRight != value)
 				{
-					this.ZA(distanceLeftRight, value, (Enum)TableItemRefFabricPieceProperties.DistanceLeftRight);
+					this.ZA(distanceLeftRight, value, TableItemRefFabricPieceProperties.DistanceLeftRight);
 					distanceLeftRight = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1330,7 +1330,7 @@ namespace A
 			{
 				if (isShowAndUseShape != value)
 				{
-					this.ZA(isShowAndUseShape, value, (Enum)TableItemRefFabricPieceProperties.IsShowAndUseShape);
+					this.ZA(isShowAndUseShape, value, TableItemRefFabricPieceProperties.IsShowAndUseShape);
 					isShowAndUseShape = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1352,7 +1352,7 @@ namespace A
 			{
 				if (isPrintShape != value)
 				{
-					this.ZA(isPrintShape, value, (Enum)TableItemRefFabricPieceProperties.IsPrintShape);
+					this.ZA(isPrintShape, value, TableItemRefFabricPieceProperties.IsPrintShape);
 					isPrintShape = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1374,7 +1374,7 @@ namespace A
 			{
 				if (unevenNumberedWidth != value)
 				{
-					this.ZA(unevenNumberedWidth, value, (Enum)TableItemRefFabricPieceProperties.UnevenNumberedWidth);
+					this.ZA(unevenNumberedWidth, value, TableItemRefFabricPieceProperties.UnevenNumberedWidth);
 					unevenNumberedWidth = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1396,7 +1396,7 @@ namespace A
 			{
 				if (verticalReferenceGradingPointKey.Key != value.Key)
 				{
-					this.ZA(verticalReferenceGradingPointKey, value, (Enum)TableItemRefFabricPieceProperties.VerticalReferenceGradingPointKey);
+					this.ZA(verticalReferenceGradingPointKey, value, TableItemRefFabricPieceProperties.VerticalReferenceGradingPointKey);
 					verticalReferenceGradingPointKey = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1418,7 +1418,7 @@ namespace A
 			{
 				if (linkingRowStitchLengthKey.Key != value.Key)
 				{
-					this.ZA(linkingRowStitchLengthKey, value, (Enum)TableItemRefFabricPieceProperties.LinkingRowStitchLengthKey);
+					this.ZA(linkingRowStitchLengthKey, value, TableItemRefFabricPieceProperties.LinkingRowStitchLengthKey);
 					linkingRowStitchLengthKey = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1440,7 +1440,7 @@ namespace A
 			{
 				if (linkingRowPosition != value)
 				{
-					this.ZA(linkingRowPosition, value, (Enum)TableItemRefFabricPieceProperties.LinkingRowPosition);
+					this.ZA(linkingRowPosition, value, TableItemRefFabricPieceProperties.LinkingRowPosition);
 					linkingRowPosition = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)
@@ -1462,7 +1462,7 @@ namespace A
 			{
 				if (rotationAngle != value)
 				{
-					this.ZA(rotationAngle, value, (Enum)TableItemRefFabricPieceProperties.RotationAngle);
+					this.ZA(rotationAngle, value, TableItemRefFabricPieceProperties.RotationAngle);
 					rotationAngle = value;
 					TableRefCollectionBase owner = cap;
 					if (owner != null)

@@ -76,7 +76,7 @@ namespace A
                 {
                     // The task is recorded before the field is assigned so it gets both the old and the
                     // new value.
-                    RecordTaskIfTransactionIsOpen(yarnCarrierKey, value, (Enum)(TableItemRefYarnMeasureWheelProperties)CUJ.J(355328));
+                    RecordTaskIfTransactionIsOpen(yarnCarrierKey, value, (TableItemRefYarnMeasureWheelProperties)CUJ.J(355328));
                     yarnCarrierKey = value;
                     TableRefCollectionBase cap = base._table;
                     // The owner is called only while the item is attached; clones have none.
@@ -99,7 +99,7 @@ namespace A
             {
                 if (correction != value)
                 {
-                    RecordTaskIfTransactionIsOpen(correction, value, (Enum)(TableItemRefYarnMeasureWheelProperties)CUJ.J(355336));
+                    RecordTaskIfTransactionIsOpen(correction, value, (TableItemRefYarnMeasureWheelProperties)CUJ.J(355336));
                     correction = value;
                     TableRefCollectionBase cap = base._table;
                     if (cap != null)
@@ -123,7 +123,7 @@ namespace A
                 // a difference.
                 if (HPY.J(description, value))
                 {
-                    RecordTaskIfTransactionIsOpen(description, value, (Enum)(TableItemRefYarnMeasureWheelProperties)CUJ.J(355344));
+                    RecordTaskIfTransactionIsOpen(description, value, (TableItemRefYarnMeasureWheelProperties)CUJ.J(355344));
                     description = value;
                     TableRefCollectionBase cap = base._table;
                     if (cap != null)
@@ -201,7 +201,7 @@ namespace A
         /// </summary>
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int version = ZZQ.J(schema, (Enum)(UOV)CUJ.J(355368));
+            int version = ZZQ.J(schema, (UOV)CUJ.J(355368));
             if (version == CUJ.J(355372))
             {
                 return null;
@@ -212,11 +212,11 @@ namespace A
                 // out, so Load keeps the current values when an attribute is absent.
                 if (yarnCarrierKey.Key != 0)
                 {
-                    DCY.J(targetNode, JCY.J(HUJ.J(187192)), (object)yarnCarrierKey);
+                    DCY.J(targetNode, JCY.J(HUJ.J(187192)), yarnCarrierKey);
                 }
                 if (correction != 0)
                 {
-                    DCY.J(targetNode, JCY.J(HUJ.J(187197)), (object)correction);
+                    DCY.J(targetNode, JCY.J(HUJ.J(187197)), correction);
                 }
                 if (!YHY.J(description))
                 {
@@ -227,12 +227,12 @@ namespace A
                 // nothing else stored produces no element at all.
                 if (CZL.J(targetNode) || SUI.J(targetNode))
                 {
-                    DCY.J(targetNode, JCY.J(HUJ.J(302)), (object)version);
+                    DCY.J(targetNode, JCY.J(HUJ.J(302)), version);
                 }
             }
             else
             {
-                throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), (object)version));
+                throw CZQ.J(OVY.J(HUY.J(LWY.WH(this)), HUJ.J(70800), version));
             }
             // Returns null when nothing was written, so callers can skip an empty entry.
             return CZL.J(targetNode) ? targetNode : null;
@@ -246,7 +246,7 @@ namespace A
         {
             // Without a version attribute nothing is read; the missing version is reported and
             // false is returned.
-            int? version = EIA.J(node, (Enum)null);
+            int? version = EIA.J(node, null);
             if (version.HasValue)
             {
                 int value = (int)version;

@@ -125,7 +125,7 @@ namespace A
 			{
 				return CUJ.J(377276) != 0;
 			}
-			if (LMU.J(this.items).Any((FJD existing) => (object)existing == (object)item))
+			if (LMU.J(this.items).Any((FJD existing) => existing == (object)item))
 			{
 				return CUJ.J(377280) != 0;
 			}
@@ -176,7 +176,7 @@ namespace A
 			try
 			{
 				SPY.J(syncRoot, ref lockTaken);
-				result = LMU.J(this.items).Any((FJD existing) => (object)existing == (object)item);
+				result = LMU.J(this.items).Any((FJD existing) => existing == (object)item);
 			}
 			finally
 			{

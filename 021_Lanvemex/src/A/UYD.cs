@@ -1033,14 +1033,14 @@ using RasterizeInformation = Lanvemex.Vision.Data.PatternData.Tables.RasterizeIn
 
             bool ok = part switch
             {
-                GYD.NYD => ((IDataContract)CurveParameterForMainLine).Load(child),
+                GYD.NYD => CurveParameterForMainLine.Load(child),
                 GYD.FYD => (cej ??= new GoreDataRef(cap)).Load(child),
-                GYD.LYD => ((IDataContract)FadeOut).Load(child),
-                GYD.IYD => ((IDataContract)Narrowing).Load(child),
-                GYD.GYD => ((IDataContract)Widening).Load(child),
-                GYD.PYD => ((IDataContract)SteppingPreset).Load(child),
-                GYD.QYD => ((IDataContract)MultiStepNarrowing).Load(child),
-                GYD.NZD => ((IDataContract)MultiStepWidening).Load(child),
+                GYD.LYD => FadeOut.Load(child),
+                GYD.IYD => Narrowing.Load(child),
+                GYD.GYD => Widening.Load(child),
+                GYD.PYD => SteppingPreset.Load(child),
+                GYD.QYD => MultiStepNarrowing.Load(child),
+                GYD.NZD => MultiStepWidening.Load(child),
                 GYD.JZD => base.Load(child),
                 _ => true,
             };

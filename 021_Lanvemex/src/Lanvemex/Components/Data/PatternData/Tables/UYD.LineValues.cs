@@ -235,7 +235,7 @@ namespace A
         /// </summary>
         public int NumberOfCells()
         {
-            return (int)LineSizeXInStitches;
+            return LineSizeXInStitches;
         }
 
         /// <summary>

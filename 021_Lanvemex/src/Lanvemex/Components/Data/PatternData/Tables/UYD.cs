@@ -152,7 +152,7 @@ namespace A
                 // does not implement IModifyEnqueue.
                 if (this.cej == null)
                 {
-                    this.cej = new GoreDataRef((IModifyEnqueue)this.cap);
+                    this.cej = new GoreDataRef(this.cap);
                     this.KC(TableItemRefShapeLineProperties.GoreDataForMainLine);
                 }
 
@@ -749,7 +749,7 @@ namespace A
                 // defaults item held before.
                 defaults.cek = new FadeOutRef(this.cap);
                 defaults.cei = new CurveParameterRef(this.cap);
-                defaults.cej = new GoreDataRef((IModifyEnqueue)this.cap);
+                defaults.cej = new GoreDataRef(this.cap);
                 defaults.cel = new NarrowingRef(this.cap);
                 defaults.cem = new WideningRef(this.cap);
                 defaults.ceo = new MultiStepNarrowingRef(this.cap);
