@@ -312,13 +312,13 @@ namespace A
             Key16[]? colorIndicesRear = null;
             var item = knittingData.StateData.Rows.First();
             SymbolId[]? symbolIds = null;
-            bool isWithSymbols = ((ISimpleRowData)item).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).TryGetInternalBuffer(out symbolIds);
+            bool isWithSymbols = item.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).TryGetInternalBuffer(out symbolIds);
             if (flowLine.IsSetup) {
                 colorsFront = knittingTables.GetColorsFront(row);
                 colorsRear = knittingTables.GetColorsRear(row);
                 colorPriorities = knittingTables.GetColorPriorities(row);
-                bool isWithColorFront = ((ISimpleRowData)item).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).TryGetInternalBuffer(out colorIndicesFront);
-                bool isWithColorBack = ((ISimpleRowData)item).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).TryGetInternalBuffer(out colorIndicesRear);
+                bool isWithColorFront = item.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).TryGetInternalBuffer(out colorIndicesFront);
+                bool isWithColorBack = item.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).TryGetInternalBuffer(out colorIndicesRear);
             }
 
             ushort type = (ushort)item.RowIndex;

@@ -143,12 +143,12 @@ namespace A
                 // Otherwise the primary and secondary values differ.
                 if (!LEZ.J(this.ecs.ams) || column % CUJ.J(441192) == 0)
                 {
-                    symbols[column] = HLT.J(((ISimpleRowData) this.keRow).GetOrDefault<INeedleDataSymbolId>((NeedleDataKind) (long) CUJ.J(441196)), CUJ.J(441200));
+                    symbols[column] = HLT.J(this.keRow.GetOrDefault<INeedleDataSymbolId>((NeedleDataKind) (long) CUJ.J(441196)), CUJ.J(441200));
                     secondaryValues[column] = primaryValues[column] = (ushort) CUJ.J(441204);
                 }
                 else
                 {
-                    symbols[column] = HLT.J(((ISimpleRowData) this.keRow).GetOrDefault<INeedleDataSymbolId>((NeedleDataKind) (long) CUJ.J(441208)), CUJ.J(441212));
+                    symbols[column] = HLT.J(this.keRow.GetOrDefault<INeedleDataSymbolId>((NeedleDataKind) (long) CUJ.J(441208)), CUJ.J(441212));
                     primaryValues[column] = (ushort) CUJ.J(441216);
                     secondaryValues[column] = (ushort) CUJ.J(441220);
                 }
@@ -232,12 +232,12 @@ namespace A
                 zIndices[column] = this.zIndex;
                 if (!LEZ.J(this.ect.ams) || column % CUJ.J(441252) == 0)
                 {
-                    symbols[column] = HLT.J(((ISimpleRowData) this.keRow).GetOrDefault<INeedleDataSymbolId>((NeedleDataKind) (long) CUJ.J(441256)), CUJ.J(441260));
+                    symbols[column] = HLT.J(this.keRow.GetOrDefault<INeedleDataSymbolId>((NeedleDataKind) (long) CUJ.J(441256)), CUJ.J(441260));
                     secondaryValues[column] = primaryValues[column] = (ushort) CUJ.J(441264);
                 }
                 else
                 {
-                    symbols[column] = HLT.J(((ISimpleRowData) this.keRow).GetOrDefault<INeedleDataSymbolId>((NeedleDataKind) (long) CUJ.J(441268)), CUJ.J(441272));
+                    symbols[column] = HLT.J(this.keRow.GetOrDefault<INeedleDataSymbolId>((NeedleDataKind) (long) CUJ.J(441268)), CUJ.J(441272));
                     primaryValues[column] = (ushort) CUJ.J(441276);
                     secondaryValues[column] = (ushort) CUJ.J(441280);
                 }
@@ -555,7 +555,7 @@ namespace A
             /// Compares only the raw Key values. The key at endIndex is looked up again on each
             /// call.
             /// </summary>
-            internal bool J(Key16 key) => (int) key.Key == (int) BST.J(this.needleShapeLeft, this.endIndex).Key;
+            internal bool J(Key16 key) => key.Key == BST.J(this.needleShapeLeft, this.endIndex).Key;
         }
 
         private sealed class JVV
@@ -563,7 +563,7 @@ namespace A
             public INeedleDataShapeLineKeyRight needleShapeRight;
             public int endIndex;
 
-            internal bool J(Key16 key) => (int) key.Key == (int) BST.J(this.needleShapeRight, this.endIndex).Key;
+            internal bool J(Key16 key) => key.Key == BST.J(this.needleShapeRight, this.endIndex).Key;
         }
 
         private sealed class YVV
@@ -621,13 +621,13 @@ namespace A
             public Func<FVV, bool> edg;
             public Func<FVV, bool> edh;
 
-            internal bool J(FVV item) => (int) item.WH.Key == (int) this.mainKey.Key;
+            internal bool J(FVV item) => item.WH.Key == this.mainKey.Key;
 
-            internal bool WH(FVV item) => (int) item.WH.Key == (int) this.mainKey.Key;
+            internal bool WH(FVV item) => item.WH.Key == this.mainKey.Key;
 
-            internal bool HH(FVV item) => (int) item.WH.Key == (int) this.mainKey.Key;
+            internal bool HH(FVV item) => item.WH.Key == this.mainKey.Key;
 
-            internal bool CH(FVV item) => (int) item.WH.Key == (int) this.mainKey.Key;
+            internal bool CH(FVV item) => item.WH.Key == this.mainKey.Key;
         }
 
         /// <summary>

@@ -130,7 +130,7 @@ namespace A
                             // A zero overlap width falls back to the span between the paired
                             // columns, e.g. 12 - 9 = 3.
                             int correspondingLeftColumnShapeWidth = (byte)ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags);
-                            if ((byte)ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags) == 0)
+                            if (ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags) == 0)
                             {
                                 correspondingLeftColumnShapeWidth = rightColumn - correspondingLeftColumn;
                             }
@@ -253,7 +253,7 @@ namespace A
                                 break;
                             }
                             int correspondingLeftColumnShapeWidth2 = (byte)ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags2);
-                            if ((byte)ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags2) == 0)
+                            if (ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags2) == 0)
                             {
                                 // Zero width falls back to the distance from the edge to
                                 // narrowingAmount, e.g. 15 - 11 = 4.
@@ -359,7 +359,7 @@ namespace A
             {
                 // When the pattern graph has no matching item, the error key is built from the
                 // shape line key, its shared sequence number and 11.
-                var errKey = lastShapeLine.Key.CreateShapeLineKey(lastShapeLine.MainIndex, (ushort)11);
+                var errKey = lastShapeLine.Key.CreateShapeLineKey(lastShapeLine.MainIndex, 11);
                 ams.EvidenceMessages.Add(new ZMJ(errKey.Key, TableDirection));
                 return false;
             }

@@ -98,7 +98,7 @@ namespace A {
                             GVV cell = amy[row, column];
                             // Transparent needles leave the cell untouched in every layer: colour,
                             // action and stitch length.
-                            if (cell.isInside && (byte)rowTransparency[needleIndex] == 0)
+                            if (cell.isInside && rowTransparency[needleIndex] == 0)
                             {
                                 // A colour is written only when the front or the rear key is
                                 // non-zero. Both keys are then copied together, so a zero on one
@@ -433,7 +433,7 @@ namespace A {
                 ushort a = (ushort)CUJ.J(441048);
                 while (a < QZT.J(VLT.J(knittingElementData)))
                 {
-                    if (FLT.J(VET.J(VLT.J(knittingElementData)).ElementAt((int)a)))
+                    if (FLT.J(VET.J(VLT.J(knittingElementData)).ElementAt(a)))
                     {
                         return a;
                     }

@@ -84,7 +84,7 @@ namespace A
                             // The segment ends at the first horizontal position at or after the
                             // start. First throws if no such position exists in this row, so every
                             // vertical position needs a later horizontal one.
-                            int horizontalFirstElement = System.Linq.Enumerable.First<int>((System.Collections.Generic.IEnumerable<int>)horizontalList, (Func<int, bool>)(o => o >= i));
+                            int horizontalFirstElement = System.Linq.Enumerable.First<int>(horizontalList, o => o >= i);
                             upperInfoList.Add(new RasterizeShapeElement.TAV(leftKey, rowIndex, i, horizontalFirstElement, needleKey));
                         }
                     }
@@ -113,7 +113,7 @@ namespace A
 
                             // Mirror of the upper pass. It starts at a right key and ends at the
                             // first vertical position at or after it.
-                            int verticalFirstElement = System.Linq.Enumerable.First<int>((System.Collections.Generic.IEnumerable<int>)verticalList, (Func<int, bool>)(o => o >= i));
+                            int verticalFirstElement = System.Linq.Enumerable.First<int>(verticalList, o => o >= i);
                             lowerInfoList.Add(new RasterizeShapeElement.TAV(rightKey, rowIndex, i, verticalFirstElement, needleKey));
                         }
                     }
@@ -272,7 +272,7 @@ namespace A
             var rangeItem = rangeFieldInfo.rangeItem;
 
             // 糸色参照
-            var keyVal = DGX.J((ITableItemRefRangeAttribute)rangeItem);
+            var keyVal = DGX.J(rangeItem);
             if (keyVal.Key != 0)
             {
                 var yukGaiKeyList = lib.PH(rangeFieldInfo.rowIndex);
@@ -284,25 +284,25 @@ namespace A
                     // same index as the one already written can replace it.
                     if ((byte)needleActionIdList[nx] != CUJ.J(61732) && tateIndexList[nx] <= index)
                     {
-                        yukGaiKeyList[nx] = DGX.J((ITableItemRefRangeAttribute)rangeItem);
-                        hitoNamaKeyList[nx] = DGX.J((ITableItemRefRangeAttribute)rangeItem);
+                        yukGaiKeyList[nx] = DGX.J(rangeItem);
+                        hitoNamaKeyList[nx] = DGX.J(rangeItem);
                         tateIndexList[nx] = index;
-                        ZKZ.J(ams.floatFormInfo, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61736), IAX.J((ITableItemRefRangeAttribute)rangeItem));
+                        ZKZ.J(ams.floatFormInfo, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61736), IAX.J(rangeItem));
                     }
                 }
             }
 
             // パターン参照
-            var refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
+            var refKeyVal = VGX.J(rangeItem);
             if (!JCT.J(ref refKeyVal))
             {
                 ElementCatalog pattern = NLZ.J(ams);
-                refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
+                refKeyVal = VGX.J(rangeItem);
 
                 if (pattern.ContainsNeedleAction(refKeyVal))
                 {
                     ElementCatalog patternParts = NLZ.J(ams);
-                    refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
+                    refKeyVal = VGX.J(rangeItem);
                     var pieceData = patternParts.GetNeedleAction(QFT.J(ref refKeyVal).ToString());
                     var needleNoList = lib.actq(rangeFieldInfo.rowIndex);
 
@@ -316,13 +316,13 @@ namespace A
                             needleActionIdList[nx] = pieceData.FrontAction;
                             afterNeedleActionIdList[nx] = pieceData.RearAction;
                             needleNoList[nx] = index;
-                            LLZ.J(ams.floatFormInfo, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61748), IAX.J((ITableItemRefRangeAttribute)rangeItem));
+                            LLZ.J(ams.floatFormInfo, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61748), IAX.J(rangeItem));
                         }
                     }
                 }
                 else
                 {
-                    var patternItem = NLZ.J(ams).GetRegionizedElement(VGX.J((ITableItemRefRangeAttribute)rangeItem));
+                    var patternItem = NLZ.J(ams).GetRegionizedElement(VGX.J(rangeItem));
                     if (patternItem != null)
                     {
                         // Missing pattern data records an error entry keyed by the range item and
@@ -330,16 +330,16 @@ namespace A
                         // applied for this segment.
                         if (patternItem.ElementData == null)
                         {
-                            refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
-                            ams.EvidenceMessages.Add(new PMJ(IAX.J((ITableItemRefRangeAttribute)rangeItem).Key, QFT.J(ref refKeyVal)));
+                            refKeyVal = VGX.J(rangeItem);
+                            ams.EvidenceMessages.Add(new PMJ(IAX.J(rangeItem).Key, QFT.J(ref refKeyVal)));
                             return;
                         }
 
-                        var patdata = patternItem.GetRegionizedData(VGX.J((ITableItemRefRangeAttribute)rangeItem), LEZ.J(ams), CUJ.J(61756) != 0);
+                        var patdata = patternItem.GetRegionizedData(VGX.J(rangeItem), LEZ.J(ams), CUJ.J(61756) != 0);
                         if (patdata == null)
                         {
-                            refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
-                            ams.EvidenceMessages.Add(new PMJ(IAX.J((ITableItemRefRangeAttribute)rangeItem).Key, QFT.J(ref refKeyVal)));
+                            refKeyVal = VGX.J(rangeItem);
+                            ams.EvidenceMessages.Add(new PMJ(IAX.J(rangeItem).Key, QFT.J(ref refKeyVal)));
                             return;
                         }
 
@@ -353,10 +353,10 @@ namespace A
 
                         if (ZLZ.J(ams))
                         {
-                            refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
+                            refKeyVal = VGX.J(rangeItem);
                             if (RUT.J(ref refKeyVal))
                             {
-                                ZBX.J((ITableItemRefRangeAttribute)rangeItem, MBJ.J(QMT.J(EFT.J(patdata))));
+                                ZBX.J(rangeItem, MBJ.J(QMT.J(EFT.J(patdata))));
                             }
                         }
 
@@ -374,13 +374,13 @@ namespace A
                             return;
                         }
                         Lanvemex.Components.Data.PatternData.State.SymbolId[] paNumber = null;
-                        var paExtended = QLZ.J(((ISimpleRowData)rowData).GetOrDefault<INeedleDataSymbolId>((NeedleDataKind)CUJ.J(61764)), ref paNumber);
+                        var paExtended = QLZ.J(rowData.GetOrDefault<INeedleDataSymbolId>((NeedleDataKind)CUJ.J(61764)), ref paNumber);
 
                         Lanvemex.Components.Data.Key16[] tky2 = null;
-                        var tkyExtended = FUX.J(((ISimpleRowData)rowData).GetOrDefault<INeedleDataColorIndexFront>((NeedleDataKind)CUJ.J(61768)), ref tky2);
+                        var tkyExtended = FUX.J(rowData.GetOrDefault<INeedleDataColorIndexFront>((NeedleDataKind)CUJ.J(61768)), ref tky2);
 
                         Lanvemex.Components.Data.Key16[] btky2 = null;
-                        var btkyExtended = FUX.J(((ISimpleRowData)rowData).GetOrDefault<INeedleDataColorIndexRear>((NeedleDataKind)CUJ.J(61772)), ref btky2);
+                        var btkyExtended = FUX.J(rowData.GetOrDefault<INeedleDataColorIndexRear>((NeedleDataKind)CUJ.J(61772)), ref btky2);
 
                         var hankanVi = (ushort)YHT.J(rowData);
                         var db = QMT.J(EFT.J(patdata));
@@ -410,7 +410,7 @@ namespace A
                                 // This assignment repeats the one a few lines above. It has no
                                 // further effect.
                                 needleNoItemList[nx] = index;
-                                LLZ.J(ams.floatFormInfo, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61792), IAX.J((ITableItemRefRangeAttribute)rangeItem));
+                                LLZ.J(ams.floatFormInfo, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61792), IAX.J(rangeItem));
                             }
                             nx = nx + CUJ.J(61796);
                             key = key + CUJ.J(61800);
@@ -420,7 +420,7 @@ namespace A
             }
 
             // 制御糸参照
-            foreach (var control in AGX.J((ITableItemRefRangeAttribute)rangeItem))
+            foreach (var control in AGX.J(rangeItem))
             {
                 MMT.J(ICT.J(LHT.J(TFZ.J(ams)), rangeFieldInfo.rowIndex), HGX.J(control), NKZ.J(control));
                 if ((int)HGX.J(control) == CUJ.J(61804))

@@ -304,7 +304,7 @@ namespace A
                 STT.J(defaultEdgesStepping, IAX.J(item));
             }
             KVV shapeArray = PEZ.J(ams);
-            using (var enumerator = KFZ.J(System.Linq.Enumerable.Where<MultiSteppingInfo>(finfolist, (Func<MultiSteppingInfo, bool>)RasterizeShapeElement.bg.ebl ??
+            using (var enumerator = KFZ.J(System.Linq.Enumerable.Where<MultiSteppingInfo>(finfolist, RasterizeShapeElement.bg.ebl ??
                                              (RasterizeShapeElement.bg.ebl = new Func<MultiSteppingInfo, bool>(RasterizeShapeElement.bg.ebg.HH)))))
             {
                 while (MUJ.J(enumerator))
@@ -538,7 +538,7 @@ namespace A
                 }
             }
             // The result is true only when amo holds no rows after all infos have been handled.
-            return (System.Linq.Enumerable.Any<IRowData>((System.Collections.Generic.IEnumerable<IRowData>)amo) ? 1 : 0) == CUJ.J(59600);
+            return (System.Linq.Enumerable.Any<IRowData>(amo) ? 1 : 0) == CUJ.J(59600);
         }
 
         /// <summary>
@@ -644,7 +644,7 @@ namespace A
 
             // After the steps are built, the item key and how many narrowing items it now holds
             // are logged.
-            ESZ.J(FSZ.J(J), PTN.J(HUJ.J(70183), (object)IAX.J(itemRef), (object)System.Linq.Enumerable.Count<IMultiStepNarrowingItemRef>((System.Collections.Generic.IEnumerable<IMultiStepNarrowingItemRef>)NSZ.J(NMX.J(itemRef)))));
+            ESZ.J(FSZ.J(J), PTN.J(HUJ.J(70183), IAX.J(itemRef), System.Linq.Enumerable.Count<IMultiStepNarrowingItemRef>(NSZ.J(NMX.J(itemRef)))));
 
             if (last)
             {
@@ -735,7 +735,7 @@ namespace A
                 USZ.J(NMX.J(itemRef), narrowingItemRef);
             }
 
-            ESZ.J(FSZ.J(J), PTN.J(HUJ.J(70327), (object)IAX.J(itemRef), (object)System.Linq.Enumerable.Count<IMultiStepNarrowingItemRef>((System.Collections.Generic.IEnumerable<IMultiStepNarrowingItemRef>)NSZ.J(NMX.J(itemRef)))));
+            ESZ.J(FSZ.J(J), PTN.J(HUJ.J(70327), IAX.J(itemRef), System.Linq.Enumerable.Count<IMultiStepNarrowingItemRef>(NSZ.J(NMX.J(itemRef)))));
             if (last)
             {
                 return;

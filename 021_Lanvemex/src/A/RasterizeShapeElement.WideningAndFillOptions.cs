@@ -50,7 +50,7 @@ namespace A
             // every other combination returns early with no message and no outputs written.
             if ((byte)JTZ.J(shapeLine) != CUJ.J(60260) && (byte)JTZ.J(shapeLine) != CUJ.J(60264))
             {
-                if ((byte)JTZ.J(shapeLine) != 0)
+                if (JTZ.J(shapeLine) != 0)
                 {
                     return CUJ.J(60268) != 0;
                 }
@@ -681,7 +681,7 @@ namespace A
             }
             if (EIZ.J((SecurityRights)CUJ.J(60524)))
             {
-                rasterizer.J(OVY.J(HUJ.J(70471), (object)ZIZ.J(BZZ.J(this)), HUJ.J(70492)));
+                rasterizer.J(OVY.J(HUJ.J(70471), ZIZ.J(BZZ.J(this)), HUJ.J(70492)));
             }
             // When this element starts at the leftmost column, every other element at or to the
             // right of its position is handed a fixed dimension.

@@ -486,7 +486,7 @@ namespace A
 					int[] colorPriorities = raster.GetColorPriorityRow(y);
 					if (rowIndex < rows.Length)
 					{
-						ISimpleRowData rowData = (ISimpleRowData)rows[rowIndex];
+						ISimpleRowData rowData = rows[rowIndex];
 						symbols = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).CopyToArray();
 						colorsFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).CopyToArray();
 						colorsRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).CopyToArray();
@@ -764,7 +764,7 @@ namespace A
 						Key16[] stitchLengthRearFormat = raster.GetStitchLengthRearRow(rowIndex);
 						Int32[] stitchLengthRearSource = raster.GetStitchLengthRearPriorityRow(rowIndex);
 						FKey16[] oFormat = (flag ? raster.GetOFormatRow(rowIndex) : null);
-						ISimpleRowData simpleRow = (ISimpleRowData)rowDatum;
+						ISimpleRowData simpleRow = rowDatum;
 						symbols = simpleRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).CopyToArray();
 						actionsFront = simpleRow.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).CopyToArray();
 						actionsRear = simpleRow.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).CopyToArray();

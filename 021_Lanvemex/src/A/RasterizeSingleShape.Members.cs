@@ -123,13 +123,13 @@ namespace A
 			int row = CUJ.J(64392);
 			IRowData firstRow = ICT.J(state, row);
 			row += CUJ.J(64396);
-			INeedleDataKeKey firstKeys = ((ISimpleRowData)firstRow).GetOrDefault<INeedleDataKeKey>((NeedleDataKind)(long)CUJ.J(64400));
+			INeedleDataKeKey firstKeys = firstRow.GetOrDefault<INeedleDataKeKey>((NeedleDataKind)(long)CUJ.J(64400));
 			FKey16 firstKey = XST.J(firstKeys, CUJ.J(64404));
 			IRowData current = ICT.J(state, row);
 			// The scan stops at the first row with a different key, or when no more rows exist.
 			while (current != null)
 			{
-				INeedleDataKeKey keys = ((ISimpleRowData)current).GetOrDefault<INeedleDataKeKey>((NeedleDataKind)(long)CUJ.J(64412));
+				INeedleDataKeKey keys = current.GetOrDefault<INeedleDataKeKey>((NeedleDataKind)(long)CUJ.J(64412));
 				FKey16 key = XST.J(keys, CUJ.J(64416));
 				if (key.Key != firstKey.Key)
 				{
@@ -458,7 +458,7 @@ namespace A
 			RasterizeShapeElement element = new RasterizeShapeElement(owner, shape);
 			// An element matching this check resets the start row from the pattern, unless the
 			// owner's kind excludes it.
-			if ((byte)SNZ.J(BZZ.WH(element)) == 0 && (int)NIZ.J(owner) != CUJ.J(64576))
+			if (SNZ.J(BZZ.WH(element)) == 0 && (int)NIZ.J(owner) != CUJ.J(64576))
 			{
 				startRow = EHE.J(AKZ.J(owner));
 			}
@@ -470,7 +470,7 @@ namespace A
 				elements.Add(element);
 				return;
 			}
-			if ((byte)element.Kind == 0)
+			if (element.Kind == 0)
 			{
 				element.Build(lineTable);
 				elements.Add(element);

@@ -266,24 +266,24 @@ namespace A
         {
             // Synchronous variant. It builds no floating pattern and passes a fixed technique
             // flag.
-            return this.J(sourceSingleShape, workingMode, (IPatternElementData)null, (IKnittingElementsDataPresenter)null, CUJ.J(65424) != 0);
+            return this.J(sourceSingleShape, workingMode, null, null, CUJ.J(65424) != 0);
         }
 
         public Task<bool> BeginCreateForm(ISingleShape sourceSingleShape, FormCreationWorkingMode workingMode)
         {
             // Runs the same work on the task factory from CMR. The caller must not start a second
             // form on this instance, because context is shared.
-            return CMR.J().StartNew(() => this.J(sourceSingleShape, workingMode, (IPatternElementData)null, (IKnittingElementsDataPresenter)null, CUJ.J(441608) != 0));
+            return CMR.J().StartNew(() => this.J(sourceSingleShape, workingMode, null, null, CUJ.J(441608) != 0));
         }
 
         public bool CreateForm(ISingleShape sourceSingleShape, FormCreationWorkingMode workingMode, IPatternElementData targetRaster)
         {
-            return this.J(sourceSingleShape, workingMode, targetRaster, (IKnittingElementsDataPresenter)null, CUJ.J(65428) != 0);
+            return this.J(sourceSingleShape, workingMode, targetRaster, null, CUJ.J(65428) != 0);
         }
 
         public Task<bool> BeginCreateForm(ISingleShape sourceSingleShape, FormCreationWorkingMode workingMode, IPatternElementData targetRaster)
         {
-            return CMR.J().StartNew(() => this.J(sourceSingleShape, workingMode, targetRaster, (IKnittingElementsDataPresenter)null, CUJ.J(441612) != 0));
+            return CMR.J().StartNew(() => this.J(sourceSingleShape, workingMode, targetRaster, null, CUJ.J(441612) != 0));
         }
 
         /// <summary>
@@ -936,7 +936,7 @@ namespace A
                 do
                 {
                     var rowData = ICT.J(stateData, row);
-                    if (!FCX.J(((ISimpleRowData)rowData).GetOrDefault<INeedleDataNeedleAction>((NeedleDataKind)CUJ.J(66268))))
+                    if (!FCX.J(rowData.GetOrDefault<INeedleDataNeedleAction>((NeedleDataKind)CUJ.J(66268))))
                         break;
 
                     OJE.J(stateData, rowData);

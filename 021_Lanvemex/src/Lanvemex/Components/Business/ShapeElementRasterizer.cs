@@ -251,7 +251,7 @@ namespace A
 				var alreadyFirstColumnWithHorizontalKey = false;
 				// Uses the first rasterizer marked as main. First throws when none is marked, so a
 				// crasher needs a main element to exist.
-				var mainOffsetX = ((IEnumerable<RasterizeShapeElement>)this.ams.CurrentRasterizeSingleShape.GetElements()).First(r => r.IsReference).Origin.X;
+				var mainOffsetX = this.ams.CurrentRasterizeSingleShape.GetElements().First(r => r.IsReference).Origin.X;
 				// The edge counts as external when this shape's first point lies left of the main
 				// element's origin; the choice holds for the whole shape, not per row.
 				var edgeIsExternal = this.HasLeftSide
@@ -525,7 +525,7 @@ namespace A
 						// The node repeat is anchored to the first rasterizer marked as node
 						// origin; First throws when none is marked. For odd shapes the last point
 						// is the anchor, otherwise the start position, plus the configured offset.
-						var mainElement = ((IEnumerable<RasterizeShapeElement>)this.ams.CurrentRasterizeSingleShape.GetElements()).First(r => r.IsReference);
+						var mainElement = this.ams.CurrentRasterizeSingleShape.GetElements().First(r => r.IsReference);
 						if (mainElement.HasLeftSide)
 						{
 							continuationOffsetX = mainElement.amu.GetPoints().Last().X + fill.FillDistanceStitchesX;

@@ -67,7 +67,7 @@ namespace A
                         }
                         else
                         {
-                            var fabric = (IRegionizedKnittingElementData) knittedElement;
+                            var fabric = knittedElement;
 
                             var id = knittingElementKey.Value;
                             var gender = id.IsId;
