@@ -283,7 +283,7 @@ namespace A
             // A missing density never matches, not even another missing one.
             if (first == null || second == null)
                 return false;
-            if ((object)first == (object)second)
+            if (first == second)
                 return true;
             // Two densities match only when both the horizontal and the vertical densities are
             // equal. The same instance matches at once.

@@ -117,7 +117,7 @@ namespace A
 			case YarnQualityUnit.YdG:
 			case YarnQualityUnit.NeG:
 			case YarnQualityUnit.NmG:
-				num2 = tableRefYarn[yarnKey].YarnLabel / (double)tableRefYarn[yarnKey].Weight;
+				num2 = tableRefYarn[yarnKey].YarnLabel / tableRefYarn[yarnKey].Weight;
 				break;
 			default:
 				throw new InvalidOperationException();
@@ -156,7 +156,7 @@ namespace A
 			Dictionary<Key16, IList<Key16>> dictionary = new Dictionary<Key16, IList<Key16>>();
 			foreach (IRowData rowData in (patternElementData.StateData).Rows)
 			{
-				ISimpleRowData simpleRowData = (ISimpleRowData)rowData;
+				ISimpleRowData simpleRowData = rowData;
 				// The needle count comes from the colour indices. The jacquard row is expected to
 				// be at least that long.
 				INeedleDataJacquardKey jacquardKeys = simpleRowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);

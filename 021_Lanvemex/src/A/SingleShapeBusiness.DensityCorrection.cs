@@ -42,7 +42,7 @@ namespace A
             // more move it along the vertical axis.
             LineLocation location = (a < 180.0) ? LineLocation.Horizontal : LineLocation.Vertical;
             double num = aud.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.StitchDensityTo;
-            a = Geometry.Move(a, (((double)b) / c) * num, false, location);
+            a = Geometry.Move(a, (b / c) * num, false, location);
             // The moved position is converted to stitches, rounded, and then divided by d as an
             // integer divided by a double, so the result can lie between grid steps. For example,
             // with unit length 10, c = 4, d = 2 and a = 12.6: 12.6 / 10 * 4 = 5.04 rounds to 5,

@@ -104,7 +104,7 @@ namespace A
             {
                 // With no range kept, one range spanning the whole line from start to end takes
                 // their place.
-                result.Add(new TRV(start, end, density, CUJ.J(80804), (IKnittingRangePlacementDataViewModel)null));
+                result.Add(new TRV(start, end, density, CUJ.J(80804), null));
             }
             else
             {
@@ -130,7 +130,7 @@ namespace A
                         else
                         {
                             // Add an extra range for the gap
-                            result.Insert(index, new TRV(previousEnd, DHF.WH(result[index]), density, CUJ.J(80816), (IKnittingRangePlacementDataViewModel)null));
+                            result.Insert(index, new TRV(previousEnd, DHF.WH(result[index]), density, CUJ.J(80816), null));
                             // The end is read from the shifted original range, not from the gap
                             // range.
                             previousEnd = JHF.WH(result[index + CUJ.J(80820)]);
@@ -162,7 +162,7 @@ namespace A
                     }
                     else
                     {
-                        result.Add(new TRV(JHF.WH(result[count - CUJ.J(80852)]), end, density, CUJ.J(80856), (IKnittingRangePlacementDataViewModel)null));
+                        result.Add(new TRV(JHF.WH(result[count - CUJ.J(80852)]), end, density, CUJ.J(80856), null));
                     }
                 }
 

@@ -478,7 +478,7 @@ namespace A
         {
             IList<ITableItemGradingPointViewModel> points = QLE.J();
             LVF.J(points, point);
-            this.J(aud, points, horizontal, (IList<ITableItemGradingPointViewModel>)null, CUJ.J(82204) != 0, (ITableItemGradingPointGroupingViewModel)null);
+            this.J(aud, points, horizontal, null, CUJ.J(82204) != 0, null);
             // The value is read before and after the move because the setter may clamp or
             // propagate the change. The actual delta, not the requested value, is what gets
             // forwarded.
@@ -527,7 +527,7 @@ namespace A
             IList<ITableItemGradingPointViewModel> partners = QLE.J();
             LVF.J(points, point);
             LVF.J(partners, partner);
-            this.J(aud, points, horizontal, partners, CUJ.J(82236) != 0, (ITableItemGradingPointGroupingViewModel)null);
+            this.J(aud, points, horizontal, partners, CUJ.J(82236) != 0, null);
             double before = horizontal ? XCF.J(NCF.J(HFE.J(reference)), sizeIndex) : IVF.J(NCF.J(HFE.J(reference)), sizeIndex);
             if (horizontal)
             {

@@ -59,8 +59,8 @@ namespace A
                 if (currentArea == null)
                 {
                     JTS.J(state.activeKnittingRangeAreas, 
-                        Enumerable.Where(areas, (Func<BNV, bool>)state.eyq ?? (state.eyq = new Func<BNV, bool>(state.J))));
-                    currentArea = Enumerable.FirstOrDefault(state.activeKnittingRangeAreas, (Func<BNV, bool>)state.eyr ?? (state.eyr = new Func<BNV, bool>(state.WH)));
+                        Enumerable.Where(areas, state.eyq ?? (state.eyq = new Func<BNV, bool>(state.J))));
+                    currentArea = Enumerable.FirstOrDefault(state.activeKnittingRangeAreas, state.eyr ?? (state.eyr = new Func<BNV, bool>(state.WH)));
                     // Converts the gap between the last settled position and the next area
                     // boundary into whole rows. position then advances by exactly those rows, so
                     // the rounding remainder carries into the next gap and does not build up.
@@ -78,7 +78,7 @@ namespace A
                     }
                     // This moves position back onto the row grid, to the real length of rowDelta
                     // rows rather than actPos.
-                    position += (double)rowDelta * unitLength / rowsPerUnit;
+                    position += rowDelta * unitLength / rowsPerUnit;
                     state.actPos = HH(areas, state.activeKnittingRangeAreas);
                 }
                 else
@@ -88,7 +88,7 @@ namespace A
                     // enumerator.
                     List<SingleShapeBusiness.BNV>.Enumerator enumerator = NTS.J(
                         Enumerable.ToList(
-                            Enumerable.Where(state.activeKnittingRangeAreas, (Func<BNV, bool>)state.eys ?? (state.eys = new Func<BNV, bool>(state.HH)))));
+                            Enumerable.Where(state.activeKnittingRangeAreas, state.eys ?? (state.eys = new Func<BNV, bool>(state.HH)))));
                     try
                     {
                         while (YTS.J(ref enumerator))
@@ -113,7 +113,7 @@ namespace A
                                 {
                                     // When the current area finishes, the next active area becomes
                                     // current straight away, with no rows recomputed from a gap.
-                                    currentArea = Enumerable.FirstOrDefault(state.activeKnittingRangeAreas, (Func<BNV, bool>)state.eyt ?? (state.eyt = new Func<BNV, bool>(state.CH)));
+                                    currentArea = Enumerable.FirstOrDefault(state.activeKnittingRangeAreas, state.eyt ?? (state.eyt = new Func<BNV, bool>(state.CH)));
                                 }
                             }
                             else
@@ -130,7 +130,7 @@ namespace A
                     }
                     List<SingleShapeBusiness.BNV> newAreas = 
                         Enumerable.ToList(
-                            Enumerable.Where(areas, (Func<BNV, bool>)state.eyu ?? (state.eyu = new Func<BNV, bool>(state.PH))));
+                            Enumerable.Where(areas, state.eyu ?? (state.eyu = new Func<BNV, bool>(state.PH))));
                     if (System.Linq.Enumerable.Any<SingleShapeBusiness.BNV>(newAreas))
                     {
                         if (currentArea != null)
@@ -138,13 +138,13 @@ namespace A
                             // If a newly entered area ends higher than the current one, the
                             // current area's range is closed at this boundary first, so ranges do
                             // not overlap across the density change.
-                            if (Enumerable.Max(newAreas, (Func<BNV, int>)SingleShapeBusiness.bu.evz ?? (SingleShapeBusiness.bu.evz = new Func<BNV, int>(SingleShapeBusiness.bu.etq.HH))) > currentArea.J)
+                            if (Enumerable.Max(newAreas, SingleShapeBusiness.bu.evz ?? (SingleShapeBusiness.bu.evz = new Func<BNV, int>(SingleShapeBusiness.bu.etq.HH))) > currentArea.J)
                             {
                                 position = this.J(currentArea, shapeTop, position, state.actPos, ranges, ref row, apply);
                             }
                         }
                         JTS.J(state.activeKnittingRangeAreas, newAreas);
-                        currentArea = Enumerable.FirstOrDefault(state.activeKnittingRangeAreas, (Func<BNV, bool>)state.eyv ?? (state.eyv = new Func<BNV, bool>(state.AH)));
+                        currentArea = Enumerable.FirstOrDefault(state.activeKnittingRangeAreas, state.eyv ?? (state.eyv = new Func<BNV, bool>(state.AH)));
                         // Only the first row seen for an area is kept. Later entries for the same
                         // area must not move its start row.
                         if (currentArea != null && !summarize)
@@ -300,7 +300,7 @@ namespace A
                                         }
                                         // The stored position is relative to lastPos, so each
                                         // entry is a length and not an absolute coordinate.
-                                        KTS.J(positions, DHF.WH(range) + (double)rowDelta / density * unitLength - lastPos);
+                                        KTS.J(positions, DHF.WH(range) + rowDelta / density * unitLength - lastPos);
                                         STT.J(densityKeys, RPT.J());
                                         KFY.J(rowCounts, row);
                                         break;
@@ -461,7 +461,7 @@ namespace A
                                     {
                                         scope.currentStitchDensityKey = OHS.J(tableItemShapeLineViewModel2);
                                         TRV tRV2 = range;
-                                        PHF.WH(tRV2, Enumerable.First(RBJ.J(TBJ.J(XBJ.J(NYE.J(OBT.J(aud))))), (Func<ITableItemStitchDensityViewModel, bool>)scope.eyx ?? (scope.eyx = new Func<ITableItemStitchDensityViewModel, bool>(scope.J))));
+                                        PHF.WH(tRV2, Enumerable.First(RBJ.J(TBJ.J(XBJ.J(NYE.J(OBT.J(aud))))), scope.eyx ?? (scope.eyx = new Func<ITableItemStitchDensityViewModel, bool>(scope.J))));
                                     }
                                     var key5 = scope.currentStitchDensityKey.Key;
                                     Lanvemex.Components.Data.Key16 key6 = OHS.J(tableItemShapeLineViewModel2);
@@ -484,7 +484,7 @@ namespace A
                                             range = tRV3;
                                             scope.currentStitchDensityKey = OHS.J(tableItemShapeLineViewModel2);
                                             TRV tRV4 = range;
-                                            PHF.WH(tRV4, Enumerable.First(RBJ.J(TBJ.J(XBJ.J(NYE.J(OBT.J(aud))))), (Func<ITableItemStitchDensityViewModel, bool>)scope.eyy ?? (scope.eyy = new Func<ITableItemStitchDensityViewModel, bool>(scope.WH))));
+                                            PHF.WH(tRV4, Enumerable.First(RBJ.J(TBJ.J(XBJ.J(NYE.J(OBT.J(aud))))), scope.eyy ?? (scope.eyy = new Func<ITableItemStitchDensityViewModel, bool>(scope.WH))));
                                         }
                                     }
                                     // Sub-lines move position by their own length, while lines
@@ -504,7 +504,7 @@ namespace A
                         {
                             scope.currentStitchDensityKey = OHS.J(tableItemShapeLineViewModel);
                             TRV tRV5 = range;
-                            PHF.WH(tRV5, Enumerable.First(RBJ.J(TBJ.J(XBJ.J(NYE.J(OBT.J(aud))))), (Func<ITableItemStitchDensityViewModel, bool>)scope.eyz ?? (scope.eyz = new Func<ITableItemStitchDensityViewModel, bool>(scope.HH))));
+                            PHF.WH(tRV5, Enumerable.First(RBJ.J(TBJ.J(XBJ.J(NYE.J(OBT.J(aud))))), scope.eyz ?? (scope.eyz = new Func<ITableItemStitchDensityViewModel, bool>(scope.HH))));
                         }
                         var key12 = scope.currentStitchDensityKey.Key;
                         Lanvemex.Components.Data.Key16 key13 = OHS.J(tableItemShapeLineViewModel);
@@ -524,7 +524,7 @@ namespace A
                                 range = tRV6;
                                 scope.currentStitchDensityKey = OHS.J(tableItemShapeLineViewModel);
                                 TRV tRV7 = range;
-                                PHF.WH(tRV7, Enumerable.First(RBJ.J(TBJ.J(XBJ.J(NYE.J(OBT.J(aud))))), (Func<ITableItemStitchDensityViewModel, bool>)scope.eza ?? (scope.eza = new Func<ITableItemStitchDensityViewModel, bool>(scope.CH))));
+                                PHF.WH(tRV7, Enumerable.First(RBJ.J(TBJ.J(XBJ.J(NYE.J(OBT.J(aud))))), scope.eza ?? (scope.eza = new Func<ITableItemStitchDensityViewModel, bool>(scope.CH))));
                             }
                         }
                         System.Windows.Point point = QWX.J(tableItemShapeLineViewModel);
@@ -620,7 +620,7 @@ namespace A
             return TBT.J(Enumerable.Concat<double>(
                 Enumerable.Select(
                     Enumerable.Where(shapeLines, func), 
-                    (Func<ITableItemShapeLineViewModel, double>)SingleShapeBusiness.bu.ewk ?? (SingleShapeBusiness.bu.ewk = new Func<ITableItemShapeLineViewModel, double>(SingleShapeBusiness.bu.etq.adbf))), 
+                    SingleShapeBusiness.bu.ewk ?? (SingleShapeBusiness.bu.ewk = new Func<ITableItemShapeLineViewModel, double>(SingleShapeBusiness.bu.etq.adbf))), 
                 new double[CUJ.J(81356)]));
         }
     }

@@ -398,7 +398,7 @@ namespace A
 
             if (nextSameHeight && !sameHeight && !sameColumn && !lower)
             {
-               line.CurveParameterForMainLine.StepCount = (byte)line.CurveParameterForMainLine.Direction == 0 ? CUJ.J(76656) : CUJ.J(76652);
+               line.CurveParameterForMainLine.StepCount = line.CurveParameterForMainLine.Direction == 0 ? CUJ.J(76656) : CUJ.J(76652);
             }
 
             int afterSameHeight = (!previousSameHeight || sameHeight)
@@ -406,7 +406,7 @@ namespace A
                                      : ((sameColumn ? 1 : 0) == CUJ.J(76660) ? 1 : 0);
             if ((afterSameHeight & (lower ? 1 : 0)) != 0)
             {
-               line.CurveParameterForMainLine.StepCount = (byte)line.CurveParameterForMainLine.Direction == 0 ? CUJ.J(76672) : CUJ.J(76668);
+               line.CurveParameterForMainLine.StepCount = line.CurveParameterForMainLine.Direction == 0 ? CUJ.J(76672) : CUJ.J(76668);
             }
 
             // previousSameColumn can only be set once a previous line exists, so previousLine is
@@ -416,7 +416,7 @@ namespace A
                double width = Math.Abs(steps[k].Item2.X - previousLine.AbsolutePositionInCm.X);
                // The base height is subtracted, so only the rise above it is split into steps.
                double height = steps[k].Item2.Y - previousLine.AbsolutePositionInCm.Y - line.CurveParameterForMainLine.BaseHeight;
-               int divisor = (byte)steps[k].Item3 == 0 ? CUJ.J(76680) : CUJ.J(76676);
+               int divisor = steps[k].Item3 == 0 ? CUJ.J(76680) : CUJ.J(76676);
                // Adding a constant to the floored value keeps stepSize away from zero when the
                // height is smaller than the divisor.
                double stepSize = Math.Floor(height / divisor) + CUJ.acqt(76684);
@@ -440,7 +440,7 @@ namespace A
                // the previous end down to this step.
                double width = Math.Abs(previousLine.AbsolutePositionInCm.X - steps[k].Item2.X);
                double height = previousLine.AbsolutePositionInCm.Y - steps[k].Item2.Y - line.CurveParameterForMainLine.BaseHeight;
-               int divisor = (byte)line.CurveParameterForMainLine.Direction == 0 ? CUJ.J(76716) : CUJ.J(76712);
+               int divisor = line.CurveParameterForMainLine.Direction == 0 ? CUJ.J(76716) : CUJ.J(76712);
                double stepSize = Math.Floor(height / divisor) + CUJ.acqt(76720);
                int stepCount = (int)Math.Round(width / stepSize);
                if (stepCount == 0)

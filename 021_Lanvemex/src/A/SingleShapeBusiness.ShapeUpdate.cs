@@ -252,7 +252,7 @@ namespace A
                     ITableItemGradingPointViewModel candidate = CTE.J(gradingPoints);
                     // Reference comparison, so an equal but distinct instance is still a
                     // candidate.
-                    if ((object)candidate == (object)first || (object)candidate == (object)second)
+                    if (candidate == first || candidate == second)
                     {
                         continue;
                     }
@@ -420,11 +420,11 @@ namespace A
                 List<ITableItemShapeLineViewModel> shapeLines = Enumerable.ToList(Enumerable.Where<ITableItemShapeLineViewModel>(
                     JFE.J(YFE.J(aud)),
                     SingleShapeBusiness.bu.ewv ?? (SingleShapeBusiness.bu.ewv = new Func<ITableItemShapeLineViewModel, bool>(SingleShapeBusiness.bu.etq.JC))));
-                this.J((IList<ITableItemShapeLineViewModel>)shapeLines, CUJ.J(82520) != 0);
+                this.J(shapeLines, CUJ.J(82520) != 0);
                 List<TRV> operations = QPS.J();
-                this.J((IList<TRV>)operations, CUJ.J(82524) != 0, (ITableItemShapeLineViewModel)null, CUJ.J(82528) != 0, adjust);
+                this.J(operations, CUJ.J(82524) != 0, null, CUJ.J(82528) != 0, adjust);
                 IList<TRV> pendingOperations = this.WH(CUJ.J(82532) != 0, CUJ.J(82536) != 0, CUJ.J(82540) != 0);
-                this.J((IList<ITableItemShapeLineViewModel>)shapeLines, CUJ.J(82544) != 0);
+                this.J(shapeLines, CUJ.J(82544) != 0);
                 this.J(pendingOperations, CUJ.J(82548) != 0, modifiedShapeLine, behaviorChanged, adjust);
                 PH();
                 this.WH();
@@ -445,7 +445,7 @@ namespace A
 
                 if (repeat)
                 {
-                    this.J(singleShapeVm, CUJ.J(82572) != 0, CUJ.J(82576) != 0, CUJ.J(82580) != 0, (ITableItemGradingPointViewModel)null);
+                    this.J(singleShapeVm, CUJ.J(82572) != 0, CUJ.J(82576) != 0, CUJ.J(82580) != 0, null);
                 }
 
                 // Runs only after any repeat, so the final state of the shape is what gets handed
@@ -810,7 +810,7 @@ namespace A
         /// </summary>
         internal void PH()
         {
-            List<TRV> operations = acvl((ISingleShapeViewModel)null);
+            List<TRV> operations = acvl(null);
             ArrangeShapeMarksDensity(operations);
         }
 

@@ -179,7 +179,7 @@ namespace A
         private void AssignAutolocationsOnShapeLineView(ITableItemShapeLineViewModel line, ITableItemShapeLineViewModel sourceLine, AutolocationMode mode)
         {
             if (sourceLine != null && mode == AutolocationMode.FromSource)
-                ((ITableItemRefShapeLine)sourceLine.DataItem).CopyCoordinatesTo((ITableItemRefShapeLine)line.DataItem);
+                sourceLine.DataItem.CopyCoordinatesTo(line.DataItem);
         }
     }
 }

@@ -293,7 +293,7 @@ namespace A
                     // Returns |bind-off width / line width| as a percent, capped at 100: a
                     // bind-off width of 30 on a line width of -120 gives 25.0, one of 150 on 120
                     // gives 100.0. A zero width on either side gives 0.0 and avoids the division.
-                    return Math.Min(100.0, Math.Abs((double)shapeLine.DataItem.GetLineObject().CalculateBindOffOrStartWidthLength() / (double)shapeLine.LineSizeXInStitches) * 100.0);
+                    return Math.Min(100.0, Math.Abs((double)shapeLine.DataItem.GetLineObject().CalculateBindOffOrStartWidthLength() / shapeLine.LineSizeXInStitches) * 100.0);
                 }
             }
 

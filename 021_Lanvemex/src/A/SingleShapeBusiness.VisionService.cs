@@ -35,8 +35,8 @@ namespace A
             var result = new Dictionary<Key16, List<Key16>>();
             foreach (IRowData rowData in patternPart.StateData.Rows)
             {
-                var colors = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
-                var jacquardKeys = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
+                var colors = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+                var jacquardKeys = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
                 if (colors == null || jacquardKeys == null)
                     continue;
                 for (int needle = 0; needle < colors.Length && needle < jacquardKeys.Length; needle++)

@@ -31,7 +31,7 @@ namespace A
             double maxY = CUJ.acqt(77740);
             double minY = CUJ.acqt(77748);
             bool isFirst = (byte)CUJ.J(77756) != 0;
-            List<ITableItemShapeLineViewModel> lineViewModelList = Enumerable.ToList<ITableItemShapeLineViewModel>(!isVertical ? Enumerable.Where<ITableItemShapeLineViewModel>((IEnumerable<ITableItemShapeLineViewModel>) AHX.J(closure.sourceShapeElementViewModel), new Func<ITableItemShapeLineViewModel, bool>(SingleShapeBusiness.bu.etq.VH)) : Enumerable.Where<ITableItemShapeLineViewModel>((IEnumerable<ITableItemShapeLineViewModel>) AHX.J(closure.sourceShapeElementViewModel), new Func<ITableItemShapeLineViewModel, bool>(SingleShapeBusiness.bu.etq.AH)));
+            List<ITableItemShapeLineViewModel> lineViewModelList = Enumerable.ToList<ITableItemShapeLineViewModel>(!isVertical ? Enumerable.Where<ITableItemShapeLineViewModel>(AHX.J(closure.sourceShapeElementViewModel), new Func<ITableItemShapeLineViewModel, bool>(SingleShapeBusiness.bu.etq.VH)) : Enumerable.Where<ITableItemShapeLineViewModel>(AHX.J(closure.sourceShapeElementViewModel), new Func<ITableItemShapeLineViewModel, bool>(SingleShapeBusiness.bu.etq.AH)));
             // The flip is abandoned when too many lines pass the filter. In that case nothing at
             // all is changed, not the lines, the dimensionings or the control dimensionings.
             if (XHX.J(lineViewModelList) > CUJ.J(77760))
@@ -40,9 +40,9 @@ namespace A
             double X;
             // When a matching line exists, its start position, read in the rotated frame, is used
             // as the mirror axis, and the bounding box is never computed.
-            if (Enumerable.Any<ITableItemShapeLineViewModel>((IEnumerable<ITableItemShapeLineViewModel>) lineViewModelList))
+            if (Enumerable.Any<ITableItemShapeLineViewModel>(lineViewModelList))
             {
-                Position<double> position = IWX.J(QWX.J(Enumerable.First<ITableItemShapeLineViewModel>((IEnumerable<ITableItemShapeLineViewModel>) lineViewModelList)));
+                Position<double> position = IWX.J(QWX.J(Enumerable.First<ITableItemShapeLineViewModel>(lineViewModelList)));
                 X = XCF.J(position, rotation);
                 Y = IVF.J(position, rotation);
             }
@@ -93,7 +93,7 @@ namespace A
                 Y = (maxY - minY) / CUJ.acqt(77768) + minY;
                 X = (maxX - minX) / CUJ.acqt(77776) + minX;
             }
-            IEnumerator<ITableItemShapeLineViewModel> enumerator2 = CHX.J(Enumerable.Where<ITableItemShapeLineViewModel>((IEnumerable<ITableItemShapeLineViewModel>) AHX.J(closure.sourceShapeElementViewModel), new Func<ITableItemShapeLineViewModel, bool>(SingleShapeBusiness.bu.etq.DH)));
+            IEnumerator<ITableItemShapeLineViewModel> enumerator2 = CHX.J(Enumerable.Where<ITableItemShapeLineViewModel>(AHX.J(closure.sourceShapeElementViewModel), new Func<ITableItemShapeLineViewModel, bool>(SingleShapeBusiness.bu.etq.DH)));
             try
             {
                 while (MUJ.J(enumerator2))
@@ -104,7 +104,7 @@ namespace A
                     // itself is left as it is.
                     if ((byte)LANVEMEX.J(current) == CUJ.J(77784))
                     {
-                        if (!Enumerable.Any<ITableItemShapeLineViewModel>((IEnumerable<ITableItemShapeLineViewModel>) BWX.J(current)))
+                        if (!Enumerable.Any<ITableItemShapeLineViewModel>(BWX.J(current)))
                         {
                             if (isVertical)
                                 JWS.J(current, YWS.J(current) * CUJ.J(77788));
@@ -168,7 +168,7 @@ namespace A
             // Dimensionings of the shape are adjusted only when both of their grading points
             // belong to the flipped lines and their orientation matches the flip direction. Any
             // other dimensioning keeps its value.
-            IEnumerator<ITableItemDimensioningViewModel> enumerator4 = TIE.J(Enumerable.Where<ITableItemDimensioningViewModel>((IEnumerable<ITableItemDimensioningViewModel>) QEE.J(URE.J(XBJ.J(AWX.J(SWX.J(closure.sourceShapeElementViewModel))))), closure.eyh ?? (closure.eyh = new Func<ITableItemDimensioningViewModel, bool>(closure.J))));
+            IEnumerator<ITableItemDimensioningViewModel> enumerator4 = TIE.J(Enumerable.Where<ITableItemDimensioningViewModel>(QEE.J(URE.J(XBJ.J(AWX.J(SWX.J(closure.sourceShapeElementViewModel))))), closure.eyh ?? (closure.eyh = new Func<ITableItemDimensioningViewModel, bool>(closure.J))));
             try
             {
                 while (MUJ.J(enumerator4))
@@ -184,7 +184,7 @@ namespace A
                             ITableItemGradingPointViewModel measurementEnd = EEE.J(current);
                             // This point list is rebuilt for every dimensioning, so its cost grows
                             // with the number of lines times the number of dimensionings.
-                            List<ITableItemGradingPointViewModel> list = Enumerable.ToList<ITableItemGradingPointViewModel>(Enumerable.Select<ITableItemShapeLineViewModel, ITableItemGradingPointViewModel>(Enumerable.Where<ITableItemShapeLineViewModel>((IEnumerable<ITableItemShapeLineViewModel>) AHX.J(closure.sourceShapeElementViewModel), new Func<ITableItemShapeLineViewModel, bool>(SingleShapeBusiness.bu.etq.JH)), new Func<ITableItemShapeLineViewModel, ITableItemGradingPointViewModel>(SingleShapeBusiness.bu.etq.adas)));
+                            List<ITableItemGradingPointViewModel> list = Enumerable.ToList<ITableItemGradingPointViewModel>(Enumerable.Select<ITableItemShapeLineViewModel, ITableItemGradingPointViewModel>(Enumerable.Where<ITableItemShapeLineViewModel>(AHX.J(closure.sourceShapeElementViewModel), new Func<ITableItemShapeLineViewModel, bool>(SingleShapeBusiness.bu.etq.JH)), new Func<ITableItemShapeLineViewModel, ITableItemGradingPointViewModel>(SingleShapeBusiness.bu.etq.adas)));
                             if (UZE.J(list, measurementStart) && UZE.J(list, measurementEnd) && isVertical == WZE.J(itemViewModel))
                                 CWS.J(current, QNE.J(current) * CUJ.acqt(77844));
                         }
@@ -205,7 +205,7 @@ namespace A
             {
                 // Control dimensionings get the same both-ends-and-orientation test, but the point
                 // list is built with a different line filter.
-                IEnumerator<ITableItemControlDimensioningViewModel> enumerator1 = XYE.J(Enumerable.Where<ITableItemControlDimensioningViewModel>((IEnumerable<ITableItemControlDimensioningViewModel>) JYE.J(YYE.J(XBJ.J(AWX.J(SWX.J(closure.sourceShapeElementViewModel))))), closure.eyi ?? (closure.eyi = new Func<ITableItemControlDimensioningViewModel, bool>(closure.J))));
+                IEnumerator<ITableItemControlDimensioningViewModel> enumerator1 = XYE.J(Enumerable.Where<ITableItemControlDimensioningViewModel>(JYE.J(YYE.J(XBJ.J(AWX.J(SWX.J(closure.sourceShapeElementViewModel))))), closure.eyi ?? (closure.eyi = new Func<ITableItemControlDimensioningViewModel, bool>(closure.J))));
                 try
                 {
                     while (MUJ.J(enumerator1))
@@ -213,7 +213,7 @@ namespace A
                         ITableItemControlDimensioningViewModel dimensioningViewModel = VYE.J(enumerator1);
                         ITableItemGradingPointViewModel measurementStart = RRE.J(dimensioningViewModel);
                         ITableItemGradingPointViewModel measurementEnd = YRE.J(dimensioningViewModel);
-                        List<ITableItemGradingPointViewModel> list = Enumerable.ToList<ITableItemGradingPointViewModel>(Enumerable.Select<ITableItemShapeLineViewModel, ITableItemGradingPointViewModel>(Enumerable.Where<ITableItemShapeLineViewModel>((IEnumerable<ITableItemShapeLineViewModel>) AHX.J(closure.sourceShapeElementViewModel), new Func<ITableItemShapeLineViewModel, bool>(SingleShapeBusiness.bu.etq.YH)), new Func<ITableItemShapeLineViewModel, ITableItemGradingPointViewModel>(SingleShapeBusiness.bu.etq.adaw)));
+                        List<ITableItemGradingPointViewModel> list = Enumerable.ToList<ITableItemGradingPointViewModel>(Enumerable.Select<ITableItemShapeLineViewModel, ITableItemGradingPointViewModel>(Enumerable.Where<ITableItemShapeLineViewModel>(AHX.J(closure.sourceShapeElementViewModel), new Func<ITableItemShapeLineViewModel, bool>(SingleShapeBusiness.bu.etq.YH)), new Func<ITableItemShapeLineViewModel, ITableItemGradingPointViewModel>(SingleShapeBusiness.bu.etq.adaw)));
                         if (UZE.J(list, measurementStart) && UZE.J(list, measurementEnd) && isVertical == IYE.J(dimensioningViewModel))
                             HWS.J(dimensioningViewModel, PNE.J(dimensioningViewModel) * CUJ.acqt(77852));
                     }
@@ -225,7 +225,7 @@ namespace A
                 }
                 // Runs once after every change has been made, so the shape is recalculated a
                 // single time.
-                VTE.J(aub).UpdateShapeLine(SWX.J(closure.sourceShapeElementViewModel), CUJ.J(77860) != 0, CUJ.J(77864) != 0, CUJ.J(77868) != 0, (ITableItemGradingPointViewModel) null);
+                VTE.J(aub).UpdateShapeLine(SWX.J(closure.sourceShapeElementViewModel), CUJ.J(77860) != 0, CUJ.J(77864) != 0, CUJ.J(77868) != 0, null);
             }
         }
 
@@ -260,7 +260,7 @@ namespace A
             }
             // The deletion runs over a copy of the list, so removing a point cannot disturb the
             // iteration.
-            List<ITableItemGradingPointViewModel>.Enumerator enumerator2 = MZE.J(Enumerable.ToList<ITableItemGradingPointViewModel>((IEnumerable<ITableItemGradingPointViewModel>) gradingPoints));
+            List<ITableItemGradingPointViewModel>.Enumerator enumerator2 = MZE.J(Enumerable.ToList<ITableItemGradingPointViewModel>(gradingPoints));
             try
             {
                 while (LZE.J(ref enumerator2))
@@ -377,7 +377,7 @@ namespace A
                 if (enumerator1 != null)
                     QUJ.J(enumerator1);
             }
-            EHF.J(VTE.J(this.aub), SWX.J(shapeElementViewModel), (IList<ITableItemGradingPointViewModel>) list, CIR.J(ref point), WIR.J(ref point), (ITableItemGradingPointViewModel) null, CUJ.J(77928) != 0, CUJ.J(77932) != 0);
+            EHF.J(VTE.J(this.aub), SWX.J(shapeElementViewModel), list, CIR.J(ref point), WIR.J(ref point), null, CUJ.J(77928) != 0, CUJ.J(77932) != 0);
         }
 
         /// <summary>
@@ -386,22 +386,22 @@ namespace A
         /// </summary>
         internal void J(ISingleShapeViewModel singleShapeViewModel, ShapeElementType elementType, bool firstOption, int rotation, List<ITableItemRefGradingPoint> gradingPoints = null, Position<double> position = default(Position<double>), bool secondOption = false)
         {
-            IShapeElement shapeElement = (byte) elementType == (byte) 0 ? AZZ.J(ZRE.J(singleShapeViewModel)) : MUE.J(ZRE.J(singleShapeViewModel), (ShapeElementType) (byte) CUJ.J(77936));
+            IShapeElement shapeElement = elementType == 0 ? AZZ.J(ZRE.J(singleShapeViewModel)) : MUE.J(ZRE.J(singleShapeViewModel), (ShapeElementType) (byte) CUJ.J(77936));
             IWS.J(shapeElement, elementType);
             IUE.J(shapeElement, QUE.WH((ISingleShapeBusiness)(object)this, ZRE.J(singleShapeViewModel), elementType));
             QME.J(FME.J(DDT.J(XBJ.J(AWX.J(singleShapeViewModel)))), GQX.J(shapeElement));
-            if ((byte) elementType == (byte) 0)
+            if (elementType == 0)
             {
                 SUE.J(shapeElement, QQF.J(HGE.J(this.aub)));
                 // Type 0 takes its rotation from the current settings, and the rotation argument
                 // is ignored.
-                this.J(singleShapeViewModel, firstOption, (IList<ITableItemRefGradingPoint>) gradingPoints);
+                this.J(singleShapeViewModel, firstOption, gradingPoints);
             }
             else
             {
                 LUE.J(shapeElement, rotation);
                 SUE.J(shapeElement, rotation);
-                this.J(singleShapeViewModel, (IList<ITableItemRefGradingPoint>) gradingPoints, shapeElement, secondOption, position);
+                this.J(singleShapeViewModel, gradingPoints, shapeElement, secondOption, position);
                 IShapeElementAnchorRef anchorRef = DZZ.J(shapeElement);
                 ITableItemRefShapeLine tableItemRefShapeLine1 = TUE.J(this.aua, shapeElement, TFE.J(YFE.J(singleShapeViewModel)), (LineLocation) (byte) CUJ.J(77940), CUJ.J(77944) != 0) ?? TUE.J(this.aua, shapeElement, TFE.J(YFE.J(singleShapeViewModel)), (LineLocation) (byte) CUJ.J(77948), CUJ.J(77952) != 0);
                 IShapeElementAnchorRef shapeElementAnchorRef1 = anchorRef;

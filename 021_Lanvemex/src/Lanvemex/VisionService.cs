@@ -207,8 +207,8 @@ namespace A
             if (needleSelection != Key16.Empty)
             {
                 rowtoskip = vmShape.RowsToSkip;
-                var needleActions = ((ISimpleRowData)patternPart.StateData.Rows.First()).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
-                var colors = ((ISimpleRowData)patternPart.StateData.Rows.First()).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+                var needleActions = patternPart.StateData.Rows.First().GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
+                var colors = patternPart.StateData.Rows.First().GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
                 for (int getneedle = 0; getneedle < colors.Length; getneedle++)
                 {
                     if ((byte)needleActions.GetAt(getneedle) != (byte)NeedleActionId.Not)
@@ -225,14 +225,14 @@ namespace A
             foreach (IRowData rowData in patternPart.StateData.Rows)
             {
                 Key16 rowGradingPositionKey = Key16.None;
-                INeedleDataColorIndexFront colorCodes = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+                INeedleDataColorIndexFront colorCodes = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
                 INeedleDataNeedleActionFront needleActions =
-                    ((ISimpleRowData)rowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
+                    rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
                 INeedleDataShapeLineKeyLeft leftLineKeys =
-                    ((ISimpleRowData)rowData).GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeft);
+                    rowData.GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeft);
                 INeedleDataShapeLineKeyRight rightLineKeys =
-                    ((ISimpleRowData)rowData).GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRight);
-                INeedleDataJacquardKey jacquardKeys = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
+                    rowData.GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRight);
+                INeedleDataJacquardKey jacquardKeys = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
                 for (int needleIndex = 0; needleIndex < colorCodes.Length; needleIndex += 1)
                 {
                     if ((byte)needleActions.GetAt(needleIndex) != (byte)NeedleActionId.Not)

@@ -258,8 +258,8 @@ namespace A
                 ITableItemRefPositionInfoBaseViewModel workRectRight = null;
 
                 /** we retrieve the view model for both directions **/
-                workRectLeft = tableItemShapeLineLeftViewModel != null ? (ITableItemRefPositionInfoBaseViewModel)tableItemShapeLineLeftViewModel : tableItemShapeMarkLeftViewModel;
-                workRectRight = tableItemShapeLineRightViewModel != null ? (ITableItemRefPositionInfoBaseViewModel)tableItemShapeLineRightViewModel : tableItemShapeMarkRightViewModel;
+                workRectLeft = tableItemShapeLineLeftViewModel != null ? tableItemShapeLineLeftViewModel : tableItemShapeMarkLeftViewModel;
+                workRectRight = tableItemShapeLineRightViewModel != null ? tableItemShapeLineRightViewModel : tableItemShapeMarkRightViewModel;
 
                 ITableItemRefPositionInfoBaseViewModel workRectMinLeftBaseViewModel = null;
                 ITableItemRefPositionInfoBaseViewModel workRectMaxLeftBaseViewModel = null;
@@ -444,8 +444,8 @@ namespace A
                 ITableItemRefPositionInfoBaseViewModel workRectTop = null;
 
                 /** we retrieve the view model for both directions **/
-                workRectBottom = tableItemShapeLineBottomViewModel != null ? (ITableItemRefPositionInfoBaseViewModel)tableItemShapeLineBottomViewModel : tableItemShapeMarkBottomViewModel;
-                workRectTop = tableItemShapeLineTopViewModel != null ? (ITableItemRefPositionInfoBaseViewModel)tableItemShapeLineTopViewModel : tableItemShapeMarkTopViewModel;
+                workRectBottom = tableItemShapeLineBottomViewModel != null ? tableItemShapeLineBottomViewModel : tableItemShapeMarkBottomViewModel;
+                workRectTop = tableItemShapeLineTopViewModel != null ? tableItemShapeLineTopViewModel : tableItemShapeMarkTopViewModel;
 
                 ITableItemRefPositionInfoBaseViewModel workRectMinBottomBaseViewModel = null;
                 ITableItemRefPositionInfoBaseViewModel workRectMinTopBaseViewModel = null;
