@@ -43,7 +43,7 @@ namespace Lanvemex.Vision.Business
         {
             // The related keys are added to the list that is being widened, so the caller's
             // original list gains entries before it is replaced.
-            foreach (var i16 in HH((IEnumerable<Key16>)keys))
+            foreach (var i16 in HH(keys))
             {
                 keys.Add(i16);
             }
@@ -53,7 +53,7 @@ namespace Lanvemex.Vision.Business
             keys = keys.Distinct().ToList();
             // The result is built from the already deduplicated keys, and then appended, so keys
             // can appear twice again in the final list.
-            var result = J(shapeLineTable, (ICollection<Key16>)keys).ToList();
+            var result = J(shapeLineTable, keys).ToList();
 
             foreach (var key in result)
             {
@@ -430,7 +430,7 @@ namespace Lanvemex.Vision.Business
                             // The lines are copied to a list first, so later changes to the
                             // element do not disturb this enumeration.
                             List<Key16> list = GJZ.J(shapeElement).ToList();
-                            enumerator = owner.J((IEnumerable<Key16>)list, key).GetEnumerator();
+                            enumerator = owner.J(list, key).GetEnumerator();
                             state = -3;
                             break;
                         case 1:

@@ -420,7 +420,7 @@ namespace Lanvemex.Vision.Business
             IList<Lanvemex.Components.Data.Key16> lines)
         {
             return lines
-                .Where(key => HYZ.J(CYZ.J(shapeLineTable, key)) == (byte)0)
+                .Where(key => HYZ.J(CYZ.J(shapeLineTable, key)) == 0)
                 .Select(key => key);
         }
 
@@ -429,7 +429,7 @@ namespace Lanvemex.Vision.Business
         {
             foreach (var key in lines)
             {
-                if ((byte)YXY.J(
+                if (YXY.J(
                     XXY.J(
                         key)) != CUJ.J(58668))
                 {
@@ -531,7 +531,7 @@ namespace Lanvemex.Vision.Business
             {
                 var key = keys[index];
 
-                if ((byte)HYZ.J(
+                if (HYZ.J(
                     CYZ.J(
                         shapeLineTable,
                         key)) == 0)
@@ -580,7 +580,7 @@ namespace Lanvemex.Vision.Business
             {
                 var key = keys[index];
 
-                if ((byte)HYZ.J(
+                if (HYZ.J(
                     CYZ.J(
                         shapeLineTable,
                         key)) == 0)
@@ -762,12 +762,12 @@ namespace Lanvemex.Vision.Business
                             CYZ.J(
                                 shapeLineTable,
                                 key)) ==
-                        (byte)3
+                        3
                         : KYZ.J(
                             CYZ.J(
                                 shapeLineTable,
                                 key)) ==
-                        (byte)0)
+                        0)
                     .ToList();
 
             var startIndex = PYZ.J(
@@ -902,7 +902,7 @@ namespace Lanvemex.Vision.Business
                 // index of the third one.
                 for (var l = CUJ.J(58816); l < r1; l += CUJ.J(58820))
                 {
-                    if ((byte)HYZ.J(
+                    if (HYZ.J(
                         CYZ.J(
                             shapeLineTable,
                             WYZ.J(images, l))) == 0)
@@ -982,7 +982,7 @@ namespace Lanvemex.Vision.Business
                 int sub_amount = CUJ.J(58860);
                 for (int l = CUJ.J(58864); l < recordsCount; l += CUJ.J(58868))
                 {
-                    if ((byte)HYZ.J(CYZ.J(shapeLineTable, WYZ.J(images, l))) == 0)
+                    if (HYZ.J(CYZ.J(shapeLineTable, WYZ.J(images, l))) == 0)
                     {
                         sub_amount += OBN.J(CYZ.J(shapeLineTable, WYZ.J(images, l)));
                     }

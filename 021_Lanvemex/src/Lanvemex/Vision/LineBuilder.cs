@@ -311,7 +311,7 @@ namespace Lanvemex.Vision.Business
 						}
 						else
 						{
-							this.SetLineFunction(isClockwiseTurning, shapeElement, shapeLineTable, currentLine, (int)shapeLineParameter.MaxNarrowingStep);
+							this.SetLineFunction(isClockwiseTurning, shapeElement, shapeLineTable, currentLine, shapeLineParameter.MaxNarrowingStep);
 						}
 					}
 					else
@@ -442,7 +442,7 @@ namespace Lanvemex.Vision.Business
 				}
 				else
 				{
-					this.SetLineFunction(isClockwiseTurning, shapeElement, shapeLineTable, existingLine, (int)shapeLineParameter.MaxNarrowingStep);
+					this.SetLineFunction(isClockwiseTurning, shapeElement, shapeLineTable, existingLine, shapeLineParameter.MaxNarrowingStep);
 				}
 			}
 		}

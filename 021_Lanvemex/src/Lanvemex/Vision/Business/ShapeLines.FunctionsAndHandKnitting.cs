@@ -327,7 +327,7 @@ namespace Lanvemex.Vision.Business
             var pHandKnittingShapeLineItem = shapeLineTable[keyOfMaster].LanvemexClone();
             pHandKnittingShapeLineItem.keyOfMain(keyOfHandKnittingLine);
             pHandKnittingShapeLineItem.Type = 8;
-            pHandKnittingShapeLineItem.SP_Kind((ushort)0);
+            pHandKnittingShapeLineItem.SP_Kind(0);
             pHandKnittingShapeLineItem.OrderSeq(new Key16((ushort)0));
             // The micro space is divided evenly by the count, so each hand-knitted row gets one
             // share. For example, 120 with ActualCount 4 gives 30. A count of 1 or less falls back
@@ -340,8 +340,8 @@ namespace Lanvemex.Vision.Business
             {
                 pHandKnittingShapeLineItem.MicroSpaceSquare(new Condition().StitchPattern);
             }
-            pHandKnittingShapeLineItem.PatternKind((ushort)1);
-            pHandKnittingShapeLineItem.InterStitch((ushort)0);
+            pHandKnittingShapeLineItem.PatternKind(1);
+            pHandKnittingShapeLineItem.InterStitch(0);
             pHandKnittingShapeLineItem.PatternLength(0);
             // The height is one FactorX, which is the height of a single row. The target height is
             // cleared.
@@ -380,7 +380,7 @@ namespace Lanvemex.Vision.Business
             {
                 // The original line is switched to pattern kind 8, and its inter-stitch and yarn
                 // colour are cleared.
-                phandKnittingShapeLineItem.PatternKind((ushort)8);
+                phandKnittingShapeLineItem.PatternKind(8);
                 phandKnittingShapeLineItem.InterStitch(0);
                 phandKnittingShapeLineItem.YarnColor(0);
             }
@@ -448,9 +448,9 @@ namespace Lanvemex.Vision.Business
                     var pNotHandKnittingShapeLineItem = shapeLineTable[lnno].LanvemexClone();
                     pNotHandKnittingShapeLineItem.keyOfMain(keyOfMainLine);
                     pNotHandKnittingShapeLineItem.Type = row.NumberOfRepeats();
-                    pNotHandKnittingShapeLineItem.SP_Kind((ushort)0);
+                    pNotHandKnittingShapeLineItem.SP_Kind(0);
                     pNotHandKnittingShapeLineItem.MicroSpaceSquare(0);
-                    pNotHandKnittingShapeLineItem.PatternKind((ushort)1);
+                    pNotHandKnittingShapeLineItem.PatternKind(1);
                     pNotHandKnittingShapeLineItem.InterStitch(row.NumberOfRepeats());
                     pNotHandKnittingShapeLineItem.YarnColor(0);
                     pNotHandKnittingShapeLineItem.PatternLength(pNotHandKnittingShapeLineItem.NumberOfCells());
@@ -477,7 +477,7 @@ namespace Lanvemex.Vision.Business
                     UpdateLengthAllShapeLines(shapeElement, shapeLineTable, pNotHandKnittingShapeLineItem, 0);
                     // A line with zero count that is marked as last is turned into a hand-knitting
                     // sub line as well.
-                    if (row.ActualCount() == 0 && (byte)row.IsLast() != 0)
+                    if (row.ActualCount() == 0 && row.IsLast() != 0)
                     {
                         var IsSucceeded = ReferTmpCheckForHand_ConvertMainLineToHandKnittingSubLine(singleShape, shapeElement, shapeLineTable, lnno, true);
                     }
@@ -628,7 +628,7 @@ namespace Lanvemex.Vision.Business
                 dstShapeMarkItem.OffsetInUnitAtShapeLine = new Position<double>(-srcShapeMarkItem.OffsetInUnitAtShapeLine.X, srcShapeMarkItem.OffsetInUnitAtShapeLine.Y);
                 dstShapeMarkItem.OffsetInStitchesAtShapeLine = new Position<int>(-srcShapeMarkItem.OffsetInStitchesAtShapeLine.X, srcShapeMarkItem.OffsetInStitchesAtShapeLine.Y);
                 // Left becomes Right, and any other direction becomes Left.
-                dstShapeMarkItem.KnittingElementAlignment = (ShapeSide)((byte)srcShapeMarkItem.KnittingElementAlignment == (byte)ShapeSide.Left ? ShapeSide.Right : ShapeSide.Left);
+                dstShapeMarkItem.KnittingElementAlignment = srcShapeMarkItem.KnittingElementAlignment == (byte)ShapeSide.Left ? ShapeSide.Right : ShapeSide.Left;
             }
             return mirroredShapeLine;
         }

@@ -507,7 +507,7 @@ namespace Lanvemex.Vision.Business
       // The main line's parts go in first, with its partner key as the mirrored line. The partner
       // later gets the same parts with the main line as its mirror, so the pair keeps pointing at
       // each other.
-      this.AddShapeParts(singleShape, shapeElement, shapeLineTable, mainLine, (IEnumerable<IShapePart>)shapeParts,
+      this.AddShapeParts(singleShape, shapeElement, shapeLineTable, mainLine, shapeParts,
         shapeLineTable[mainLine].ShapeLineMirroredKey, null, false);
 
       // Notches are corrected after the parts are added, because the correction works on the line
