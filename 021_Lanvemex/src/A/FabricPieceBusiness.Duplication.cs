@@ -30,7 +30,7 @@ internal sealed partial class FabricPieceBusiness(PatternBusiness patternBusines
     // becomes the suffix, e.g. two earlier copies give base + separator + 2.
     List<ITableItemFabricPieceViewModel> list = sourceFabricPieceViewModel.TableFabricPieceViewModel.Items.Where(item => item.Description.StartsWith(description)).ToList();
     if (list.Any())
-      description = string.Concat(description, HUJ.J(178), (object) list.Count);
+      description = string.Concat(description, HUJ.J(178), list.Count);
     // Filled by the shape copy with old grading point key to new key; every later remapping of
     // groupings, the reference point and dependencies reads only this map.
     Dictionary<Key16, Key16> oldNewKeyPairs = new Dictionary<Key16, Key16>();
@@ -40,7 +40,7 @@ internal sealed partial class FabricPieceBusiness(PatternBusiness patternBusines
     patternBusiness.SerializeData(sourceFabricPieceViewModel.ShapeDataViewModel);
     patternBusiness.IgnoreMode = Ignore.Binding;
     foreach (ISingleShapeViewModel shape in newFabricPiece.GetSingleShapeViewModels())
-      patternBusiness.ShapesBusiness.UpdateShapeLine(shape, CUJ.J(67468) != 0, CUJ.J(67472) != 0, CUJ.J(67476) != 0, (ITableItemGradingPointViewModel) null);
+      patternBusiness.ShapesBusiness.UpdateShapeLine(shape, CUJ.J(67468) != 0, CUJ.J(67472) != 0, CUJ.J(67476) != 0, null);
     // New grading points, the piece and its dimensionings are given an empty Guid so that none of
     // them carries an identifier of the source.
     foreach (ITableItemGradingPointViewModel pointViewModel in newFabricPiece.GetGradingPoints())
@@ -64,7 +64,7 @@ internal sealed partial class FabricPieceBusiness(PatternBusiness patternBusines
     // Returns null, and changes nothing, when the outline has too few division lines or too few
     // other lines to split.
     if (singleShape.TableShapeLineViewModel.Items.Count(line => line.TableItemGradingPointViewModel.IsOnSymmetryAxis) < CUJ.J(67480) || singleShape.TableShapeLineViewModel.Items.Count(line => !line.TableItemGradingPointViewModel.IsOnSymmetryAxis) < CUJ.J(67484))
-      return (IList<ITableItemFabricPieceViewModel>) null;
+      return null;
     // Set before both halves are built; switched to Binding only once both exist, so shapes update
     // after the split is complete.
     patternBusiness.IgnoreMode = Ignore.SelectionToBinding;
@@ -77,9 +77,9 @@ internal sealed partial class FabricPieceBusiness(PatternBusiness patternBusines
     foreach (ITableItemFabricPieceViewModel fabricPiece in list)
     {
       foreach (ISingleShapeViewModel shape in fabricPiece.GetSingleShapeViewModels())
-        patternBusiness.ShapesBusiness.UpdateShapeLine(shape, CUJ.J(67504) != 0, CUJ.J(67508) != 0, CUJ.J(67512) != 0, (ITableItemGradingPointViewModel) null);
+        patternBusiness.ShapesBusiness.UpdateShapeLine(shape, CUJ.J(67504) != 0, CUJ.J(67508) != 0, CUJ.J(67512) != 0, null);
     }
-    return (IList<ITableItemFabricPieceViewModel>) list;
+    return list;
   }
 
   /// <summary>
@@ -195,7 +195,7 @@ internal sealed partial class FabricPieceBusiness(PatternBusiness patternBusines
                 mirroredTargetGp = dependencyViewModel.KindMirrorGradingPointMirroredViewModel;
               if (mirroredTargetGp != null)
               {
-                ITableItemGradingPointViewModel gradingPointViewModel = (ITableItemGradingPointViewModel) null;
+                ITableItemGradingPointViewModel gradingPointViewModel = null;
                 gradingPointKey = dependencyViewModel.KindMirrorGradingPointAxis;
                 // An axis point is used only when its key is set and not the empty key; otherwise
                 // the dependency is added without an axis.
@@ -226,7 +226,7 @@ internal sealed partial class FabricPieceBusiness(PatternBusiness patternBusines
         }
         foreach (IGradingPointDependencyViewModel dependencyViewModel in pointViewModel1.GradingPointDependenciesCollection.Where(dependency => dependency.Kind != GradingPointDependendyKind.Mirror))
         {
-          ITableItemGradingPointViewModel positionTargetGp = (ITableItemGradingPointViewModel) null;
+          ITableItemGradingPointViewModel positionTargetGp = null;
           Key16? gradingPointKey = dependencyViewModel.KindPositionGradingPoint;
           // Position dependencies whose point was not copied are dropped instead of being pointed
           // back at the source piece.

@@ -77,7 +77,7 @@ namespace Lanvemex.Components.Business
                 {
                     // Kind 0 is the reference-based dependency; the second check further down is
                     // independent, so one dependency can pass both.
-                    if ((int)ULE.J(dependency) == 0)
+                    if (ULE.J(dependency) == 0)
                     {
                         ITableItemGradingPointViewModel reference = GXE.J(dependency);
                         if (reference == null || !sourceToImageViewModel.ContainsKey(reference))

@@ -1315,7 +1315,7 @@ namespace A
 			var kind = LineSettingKind.None;
 
 			IDefaultShapeLineValues defaultShapeLineValues = this.shapeDataViewModel.ShapeData.Grading.GradingProperties.DefaultShapeLineValues;
-			IKnittingElementsDataPresenter knittingElementsDataPresenter = this.shapeDataViewModel.ShapeData as IKnittingElementsDataPresenter;
+			IKnittingElementsDataPresenter knittingElementsDataPresenter = this.shapeDataViewModel.ShapeData;
 			// The default bind-off step width is used when a setting omits it or cannot be parsed.
 			ushort num = this.shapeDataViewModel.ShapeData.Grading.GradingProperties.DefaultShapeLineValues.BindingOffFromStepWidth;
 			ushort bindingOffFromStepWidth = num;

@@ -184,8 +184,8 @@ namespace Lanvemex.Components.Business
             // mirror each other.
             if (tempSingleShape.BaseShapeElement.IllustratorMirror == IllustratorMirror.Open)
             {
-                List<ITableItemShapeLineViewModel> first = ((IEnumerable<ITableItemShapeLineViewModel>)targetFabricPieceViewModel.GetSingleShapeViewModel(targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel).TableShapeLineViewModel.Items).Where(element => element.LineLocationForMainLine != LineLocation.ClipStart).ToList();
-                List<ITableItemShapeLineViewModel> second = ((IEnumerable<ITableItemShapeLineViewModel>)targetFabricPieceViewModel.GetSingleShapeViewModel(targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel).TableShapeLineViewModel.Items).Where(element => element.LineLocationForMainLine == LineLocation.ClipStart).ToList();
+                List<ITableItemShapeLineViewModel> first = targetFabricPieceViewModel.GetSingleShapeViewModel(targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel).TableShapeLineViewModel.Items.Where(element => element.LineLocationForMainLine != LineLocation.ClipStart).ToList();
+                List<ITableItemShapeLineViewModel> second = targetFabricPieceViewModel.GetSingleShapeViewModel(targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel).TableShapeLineViewModel.Items.Where(element => element.LineLocationForMainLine == LineLocation.ClipStart).ToList();
 
                 if (first.Count == second.Count)
                 {
@@ -351,7 +351,7 @@ namespace Lanvemex.Components.Business
 
             // The marks get their grading points and scaled positions first, because the per-size
             // copies below read GradingPointKey and Position from them.
-            foreach (ITableItemRefShapeMark shapeMark in ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.TableShapeMark).Where(mark => mark.ShapeMarkKind == ShapeMarkKind.AdditionalPoint))
+            foreach (ITableItemRefShapeMark shapeMark in tempSingleShape.TableShapeMark.Where(mark => mark.ShapeMarkKind == ShapeMarkKind.AdditionalPoint))
             {
                 ITableItemRefGradingPoint markGradingPoint = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
                 markGradingPoint.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.GetNextFreeMainKey();
@@ -365,7 +365,7 @@ namespace Lanvemex.Components.Business
 
             foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.GetSingleShapeViewModels())
             {
-                foreach (ITableItemRefShapeMark sourceShapeMark in ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.TableShapeMark).Where(mark => mark.ShapeMarkKind == ShapeMarkKind.AdditionalPoint))
+                foreach (ITableItemRefShapeMark sourceShapeMark in tempSingleShape.TableShapeMark.Where(mark => mark.ShapeMarkKind == ShapeMarkKind.AdditionalPoint))
                 {
                     ITableItemRefShapeMark newShapeMark = sinShapeVM.SingleShape.TableShapeMark.CreateItem();
                     newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.GetNextFreeKey();
@@ -379,7 +379,7 @@ namespace Lanvemex.Components.Business
 
             if (tempSingleShape.BaseShapeElement.IllustratorMirror == IllustratorMirror.Open)
             {
-                List<Key16> gpKeysToMirror = ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.TableShapeMark).Where(mark => mark.ShapeMarkKind == ShapeMarkKind.AdditionalPoint).Select(mark => mark.GradingPointKey).ToList();
+                List<Key16> gpKeysToMirror = tempSingleShape.TableShapeMark.Where(mark => mark.ShapeMarkKind == ShapeMarkKind.AdditionalPoint).Select(mark => mark.GradingPointKey).ToList();
 
                 if (gpKeysToMirror.Count > 0)
                 {
@@ -392,8 +392,8 @@ namespace Lanvemex.Components.Business
                         int i = 0;
                         while (i < halfCount)
                         {
-                            ITableItemGradingPointViewModel firstPoint = ((IEnumerable<ITableItemGradingPointViewModel>)targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items).FirstOrDefault(point => point.Key == gpKeysToMirror[i]);
-                            ITableItemGradingPointViewModel secondPoint = ((IEnumerable<ITableItemGradingPointViewModel>)targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items).FirstOrDefault(point => point.Key == gpKeysToMirror[i + halfCount]);
+                            ITableItemGradingPointViewModel firstPoint = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.FirstOrDefault(point => point.Key == gpKeysToMirror[i]);
+                            ITableItemGradingPointViewModel secondPoint = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.FirstOrDefault(point => point.Key == gpKeysToMirror[i + halfCount]);
 
                             if (firstPoint != null && secondPoint != null)
                             {

@@ -344,7 +344,7 @@ namespace Lanvemex.Components.Business
                     IShapeElement shapeElementForShapeEntry = singleShape.BaseShapeElement ?? singleShape.CreateBaseShapeElement();
                     // For new shapes, the puzzle item gets shape number 1, with no grading point
                     // list and a default offset.
-                    _application.ShapeElementPositioner.PositionItem(singleShapeViewModel, ShapeElementType.Puzzle, sizeDependent, 1, (List<ITableItemRefGradingPoint>)null, default(Position<double>), true);
+                    _application.ShapeElementPositioner.PositionItem(singleShapeViewModel, ShapeElementType.Puzzle, sizeDependent, 1, null, default(Position<double>), true);
                 }
                 else
                     _application.ShapeElementPositioner.PositionItem(singleShapeViewModel, fabricPiece.OriginGradingPointViewModel?.Key ?? Key16.Empty, startpoint);
