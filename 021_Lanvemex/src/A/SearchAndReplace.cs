@@ -76,8 +76,8 @@ namespace A
 			{
 				NYX.J(patternElement, 4, 1);
 				IRowData firstRow = ICT.J(LHT.J(patternElement), 0);
-				INeedleDataNeedleActionFrontRw actionsFront = LET.J(((ISimpleRowData)firstRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront));
-				INeedleDataNeedleActionRearRw actionsRear = SET.J(((ISimpleRowData)firstRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear));
+				INeedleDataNeedleActionFrontRw actionsFront = LET.J(firstRow.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront));
+				INeedleDataNeedleActionRearRw actionsRear = SET.J(firstRow.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear));
 				RET.J(actionsFront, 0, NeedleActionId.FrontStitch);
 				RET.J(actionsRear, 0, NeedleActionId.Not);
 				YET.J(firstRow, NeedleDataKind.NeedleActionsFront, actionsFront);
@@ -104,7 +104,7 @@ namespace A
 				if (!SEN.J(LEN.WH(this)).Any())
 				{
 					IRowData firstRow = ICT.J(LHT.J(patternElement), 0);
-					INeedleDataTransparencyRw transparency = ZYN.J(((ISimpleRowData)firstRow).GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency));
+					INeedleDataTransparencyRw transparency = ZYN.J(firstRow.GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency));
 					XYN.J(transparency, 0, NeedleTransparency.Off);
 					YET.J(firstRow, NeedleDataKind.Transparency, transparency);
 				}
@@ -130,7 +130,7 @@ namespace A
 							INeedleDataColorIndexFrontRw colorsFront = needleData as INeedleDataColorIndexFrontRw;
 							// Colour replacement writes the same value to front and rear so both
 							// beds stay consistent.
-							INeedleDataColorIndexRearRw colorsRear = NUT.J(((ISimpleRowData)row).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear));
+							INeedleDataColorIndexRearRw colorsRear = NUT.J(row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear));
 							if (colorsFront != null)
 							{
 								RMT.J(colorsFront, column, new Key16((ushort)PFN.J(needleConstraint)));
@@ -142,7 +142,7 @@ namespace A
 						case NeedleDataKind.NeedleActionsFront:
 						{
 							INeedleDataNeedleActionFrontRw actionsFront = needleData as INeedleDataNeedleActionFrontRw;
-							INeedleDataNeedleActionRearRw actionsRear = SET.J(((ISimpleRowData)row).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear));
+							INeedleDataNeedleActionRearRw actionsRear = SET.J(row.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear));
 							if (actionsFront != null)
 							{
 								RET.J(actionsFront, column, (NeedleActionId)PFN.J(needleConstraint));
@@ -179,7 +179,7 @@ namespace A
 								if (HFN.J(needleConstraint) != null)
 								{
 									InsertKnittingElement(HFN.J(needleConstraint), patternElement);
-									INeedleDataFormModuleKeyRw formModuleKeys = OGX.J(((ISimpleRowData)row).GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey));
+									INeedleDataFormModuleKeyRw formModuleKeys = OGX.J(row.GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey));
 									XET.J(formModuleKeys, column, QMT.J(EFT.J(HFN.J(needleConstraint))));
 									YET.J(row, NeedleDataKind.FormModuleKey, formModuleKeys);
 								}
@@ -465,7 +465,7 @@ namespace A
 			for (int rowIndex = 0; rowIndex < QZT.J(JEN.WH(this)); rowIndex++)
 			{
 				IRowData row = ICT.J(JEN.WH(this), rowIndex);
-				INeedleDataSelectionRw selection = NST.J(((ISimpleRowData)row).GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection));
+				INeedleDataSelectionRw selection = NST.J(row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection));
 				for (int column = 0; column < UET.J(JEN.WH(this)); column++)
 				{
 					DST.J(selection, column, JST.J(selection, column) & ~SelectionKind.SearchResult);
@@ -728,7 +728,7 @@ namespace A
 			{
 				// In pattern-element mode only the pattern-element constraint is evaluated again;
 				// needle constraints are ignored.
-				EvaluateSearchConstraint((JCV)RSN.J(LEN.WH(this)), true);
+				EvaluateSearchConstraint(RSN.J(LEN.WH(this)), true);
 				return;
 			}
 			List<DCV> constraints = QSN.J(LEN.WH(this));
@@ -740,7 +740,7 @@ namespace A
 			}
 			foreach (DCV constraint in constraints)
 			{
-				EvaluateSearchConstraint((JCV)constraint, true);
+				EvaluateSearchConstraint(constraint, true);
 			}
 		}
 
@@ -815,7 +815,7 @@ namespace A
 			KIN.J(constraint, d);
 			MIN.J(constraint, (ushort)b);
 			QIN.J(QSN.J(LEN.WH(this)), constraint);
-			EvaluateSearchConstraint((JCV)constraint, false);
+			EvaluateSearchConstraint(constraint, false);
 		}
 
 		public void AddReplaceConstraintNeedleDataItem(DrawingAttributeKind drawingAttribute, ShapeFlags needleDataValueFront, IRegionizedKnittingElementData needleDataValueRear)
@@ -937,7 +937,7 @@ namespace A
 			}
 			DCV constraint = DPV.J(needleDataKind.Value, inverse, needleDataValue, 0);
 			QIN.J(QSN.J(LEN.WH(this)), constraint);
-			EvaluateSearchConstraint((JCV)constraint, false);
+			EvaluateSearchConstraint(constraint, false);
 		}
 
 		public void AddSearchConstraintNeedleDataItem(DrawingAttributeKind drawingAttribute, int needleDataValueFront, int needleDataValueRear, bool inverse)
@@ -949,7 +949,7 @@ namespace A
 			}
 			DCV constraint = DPV.J(needleDataKind.Value, inverse, needleDataValueFront, needleDataValueRear);
 			QIN.J(QSN.J(LEN.WH(this)), constraint);
-			EvaluateSearchConstraint((JCV)constraint, false);
+			EvaluateSearchConstraint(constraint, false);
 		}
 
 		public void AddSearchConstraintKnittingElementItem(IRegionizedKnittingElementData regionizedKnittingElement, bool inverse)
@@ -961,7 +961,7 @@ namespace A
 				TQN.J(constraint, regionizedKnittingElement);
 				KIN.J(constraint, inverse);
 				QIN.J(QSN.J(LEN.WH(this)), constraint);
-				EvaluateSearchConstraint((JCV)constraint, false);
+				EvaluateSearchConstraint(constraint, false);
 			}
 		}
 
@@ -971,7 +971,7 @@ namespace A
 			{
 				NQN.J(RSN.J(LEN.WH(this)), patternElement);
 				XQN.J(RSN.J(LEN.WH(this)), patternElementOptions);
-				EvaluateSearchConstraint((JCV)RSN.J(LEN.WH(this)), false);
+				EvaluateSearchConstraint(RSN.J(LEN.WH(this)), false);
 			}
 		}
 
@@ -1668,7 +1668,7 @@ namespace A
 			foreach (IRowData row in VET.J(JEN.WH(this)).ToList())
 			{
 				int rowIndex = YHT.J(row);
-				INeedleDataSelectionRw selection = NST.J(((ISimpleRowData)row).GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection));
+				INeedleDataSelectionRw selection = NST.J(row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection));
 				if (selectionMatrix[rowIndex].Cast<bool>().Contains(true))
 				{
 					for (int column = 0; column < AEN.J(selectionMatrix[rowIndex]); column++)
@@ -1728,8 +1728,8 @@ namespace A
 					if (KQN.J(knittingElementConstraint)[rowIndex].Cast<bool>().Contains(true))
 					{
 						IRowData row = ICT.J(JEN.WH(this), rowIndex);
-						INeedleDataKeOffsetY offsetsY = ((ISimpleRowData)row).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY);
-						INeedleDataKeOffsetX offsetsX = ((ISimpleRowData)row).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
+						INeedleDataKeOffsetY offsetsY = row.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY);
+						INeedleDataKeOffsetX offsetsX = row.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
 						for (int column = 0; column < UET.J(JEN.WH(this)); column++)
 						{
 							// Only the anchor cell of a placed knitting element (both offsets
@@ -1821,7 +1821,7 @@ namespace A
 				}
 				ushort[] values = ((IEnumerable)data).Cast<object>().Select(ToSearchValue).ToArray();
 				ushort[] valuesRear = kind == NeedleDataKind.NeedleActionsFront ? ((IEnumerable)SUX.J(row, NeedleDataKind.NeedleActionsRear)).Cast<object>().Select(ToSearchValue).ToArray() : null;
-				INeedleDataSelection selection = ((ISimpleRowData)row).GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
+				INeedleDataSelection selection = row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
 				int rowIndex = YHT.J(row);
 				for (int column = 0; column < values.Length && column < AEN.J(hits[rowIndex]); column++)
 				{

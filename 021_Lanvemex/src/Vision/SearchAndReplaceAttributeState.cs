@@ -177,7 +177,7 @@ namespace Vision
                     IDrawingAttributePatternElement drawingAttributePatternElement = DependencyInjectionFactory.GetInstance<IDrawingAttributePatternElement>();
                     drawingAttributePatternElement.PatternElementData = patternElement;
                     globalStatus.DrawingAttributes[(DrawingAttributeKind)CUJ.J(50680)] = drawingAttributePatternElement;
-                    drawingFillingSearchAndReplace.TableState = new Dimension<int>((int)patternElement.StateData.NrOfNeedles, (int)patternElement.StateData.NrOfRows);
+                    drawingFillingSearchAndReplace.TableState = new Dimension<int>(patternElement.StateData.NrOfNeedles, patternElement.StateData.NrOfRows);
                     // A given pattern element replaces the selection as the attribute source. Its
                     // size fixes the table state, and the selection elements are not read at all.
                     return;
@@ -252,7 +252,7 @@ namespace Vision
                         {
                             IDrawingAttributeKnittingElement drawingAttributeKnittingElement = DependencyInjectionFactory.GetInstance<IDrawingAttributeKnittingElement>();
                             IKnittingElementHost knittingElementHost = DependencyInjectionFactory.GetInstance<IKnittingElementHost>();
-                            knittingElementHost.KnittingElement = (current.Data as IKnittingElementData);
+                            knittingElementHost.KnittingElement = current.Data;
                             FKey16 key = new FKey16((ushort)current.PrimaryValue);
                             // Only the masked bits of the table key select the source region. This
                             // region is written onto the element before the host computes its
