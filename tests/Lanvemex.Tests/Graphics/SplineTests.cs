@@ -40,7 +40,7 @@ namespace Lanvemex.Tests.Graphics
 
             for (int i = 0; i < points.Length - 1; i++)
             {
-                Assert.Equal(points[i], spline.CurvePoint((float)i));
+                Assert.Equal(points[i], spline.CurvePoint(i));
                 Assert.Equal(points[i + 1], spline.BeziersSplines[i].CurvePoint(1f));
             }
             Assert.Equal(V(1, 0), spline.D[0]);
@@ -55,7 +55,7 @@ namespace Lanvemex.Tests.Graphics
 
             for (int i = 0; i < points.Length - 1; i++)
             {
-                Assert.Equal(points[i], spline.CurvePoint((float)i));
+                Assert.Equal(points[i], spline.CurvePoint(i));
                 Assert.Equal(points[i + 1], spline.BeziersSplines[i].CurvePoint(1f));
             }
         }

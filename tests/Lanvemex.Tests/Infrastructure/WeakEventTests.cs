@@ -34,7 +34,7 @@ namespace Lanvemex.Tests.Infrastructure
         public void UiEventRunsOnTheCallingThreadWhenItOwnsTheDispatcher()
         {
             var uiEvent = new UiWeakEvent("Changed");
-            uiEvent.Add((Action<string>)OnFired);
+            uiEvent.Add(OnFired);
 
             uiEvent.FireEvent("now");
 
@@ -45,7 +45,7 @@ namespace Lanvemex.Tests.Infrastructure
         public void StaticListenersHaveNoTargetToHoldAndAreDropped()
         {
             var weakEvent = new WeakEvent();
-            weakEvent.Add((Action<string>)OnFiredStatic);
+            weakEvent.Add(OnFiredStatic);
 
             weakEvent.FireEvent("lost");
 

@@ -34,15 +34,15 @@ namespace Lanvemex.Tests.PatternData
             saved.ShapeSizeId = sizeId;
             saved.LengthInStitches = 25;
 
-            XElement node = ((IDataContract)saved).Save(Schema(), new XElement("s"));
+            XElement node = saved.Save(Schema(), new XElement("s"));
             var loaded = New<ISizeSpecificControlDimensioningData>("SizeSpecificControlDimensioningData", new object[] { null });
-            Assert.True(((IDataContract)loaded).Load(node));
+            Assert.True(loaded.Load(node));
             Assert.Equal(sizeId, loaded.ShapeSizeId);
             Assert.Equal(25, loaded.LengthInStitches);
 
             FileReport.Init();
             node.SetAttributeValue("v", 2);
-            Assert.False(((IDataContract)loaded).Load(node));
+            Assert.False(loaded.Load(node));
             FileReport.Init();
         }
 

@@ -32,10 +32,10 @@ namespace Lanvemex.Tests.PatternData
         {
             var saved = (IControlDataHoldDownFrontRw)Create(ControlDataKind.HoldDownFront);
             saved.Value = -3;
-            XElement node = ((IDataContract)saved).Save(Schema(), new XElement("h"));
+            XElement node = saved.Save(Schema(), new XElement("h"));
 
             var loaded = (IControlDataHoldDownFront)Create(ControlDataKind.HoldDownFront);
-            Assert.True(((IDataContract)loaded).Load(node));
+            Assert.True(loaded.Load(node));
             Assert.Equal(-3, loaded.Value);
         }
 
@@ -45,12 +45,12 @@ namespace Lanvemex.Tests.PatternData
         public void AnIntarsiaBindingIsSavedUnderItsTemplateVersionAndADefaultOneNotAtAll()
         {
             var binding = (IControlDataIntarsiaBindingRw)Create(ControlDataKind.IntarsiaBinding);
-            Assert.Null(((IDataContract)binding).Save(Schema(), new XElement("b")));
+            Assert.Null(binding.Save(Schema(), new XElement("b")));
 
             binding.IsIntarsiaBinding = true;
-            XElement node = ((IDataContract)binding).Save(Schema(), new XElement("b"));
+            XElement node = binding.Save(Schema(), new XElement("b"));
             var loaded = (IControlDataIntarsiaBinding)Create(ControlDataKind.IntarsiaBinding);
-            Assert.True(((IDataContract)loaded).Load(node));
+            Assert.True(loaded.Load(node));
             Assert.True(loaded.IsIntarsiaBinding);
         }
 
@@ -59,7 +59,7 @@ namespace Lanvemex.Tests.PatternData
         {
             FileReport.Init();
             var loaded = (IControlDataHoldDownRear)Create(ControlDataKind.HoldDownRear);
-            Assert.True(((IDataContract)loaded).Load(new XElement("h", new XAttribute("Version", 7), new XAttribute("value", 5))));
+            Assert.True(loaded.Load(new XElement("h", new XAttribute("Version", 7), new XAttribute("value", 5))));
             Assert.Equal(0, loaded.Value);
             Assert.Contains(FileReport.Errors, e => e.TypeOfError == FileReport.ErrorType.CorruptedAttributeValue && e.Tag == "ver");
             FileReport.Init();

@@ -25,11 +25,11 @@ namespace Lanvemex.Tests.PatternData
             saved.ShapeSizeId = sizeId;
             saved.LengthInCm = 12.5;
 
-            XElement node = ((IDataContract)saved).Save(schema, new XElement("s"));
+            XElement node = saved.Save(schema, new XElement("s"));
 
             Assert.Equal("2", (string)node.Attribute("v"));
             var loaded = Create();
-            Assert.True(((IDataContract)loaded).Load(node));
+            Assert.True(loaded.Load(node));
             Assert.Equal(sizeId, loaded.ShapeSizeId);
             Assert.Equal(12.5, loaded.LengthInCm);
         }
@@ -40,7 +40,7 @@ namespace Lanvemex.Tests.PatternData
             FileReport.Init();
             var loaded = Create();
 
-            Assert.False(((IDataContract)loaded).Load(new XElement("s", new XAttribute("v", 1), new XAttribute("t1", 3))));
+            Assert.False(loaded.Load(new XElement("s", new XAttribute("v", 1), new XAttribute("t1", 3))));
 
             Assert.Equal(0, loaded.LengthInCm);
             Assert.Contains(FileReport.Errors, e => e.TypeOfError == FileReport.ErrorType.WrongSchemaVersion);

@@ -27,12 +27,12 @@ namespace Lanvemex.Tests.PatternStore
             gore.NumberOfRowsInGore = 5;
             gore.NumberOfRowsAdditional = -2;
 
-            XElement node = ((IDataContract)gore).Save(schema, new XElement("Gore"));
+            XElement node = gore.Save(schema, new XElement("Gore"));
             IGoreDataRef loaded = NewGoreData();
 
             Assert.Equal("20", node.Attribute("v").Value);
             Assert.Null(node.Attribute("s2"));
-            Assert.True(((IDataContract)loaded).Load(node));
+            Assert.True(loaded.Load(node));
             Assert.True(loaded.IsBindOff);
             Assert.False(loaded.IsAlignNumberOfRows);
             Assert.Equal(5, loaded.NumberOfRowsInGore);

@@ -27,10 +27,10 @@ namespace Lanvemex.Tests.PatternStore
             item.Text = "chest 52 cm";
             item.Position = new Position<double>(12.5, -3.25);
 
-            XElement node = ((IDataContract)item).Save(schema, new XElement("FreeText"));
+            XElement node = item.Save(schema, new XElement("FreeText"));
             IMeasurementFreeTextItem loaded = NewItem();
 
-            Assert.True(((IDataContract)loaded).Load(node));
+            Assert.True(loaded.Load(node));
             Assert.Equal("chest 52 cm", loaded.Text);
             Assert.Equal(12.5, loaded.Position.X);
             Assert.Equal(-3.25, loaded.Position.Y);
@@ -41,7 +41,7 @@ namespace Lanvemex.Tests.PatternStore
         {
             IMeasurementFreeTextItem loaded = NewItem();
 
-            Assert.False(((IDataContract)loaded).Load(new XElement("FreeText", new XAttribute("v", 96), new XAttribute("s0", "x"))));
+            Assert.False(loaded.Load(new XElement("FreeText", new XAttribute("v", 96), new XAttribute("s0", "x"))));
             Assert.Equal(string.Empty, loaded.Text);
         }
     }

@@ -32,9 +32,9 @@ namespace Lanvemex.Tests.PatternStore
             text.Position = new Position<double>(10, 4);
             text.Scaling = 2;
 
-            XElement node = ((IDataContract)text).Save(schema, new XElement("Text"));
-            var loaded = (IPrintItemTextRw)layout.PrintItems.CreateNewText();
-            Assert.True(((IDataContract)loaded).Load(node));
+            XElement node = text.Save(schema, new XElement("Text"));
+            var loaded = layout.PrintItems.CreateNewText();
+            Assert.True(loaded.Load(node));
             Assert.Equal(new byte[] { 1, 2, 3 }, loaded.Content);
             Assert.Equal(0.5, loaded.WidthCorrection);
             Assert.Equal(new Position<double>(10, 4), loaded.Position);
@@ -43,7 +43,7 @@ namespace Lanvemex.Tests.PatternStore
 
             FileReport.Init();
             node.Attribute("vers").Remove();
-            Assert.False(((IDataContract)layout.PrintItems.CreateNewText()).Load(node));
+            Assert.False(layout.PrintItems.CreateNewText().Load(node));
             FileReport.Init();
         }
 
@@ -57,9 +57,9 @@ namespace Lanvemex.Tests.PatternStore
             text.Content = new byte[] { 1 };
             text.Scaling = 1;
 
-            XElement node = ((IDataContract)text).Save(schema, new XElement("Text"));
-            var loaded = (IPrintItemTextRw)layout.PrintItems.CreateNewText();
-            Assert.True(((IDataContract)loaded).Load(node));
+            XElement node = text.Save(schema, new XElement("Text"));
+            var loaded = layout.PrintItems.CreateNewText();
+            Assert.True(loaded.Load(node));
             Assert.Equal(1, loaded.Scaling);
         }
 

@@ -28,10 +28,10 @@ namespace Lanvemex.Tests.PatternStore
             narrowing.ShapeNarrowingLook = ShapeNarrowingLook.Underlying;
             narrowing.Width = 3;
 
-            XElement node = ((IDataContract)narrowing).Save(schema, new XElement("Narrowing"));
+            XElement node = narrowing.Save(schema, new XElement("Narrowing"));
             INarrowingRef loaded = New<INarrowingRef>("NarrowingRef");
 
-            Assert.True(((IDataContract)loaded).Load(node));
+            Assert.True(loaded.Load(node));
             Assert.Equal(ShapeNarrowingLook.Underlying, loaded.ShapeNarrowingLook);
             Assert.Equal((ushort)3, loaded.Width);
             Assert.Null(loaded.Increase);
@@ -47,13 +47,13 @@ namespace Lanvemex.Tests.PatternStore
             preset.StepWidthNarrowing = 2;
             preset.StepHeightWidening = 5;
 
-            XElement node = ((IDataContract)preset).Save(schema, new XElement("SteppingPreset"));
+            XElement node = preset.Save(schema, new XElement("SteppingPreset"));
             ISteppingPresetRef loaded = New<ISteppingPresetRef>("SteppingPresetRef");
 
-            Assert.True(((IDataContract)loaded).Load(node));
+            Assert.True(loaded.Load(node));
             Assert.Equal(2, loaded.StepWidthNarrowing);
             Assert.Equal(5, loaded.StepHeightWidening);
-            Assert.False(((IDataContract)New<ISteppingPresetRef>("SteppingPresetRef")).Load(new XElement("SteppingPreset", new XAttribute("v", 2))));
+            Assert.False(New<ISteppingPresetRef>("SteppingPresetRef").Load(new XElement("SteppingPreset", new XAttribute("v", 2))));
         }
     }
 }

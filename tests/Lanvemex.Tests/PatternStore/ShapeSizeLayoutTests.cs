@@ -16,7 +16,7 @@ namespace Lanvemex.Tests.PatternStore
         private static IShapeSizeLayout NewLayout()
         {
             Type type = typeof(FileReport).Assembly.GetType("A.PrintItemsPresenter", true);
-            return (IShapeSizeLayout)Activator.CreateInstance(type, new object[] { (IShapeSize)null });
+            return (IShapeSizeLayout)Activator.CreateInstance(type, new object[] { null });
         }
 
         // The item lists' Save and Load meet Key16 (the customizable item's image hash), whose type
