@@ -301,12 +301,12 @@ namespace A
                         bool flag2 = key.Key != 0;
                         if (flag2)
                         {
-                            GXA.J(rccYarnTableViewItem, TFC.J(FJC.J(13774), (object)BXA.J(ref keyIndex)));
+                            GXA.J(rccYarnTableViewItem, TFC.J(FJC.J(13774), BXA.J(ref keyIndex)));
                             // The net amount is the total times this entry's value divided by a
                             // constant, then rounded with a fixed digit count and midpoint rule;
                             // for example a total of 200 and a value of 25 with a divisor of 100
                             // gives 50.
-                            UXA.J(rccYarnTableViewItem, TFC.J(FJC.J(13791), (object)OXA.J(FZP.J(yarnConsumption) * BXA.J(ref keyIndex) / SJC.cbl(7064), SJC.J(7072), (MidpointRounding)SJC.J(7076))));
+                            UXA.J(rccYarnTableViewItem, TFC.J(FJC.J(13791), OXA.J(FZP.J(yarnConsumption) * BXA.J(ref keyIndex) / SJC.cbl(7064), SJC.J(7072), (MidpointRounding)SJC.J(7076))));
                         }
                     }
                     KXA.J(this.rows, rccYarnTableViewItem);
@@ -318,8 +318,8 @@ namespace A
                     // The summary row carries no yarn entry; code that reads its yarn must allow
                     // for null.
                     RCC rccYarnTableViewItem2 = new RCC(null);
-                    UXA.J(rccYarnTableViewItem2, TFC.J(FJC.J(13774), (object)FZP.J(yarnConsumption)));
-                    GXA.J(rccYarnTableViewItem2, TFC.J(FJC.J(13774), (object)SJC.J(7088)));
+                    UXA.J(rccYarnTableViewItem2, TFC.J(FJC.J(13774), FZP.J(yarnConsumption)));
+                    GXA.J(rccYarnTableViewItem2, TFC.J(FJC.J(13774), SJC.J(7088)));
                     KXA.J(this.rows, rccYarnTableViewItem2);
                 }
             }

@@ -326,7 +326,7 @@ namespace A
 			VectorItem.ResourceNameFilter filter = new VectorItem.ResourceNameFilter();
 			filter.url = url;
 			System.Reflection.Assembly executingAssembly = WPY.J();
-			string resourceName = System.Linq.Enumerable.FirstOrDefault<string>((System.Collections.Generic.IEnumerable<string>)PVY.J(executingAssembly), new System.Func<string, bool>(filter.Matches));
+			string resourceName = System.Linq.Enumerable.FirstOrDefault<string>(PVY.J(executingAssembly), new System.Func<string, bool>(filter.Matches));
 			if (resourceName == null)
 			{
 				return null;

@@ -178,8 +178,8 @@ namespace Lanvemex.Components.Business.ExplorerExtensions
 				}
 
 				var sb = new StringBuilder();
-				sb.AppendLine((byte)metaBlock.FabricType == 0 ? A.WQ.J(StringTable.Get(1698)) : A.WQ.J(StringTable.Get(1657)));
-				sb.AppendLine((byte)metaBlock.Technology == 0 ? A.WQ.J(StringTable.Get(2721)) : A.WQ.J(StringTable.Get(2654)));
+				sb.AppendLine(metaBlock.FabricType == 0 ? A.WQ.J(StringTable.Get(1698)) : A.WQ.J(StringTable.Get(1657)));
+				sb.AppendLine(metaBlock.Technology == 0 ? A.WQ.J(StringTable.Get(2721)) : A.WQ.J(StringTable.Get(2654)));
 				if (metaBlock.Type != 0)
 				{
 					var elementType = metaBlock.Type;
