@@ -1239,7 +1239,7 @@ internal sealed class TakeDownItem : global::A.SVD, Lanvemex.Components.Data.Pat
         unit = (ushort) DefaultUnit;
         // This first value is overwritten on both branches below, so unit and value always come
         // from the branch that runs. The only exception is the throw.
-        value = (ushort) (byte) key.Key;
+        value = (byte) key.Key;
 
         // Keys above MaxNodeKey are rejected before any split is made. A caller sees the exception
         // and gets no partial result.

@@ -55,10 +55,10 @@ namespace Lanvemex.Components.UI
         public static Brush GetBrush(ITableItemColor item, bool isSelected = false, bool showUsedFlag = true, bool showContainsSubColors = false)
         {
             DrawingGroup drawing = new DrawingGroup();
-            AddColorDrawing(ref drawing, (ITableItemBase) item, isSelected, false);
+            AddColorDrawing(ref drawing, item, isSelected, false);
             if (showUsedFlag)
             {
-                AddFormEffectFlag(ref drawing, (ITableItemBase) item, isSelected);
+                AddFormEffectFlag(ref drawing, item, isSelected);
             }
             if (showContainsSubColors && !item.IsSubItem)
             {

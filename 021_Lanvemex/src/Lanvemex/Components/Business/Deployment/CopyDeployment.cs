@@ -860,7 +860,7 @@ namespace Lanvemex.Components.Business.Deployment
                 if (b != null)
                 {
                     HZT.J(b);
-                    PNY.J(DOJ.J(HUJ.J(64728), (object)WZT.J(b)));
+                    PNY.J(DOJ.J(HUJ.J(64728), WZT.J(b)));
                 }
 
                 return CUJ.J(36956) != 0;
@@ -908,7 +908,7 @@ namespace Lanvemex.Components.Business.Deployment
                     // Parts that do not parse as integers are dropped. They add nothing to the key
                     // instead of failing the scan.
                     if (ZCY.J(parts[part], ref number) == true)
-                        XZT.J(version, HUJ.J(64822), (object)number);
+                        XZT.J(version, HUJ.J(64822), number);
                 }
 
                 // Every part is written with the same format string that FormatVersion uses, so
@@ -973,7 +973,7 @@ namespace Lanvemex.Components.Business.Deployment
             {
                 string part = parts[index];
 
-                XZT.J(builder, HUJ.J(64822), (object)LZT.J(part));
+                XZT.J(builder, HUJ.J(64822), LZT.J(part));
             }
 
             return ZUJ.J(builder);

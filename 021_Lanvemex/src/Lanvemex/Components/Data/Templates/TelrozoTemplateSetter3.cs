@@ -90,7 +90,7 @@ namespace Lanvemex.Components.Data.Templates
 					currentElementRef_SizeSpecificDimensioningData.CorrectionInCm = (0x21F0);
 					// 0x21F8 is 8696, which fits the Int16 range (up to 32767), so the cast does
 					// not wrap.
-					currentElementRef_SizeSpecificDimensioningData.CorrectionInStitches = (short)(0x21F8); //Int16
+					currentElementRef_SizeSpecificDimensioningData.CorrectionInStitches = 0x21F8; //Int16
 					currentElementRef.AddSizeSpecificDimensioningData(currentElementRef_SizeSpecificDimensioningData);
 				}
 				{
@@ -154,7 +154,7 @@ namespace Lanvemex.Components.Data.Templates
 					// 0x2A94 is 10900, still inside the Int16 range. Any value above 0x7FFF would
 					// wrap to a negative number under this cast.
 					currentElementRef_SizeSpecificDimensioningData.CorrectionInCm = (0x2A8C);
-					currentElementRef_SizeSpecificDimensioningData.CorrectionInStitches = (short)(0x2A94); //Int16
+					currentElementRef_SizeSpecificDimensioningData.CorrectionInStitches = 0x2A94; //Int16
 					currentElementRef.AddSizeSpecificDimensioningData(currentElementRef_SizeSpecificDimensioningData);
 				}
 				{

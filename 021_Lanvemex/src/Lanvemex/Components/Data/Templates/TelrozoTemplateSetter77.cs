@@ -576,7 +576,7 @@ namespace Lanvemex.Components.Data.Templates
       A.TNI.J(shapeMetaData, metaDataKey, updatedMetaData);
       // Looks for the base size by comparing each size's parsed name with the base-size text from
       // A.HUJ.J(135272). Only the first match is used.
-      IShapeSize shapeSize = A.QQX.J(shapeData).FirstOrDefault<IShapeSize>((Func<IShapeSize, bool>) (size => A.LPY.J(A.SQX.J(size), A.NPY.J(A.HUJ.J(135272)))));
+      IShapeSize shapeSize = A.QQX.J(shapeData).FirstOrDefault<IShapeSize>(size => A.LPY.J(A.SQX.J(size), A.NPY.J(A.HUJ.J(135272))));
       // If there is no base size, it is created under the name from A.HUJ.J(74325), flagged
       // through A.KXI, and given the parsed base-size name, so a later call finds it.
       if (shapeSize == null)
@@ -588,7 +588,7 @@ namespace Lanvemex.Components.Data.Templates
       // The first single shape is created only if no shape in the base size has the looked-up key.
       // Otherwise the existing shape is extended, so a template applied to existing data adds to
       // it instead of duplicating it.
-      if (!A.UOX.J(shapeSize).Any<ISingleShape>((Func<ISingleShape, bool>) (shape => A.KJHH.J(shape).Key == A.CUJ.J(447136))))
+      if (!A.UOX.J(shapeSize).Any<ISingleShape>(shape => A.KJHH.J(shape).Key == A.CUJ.J(447136)))
       {
         // A new single shape is created in the base size, then initialised (A.VGE) before any
         // size, input type or group key is set.
@@ -681,13 +681,13 @@ namespace Lanvemex.Components.Data.Templates
       {
         // The existing shape is looked up by a lookup key of its own. FirstOrDefault gives null if
         // nothing matches, and the A.AZZ call below receives that null.
-        ISingleShape singleShape = A.UOX.J(shapeSize).FirstOrDefault<ISingleShape>((Func<ISingleShape, bool>) (shape => A.KJHH.J(shape).Key == A.CUJ.J(447140)));
+        ISingleShape singleShape = A.UOX.J(shapeSize).FirstOrDefault<ISingleShape>(shape => A.KJHH.J(shape).Key == A.CUJ.J(447140));
         IShapeElement shapeElement = A.AZZ.J(singleShape);
         // The anchor is the first outline key whose Key, divided by the looked-up divisor, leaves
         // the looked-up remainder. For example, with a divisor of 4 and a remainder of 1, key 9
         // matches (9 % 4 = 1). If no key matches, default(Key16) is used as the anchor. A divisor
         // of zero throws DivideByZeroException.
-        Key16 anchorKey = A.GJZ.J(shapeElement).FirstOrDefault<Key16>((Func<Key16, bool>) (key => key.Key % A.CUJ.J(447144) == A.CUJ.J(447148)));
+        Key16 anchorKey = A.GJZ.J(shapeElement).FirstOrDefault<Key16>(key => key.Key % A.CUJ.J(447144) == A.CUJ.J(447148));
         // Two keys are inserted relative to the anchor. The flag picks the insertion mode per key.
         // The other keys are then appended at the end.
         A.ZTZ.J(shapeElement, new Key16((ushort) A.CUJ.J(201696)), anchorKey, A.CUJ.J(201700) != 0);
@@ -761,7 +761,7 @@ namespace Lanvemex.Components.Data.Templates
         A.AUV.J(lineTable, line);
       }
       // The second single shape follows the same create-or-extend rule, with its own presence key.
-      if (!A.UOX.J(shapeSize).Any<ISingleShape>((Func<ISingleShape, bool>) (shape => A.KJHH.J(shape).Key == A.CUJ.J(447152))))
+      if (!A.UOX.J(shapeSize).Any<ISingleShape>(shape => A.KJHH.J(shape).Key == A.CUJ.J(447152)))
       {
         ISingleShape singleShape = A.TGE.J(shapeData, shapeSize);
         A.VGE.J(singleShape);
@@ -924,11 +924,11 @@ namespace Lanvemex.Components.Data.Templates
       {
         // Extends an existing second shape. If nothing matches, the lookup gives null, as in the
         // first shape's extend path.
-        ISingleShape singleShape = A.UOX.J(shapeSize).FirstOrDefault<ISingleShape>((Func<ISingleShape, bool>) (shape => A.KJHH.J(shape).Key == A.CUJ.J(447156)));
+        ISingleShape singleShape = A.UOX.J(shapeSize).FirstOrDefault<ISingleShape>(shape => A.KJHH.J(shape).Key == A.CUJ.J(447156));
         IShapeElement shapeElement = A.AZZ.J(singleShape);
         // The anchor is chosen by the same remainder test as above, with its own divisor and
         // remainder lookups. If nothing matches, default(Key16) is used.
-        Key16 anchorKey = A.GJZ.J(shapeElement).FirstOrDefault<Key16>((Func<Key16, bool>) (key => key.Key % A.CUJ.J(447160) == A.CUJ.J(447164)));
+        Key16 anchorKey = A.GJZ.J(shapeElement).FirstOrDefault<Key16>(key => key.Key % A.CUJ.J(447160) == A.CUJ.J(447164));
         // Four keys are inserted relative to the anchor before four more are appended. Lines and
         // marks below copy those of the create path.
         A.ZTZ.J(shapeElement, new Key16((ushort) A.CUJ.J(202372)), anchorKey, A.CUJ.J(202376) != 0);
@@ -1072,7 +1072,7 @@ namespace Lanvemex.Components.Data.Templates
         A.AUV.J(markTable, mark);
       }
       // The third single shape, tied to the 66262 group, follows the same create-or-extend rule.
-      if (!A.UOX.J(shapeSize).Any<ISingleShape>((Func<ISingleShape, bool>) (shape => A.KJHH.J(shape).Key == A.CUJ.J(447168))))
+      if (!A.UOX.J(shapeSize).Any<ISingleShape>(shape => A.KJHH.J(shape).Key == A.CUJ.J(447168)))
       {
         ISingleShape singleShape = A.TGE.J(shapeData, shapeSize);
         A.VGE.J(singleShape);
@@ -1227,11 +1227,11 @@ namespace Lanvemex.Components.Data.Templates
       else
       {
         // Extends an existing third shape. If nothing matches, the lookup gives null.
-        ISingleShape singleShape = A.UOX.J(shapeSize).FirstOrDefault<ISingleShape>((Func<ISingleShape, bool>) (shape => A.KJHH.J(shape).Key == A.CUJ.J(447172)));
+        ISingleShape singleShape = A.UOX.J(shapeSize).FirstOrDefault<ISingleShape>(shape => A.KJHH.J(shape).Key == A.CUJ.J(447172));
         IShapeElement shapeElement = A.AZZ.J(singleShape);
         // The anchor is found by the remainder test with this shape's own lookups. If nothing
         // matches, default(Key16) is used.
-        Key16 anchorKey = A.GJZ.J(shapeElement).FirstOrDefault<Key16>((Func<Key16, bool>) (key => key.Key % A.CUJ.J(447176) == A.CUJ.J(447180)));
+        Key16 anchorKey = A.GJZ.J(shapeElement).FirstOrDefault<Key16>(key => key.Key % A.CUJ.J(447176) == A.CUJ.J(447180));
         A.ZTZ.J(shapeElement, new Key16((ushort) A.CUJ.J(203276)), anchorKey, A.CUJ.J(203280) != 0);
         A.ZTZ.J(shapeElement, new Key16((ushort) A.CUJ.J(203284)), anchorKey, A.CUJ.J(203288) != 0);
         A.ZTZ.J(shapeElement, new Key16((ushort) A.CUJ.J(203292)), anchorKey, A.CUJ.J(203296) != 0);

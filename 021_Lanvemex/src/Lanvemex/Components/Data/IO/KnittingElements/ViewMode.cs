@@ -67,7 +67,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
             // Nothing is raised when all three values were already equal, or when the caller asks
             // for silence with suppressChange. In both cases the fields are still updated.
-            if ((int)changedProperties != 0 && !suppressChange)
+            if (changedProperties != 0 && !suppressChange)
             {
                 RaiseChanged(changedProperties);
             }

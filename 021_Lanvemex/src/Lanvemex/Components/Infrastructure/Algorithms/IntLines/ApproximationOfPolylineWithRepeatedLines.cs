@@ -263,7 +263,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 				IntVector2d intVector2d = array[i];
 				if (intVector2d.X > A.CUJ.J(16608))
 				{
-					double num = (double)intVector2d.Y / (double)intVector2d.X;
+					double num = (double)intVector2d.Y / intVector2d.X;
 					if (rightBottom.X == A.CUJ.acqs(16612) || (double)(rightBottom.Y / rightBottom.X) > num)
 					{
 						rightBottom.X = intVector2d.X;
@@ -272,7 +272,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 				}
 				if (intVector2d.Y > A.CUJ.J(16616))
 				{
-					double num2 = (double)intVector2d.X / (double)intVector2d.Y;
+					double num2 = (double)intVector2d.X / intVector2d.Y;
 					if (leftTop.Y == A.CUJ.acqs(16620) || (double)(leftTop.X / leftTop.Y) > num2)
 					{
 						leftTop.X = intVector2d.X;
@@ -385,7 +385,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 						flag = (byte)A.CUJ.J(16772) != 0;
 						if (A.FCR.J(num4) > A.CUJ.acqt(16776))
 						{
-							row[j] = (float)num5 + ((float)j - (float)num6) * (float)num3 / (float)num4;
+							row[j] = (float)num5 + (j - (float)num6) * (float)num3 / (float)num4;
 						}
 						else
 						{
@@ -414,7 +414,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 						flag2 = (byte)A.CUJ.J(16820) != 0;
 						if (A.FCR.J(num7) > A.CUJ.acqt(16824))
 						{
-							column[l] = (float)num10 + ((float)l - (float)num9) * (float)num8 / (float)num7;
+							column[l] = (float)num10 + (l - (float)num9) * (float)num8 / (float)num7;
 						}
 						else
 						{
@@ -650,8 +650,8 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 					// The deviation is the smaller of the horizontal and vertical distances from
 					// the landing point to the polyline, taken as an absolute value and scaled
 					// into the unsigned cost range.
-					float num10 = A.KLY.J((float)num7 - num8);
-					float num11 = A.KLY.J((float)num6 - num9);
+					float num10 = A.KLY.J(num7 - num8);
+					float num11 = A.KLY.J(num6 - num9);
 					float num12 = ((!(num10 < num11)) ? num11 : num10);
 					if (num12 < A.CUJ.acqs(17156))
 					{
@@ -794,7 +794,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 			ushort num2 = (ushort)A.CUJ.J(17264);
 			for (int i = A.CUJ.J(17268); i <= A.LCR.J(targetColumn, targetRow); i += A.CUJ.J(17456))
 			{
-				if ((double)i >= num)
+				if (i >= num)
 				{
 					break;
 				}

@@ -214,7 +214,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
 
         public System.Xml.Linq.XElement Save(Lanvemex.Components.Data.PatternData.IStorageSchema schema, System.Xml.Linq.XElement targetNode)
         {
-            int version = ZZQ.J(schema, (System.Enum)(UOV)CUJ.J(334796));
+            int version = ZZQ.J(schema, (UOV)CUJ.J(334796));
             // For one version value nothing is written and null is returned; any version other
             // than that one or the single supported version throws.
             if (version != CUJ.J(334800))
@@ -250,12 +250,12 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
                     // passes, after all items have been appended.
                     if (SUI.J(targetNode))
                     {
-                        DCY.J(targetNode, HUJ.J(302), (object)version);
+                        DCY.J(targetNode, HUJ.J(302), version);
                     }
                 }
                 else
                 {
-                    throw CZQ.J(OVY.J(HUY.J(GetType()), HUJ.J(70800), (object)version));
+                    throw CZQ.J(OVY.J(HUY.J(GetType()), HUJ.J(70800), version));
                 }
                 // Null is returned when this check on the populated node fails, so callers must
                 // handle a null result even after a successful write.
@@ -270,7 +270,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
 
         public bool Load(System.Xml.Linq.XElement node)
         {
-            System.Nullable<int> storedVersion = EIA.J(node, (System.Enum)null);
+            System.Nullable<int> storedVersion = EIA.J(node, null);
             if (!storedVersion.HasValue)
             {
                 TCY.J(XCY.J(node.Name), ZUJ.J(node.Name), (Lanvemex.Components.Data.PatternData.FileReport.ErrorType)CUJ.J(334816), CUJ.J(334820) != 0);
