@@ -10,7 +10,7 @@ namespace A
     /// The parameter table items' base under the name its items call it by (TableItemRefRackingCorrection, TableItemRefStitchLengthSecond,
     /// TableItemRefStitchLength and TableItemRefTakeDownAuxiliary derive from it):
     /// TableDataItemRefBase, whose values it announces through <see cref="KC"/> under their
-    /// <see cref="DAD"/> name, with the members that that base doesn't hold.
+    /// <see cref="DAD"/> name, with the members that base doesn't hold.
     /// </summary>
     internal abstract class SVD : Lanvemex.Vision.Pattern.Tables.TableDataItemRefBase
     {
