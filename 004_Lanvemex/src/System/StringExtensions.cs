@@ -338,14 +338,14 @@ namespace System
             // escaped.
             if (withTags == true)
             {
-                dictionary.Add(EscapeNumber.Decimal38, '&');
                 dictionary.Add(EscapeNumber.Decimal60, '<');
                 dictionary.Add(EscapeNumber.Decimal62, '>');
+                dictionary.Add(EscapeNumber.Decimal38, '&');
             }
 
-            // Dictionary enumeration order decides the replacement order. Because each escape is
-            // applied to the text left by the ones before, an ampersand produced by one step could
-            // combine with the following text and be decoded again by a later step.
+            // Dictionary enumeration order decides the replacement order. Each escape is applied
+            // to the text left by the ones before, so the ampersand comes last: an ampersand it
+            // produces can then not combine with the following text and be decoded again.
             foreach (KeyValuePair<string, char> escape in dictionary)
             {
                 // The presence check ignores case, but Replace below is ordinal and

@@ -15,6 +15,12 @@ namespace Lanvemex.Tests.ExtensionMethods
         }
 
         [Fact]
+        public void AnEscapedAmpersandIsDecodedOnlyOnce()
+        {
+            Assert.Equal("&#60;b", "&#38;#60;b".ConvertHtml2Ascii());
+        }
+
+        [Fact]
         public void PropertyValueIsReadByNameAndAMissingOneIsRejected()
         {
             var value = new Version(3, 34);
