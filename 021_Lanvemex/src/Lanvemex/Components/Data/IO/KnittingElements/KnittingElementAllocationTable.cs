@@ -1596,10 +1596,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
             FileSecurity fs = fi.GetAccessControl();
 
-            fs.AddAccessRule(new FileSystemAccessRule((new SecurityIdentifier((WellKnownSidType.WorldSid), null)),
-                FileSystemRights.FullControl, AccessControlType.Allow));
-            fs.AddAccessRule(new FileSystemAccessRule((new SecurityIdentifier((WellKnownSidType.NetworkSid), null)),
-            FileSystemRights.FullControl, AccessControlType.Allow));
+            fs.AddAccessRule(new FileSystemAccessRule((new SecurityIdentifier((WellKnownSidType.BuiltinUsersSid), null)),
+                FileSystemRights.Modify, AccessControlType.Allow));
 
             fi.SetAccessControl(fs);
         }
