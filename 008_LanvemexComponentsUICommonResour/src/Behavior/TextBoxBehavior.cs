@@ -748,10 +748,9 @@ namespace Lanvemex.Components.UI.CommonResources.Behavior
 				var data = e.SourceDataObject.GetData(DataFormats.Text) as string;
 
 				IValidation validation = Validation(inputBox);
-				// Only the pasted data is validated, not the text that would result after
-				// inserting it at the selection. This uses the full Validate, unlike typing, which
-				// uses ValidateInput.
-				if (validation.Validate(data) != ErrorState.NoError)
+				// The text that would result after inserting the pasted data at the selection is
+				// validated. This uses the full Validate, unlike typing, which uses ValidateInput.
+				if (validation.Validate(BuildTestString(data, inputBox)) != ErrorState.NoError)
 				{
 					e.CancelCommand();
 				}
