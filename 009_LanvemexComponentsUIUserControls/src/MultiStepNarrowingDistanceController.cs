@@ -26,7 +26,7 @@ namespace Lanvemex.Components.UI.UserControls
             // Cleanup dereferences the view model.
             viewModel = new MultiStepNarrowingDistanceViewModel(singleShapeViewModel, tableItemShapeLineViewModel);
             // Each Init replaces the view model and rebinds the existing view to it.
-            View.DataContext = viewModel;
+            ((MultiStepNarrowingDistanceView)View).ViewModel = viewModel;
         }
 
         public void Update(ITableItemShapeLineViewModel tableItemShapeLineViewModel)
