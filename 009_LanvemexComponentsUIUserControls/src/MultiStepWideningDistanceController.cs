@@ -19,7 +19,7 @@ namespace Lanvemex.Components.UI.UserControls
         {
             viewModel = new MultiStepWideningDistanceViewModel(singleShapeViewModel, tableItemShapeLineViewModel);
             // Reading View here creates the view if it does not exist yet.
-            View.DataContext = viewModel;
+            ((MultiStepWideningDistanceView)View).ViewModel = viewModel;
         }
 
         public void Update(ITableItemShapeLineViewModel tableItemShapeLineViewModel)

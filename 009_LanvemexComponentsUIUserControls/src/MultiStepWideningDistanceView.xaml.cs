@@ -36,9 +36,8 @@ namespace Lanvemex.Components.UI.UserControls
             set
             {
                 DataContext = value;
-                // Only this setter hands the grid to the view model; setting DataContext directly,
-                // as the controller does, leaves Table unassigned, and the key handlers below then
-                // fail on the cast.
+                // Only this setter hands the grid to the view model; setting DataContext directly
+                // leaves Table unassigned, and the key handlers below then fail on the null table.
                 ViewModel.Table = tableDistances;
             }
         }
