@@ -25,6 +25,9 @@ namespace Lanvemex.Components.UI.UserControls
                 else
                 {
                     ViewModel.KnittingElement = value;
+                    // The history of the element shown before is dropped, so only the new one's is listed.
+                    ModificationControl.Cleanup();
+                    ModificationControl.DataContext = new ModificationHistoryControlViewModel();
                 }
 
                 // The value must implement IRegionizedKnittingElementData, or this cast throws

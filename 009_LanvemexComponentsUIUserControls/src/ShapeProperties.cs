@@ -26,6 +26,9 @@ namespace Lanvemex.Components.UI.UserControls
                 // The value must not be null. The view model receives the data before each history
                 // entry is added to ModificationControl.
                 ViewModel.ShapeData = value;
+                // The history of the shape shown before is dropped, so only the new one's is listed.
+                ModificationControl.Cleanup();
+                ModificationControl.DataContext = new ModificationHistoryControlViewModel();
 
                 foreach (var historyItem in value.MetaData.ModificationHistory)
                 {
