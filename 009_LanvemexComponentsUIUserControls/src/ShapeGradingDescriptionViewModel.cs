@@ -87,9 +87,8 @@ namespace Lanvemex.Components.UI.UserControls
 
             set
             {
-                // The check is on the current Gauge, not on the value. While the stored GaugeId
-                // matches no entry in Gauges, every assignment is ignored.
-                if (Gauge != null)
+                // A null value is ignored, so the stored GaugeId is kept.
+                if (value != null)
                 {
                     ShapeDataViewModel.GradingDataViewModel.GradingDefinitionViewModel.GradingDefinition.GaugeId = value.Id;
                     OnAutoPropertyChanged();
