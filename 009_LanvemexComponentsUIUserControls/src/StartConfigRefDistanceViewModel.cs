@@ -286,7 +286,7 @@ namespace Lanvemex.Components.UI.UserControls
                     startDataRef.MultiStepNarrowingItemsCollectionChanged += OnMultiStepNarrowingCollectionChanged;
                     MultiNarrowItems.ForEach(itm => itm.Cleanup());
                     MultiNarrowItems.Clear();
-                    foreach (var itm in StartConfigViewModel.StartDataRef.MultiStepNarrowingItems)
+                    foreach (var itm in startDataRef.MultiStepNarrowingItems)
                     {
                         OnMultiStepNarrowingCollectionChanged(this, new EventArgs<MultiStepNarrowingItemsChangeType, IMultiStepNarrowingItemRef>(MultiStepNarrowingItemsChangeType.Added, itm));
                     }
@@ -297,7 +297,7 @@ namespace Lanvemex.Components.UI.UserControls
                     startDataRef.MultiStepWideningItemsCollectionChanged += OnMultiStepWideningCollectionChanged;
                     MultiWidenItems.ForEach(itm => itm.Cleanup());
                     MultiWidenItems.Clear();
-                    foreach (var itm in StartConfigViewModel.StartDataRef.MultiStepWideningItems)
+                    foreach (var itm in startDataRef.MultiStepWideningItems)
                     {
                         OnMultiStepWideningCollectionChanged(this, new EventArgs<MultiStepWideningItemsChangeType, IMultiStepWideningItemRef>(MultiStepWideningItemsChangeType.Added, itm));
                     }
