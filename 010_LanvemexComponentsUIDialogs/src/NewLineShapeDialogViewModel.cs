@@ -78,6 +78,8 @@ namespace Lanvemex.Components.UI.Dialogs
         OnPropertyChanged(() => IsKwCollar);
         OnPropertyChanged(() => IsFullyFashionAllNeedles);
         OnPropertyChanged(() => IsFullyFashion1x1);
+        OnPropertyChanged(() => IsKwAllNeedles);
+        OnPropertyChanged(() => IsKw1x1);
       }
     }
 
@@ -101,6 +103,8 @@ namespace Lanvemex.Components.UI.Dialogs
           OnPropertyChanged(() => IsKwCollar);
           OnPropertyChanged(() => IsFullyFashionAllNeedles);
           OnPropertyChanged(() => IsFullyFashion1x1);
+          OnPropertyChanged(() => IsKwAllNeedles);
+          OnPropertyChanged(() => IsKw1x1);
         }
       }
     }
@@ -123,6 +127,8 @@ namespace Lanvemex.Components.UI.Dialogs
           OnPropertyChanged(() => IsKwCollar);
           OnPropertyChanged(() => IsFullyFashionAllNeedles);
           OnPropertyChanged(() => IsFullyFashion1x1);
+          OnPropertyChanged(() => IsKwAllNeedles);
+          OnPropertyChanged(() => IsKw1x1);
         }
       }
     }
@@ -145,6 +151,8 @@ namespace Lanvemex.Components.UI.Dialogs
         OnPropertyChanged(() => IsKwCollar);
         OnPropertyChanged(() => IsFullyFashionAllNeedles);
         OnPropertyChanged(() => IsFullyFashion1x1);
+        OnPropertyChanged(() => IsKwAllNeedles);
+        OnPropertyChanged(() => IsKw1x1);
       }
     }
 
@@ -168,6 +176,8 @@ namespace Lanvemex.Components.UI.Dialogs
           OnPropertyChanged(() => IsKwCollar);
           OnPropertyChanged(() => IsFullyFashionAllNeedles);
           OnPropertyChanged(() => IsFullyFashion1x1);
+          OnPropertyChanged(() => IsKwAllNeedles);
+          OnPropertyChanged(() => IsKw1x1);
         }
       }
     }
@@ -190,6 +200,8 @@ namespace Lanvemex.Components.UI.Dialogs
           OnPropertyChanged(() => IsKwCollar);
           OnPropertyChanged(() => IsFullyFashionAllNeedles);
           OnPropertyChanged(() => IsFullyFashion1x1);
+          OnPropertyChanged(() => IsKwAllNeedles);
+          OnPropertyChanged(() => IsKw1x1);
         }
       }
     }
