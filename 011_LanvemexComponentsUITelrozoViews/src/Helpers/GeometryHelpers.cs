@@ -220,10 +220,10 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
 					{
 						geometryContext.LineTo(geometryColorPair.Item2[geometryIndex], true, false);
 					}
-					streamGeometry.Freeze();
 
 					geometries.Add(new Tuple<Brush, Geometry>(geometryColorPair.Item1, streamGeometry));
 				}
+				streamGeometry.Freeze();
 			}
 
 			return geometries;
