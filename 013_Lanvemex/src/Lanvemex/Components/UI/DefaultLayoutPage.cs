@@ -10,6 +10,7 @@ namespace Lanvemex.Components.UI
     internal sealed class DefaultLayoutPage : LayoutPageBase
     {
         private FrameworkElement _view;
+        private FrameworkElement _measurementView;
         private FrameworkElement _stitchDensityView;
         private FrameworkElement _knittingRangeView;
         private Thickness _knittingRangeViewSeparator;
@@ -59,16 +60,12 @@ namespace Lanvemex.Components.UI
             }
         }
 
-        /// <summary>
-        /// Shares its field with View, so setting either replaces the other, yet only the property
-        /// that was set raises a change notice.
-        /// </summary>
         public FrameworkElement MeasurementView
         {
-            get { return _view; }
+            get { return _measurementView; }
             set
             {
-                _view = value;
+                _measurementView = value;
                 OnPropertyChanged(nameof(MeasurementView));
             }
         }
