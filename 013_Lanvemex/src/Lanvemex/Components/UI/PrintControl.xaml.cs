@@ -186,9 +186,9 @@ namespace Lanvemex.Components.UI
                 return;
             }
 
-            copy(printItemsWhichAreToEdit: tempMarkerPrintItems, printItems: printLayout.PrintItems, output: _shapeSizeLayout.PrintItems);
-            copy(printItemsWhichAreToEdit: tempFooterPrintItems, printItems: printLayout.PrintItemsFooter, output: _shapeSizeLayout.PrintItemsFooter);
-            copy(printItemsWhichAreToEdit: tempHeaderPrintItems, printItems: printLayout.PrintItemsHeader, output: _shapeSizeLayout.PrintItemsHeader);
+            copy(printItemsWhichAreToEdit: tempMarkerPrintItems, printItems: printLayout.PrintItems, output: printLayout.PrintItems);
+            copy(printItemsWhichAreToEdit: tempFooterPrintItems, printItems: printLayout.PrintItemsFooter, output: printLayout.PrintItemsFooter);
+            copy(printItemsWhichAreToEdit: tempHeaderPrintItems, printItems: printLayout.PrintItemsHeader, output: printLayout.PrintItemsHeader);
 
             // Every size layout that shares the edited layout's name is refreshed from it,
             // including layouts of other sizes than the one shown here.
