@@ -107,7 +107,7 @@ namespace Lanvemex.Components.UI.Printing2
                 {
                     measurementPanel.PanelItems.Add(new OrderingPanelModel.PanelItem
                                            {
-                                               Header = BitmapColorConverter.ToColor(HeaderColor).ToString(),
+                                               Header = UnitName,
                                                HeaderColor = HeaderColor,
                                                VerticalAlignment = new Key16(
                                                    (ushort) System.Windows.VerticalAlignment.Stretch),
@@ -123,7 +123,7 @@ namespace Lanvemex.Components.UI.Printing2
                 {
                     measurementPanel.PanelItems.Add(new OrderingPanelModel.PanelItem
                                            {
-                                               Header = BitmapColorConverter.ToColor(HeaderColor).ToString(),
+                                               Header = UnitName,
                                                HeaderColor = HeaderColor,
                                                VerticalAlignment = new Key16(
                                                    (ushort) System.Windows.VerticalAlignment.Stretch),
