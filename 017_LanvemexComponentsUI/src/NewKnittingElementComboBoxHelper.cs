@@ -1117,7 +1117,7 @@ namespace Lanvemex.Components.UI
                                 return 0;
                             case KnittingElementSelectionItemType.KnittingElementNotFound:
                             case KnittingElementSelectionItemType.Empty:
-                                return LeftItemToLower;
+                                return LeftItemToUpper;
                             case KnittingElementSelectionItemType.ChangeDirectory:
                             case KnittingElementSelectionItemType.KnittingElement:
                             case KnittingElementSelectionItemType.FolderInfo:
