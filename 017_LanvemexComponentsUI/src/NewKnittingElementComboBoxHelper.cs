@@ -1196,7 +1196,7 @@ namespace Lanvemex.Components.UI
                                     return LeftItemToUpper;
                                 }
 
-                                return 0;
+                                return LeftItemToLower;
                             case KnittingElementSelectionItemType.ChangeDirectory:
                                 return LeftItemToUpper;
                         }
@@ -1233,7 +1233,7 @@ namespace Lanvemex.Components.UI
 
                                 return 0;
                             case KnittingElementSelectionItemType.ChangeDirectory:
-                                return LeftItemToLower;
+                                return LeftItemToUpper;
                         }
 
                         break;
