@@ -4008,7 +4008,7 @@ namespace Lanvemex.Components.UI.Tables
                 var elementKnitInOutInfoViewModel = region.KnittingElementKnitInOutInfoViewModel;
 
                 // Besitzt das Element bei einsticken eine Versatzelemenet
-                CanDefineKnitOutRepetionWidth = elementKnitInOutInfoViewModel.RepetitionsWidth.Any();
+                CanDefineKnitOutRepetionWidth = elementKnitInOutInfoViewModel.RepetitionsWidth != null && elementKnitInOutInfoViewModel.RepetitionsWidth.Any();
 
                 // Verfügt das Knotenbildungselement über ein Attribut um den Which offset in separate Reihe zu setzen
                 CanDefineKnitOutMoveRowOffset = elementKnitInOutInfoViewModel.HasAttributeInSeparateRow;
