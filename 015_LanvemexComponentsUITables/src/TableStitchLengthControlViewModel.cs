@@ -397,8 +397,9 @@ namespace Lanvemex.Components.UI.Tables
         string npDefaultPrope = $"[{gaugeElement.Id}]." + Property.NameOf(() => dummyGaugeItem.NpValue);
         string mmProp = $"[{gaugeElement.Id}]." + Property.NameOf(() => dummyGaugeItem.MmValueWithRegionConfiguration);
         string mmDefaultProp = $"[{gaugeElement.Id}]." + Property.NameOf(() => dummyGaugeItem.MmValue);
-        // The Np column is editable only when the row is a region item and the region's
-        // IsStitchLengthInMM is true. Both bindings are combined with AND.
+        // The Np column is read-only when the row is a region item and the region's
+        // IsStitchLengthInMM is true, as IsEnabledBinding sets the cell's read-only flag. Both
+        // bindings are combined with AND.
         GaugeNumberColumnPropertyWrapper npWrapper = new GaugeNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
         {
           GaugeElement = gaugeElement,
@@ -429,7 +430,7 @@ namespace Lanvemex.Components.UI.Tables
           }
         };
 
-        // The mm column is editable only when the row is a region item and the region's
+        // The mm column is read-only when the row is a region item and the region's
         // IsStitchLengthInMM is false, because that binding is inverted before the AND.
         GaugeNumberColumnPropertyWrapper mmWrapper = new GaugeNumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
         {
