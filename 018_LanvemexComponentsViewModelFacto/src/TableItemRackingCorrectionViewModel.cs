@@ -212,13 +212,14 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => SortIndex);
                     break;
 
-                // IndicatorText depends on ItemType and VciIndex, but no notification for it is
-                // raised here.
+                // IndicatorText depends on ItemType and VciIndex, so it is notified with both.
                 case TableItemRefRackingCorrectionProperties.ItemType:
                     OnPropertyChanged(() => ItemType);
+                    OnPropertyChanged(() => IndicatorText);
                     break;
                 case TableItemRefRackingCorrectionProperties.VciIndex:
                     OnPropertyChanged(() => VciIndex);
+                    OnPropertyChanged(() => IndicatorText);
                     break;
             }
 
