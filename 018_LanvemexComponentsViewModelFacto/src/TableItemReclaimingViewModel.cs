@@ -219,7 +219,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     OnPropertyChanged(() => IsOverwritable);
                     break;
 
-                // IndicatorText is derived from PnpIndex, so it is refreshed as well.
+                // IndicatorText is derived from ItemType and PnpIndex, so it is refreshed with both.
                 case TableItemRefReclaimingProperties.PnpIndex:
                     OnPropertyChanged(() => PnpIndex);
                     OnPropertyChanged(() => IndicatorText);
@@ -227,6 +227,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                 case TableItemRefReclaimingProperties.ItemType:
                     OnPropertyChanged(() => ItemType);
+                    OnPropertyChanged(() => IndicatorText);
                     break;
 
                 case TableItemRefReclaimingProperties.SortIndex:
