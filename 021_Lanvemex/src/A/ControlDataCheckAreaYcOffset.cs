@@ -114,6 +114,9 @@ namespace A
             {
                 checkAreaYcOffsetDataDictionary.Remove(IControlDataEnums.CheckAreaYcOffsetKind.Minus);
             }
+            // An entry of any other kind drops an Unknown one, so an Unknown entry is never held
+            // beside another.
+            checkAreaYcOffsetDataDictionary.Remove(IControlDataEnums.CheckAreaYcOffsetKind.Unknown);
 
             checkAreaYcOffsetDataDictionary[checkAreaYcOffsetData.CheckAreaYcOffsetKind] = checkAreaYcOffsetData;
             // Comes after the store, because setting IsEmpty to true would have cleared the

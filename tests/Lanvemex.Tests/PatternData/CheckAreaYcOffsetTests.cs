@@ -47,5 +47,19 @@ namespace Lanvemex.Tests.PatternData
             data.Add(new CheckAreaYcOffsetData(Kind.Unknown, 0));
             Assert.Equal(new[] { Kind.Unknown }, data.Values.Select(v => v.CheckAreaYcOffsetKind).ToArray());
         }
+
+        // A plus or minus entry added after an unknown one replaces it.
+        [Fact]
+        public void AnEntryAfterAnUnknownOneReplacesIt()
+        {
+            IControlDataCheckAreaYcOffsetRw data = NewData();
+            data.Add(new CheckAreaYcOffsetData(Kind.Unknown, 0));
+            data.Add(new CheckAreaYcOffsetData(Kind.Plus, 4));
+            Assert.Equal(new[] { Kind.Plus }, data.Values.Select(v => v.CheckAreaYcOffsetKind).ToArray());
+
+            data.Add(new CheckAreaYcOffsetData(Kind.Unknown, 0));
+            data.Add(new CheckAreaYcOffsetData(Kind.Minus, 2));
+            Assert.Equal(new[] { Kind.Minus }, data.Values.Select(v => v.CheckAreaYcOffsetKind).ToArray());
+        }
     }
 }
