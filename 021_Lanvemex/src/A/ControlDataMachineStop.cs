@@ -106,7 +106,7 @@ namespace A
                         this.LoadTemplateAttributes(nullable.Value, node);
                         if (this.IsEmpty)
                         {
-                            return false;
+                            return true;
                         }
                         
                         foreach (var attribute in node.Attributes())
@@ -146,7 +146,7 @@ namespace A
                                 }
                             }
                         }
-                        break;
+                        return true;
                     default:
                         FileReport.AddError(node.Name.LocalName, "SchemaType", ErrorType.Overwrite, false);
                         break;

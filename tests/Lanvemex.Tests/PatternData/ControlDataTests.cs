@@ -170,6 +170,26 @@ namespace Lanvemex.Tests.PatternData
             Assert.Equal(saved, loaded);
         }
 
+        // A's machine stop kind: a set value saved under the state version loads back as a success and equal; so does
+        // an empty one.
+        [Theory]
+        [InlineData("ControlDataMachineStop", "30")]
+        public void TheLockRearrangeRowAndMachineStopKindsLoadBackAsASuccess(string name, string text)
+        {
+            Type kind = typeof(FileReport).Assembly.GetType("A." + name, true);
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            IControlDataBaseRw saved = (IControlDataBaseRw)Activator.CreateInstance(kind);
+            Assert.True(saved.Parse(text));
+
+            IControlDataBaseRw loaded = (IControlDataBaseRw)Activator.CreateInstance(kind);
+            Assert.True(loaded.Load(saved.Save(schema, new XElement(name))));
+            Assert.Equal(saved, loaded);
+
+            saved.IsEmpty = true;
+            Assert.True(((IControlDataBaseRw)Activator.CreateInstance(kind)).Load(saved.Save(schema, new XElement(name))));
+        }
+
         [Fact]
         public void ADesignRowIdIsSavedUnderTheStateVersionAndLoadedBackEqual()
         {
