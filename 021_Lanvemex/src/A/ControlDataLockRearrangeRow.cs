@@ -103,7 +103,7 @@ namespace A
                         this.LoadTemplateAttributes(nullable.Value, node);
                         if (this.IsEmpty)
                         {
-                            return false;
+                            return true;
                         }
                         
                         foreach (var attribute in node.Attributes())
@@ -143,7 +143,7 @@ namespace A
                                 }
                             }
                         }
-                        break;
+                        return true;
                     default:
                         FileReport.AddError(node.Name.LocalName, "SchemaType", ErrorType.Overwrite, false);
                         break;

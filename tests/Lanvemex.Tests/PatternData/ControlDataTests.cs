@@ -170,9 +170,10 @@ namespace Lanvemex.Tests.PatternData
             Assert.Equal(saved, loaded);
         }
 
-        // A's machine stop kind: a set value saved under the state version loads back as a success and equal; so does
-        // an empty one.
+        // A's lock-rearrange-row and machine stop kinds: a set value saved under the state version loads back as a
+        // success and equal; so does an empty one. (The machine slow kind reads its version's name from the pool.)
         [Theory]
+        [InlineData("ControlDataLockRearrangeRow", "true")]
         [InlineData("ControlDataMachineStop", "30")]
         public void TheLockRearrangeRowAndMachineStopKindsLoadBackAsASuccess(string name, string text)
         {
