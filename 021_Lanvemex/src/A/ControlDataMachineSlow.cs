@@ -143,7 +143,7 @@ namespace A
                                     }
                             }
                         }
-                        break;
+                        return true;
                     default:
                         FileReport.AddError(node.Name.LocalName, "SchemaType", ErrorType.Overwrite, false);
                         break;
