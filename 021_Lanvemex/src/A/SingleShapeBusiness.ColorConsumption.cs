@@ -14,7 +14,7 @@ namespace A
 	internal sealed partial class SingleShapeBusiness
 	{
 		/// <summary>
-		/// The colour consumption that CalculateColorConsumption gathers, by colour key.
+		/// The yarn consumption that CalculateColorConsumption gathers from the colours, by yarn key.
 		/// </summary>
 		private readonly Dictionary<Key16, double> ats = new Dictionary<Key16, double>();
 
@@ -55,25 +55,25 @@ namespace A
 			{
 				IEnumerable<ITableItemYarnToColorAssignment> enumerable = 
 				    from ia in tableYarnToColorAssignment
-				    where ia.YarnKey.Key == key2.Key
+				    where ia.Key.Key == key2.Key
 				    select ia;
 				foreach (ITableItemYarnToColorAssignment tableItemYarnToColorAssignment in enumerable)
 				{
-					if (tableItemYarnToColorAssignment.Key.Key != Key16.Empty.Key)
+					if (tableItemYarnToColorAssignment.YarnKey.Key != Key16.Empty.Key)
 					{
 						// A share of zero or less counts as the whole amount, not as nothing.
 						if (tableItemYarnToColorAssignment.RelativeConsumption <= 0.0)
 						{
-							this.AddAmount(ats, tableItemYarnToColorAssignment.Key, yarnConsumption[key2]);
+							this.AddAmount(ats, tableItemYarnToColorAssignment.YarnKey, yarnConsumption[key2]);
 						}
 						else
 						{
-							this.AddAmount(ats, tableItemYarnToColorAssignment.Key, yarnConsumption[key2] * tableItemYarnToColorAssignment.RelativeConsumption);
+							this.AddAmount(ats, tableItemYarnToColorAssignment.YarnKey, yarnConsumption[key2] * tableItemYarnToColorAssignment.RelativeConsumption);
 						}
 					}
 				}
 			}
-			// Each colour total is scaled by the weight factor looked up under that colour's key.
+			// Each yarn total is scaled by that yarn's weight factor.
 			foreach (Key16 key3 in ats.Keys.ToList())
 			{
 				ats[key3] = ats[key3] * this.GetYarnWeightFactor(viewModel, key3);
