@@ -55,15 +55,15 @@ namespace A
         }
 
         /// <summary>
-        /// Sums the line usages into the result ats (emptied first) and hands plated yarns on to their
-        /// colours, as the colour consumption does.
+        /// Sums the line usages into the result ats (emptied first) and hands a copy of the sum to the
+        /// colour consumption, which leaves the yarn consumption in ats.
         /// </summary>
         private void SummarizeLineUsages(ISingleShapeViewModel vmShape, Dictionary<Key16, double> lineUsages)
         {
             ats.Clear();
             foreach (var usage in lineUsages)
                 AddAmount(ats, usage.Key, usage.Value);
-            CalculateColorConsumption(vmShape, ats);
+            CalculateColorConsumption(vmShape, new Dictionary<Key16, double>(ats));
         }
 
         /// <summary>
