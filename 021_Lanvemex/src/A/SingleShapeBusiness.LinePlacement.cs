@@ -232,6 +232,7 @@ namespace A
                     {
                         actualPosY = refCurPosY + unitLength * topY / area.Density.Rows;
                         actualPosX = unitLength * topX / area.Density.Needles;
+                        topY = 0;
                         break;
                     }
                     // 超出，则该行应该改变高度，修正高度，将topY加到相应的高度上，继续处理下一行
@@ -260,6 +261,7 @@ namespace A
                     {
                         actualPosY = refCurPosY + unitLength * topY / area.Density.Rows;
                         actualPosX = unitLength * topX / area.Density.Needles;
+                        topY = 0;
                         break;
                     }
                     var unResidueStitchs = refCurPosY - area.Start;
