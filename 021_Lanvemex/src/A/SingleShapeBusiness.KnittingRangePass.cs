@@ -487,11 +487,11 @@ namespace A
                                             PHF.WH(tRV4, Enumerable.First(RBJ.J(TBJ.J(XBJ.J(NYE.J(OBT.J(aud))))), scope.eyy ?? (scope.eyy = new Func<ITableItemStitchDensityViewModel, bool>(scope.WH))));
                                         }
                                     }
-                                    // Sub-lines move position by their own length, while lines
-                                    // without sub-lines set position from their point instead.
-                                    position += MWX.J(tableItemShapeLineViewModel2);
-                                    rowCount += TBF.J(tableItemShapeLineViewModel2);
                                 }
+                                // Sub-lines move position by their own length, while lines
+                                // without sub-lines set position from their point instead.
+                                position += MWX.J(tableItemShapeLineViewModel2);
+                                rowCount += TBF.J(tableItemShapeLineViewModel2);
                             }
                         }
                     }
