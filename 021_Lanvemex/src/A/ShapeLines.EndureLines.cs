@@ -197,7 +197,7 @@ namespace Lanvemex.Vision.Business
                 {
                     if (insertAfter == true)
                     {
-                        ZTZ.J(shapeElement, iL1.Key, elementLines[elementLines.Count - 1], false);
+                        ZTZ.J(shapeElement, iL1.Key, elementLines[elementLines.Count - 1], true);
                     }
                     else
                     {
