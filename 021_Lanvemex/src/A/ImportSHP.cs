@@ -875,11 +875,10 @@ namespace A
 					}
 				}
 
-				// A suppressed element ends the whole loop, so no element after it is added
-				// either.
+				// A suppressed element is skipped; the elements after it are still added.
 				if (supressElement)
 				{
-					return;
+					continue;
 				}
 
 				IShapeElement shapeElement;
