@@ -221,14 +221,14 @@ namespace A
         }
 
         /// <summary>
-        /// Suggests names from the first size's list, starting just after the first size's name and
-        /// taking every second entry. With names [a,b,c,d,e] and first size "b", it returns c and
+        /// Suggests names from the last size's list, starting just after the last size's name and
+        /// taking every second entry. With names [a,b,c,d,e] and last size "b", it returns c and
         /// e. Throws if there are no sizes, and collects from every list that contains the name.
         /// </summary>
         public IEnumerable<string> GetSizeNamesAfterLastExisting(IShapeDataViewModel shapeDataViewModel)
         {
             List<string> list = new List<string>();
-            IShapeSizeItemViewModel shapeSizeItemViewModel = shapeDataViewModel.Items.First();
+            IShapeSizeItemViewModel shapeSizeItemViewModel = shapeDataViewModel.Items.Last();
             foreach (SizeType value in Enum.GetValues(typeof(SizeType)))
             {
                 if (sizeNames[value].Contains(shapeSizeItemViewModel.Name))
