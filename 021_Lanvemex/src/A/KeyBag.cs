@@ -71,8 +71,9 @@ namespace A
             // A deprecated schema means the bag is not written at all.
             if (version == SchemaVersion.Deprecated) return null;
 
-            // Only SchemaVersion.None is accepted for saving. Any other version throws.
-            if (version != SchemaVersion.None)
+            // SchemaVersion.None and the key-bag version, which Load reads, are accepted for
+            // saving. Any other version throws.
+            if (version != SchemaVersion.None && version != SchemaVersion.VisionKeyBagKeys)
                 throw new NotSupportedException(GetType().Name + " : Saving data objects with schema " + version);
 
             if (!IsDefaultValue)
