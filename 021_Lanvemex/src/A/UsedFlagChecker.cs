@@ -307,13 +307,12 @@ namespace A
 									rowRangeMarks[current.Key].IsUsed = false;
 									Key16 groupKey = GroupKey(group);
 									bool flag = true;
-									// This scan includes the group header, which is still set at
-									// this point, so the header check also looks at the header's
-									// own flag.
+									// The group header itself is still set at this point, so the
+									// scan skips it and looks only at the other marks of the group.
 									foreach (Key16 k in rowRangeMarks.Keys)
 									{
 										k.GetRowRangeMarkMainAndSubNumber(out ushort otherGroup, out _);
-										if (group != otherGroup)
+										if (group != otherGroup || k == groupKey)
 										{
 											continue;
 										}
