@@ -837,13 +837,14 @@ namespace A
         
         private String counter;
         
-        public DuplicateTableCounterEvidence(String tableName): 
+        public DuplicateTableCounterEvidence(String tableName, String counter): 
                 base(HUJ.J(221054), (MAJ)CUJ.J(431124), null)
         {
             Object[] arguments = new Object[CUJ.J(431128)];
             arguments[CUJ.J(431132)] = tableName;
+            arguments[1] = counter;
             WNWH.J(this, arguments);
-            FNWH.J(this, tableName);
+            FNWH.J(this, counter);
             GXWH.J(this, HUJ.J(227213));
             KXWH.J(this, CUJ.J(431136) != 0);
         }
