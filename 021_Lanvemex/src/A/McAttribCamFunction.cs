@@ -371,7 +371,7 @@ namespace A
             {
                 if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.HasClientData)
                 {
-                    this.HasChanges = PNQ.J((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef);
+                    this.HasChanges = ANQ.J((Lanvemex.Components.Data.IDataTaskRef<bool>)dataTaskRef);
                 }
                 else if (nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.AddCamFunction || nullable.Value == Lanvemex.Components.Data.PatternData.Machine.CamFunctionProperties.RemoveCamFunction)
                 {

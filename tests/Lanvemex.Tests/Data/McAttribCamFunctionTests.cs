@@ -101,6 +101,24 @@ namespace Lanvemex.Tests.Data
             Assert.Equal(new[] { SysFunction.GiveToBackNeedleBed, SysFunction.ShortTuck }, camFunctions.PossibleCamFunctions(KnittingSystem.S2, NeedleBed.Back, CarriageDirection.RightToLeft).ToArray());
         }
 
+        // A cam function set on cam functions without rows, undone and redone, still counts as a change and is saved.
+        [Fact]
+        public void ARedoneCamFunctionIsSaved()
+        {
+            var camFunctions = (IMcAttribCamFunction)Activator.CreateInstance(typeof(FileReport).Assembly.GetType("A.McAttribCamFunction", true));
+            var manager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
+            manager.Reset();
+            using (new TransactionUnit(TransactionId.Table_ItemAdd))
+                Read(5).SetCamFunction(KnittingSystem.S1, NeedleBed.Front, CarriageDirection.LeftToRight, SysFunction.Tuck);
+            using (new TransactionUnit(TransactionId.Table_ItemChanged))
+                camFunctions.SetCamFunction(KnittingSystem.S1, NeedleBed.Front, CarriageDirection.LeftToRight, SysFunction.Tuck);
+            manager.Undo();
+            manager.Redo();
+
+            Assert.True(camFunctions.HasCamFunction(KnittingSystem.S1, NeedleBed.Front, CarriageDirection.LeftToRight, SysFunction.Tuck));
+            Assert.NotNull(camFunctions.Save(schema, new XElement("CamFunction")));
+        }
+
         [Fact]
         public void ASocketWithoutRowsIsRefused()
         {
