@@ -41,9 +41,7 @@ namespace A
 				if (isSetupSet == value)
 					return;
 
-				// The undo entry is tagged with AuxTakeDownProperties.HasClientData, but
-				// Process only handles SetupProperties tags.
-				this.AddDataTask(oldValue: isSetupSet, newValue: value, tag: AuxTakeDownProperties.HasClientData);
+				this.AddDataTask(oldValue: isSetupSet, newValue: value, tag: SetupProperties.HasClientData);
 
 				// Listeners are told before the field changes, so a handler still reads the old
 				// value.
