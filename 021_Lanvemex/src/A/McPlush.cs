@@ -216,12 +216,7 @@ namespace A
                 if (isModified)
                 {
                     targetNode.SetAttributeValue(StorageAttribute.v.ToString(), num);
-                    // a0 is written only when plush is enabled. A disabled but modified state
-                    // saves just v, and Load then keeps the enabled default.
-                    if (stateData.isEnabled)
-                    {
-                        targetNode.SetAttributeValue(StorageAttribute.a0.ToString(), stateData.isEnabled);
-                    }
+                    targetNode.SetAttributeValue(StorageAttribute.a0.ToString(), stateData.isEnabled);
                 }
 
                 if (!targetNode.HasElements)

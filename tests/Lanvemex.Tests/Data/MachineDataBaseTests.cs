@@ -136,6 +136,35 @@ namespace Lanvemex.Tests.Data
             Assert.Equal(1300, servo.SWEndSwitchRight);
         }
 
+        private static readonly string[] Plush =
+        {
+            "create table plush (machineModelID integer, availability integer, needleBedConditionForStandardSystemFxedPlushIndex integer, "
+            + "needleBedConditionForTandemSystemFxedPlushIndex integer)",
+            "insert into plush values (3, 1, 1, 2)",
+            "create table knittingSystemPlushesAvailability (needleBedConditionDeviceConditionIndex integer, knittingSystemIndex1 integer, "
+            + "knittingSystemIndex2 integer)",
+            "insert into knittingSystemPlushesAvailability values (1, 1, 2)"
+        };
+
+        // Plush switched off on a machine model that has it is saved switched off and loaded back so.
+        [Fact]
+        public void ADisabledPlushIsLoadedBackDisabled()
+        {
+            CreateDatabase(Plush);
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+
+            var db = new MachineDataBase();
+            db.Open();
+            var plush = Read<IMcAttribPlush>("McPlush", db, 3);
+            var reloaded = Read<IMcAttribPlush>("McPlush", db, 3);
+            db.Close();
+
+            plush.IsEnabled = false;
+            Assert.True(reloaded.Load(plush.Save(schema, new XElement("Plush"))));
+            Assert.False(reloaded.IsEnabled);
+        }
+
         // A model with no row, or with more than one, is refused.
         [Fact]
         public void AModelWithoutOrWithSeveralRowsIsRefused()
