@@ -143,10 +143,8 @@ namespace A
             {
                 if (isModified != value)
                 {
-                    // Like McMemoryUpgrade, the key is AuxTakeDownProperties.IsModified, while
-                    // Process matches PlushProperties.
-                    this.AddDataTask(isModified, value, AuxTakeDownProperties.IsModified);
-                    dataChanged.FireEvent(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.IsModified));
+                    this.AddDataTask(isModified, value, PlushProperties.HasClientData);
+                    dataChanged.FireEvent(this, new EventArgs<PlushProperties>(PlushProperties.HasClientData));
                     isModified = value;
                 }
             }
