@@ -41,19 +41,22 @@ namespace A
 				{
 					case MeasurementFreeTextChangeType.Removed:
 					{
-						Lanvemex.Vision.MeasurementFreeTextItem oldValue = ((IDataTaskRef<Lanvemex.Vision.MeasurementFreeTextItem>)dataTaskRef).OldValue;
-						if (oldValue == null)
+						KeyValuePair<int, Lanvemex.Vision.MeasurementFreeTextItem> oldValue = ((IDataTaskRef<KeyValuePair<int, Lanvemex.Vision.MeasurementFreeTextItem>>)dataTaskRef).OldValue;
+						if (oldValue.Value == null)
 						{
 							break;
 						}
 						if (processType == ProcessType.Redo)
 						{
-							this.Remove(oldValue);
+							this.Remove(oldValue.Value);
 							return;
 						}
 						else
 						{
-							this.Add(oldValue);
+							// Add appends the item; it is then put back at the place it was removed from.
+							this.Add(oldValue.Value);
+							this.items.RemoveAt(this.items.Count - 1);
+							this.items.Insert(oldValue.Key, oldValue.Value);
 							return;
 						}
 					}
@@ -232,7 +235,7 @@ namespace A
 			{
 				// The change is recorded before the item is detached so undo re-adds the same
 				// instance.
-				this.RegisterChange<Lanvemex.Vision.MeasurementFreeTextItem>(jCD, null, MeasurementFreeTextChangeType.Removed);
+				this.RegisterChange(new KeyValuePair<int, Lanvemex.Vision.MeasurementFreeTextItem>(this.items.IndexOf(jCD), jCD), default(KeyValuePair<int, Lanvemex.Vision.MeasurementFreeTextItem>), MeasurementFreeTextChangeType.Removed);
 				jCD.SetParent(null);
 				bool flag = this.items.Remove(jCD);
 				if (this.owner != null)

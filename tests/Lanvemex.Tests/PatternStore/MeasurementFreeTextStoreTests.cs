@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
@@ -34,6 +35,28 @@ namespace Lanvemex.Tests.PatternStore
             Assert.Equal("chest 52 cm", loaded.Text);
             Assert.Equal(12.5, loaded.Position.X);
             Assert.Equal(-3.25, loaded.Position.Y);
+        }
+
+        // A free text removed from the middle of the measurement table's list is put back at its place on undo.
+        [Fact]
+        public void AnUndoneRemovalPutsTheFreeTextBackAtItsPlace()
+        {
+            Type type = typeof(IMeasurementFreeTextItem).Assembly.GetType("A.MeasurementFreeText", true);
+            var freeText = (IMeasurementFreeText)Activator.CreateInstance(type, new object[] { null });
+            IMeasurementFreeTextItem first = NewItem(), middle = NewItem(), last = NewItem();
+            var manager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
+            manager.Reset();
+            using (new TransactionUnit(TransactionId.Table_ItemAdd))
+            {
+                freeText.Add(first);
+                freeText.Add(middle);
+                freeText.Add(last);
+            }
+            using (new TransactionUnit(TransactionId.Table_ItemChanged))
+                freeText.Remove(middle);
+
+            manager.Undo();
+            Assert.Equal(new[] { first, middle, last }, freeText.Items.ToArray());
         }
 
         [Fact]
