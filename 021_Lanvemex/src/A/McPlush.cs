@@ -143,10 +143,8 @@ namespace A
             {
                 if (isModified != value)
                 {
-                    // Like McMemoryUpgrade, the key is AuxTakeDownProperties.IsModified, while
-                    // Process matches PlushProperties.
-                    this.AddDataTask(isModified, value, AuxTakeDownProperties.IsModified);
-                    dataChanged.FireEvent(this, new EventArgs<AuxTakeDownProperties>(AuxTakeDownProperties.IsModified));
+                    this.AddDataTask(isModified, value, PlushProperties.HasClientData);
+                    dataChanged.FireEvent(this, new EventArgs<PlushProperties>(PlushProperties.HasClientData));
                     isModified = value;
                 }
             }
@@ -216,12 +214,7 @@ namespace A
                 if (isModified)
                 {
                     targetNode.SetAttributeValue(StorageAttribute.v.ToString(), num);
-                    // a0 is written only when plush is enabled. A disabled but modified state
-                    // saves just v, and Load then keeps the enabled default.
-                    if (stateData.isEnabled)
-                    {
-                        targetNode.SetAttributeValue(StorageAttribute.a0.ToString(), stateData.isEnabled);
-                    }
+                    targetNode.SetAttributeValue(StorageAttribute.a0.ToString(), stateData.isEnabled);
                 }
 
                 if (!targetNode.HasElements)
