@@ -206,5 +206,15 @@ namespace Lanvemex.Tests.PatternData
             Assert.False(loaded.IsEmpty);
             Assert.Equal(saved, loaded);
         }
+
+        [Fact]
+        public void AControlDataTypeWithoutAKindIsRefusedAndNotTakenForRegionInfo()
+        {
+            var method = typeof(FileReport).Assembly.GetType("Dalranix.Cps.Vision.ControlData", true).GetMethod("GetControlDataKind");
+            Assert.Equal(ControlDataKind.RegionInfo, method.MakeGenericMethod(typeof(IControlDataRegionInfo)).Invoke(null, null));
+
+            var error = Assert.Throws<System.Reflection.TargetInvocationException>(() => method.MakeGenericMethod(typeof(IControlDataBase)).Invoke(null, null));
+            Assert.IsType<NotSupportedException>(error.InnerException);
+        }
 }
 }

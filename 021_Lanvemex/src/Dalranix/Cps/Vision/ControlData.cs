@@ -20,9 +20,9 @@ namespace Dalranix.Cps.Vision
 		{
 			// Each check compares for exact type identity, not assignability, so TControlData must
 			// be the interface itself. A class or derived interface that implements, say,
-			// IControlDataStroke matches none of these branches and ends at the fallback below.
+			// IControlDataStroke matches none of these branches and throws below.
 			// IControlDataBase also passes the generic constraint, but with no branch of its own
-			// it falls through the same way.
+			// it throws the same way.
 			if (typeof(TControlData) == typeof(IControlDataRowUid))
 			{
 				return ControlDataKind.RowUid;
@@ -334,11 +334,8 @@ namespace Dalranix.Cps.Vision
 			}
 
 			// Any type without a branch above lands here, including a newly added control data
-			// interface. It gets ControlDataRegionInfo, the same value IControlDataRegionInfo
-			// returns, and no exception is raised. The result alone therefore cannot tell an
-			// unmapped type from region info, and a new interface only gets its own kind once it
-			// has its own branch.
-			return ControlDataKind.RegionInfo;
+			// interface, which only gets its own kind once it has its own branch.
+			throw new System.NotSupportedException();
 		}
 	}
 }
