@@ -265,7 +265,11 @@ namespace Lanvemex.Cms.Cofa
                                 case StorageKey.t0: 
                                     break;
                                 case StorageKey.v: 
-                                    break;
+                                    // The start element's own key or id; the resolved key in s8,
+                                    // written after it, takes its place when the table had one.
+                                    if (UnionKeyOrId.TryParse(childAttribute.Value, out Lanvemex.Components.Data.PatternData.UnionKeyOrId element))
+                                        startElementKeyOrId = element;
+                                    continue;
                                 case StorageKey.s8: 
                                     // The resolved key written by Save is parsed back directly
                                     // as the start element key or id; a failed parse leaves only a
@@ -274,14 +278,14 @@ namespace Lanvemex.Cms.Cofa
                                     node.Document.AddWarning(node.Name.LocalName, childAttribute.Name.LocalName, WarningType.UnknownLinkAttribute);
                                     continue;
                                 case StorageKey.s0: 
-                                    // The start reference is loaded into the start element, not
-                                    // into startReferenceKeyOrId; an empty Guid is skipped so it
-                                    // cannot overwrite a value already read from another
+                                    // The start reference that Save writes when the table has no
+                                    // resolved key for the start element; an empty Guid is skipped
+                                    // so it cannot overwrite a value already read from another
                                     // attribute.
                                     if (UnionKeyOrId.TryParse(childAttribute.Value, out Lanvemex.Components.Data.PatternData.UnionKeyOrId value))
                                     {
                                         if (value == Guid.Empty) continue;
-                                        startElementKeyOrId = value;
+                                        startReferenceKeyOrId = value;
                                         continue;
                                     }
                                     node.AddError(key, ErrorType.NotValidLinkAttribute);
@@ -325,8 +329,8 @@ namespace Lanvemex.Cms.Cofa
                                     node.AddError(key, ErrorType.ElementNotFound);
                                     continue;
                                 case StorageKey.t1: 
-                                    // This key is never written by Save; it is the only place that
-                                    // fills startReferenceKeyOrId, which Save then needs as the
+                                    // This key is never written by Save; like s0 it fills
+                                    // startReferenceKeyOrId, which Save then needs as the
                                     // fallback when no sequence index exists.
                                     if (UnionKeyOrId.TryParse(childAttribute.Value, out startReferenceKeyOrId)) continue;
                                     node.Document.AddError(node.Name.LocalName, key.ToString(), ErrorType.ElementNotFound);
