@@ -76,9 +76,8 @@ namespace Lanvemex.Components.Data
         {
             get
             {
-                // This reads the manager without a null check. On a block built with a null
-                // manager it throws NullReferenceException.
-                if (this.transactionManager.Current == null)
+                // A block built with a null manager has no task either.
+                if (this.transactionManager?.Current == null)
                     return null;
                 if (this.transactionManager.Current.IsSealed)
                     return null;
