@@ -665,6 +665,7 @@ namespace Cydanor.Vision.Designer
                 newJacquard.IsCardReverse = jacquard.IsCardReverse;
                 newJacquard.PageNumber = jacquard.PageNumber;
                 newJacquard.CamLever = jacquard.CamLever;
+                newJacquard.UseSecondColorSequence = jacquard.UseSecondColorSequence;
                 // Both keys are set to the new-Jacquard indication for the added colours. Existing
                 // colours keep their own keys.
                 Lanvemex.Components.Data.Key16 jacquardBase = new Lanvemex.Components.Data.Key16(ConstantsCodes.JacquardNewIndication);
@@ -690,13 +691,13 @@ namespace Cydanor.Vision.Designer
                     foreach (var colorSequence in jacquard.GetColorSequence(JacquardColorSequenceNumber.Second))
                     {
                         IJacquardColorSequenceRw colorSequenceRw = newJacquard.CreateColorSequenceItem(colorSequence.ColorIndex, colorSequence.StitchLengthFront, colorSequence.StitchLengthRear, colorSequence.IsUserAddedColor);
-                        newJacquard.AddColorSequenceItem(JacquardColorSequenceNumber.First, colorSequenceRw);
+                        newJacquard.AddColorSequenceItem(JacquardColorSequenceNumber.Second, colorSequenceRw);
                     }
 
                     foreach (Lanvemex.Components.Data.Key16 color in colorsAdd)
                     {
                         IJacquardColorSequenceRw colorSequenceRw = newJacquard.CreateColorSequenceItem(color, jacquardBase, jacquardNew, false);
-                        newJacquard.AddColorSequenceItem(JacquardColorSequenceNumber.First, colorSequenceRw);
+                        newJacquard.AddColorSequenceItem(JacquardColorSequenceNumber.Second, colorSequenceRw);
                     }
                 }
 
