@@ -15,8 +15,7 @@ namespace Lanvemex.Components.Business
         private CartesianRectangle stitchRepetitionArea;
 
         /// <summary>
-        /// The source element holds its repetition area this many times per axis: a factor of 2
-        /// gives the original size.
+        /// The fewest repetitions per axis: the marked area and one repeat of it.
         /// </summary>
         private const int RepetitionCount = 2;
 
@@ -52,9 +51,8 @@ namespace Lanvemex.Components.Business
 
         public override Lanvemex.Components.Data.PatternData.KnittingElement.IKnittingElementData CreateKnittingElement(Dimension<int> repetitionFactor)
         {
-            // Both axes are clamped to at least 2. A factor of 2 gives exactly the original size
-            // in the size formula below, so smaller values would shrink the element below the
-            // original.
+            // Both axes are clamped to at least 2. A factor of 1 gives exactly the original size
+            // in the size formula below, so the element always gets at least one repeat added.
             if (repetitionFactor.Height < 2)
             {
                 repetitionFactor.Height = 2;
@@ -75,12 +73,12 @@ namespace Lanvemex.Components.Business
             // All existing rows are removed before the resize, so no rows from the previous
             // content survive into the enlarged knitting.
             knittingState.RemoveRows(knittingState.Rows.ToArray());
-            // Each repeat beyond the second adds one aperture width. For example, 100 needles with
-            // an aperture 20 wide and a factor of 4 gives 100 + 2 * 20 = 140.
-            int totalWidth = originalState.NrOfNeedles + (repetitionFactor.Width - 2) * repetitionAperture.Width;
+            // Each repeat beyond the first adds one aperture width. For example, 100 needles with
+            // an aperture 20 wide and a factor of 4 gives 100 + 3 * 20 = 160.
+            int totalWidth = originalState.NrOfNeedles + (repetitionFactor.Width - 1) * repetitionAperture.Width;
             // Rows grow the same way. For example, 60 rows with an aperture 10 high and a factor
-            // of 3 gives 60 + 1 * 10 = 70.
-            int totalHeight = originalState.NrOfRows + (repetitionFactor.Height - 2) * repetitionAperture.Height;
+            // of 3 gives 60 + 2 * 10 = 80.
+            int totalHeight = originalState.NrOfRows + (repetitionFactor.Height - 1) * repetitionAperture.Height;
             Data.PatternData.KnittingTechnology technology = Lanvemex.Components.Data.PatternData.KnittingElement.KnittingElementRegions.GetKnittingTechnologyInfo(originalState.Regions.First().Id);
             Lanvemex.Components.Data.PatternData.KnittingElement.KnittingElementTypes type = SourceRegionizedKnittingElementData.KnittingElementType;
             base.TargetKnittingElement.Create(totalWidth, totalHeight, type, technology);
@@ -107,8 +105,8 @@ namespace Lanvemex.Components.Business
             // A fresh pattern element is built each call, and base.PatternData is only read.
             // Nothing is removed from the source here, unlike the knitting path.
             IPatternElementData patternElement = DependencyInjectionFactory.GetInstance<IPatternElementData>();
-            int totalWidth = stateData.NrOfNeedles + (repetitionFactor.Width - 2) * repetitionAperture.Width;
-            int totalHeight = stateData.NrOfRows + (repetitionFactor.Height - 2) * repetitionAperture.Height;
+            int totalWidth = stateData.NrOfNeedles + (repetitionFactor.Width - 1) * repetitionAperture.Width;
+            int totalHeight = stateData.NrOfRows + (repetitionFactor.Height - 1) * repetitionAperture.Height;
             patternElement.CreatePatternElement(totalWidth, totalHeight);
             bool wasLocked = ChangeNotification.IsSuspended;
             ChangeNotification.IsSuspended = true;
