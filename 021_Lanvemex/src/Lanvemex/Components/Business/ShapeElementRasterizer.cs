@@ -620,9 +620,9 @@ namespace A
 			ushort templateRow = 0;
 			ushort templateColumn = 0;
 			// Rows before the first shape row are walked without writing so templateRow advances
-			// and the template phase matches the anchor. The upper bound is exclusive, so the last
-			// shape row is not written here.
-			for (var rowIndex = startY; rowIndex < this.amx; rowIndex++)
+			// and the template phase matches the anchor. The upper bound is inclusive, as in the
+			// other passes, so the last shape row is written too.
+			for (var rowIndex = startY; rowIndex <= this.amx; rowIndex++)
 			{
 				if (rowIndex >= this.amw)
 				{
