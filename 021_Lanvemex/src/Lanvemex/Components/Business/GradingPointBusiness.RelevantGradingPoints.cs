@@ -30,9 +30,12 @@ namespace Lanvemex.Components.Business
 
             var gradingPointGrouping = singleSourceGradingPoint.GradingPointGroupingViewModel;
             List<ITableItemGradingPointViewModel> sourceGradingPoints;
-            // The whole grouping is used as the source only when it is flagged for this axis.
-            // Otherwise only the single point's own links are followed.
-            if (gradingPointGrouping != null && isLineGroupingFlagged(gradingPointGrouping, isHorizontal))
+            // The whole grouping is used as the source only when it is flagged for this axis; a
+            // flag already kept in the dictionary is reused. Otherwise only the single point's own
+            // links are followed.
+            if (gradingPointGrouping != null && (gradingPointGroupingIsFlaggedDictionary.ContainsKey(gradingPointGrouping.Key.Key)
+                ? gradingPointGroupingIsFlaggedDictionary[gradingPointGrouping.Key.Key]
+                : isLineGroupingFlagged(gradingPointGrouping, isHorizontal)))
             {
                 sourceGradingPoints = gradingPointGrouping.GradingPointCollection.ToList();
             }
@@ -279,10 +282,11 @@ namespace Lanvemex.Components.Business
             {
                 // Only points that are free, modified for balance or dimensioned can link back
                 // into their own grouping. The grouping is flagged as soon as one of their
-                // relevant points lies inside it.
+                // relevant points lies inside it. The grouping is entered as not flagged, so its
+                // flag is not asked for again while the point's own links are followed.
                 if (GetFixedDirectionInCurrentSize(a) == FixedDirectionType.FreelyMoveable || GetFixedDirectionInCurrentSize(a) == FixedDirectionType.FreelyMoveable || a.IsModifyForBalance || GetDimensionings(a).Count() != 0)
                 {
-                    foreach (var p in this.getRelevantGradingPointViewModels(a, isHorizontal, new Dictionary<ushort, bool>(), new Dictionary<ushort, List<ushort>>()))
+                    foreach (var p in this.getRelevantGradingPointViewModels(a, isHorizontal, new Dictionary<ushort, bool>() { { gpGrouping.Key.Key, false } }, new Dictionary<ushort, List<ushort>>()))
                     {
                         if (gpGrouping.GradingPointCollection.Contains(p))
                         {
