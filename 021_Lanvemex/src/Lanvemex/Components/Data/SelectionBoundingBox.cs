@@ -66,7 +66,7 @@ namespace Lanvemex.Components.Data
 			// one, so the sentinels are always replaced.
 			int minSelectionXIndex = int.MaxValue, maxSelectionXIndex = int.MinValue, minSelectionYIndex = int.MaxValue, maxSelectionYIndex = int.MinValue;
 
-			foreach (var row in rows)
+			foreach (var row in rows.Where(r => r != null))
 			{
 				var selectionOnXYZ = row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
 				if (selectionOnXYZ.Contains(SelectionKind.LastObject))
