@@ -89,14 +89,14 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public int ColumnIndexOfAnchor
         {
-            // Column numbers are turned into a zero-based index here, but RowIndexOfAnchor returns
-            // the row number unchanged. Save and Load depend on this exact pairing.
+            // Column and row numbers are one-based; both are turned into zero-based indexes here.
+            // Save and Load depend on this exact pairing.
             get { return this.ColumnOfAnchor.ColumnNumber - 1; }
         }
 
         public int RowIndexOfAnchor
         {
-            get { return this.RowOfAnchor.RowNumber; }
+            get { return this.RowOfAnchor.RowNumber - 1; }
         }
 
         public IColumnData ColumnOfAnchor { get; private set; }
@@ -187,10 +187,9 @@ namespace Lanvemex.Components.Data.PatternData.State
                 if (currentVersion == 1)
                 {
                     targetNode.SetAttributeValue(FloatingElementNames.s0, this.SingleShapeKey);
-                    // The column is stored as ColumnIndexOfAnchor (Number minus one), while the
-                    // row is stored as RowIndexOfAnchor (Number itself). Load passes both values
-                    // straight to ElementAt, so the two conversions must stay paired with the ones
-                    // in these getters.
+                    // The column and the row are stored as ColumnIndexOfAnchor and RowIndexOfAnchor
+                    // (each Number minus one). Load passes both values straight to ElementAt, so
+                    // the two conversions must stay paired with the ones in these getters.
                     targetNode.SetAttributeValue(FloatingElementNames.s1, this.ColumnIndexOfAnchor);
                     targetNode.SetAttributeValue(FloatingElementNames.s2, this.RowIndexOfAnchor);
                     targetNode.SetAttributeValue(FloatingElementNames.s3, this.fadeoutAtBorder);
