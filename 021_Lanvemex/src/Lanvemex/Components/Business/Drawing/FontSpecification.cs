@@ -108,8 +108,8 @@ namespace Lanvemex.Components.Business.Drawing
          _previewFontStyle = string.Empty;
 
          // The style table always holds the faces of the family being shown, so it is reloaded
-         // only when the preview family differs.
-         if (_font != _previewFont)
+         // only when the faces it holds belong to another family.
+         if (_fontStyles.Values.FirstOrDefault()?.FontFamily != _previewFont)
          {
             SetFontStyles(_previewFont);
          }
@@ -122,7 +122,7 @@ namespace Lanvemex.Components.Business.Drawing
          _showPreviewFont = false;
          _previewFontStyle = string.Empty;
 
-         if (_font != _previewFont)
+         if (_fontStyles.Values.FirstOrDefault()?.FontFamily != _font)
          {
             SetFontStyles(_font);
          }
