@@ -1558,14 +1558,14 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         /// <summary>
         /// This function is being called to save data within the crossmaster file.
         /// </summary>
-        public void SaveDataBase()
+        public async void SaveDataBase()
         {
             bool signaled = m_SaveWorkingData.WaitOne();
-            this.SaveDataBaseAsync();
+            await this.SaveDataBaseAsync();
             m_SaveWorkingData.ReleaseMutex();
         }
 
-        protected async void SaveDataBaseAsync()
+        protected async Task SaveDataBaseAsync()
         {
             await Task.Delay(500);
             await this.FDS_SaveIntoDatabase();
