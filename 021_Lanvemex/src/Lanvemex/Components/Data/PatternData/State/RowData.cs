@@ -802,12 +802,12 @@ namespace Lanvemex.Components.Data.PatternData.State
             // rebuilt from the swapped needle data on the next query.
             if (m_attributeRowSignsCache != null)
             {
-                m_attributeRowSignsCache.Clear();
+                ResetNeedleActionCache();
             }
 
             if (target.m_attributeRowSignsCache != null)
             {
-                target.m_attributeRowSignsCache.Clear();
+                target.ResetNeedleActionCache();
             }
 
             // Every control data entry is swapped except RowMap, RowNumberRO and RowUidRO, which
