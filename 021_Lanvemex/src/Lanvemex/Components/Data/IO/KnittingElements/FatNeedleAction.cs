@@ -336,7 +336,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
                             case SearchDataTypes.Description:
                                 {
-                                    found = regularExpression.IsMatch(this.Description);
+                                    found = regularExpression.IsMatch(this.Description ?? string.Empty);
                                     break;
                                 }
                         }
