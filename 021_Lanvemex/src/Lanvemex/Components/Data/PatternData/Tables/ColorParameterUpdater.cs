@@ -120,7 +120,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 							colorKey = color.AssignedYarnColor;
 						}
 
-						if (!colorParameterTable.ContainsKey(colorKey))
+						// A key that the color table does not hold gets no row, as the removal above
+						// drops such rows.
+						if (!colorParameterTable.ContainsKey(colorKey) && colorTable.ContainsKey(colorKey))
 						{
 							colorUsedStateChanged = true;
 
@@ -131,8 +133,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 							newColorParameterItem.Key = colorKey;
 							newColorParameterItem.IsDirty = false;
 							newColorParameterItem.UseYarnMap = false;
-							// Assumes the key exists in the color table; Find returns null
-							// otherwise.
 							newColorParameterItem.Name = colorItem.Name;
 
 							if (newColorParameterItem.Key.Key == Key16.Empty.Key)
