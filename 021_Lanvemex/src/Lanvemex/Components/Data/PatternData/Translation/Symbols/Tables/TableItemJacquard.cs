@@ -46,8 +46,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
       set
       {
-        this.nColorUsage = value;
         base.SetDirty(value != this.nColorUsage);
+        this.nColorUsage = value;
       }
     }
 
@@ -62,8 +62,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
       set
       {
-        this.nIdJacquardKey = value;
         base.SetDirty(value != this.nIdJacquardKey);
+        this.nIdJacquardKey = value;
       }
     }
 
@@ -78,8 +78,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
       set
       {
-        this.nIdNetBackNarrowerKey = value;
         base.SetDirty(value != this.nIdNetBackNarrowerKey);
+        this.nIdNetBackNarrowerKey = value;
       }
     }
 
@@ -94,8 +94,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
       set
       {
-        this.nIdTransitionEndKey = value;
         base.SetDirty(value != this.nIdTransitionEndKey);
+        this.nIdTransitionEndKey = value;
       }
     }
 
@@ -110,8 +110,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
       set
       {
-        this.nIdTransitionStartKey = value;
         base.SetDirty(value != this.nIdTransitionStartKey);
+        this.nIdTransitionStartKey = value;
       }
     }
 
@@ -168,8 +168,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
       set
       {
-        this.nKnittingLayer = value;
         base.SetDirty(value != this.nKnittingLayer);
+        this.nKnittingLayer = value;
       }
     }
 
@@ -184,8 +184,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
       set
       {
-        this.nKnittingTechnology = value;
         base.SetDirty(value != this.nKnittingTechnology);
+        this.nKnittingTechnology = value;
       }
     }
 
@@ -200,8 +200,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
       set
       {
-        this.nNetBackNarrowerWidth = value;
         base.SetDirty(value != this.nNetBackNarrowerWidth);
+        this.nNetBackNarrowerWidth = value;
       }
     }
 
@@ -216,8 +216,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
       set
       {
-        this.nOffset = value;
         base.SetDirty(value != this.nOffset);
+        this.nOffset = value;
       }
     }
 
@@ -232,8 +232,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
       set
       {
-        this.nOffsetTransitionStart = value;
         base.SetDirty(value != this.nOffsetTransitionStart);
+        this.nOffsetTransitionStart = value;
       }
     }
     /// <summary>
@@ -247,8 +247,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
       set
       {
-        this.nPictureSide = value;
         base.SetDirty(value != this.nPictureSide);
+        this.nPictureSide = value;
       }
     }
 
@@ -263,8 +263,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
       set
       {
-        this.nStitchLengthUsage = value;
         base.SetDirty(value != this.nStitchLengthUsage);
+        this.nStitchLengthUsage = value;
       }
     }
 
@@ -307,8 +307,8 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
         // The value is only assigned when it differs from the current one.
         if (this.UseSecondColorSequence != value)
         {
-          this.nUseSecondColorSequence = value;
           base.SetDirty(value != this.nUseSecondColorSequence);
+          this.nUseSecondColorSequence = value;
         }
       }
     }
