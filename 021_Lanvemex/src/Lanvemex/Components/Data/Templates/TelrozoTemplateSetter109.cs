@@ -91,8 +91,8 @@ namespace Lanvemex.Components.Data.Templates {
             formulaSizeSpecific = formulaItem.NewSizeSpecificData();
             formulaSizeSpecific.ShapeSizeId = new System.Guid("82032a1c-ab9b-49ce-ade3-73a4b1ea1235");
             // The text inside the braces is passed through as written. The second alternative
-            // multiplies by 0, so it always yields zero whatever ⑯ holds.
-            formulaItem.FormulaExpression = "金型(⑯){;金型(⑯) * 0}";
+            // halves ⑯, as the description gives it.
+            formulaItem.FormulaExpression = "金型(⑯){;金型(⑯) * 0.5}";
             formulasTable.AddItem(formulaItem);
 
             formulaItem = formulasTable.CreateItem();
