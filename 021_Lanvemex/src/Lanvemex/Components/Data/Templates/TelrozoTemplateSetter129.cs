@@ -35,8 +35,7 @@ namespace Lanvemex.Components.Data.Templates
             // Set initial formula
             ITableRefFormula formulas = shapeData.Grading.TableFormula;
             ITableItemRefFormula formula = formulas.CreateItem(formulas.GetNextFreeMainKey());
-            // Worked value: 45-44 = 1, 5-1 = 4, 1*4 = 4, 45*4 = 180, which differs from the stored
-            // value of 90 below.
+            // Worked value: 45-44 = 1, 5-1 = 4, 1*4 = 4, 45*4 = 180, the stored value below.
             formula.FormulaExpression = "45*((45-44)*(5-1))";
             ITableItemRefFormula f = formula;
             // Three used references with keys 0, 1 and 2, each flagged true.
@@ -52,7 +51,7 @@ namespace Lanvemex.Components.Data.Templates
             formula.Description = "TELROZO";
             ISizeSpecificMeasurementOrFormulaData formulaSizeSpecificData = formula.CreateSizeSpecificMeasurementOrFormulaData();
             formulaSizeSpecificData.ShapeSizeId = new Guid("e41ebfe6-b72b-40dd-90d8-366def4919cc");
-            formulaSizeSpecificData.LengthInCm = 90.0D;
+            formulaSizeSpecificData.LengthInCm = 180.0D;
             formula.AddSizeSpecificMeasurementOrFormulaData(formulaSizeSpecificData);
             // The entry is added so the table keeps the edited formula.
             formulas.Add(formula);
