@@ -1369,6 +1369,8 @@ namespace Lanvemex.Components.Data.Templates
 
             dim130Data.FormulaGuid = ("l97").GetHashCode();
 
+            dim130.SetData(dim130Data);
+
             dimensions.AddItem(dim130);
 
             ITableItemRefDimensioning dim131 = dimensions.CreateItem();
