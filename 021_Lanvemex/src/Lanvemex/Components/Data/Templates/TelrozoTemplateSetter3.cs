@@ -550,8 +550,8 @@ namespace Lanvemex.Components.Data.Templates
 					currentElementRef_IShapeElement1.Add(new Key16((ushort)0x241C));
 					currentElementRef_IShapeElement1.Add(new Key16((ushort)0x2420));
 					var currentElementRef_ITableRefShapeLine = currentElementRef_ISingleShape.TableShapeLine;
-					// The line keys repeat 0x39C to 0x3CC from shape A. They are distinguished
-					// only by which shape owns them.
+					// The first line carries key 0x84E, the key the main line B check looks for through
+					// HeaderKey. The other line keys repeat 0x3AC to 0x3CC from shape A.
 					var currentElementRef_ITableItemRefShapeLine2 = currentElementRef_ITableRefShapeLine.Add();
 					currentElementRef_ITableItemRefShapeLine2.ShapeCurveTypeForMainLine = (ShapeCurveType)A.CUJ.J(0x2424);
 					currentElementRef_ITableItemRefShapeLine2.SetS("RectHeight", (0x2428));
@@ -565,7 +565,7 @@ namespace Lanvemex.Components.Data.Templates
 					currentElementRef_ITableItemRefShapeLine2.ShapeMainLineType = (ShapeMainLineType)A.CUJ.J(0x2450);
 					currentElementRef_ITableItemRefShapeLine2.AddNoteListX(new Key16((ushort)(0x14D0)));
 					currentElementRef_ITableItemRefShapeLine2.SetS("SecondaryDefiningType", (0x2454));
-					currentElementRef_ITableItemRefShapeLine2.Key = new Key16((ushort)0x39C);
+					currentElementRef_ITableItemRefShapeLine2.Key = new Key16((ushort)0x84E);
 					currentElementRef_ITableItemRefShapeLine2.SetS("Cmyk", new Guid("00000000-0000-0000-0000-000000020cd4"));
 					currentElementRef_ITableRefShapeLine.Add(currentElementRef_ITableItemRefShapeLine2);
 					currentElementRef_ITableItemRefShapeLine2 = currentElementRef_ITableRefShapeLine.Add();
@@ -643,7 +643,7 @@ namespace Lanvemex.Components.Data.Templates
 					currentElementRef_ITableItemRefShapeLine2.ShapeMainLineType = (ShapeMainLineType)A.CUJ.J(0x2518);
 					currentElementRef_ITableItemRefShapeLine2.AddNoteListX(new Key16((ushort)(0x14D0)));
 					currentElementRef_ITableItemRefShapeLine2.SetS("SecondaryDefiningType", (0x251C));
-					currentElementRef_ITableItemRefShapeLine2.Key = new Key16((ushort)0x39C);
+					currentElementRef_ITableItemRefShapeLine2.Key = new Key16((ushort)0x84E);
 					currentElementRef_ITableItemRefShapeLine2.SetS("Cmyk", new Guid("00000000-0000-0000-0000-000000020cd4"));
 					graduationProcedureLine1.Add(currentElementRef_ITableItemRefShapeLine2);
 					currentElementRef_ITableItemRefShapeLine2 = graduationProcedureLine1.Add();
