@@ -591,11 +591,8 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             singleShapeElement2.ToAspect((Key16)ShapeKeys.A119);
             singleShapeElement2.ToAspect((Key16)ShapeKeys.A120);
             var tableItemRefShapeLine = perspective.ShapeLineTable();
-            // This line order differs from the new-perspective branch. New: Hip, Low_to_Cp,
-            // Cp_to_Hip, Hip. Existing: Low_to_Cp, Hip, Cp_to_Hip, Hip. The first line, which
-            // carries the ZeroValueOne corrections and MainCollar, is coloured Low_to_Cp here but
-            // Hip in the creation branch. If both branches should produce the same result, they
-            // have to be edited together.
+            // These lines match the new-perspective branch in the same order: Hip, Low_to_Cp,
+            // Cp_to_Hip, Hip. If one branch changes, the other has to be edited together.
             var shapeLine = tableItemRefShapeLine.NewShapeLine();
             shapeLine.CurveType((ShapeCurveType)UserDefinedValues.Normal);
             shapeLine.CurvePointAStart(UserDefinedValues.Invisible);
@@ -607,7 +604,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             shapeLine.SetCorrectionLeft(UserDefinedValues.ZeroValueOne);
             shapeLine.CorrectionRight(UserDefinedValues.ZeroValueOne);
             shapeLine.LineJackAssembly((ShapeMainLineType)UserDefinedValues.MainCollar);
-            shapeLine.ColorTissue(ModelTypes.Basic.Low_to_Cp);
+            shapeLine.ColorTissue(ModelTypes.Basic.Hip);
             shapeLine.SpecialFuncInLive(UserDefinedValues.PuroArtworks);
             shapeLine.LineVisible(UserDefinedValues.PlotBlack);
             shapeLine.OutputPlotter(UserDefinedValues.NoTransform);
@@ -621,7 +618,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             shapeLine.CurvePointAEnd(UserDefinedValues.Invisible);
             shapeLine.CurvePointBEnd(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueRight(0);
-            shapeLine.ColorTissue(ModelTypes.Basic.Hip);
+            shapeLine.ColorTissue(ModelTypes.Basic.Low_to_Cp);
             shapeLine.SpecialFuncInLive(UserDefinedValues.PuroArtworks);
             shapeLine.LineVisible(UserDefinedValues.PlotBlack);
             shapeLine.OutputPlotter(UserDefinedValues.NoTransform);
