@@ -301,12 +301,10 @@ namespace Lanvemex.Components.Data.Templates
                 return;
             }
 
-            // This looks up key 446764, not the 446760 tested above; the two keys are the pair
-            // passed to SetShapePositionRelativeToDimPoints when the position is first created.
-            // FirstOrDefault returns null when no position has 446764, and the next line would
-            // then throw.
+            // This looks up the same key 446760 tested above, so the position found here is the
+            // one whose presence sent this call down the reconnection path.
             var pos   = shape.SingleShapes.FirstOrDefault
-                             (a => a.LanvemexPointId.Key == 446764);
+                             (a => a.LanvemexPointId.Key == 446760);
             var loc   = pos.BaseShapeElement;
             // Picks the first shape point with an odd key. With no odd key this is null, and that
             // null is passed to every SetConnection call below.
